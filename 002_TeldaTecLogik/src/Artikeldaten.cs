@@ -67,7 +67,7 @@ namespace TeldaTec.Logik
             // rather than appending to it.
             posPlz.Clear();
             DataTable tab;
-            tab = TeldaTec.Db.DBAccess.plzsuchen("");
+            tab = DBAccess.plzsuchen("");
 
             foreach (DataRow row in tab.Rows)
             {
@@ -92,7 +92,7 @@ namespace TeldaTec.Logik
             DataTable tab;
             // The year is taken from the clock on every call, so a reload after New Year returns
             // the new year's accounts.
-            tab = TeldaTec.Db.DBAccess.fibukonto("", "98",DateTime.Now.Year);
+            tab = DBAccess.fibukonto("", "98",DateTime.Now.Year);
 
             foreach (DataRow row in tab.Rows)
             {
@@ -116,7 +116,7 @@ namespace TeldaTec.Logik
 
             poskon.Clear();
             DataTable tab;
-            tab = TeldaTec.Db.DBAccess.kontsuchen();
+            tab = DBAccess.kontsuchen();
 
             foreach (DataRow row in tab.Rows)
             {
@@ -140,7 +140,7 @@ namespace TeldaTec.Logik
 
             posTexte.Clear();
             DataTable tab;
-            tab = TeldaTec.Db.DBAccess.ArtikelSelectText(1, 0);
+            tab = DBAccess.ArtikelSelectText(1, 0);
 
             foreach (DataRow row in tab.Rows)
             {
@@ -166,7 +166,7 @@ namespace TeldaTec.Logik
 
             posTexteid.Clear();
             DataTable tab;
-            tab = TeldaTec.Db.DBAccess.ArtikelSelectText(2, 0);
+            tab = DBAccess.ArtikelSelectText(2, 0);
 
             foreach (DataRow row in tab.Rows)
             {

@@ -316,4 +316,27 @@ namespace TeldaTec.Logik
             }
         }
     }
+
+    /// <summary>
+    /// The ref forms of Einstellungen.Laden: a stored value replaces the caller's default, a
+    /// missing key leaves it as it is.
+    /// </summary>
+    public static class EinstellungenLadenRef
+    {
+        public static bool Laden(this Einstellungen einstellungen, string schluessel, ref string value)
+        {
+            string stored;
+            if (!einstellungen.Laden(schluessel, out stored)) return false;
+            value = stored;
+            return true;
+        }
+
+        public static bool Laden(this Einstellungen einstellungen, string schluessel, ref float value)
+        {
+            float stored;
+            if (!einstellungen.Laden(schluessel, out stored)) return false;
+            value = stored;
+            return true;
+        }
+    }
 }

@@ -55,5 +55,23 @@ namespace TeldaTec.Logik
             value = textBox.Text;
             return dialogResult;
         }
+
+        /// <summary>
+        /// Asks for a text, prefilled with defaultResponse; the result carries the button and the text.
+        /// </summary>
+        public static InputBoxResult Show(string prompt, string title, string defaultResponse, int xpos, int ypos)
+        {
+            InputBoxResult result = new InputBoxResult();
+            string value = defaultResponse;
+            result.ReturnCode = InputBoxe(title, prompt, ref value);
+            result.Text = value;
+            return result;
+        }
+    }
+
+    public class InputBoxResult
+    {
+        public DialogResult ReturnCode;
+        public string Text;
     }
 }

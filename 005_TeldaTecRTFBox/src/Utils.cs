@@ -4,7 +4,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using TeldaTec.Logik;
 
-namespace TeldaTec.RTFBox
+namespace TeldaTec.Logik
 {
     /// <summary>
     /// Converts images to and from byte arrays, and builds document numbers from stored format
