@@ -3,10 +3,8 @@ using System.Windows.Forms;
 using TeldaTec.Logik;
 using System.Drawing.Drawing2D;
 using WeifenLuo.WinFormsUI.Docking;
-using WizardBase;
 using System.Security.Principal;
 using ZXing;
-using WebCam_Capture;
 using System.Linq.Expressions;
 
 namespace TeldaTec.Win {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using TeldaTec.Logik;
 using System.Xml;
-using C1.Win.C1TrueDBGrid;
 using System.Net;
 using System.IO;
 using System.Linq;

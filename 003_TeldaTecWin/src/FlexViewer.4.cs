@@ -1,4 +1,3 @@
-using C1.Win.C1FlexGrid;
 using C1.Win.FlexReport;
 using C1.Win.C1Document;
 

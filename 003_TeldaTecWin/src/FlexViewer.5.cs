@@ -12,7 +12,6 @@ using ZXing;
 using C1.Win.C1Document;
 using C1.Win.C1Document.Export;
 using TeldaTec.Logik;
-using CardTerminalLibrary;
 using C1.Win.FlexViewer;
 using C1.Win.FlexReport;
 

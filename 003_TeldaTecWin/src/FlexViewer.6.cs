@@ -12,11 +12,8 @@ namespace TeldaTec.Win
     using WeifenLuo.WinFormsUI.Docking;
     using System.IO;
 
-    using zxing;
 
     using Registrierkasse;
-    using CardTerminalLibrary;
-    using zxingtest;
     using System.Linq;
     using System.Drawing.Imaging;
 

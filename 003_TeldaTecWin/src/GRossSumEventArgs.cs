@@ -1,8 +1,5 @@
 using System;
-using C1.Win.C1FlexGrid;
 using System.Windows.Forms;
-using C1.C1Excel;
-using SummaryDataGridView;
 using TeldaTec.CommonClasses;
 
 namespace TeldaTec.Win

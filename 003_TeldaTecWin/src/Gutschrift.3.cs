@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using TeldaTec.Logik;
-using C1.Win.C1FlexGrid;
 
 namespace TeldaTec.Win
 {

@@ -1,6 +1,5 @@
 using TeldaTec.Logik;
 using TeldaTec.Win.Properties;
-using C1.Win.C1FlexGrid;
 using System;
 using System.Collections.Concurrent;
 using System.Data;

@@ -6,7 +6,6 @@ using System.Linq.Expressions;
 using System.Windows.Forms;
 using Microsoft.Exchange.WebServices.Data;
 using TeldaTec.Logik;
-using C1.Win.C1FlexGrid;
 using WeifenLuo.WinFormsUI.Docking;
 
 namespace TeldaTec.Win

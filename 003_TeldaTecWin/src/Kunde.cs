@@ -12,7 +12,6 @@ using TeldaTec.Logik;
 using WeifenLuo.WinFormsUI.Docking;
 using System.Net;
 
-using C1.Win.C1FlexGrid;
 
 namespace TeldaTec.Win
 {

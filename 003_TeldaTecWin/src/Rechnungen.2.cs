@@ -7,7 +7,6 @@ using System.Net;
 using System.Windows.Forms;
 using TeldaTec.Logik;
 using Newtonsoft.Json;
-using OpenPop.Mime.Header;
 using WeifenLuo.WinFormsUI.Docking;
 using Application = System.Windows.Forms.Application;
 using ApplicationException = System.ApplicationException;

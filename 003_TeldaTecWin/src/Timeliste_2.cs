@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Xml.Xsl;
 using System.Xml.XPath;
-using C1.Win.C1TrueDBGrid;
 using System.Globalization;
 using TeldaTec.Logik;
 using System.Data.SqlClient;

@@ -9,7 +9,6 @@ using TeldaTec.Logik;
 using TeldaTec.Win;
 using TeldaTec.Win.Reports;
 using C1.Win.C1Report;
-using Itenso.Rtf.Converter.Html;
 using Microsoft.Reporting.WinForms;
 using Mail = TeldaTec.Win.Mail;
 

@@ -11,12 +11,10 @@ using TeldaTec.Logik;
 using System.Drawing.Drawing2D;
 
 using System.IO;
-using HtmlToRtfConverter;
 using ZXing;
 using TeldaTec.Win;
 using WeifenLuo.WinFormsUI.Docking;
 using System.Drawing.Imaging;
-using Itenso.Rtf.Model;
 
 namespace TeldaTec.Win
 {

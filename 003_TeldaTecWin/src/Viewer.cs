@@ -7,7 +7,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using Microsoft.Win32;
-using C1.Win.C1FlexGrid;
 using Logik = TeldaTec.Logik;
 using System.Net;
 using Microsoft.Reporting.WinForms;

@@ -9,12 +9,10 @@ using System.Security.Cryptography;
 using System.Text;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
-using SummaryDataGridView;
 using System.IO.Compression;
 using System.Web;
 using TeldaTec.Report;
-using C1.Win.C1FlexGrid;
-using FirebirdSql.Data.Firebird;
+using FirebirdSql.Data.FirebirdClient;
 
 using Ini;
 
