@@ -4,14 +4,11 @@ set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build TeldaTec.sln -nologo -v q
 export MONO_IOMAP=all
-port=${TELDATEC_DB_PORT:-1433}
+port=1433
 data=$(mktemp -d)
-server=stubs/SqlServer/bin/Debug/net10.0/SqlServerStub.dll
-if [ -f "$server" ]; then
-  dotnet "$server" --port "$port" --schema 001_TeldaTecDb/database --data "$data" &
-  pid=$!
-  trap 'kill $pid 2>/dev/null; rm -rf "$data"' EXIT
-  for _ in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/"$port") 2>/dev/null && break; sleep 0.2; done
-fi
+dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServerStub.dll --port "$port" --schema 001_TeldaTecDb/database --data "$data" &
+pid=$!
+trap 'kill $pid 2>/dev/null; rm -rf "$data"' EXIT
+for _ in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/"$port") 2>/dev/null && break; sleep 0.2; done
 runner=$(ls -d ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net4*/xunit.console.exe | tail -1)
 xvfb-run -a mono "$runner" tests/TeldaTec.Tests/bin/Debug/net48/TeldaTec.Tests.dll -parallel none "$@"

@@ -313,6 +313,8 @@ namespace TeldaTec.Db
                     
                     if (row.RowState != DataRowState.Unchanged)
                     {
+                        newRow = dtFehler.NewRow();
+                        Utils.CopyRow(row, newRow);
                     }
 
                     result = true;
@@ -520,6 +522,8 @@ namespace TeldaTec.Db
 
                     if (row.RowState != DataRowState.Unchanged)
                     {
+                        newRow = dtFehler.NewRow();
+                        Utils.CopyRow(row, newRow);
                     }
 
                     result = true;
@@ -1114,7 +1118,7 @@ namespace TeldaTec.Db
                 {
                     // This runs in finally, so the value is written after every Insert on
                     // "Kunden", whether it succeeded, returned false or threw.
-                    Registry.SetValue("HKEY_CURRENT_USER\\RegistrySetValueExample", "Excange", 1, RegistryValueKind.ExpandString);
+                    Registry.SetValue("HKEY_CURRENT_USER\\RegistrySetValueExample", "Excange", "1", RegistryValueKind.ExpandString);
                 }
             }
 
@@ -1414,7 +1418,7 @@ namespace TeldaTec.Db
                 Connection.Close();
                 // This runs in finally, so value 2 is written after every Update on any table,
                 // whatever the outcome.
-                Registry.SetValue("HKEY_CURRENT_USER\\RegistrySetValueExample", "Excange", 2, RegistryValueKind.ExpandString);
+                Registry.SetValue("HKEY_CURRENT_USER\\RegistrySetValueExample", "Excange", "2", RegistryValueKind.ExpandString);
             }
 
         }
@@ -1524,6 +1528,8 @@ namespace TeldaTec.Db
                     DataRow row = table.Rows[i];
                     if (row.RowState != DataRowState.Unchanged)
                     {
+                        newRow = dtFehler.NewRow();
+                        Utils.CopyRow(row, newRow);
                     }
 
                     // result starts true, so Unchanged rows never count as failures.
