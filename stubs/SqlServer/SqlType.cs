@@ -192,6 +192,7 @@ namespace SqlServerStub
                         {
                             s = s.Trim();
                             if (from != null && from.IsDate) r = (long)(ToDate(s) - new DateTime(1900, 1, 1)).TotalDays;
+                            else if (s.Length == 0) r = 0; // SQL Server converts an empty string to 0
                             else if (!long.TryParse(s, NumberStyles.AllowLeadingSign | NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite, Inv, out r))
                             {
                                 if (from != null && !from.IsString && double.TryParse(s, NumberStyles.Float, Inv, out var dd)) r = (long)dd;
