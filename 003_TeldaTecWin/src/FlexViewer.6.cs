@@ -2,13 +2,13 @@ namespace TeldaTec.Win
 {
     using System;
     using C1.Win.C1Document;
-    using C1.Win.C1Report;
     using System.Drawing;
     using System.Drawing.Printing;
     using System.Windows.Forms;
     using Microsoft.VisualBasic;
     using System.Data;
     using System.Data.SqlClient;
+    using TeldaTec.Logik;
     using WeifenLuo.WinFormsUI.Docking;
     using System.IO;
 
@@ -87,7 +87,7 @@ namespace TeldaTec.Win
             return (byte[])converter.ConvertTo(img, typeof(byte[]));
         }
 
-        public void OpenRechnungen1(long id, bool m, int st)
+        public void OpenRechnungen(long id, bool m, int st)
         {
             statusid = st;
             reporttyp = RvsTyp.Rechnung;

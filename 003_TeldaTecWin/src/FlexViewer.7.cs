@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using TeldaTec.Logik;
 using System.Drawing;
 using System.Windows.Forms;
 using C1.Win.FlexViewer;

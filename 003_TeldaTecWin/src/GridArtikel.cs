@@ -3,10 +3,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using TeldaTec.Logik;
-using TeldaTec.Report;
-using TeldaTec.Datenservice;
-using TeldaTec.Win.Artikel;
-using TeldaTec.Win.FormsHelper;
 using System.Linq;
 
 namespace TeldaTec.Win

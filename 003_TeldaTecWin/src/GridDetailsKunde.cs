@@ -845,8 +845,9 @@ namespace TeldaTec.Win {
 		}
 
 		private void gridDaten_Leave(object sender, System.EventArgs e) {
-			// Leaving the grid makes the current cell the first displayed cell.
-			gridDaten.FirstDisplayedCell = gridDaten.CurrentCell;
+			// Leaving the grid makes the current cell the first displayed cell. Mono's setter throws
+			// on an empty grid's null cell, which .NET ignores.
+			if (gridDaten.CurrentCell != null) gridDaten.FirstDisplayedCell = gridDaten.CurrentCell;
 		}
 		
 		/// <summary>

@@ -1,5 +1,4 @@
 using TeldaTec.Logik;
-using TeldaTec.Win.Popup;
 
 using System;
 

@@ -9,7 +9,6 @@ using System.Net;
 using System.Text;
 using System.Windows.Forms;
 using TeldaTec.Logik;
-using C1.Win.C1Report;
 using WeifenLuo.WinFormsUI.Docking;
 
 namespace TeldaTec.Win

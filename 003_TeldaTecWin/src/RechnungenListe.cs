@@ -5,7 +5,6 @@ using System.Data;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 using TeldaTec.Logik;
-using TeldaTec.Win.Beleg;
 using TeldaTec.Win.Fibu;
 using System.Net;
 using System.IO;

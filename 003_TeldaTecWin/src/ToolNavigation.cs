@@ -1048,7 +1048,7 @@ namespace TeldaTec.Win
                         }
                     else
                     {
-                        startseite.Focus();
+                        OpenStartseite();
                     }
                 }
             }

@@ -5,6 +5,7 @@ using System.Drawing.Printing;
 using System.IO;
 using System.Windows.Forms;
 using TeldaTec.Win.Reports;
+using TeldaTec.Logik;
 using Microsoft.Reporting.WinForms;
 
 namespace TeldaTec.Win

@@ -17,7 +17,7 @@ namespace TeldaTec.Win
 {
 	public partial class Viewer:WeifenLuo.WinFormsUI.Docking.DockContent
 	{
-		public void OpenMonatsreport(long id, string r,bool k,bool f)
+		public void OpenMonatsreport(long id, string drucker,bool k,bool f)
 		{
 			// The parameter branches below read the check boxes, not k and f, so the boxes must be
 			// set first.
@@ -26,7 +26,7 @@ namespace TeldaTec.Win
 
 			this.reporttyp = Logik.RvsTyp.Rechnung;
 
-			this.dlgPrint.PrinterSettings.PrinterName = r;
+			this.dlgPrint.PrinterSettings.PrinterName = drucker;
 
 
 			this.reportViewer.SuspendLayout();
@@ -431,13 +431,13 @@ namespace TeldaTec.Win
 
 
 
-		public void OpenMonatsreportg(long id, string r)
+		public void OpenMonatsreportg(long id, string drucker)
 		{
 			this.reporttyp = Logik.RvsTyp.Gutschrift;
 
 			this.id = id;
 
-			this.dlgPrint.PrinterSettings.PrinterName = r;
+			this.dlgPrint.PrinterSettings.PrinterName = drucker;
 
 			this.reportViewer.SuspendLayout();
 

@@ -7,7 +7,6 @@ using System.IO;
 using TeldaTec.Logik;
 using TeldaTec.Win.Reports;
 using Microsoft.Reporting.WinForms;
-using TeldaTec.Win.Classes;
 using TeldaTec.Win.Properties;
 using System.Drawing;
 using System.Drawing.Printing;

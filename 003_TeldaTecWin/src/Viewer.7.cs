@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using TeldaTec.Logik;
 using TeldaTec.Win;
 using TeldaTec.Win.Reports;
-using C1.Win.C1Report;
 using Microsoft.Reporting.WinForms;
 using Mail = TeldaTec.Win.Mail;
 

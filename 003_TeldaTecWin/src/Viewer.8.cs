@@ -15,7 +15,6 @@ using WeifenLuo.WinFormsUI.Docking;
 using System.Net;
 using System.IO;
 using TeldaTec.Logik;
-using TeldaTec.Logik.Forms;
 using TeldaTec.Win.Reports;
 
 

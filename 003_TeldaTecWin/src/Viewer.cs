@@ -8,6 +8,7 @@ using System.Data.SqlClient;
 using System.IO;
 using Microsoft.Win32;
 using Logik = TeldaTec.Logik;
+using TeldaTec.Logik;
 using System.Net;
 using Microsoft.Reporting.WinForms;
 using System.Net.Security;

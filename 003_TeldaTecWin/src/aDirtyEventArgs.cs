@@ -2,12 +2,12 @@ using System;
 
 namespace TeldaTec.Win
 {
-    public class aDirtyEventArgs : EventArgs
+    public class DirtyEventArgs : EventArgs
     {
 
         private bool dirty;
         
-        public aDirtyEventArgs(bool dirty)
+        public DirtyEventArgs(bool dirty)
         {
             this.dirty = dirty;
         }

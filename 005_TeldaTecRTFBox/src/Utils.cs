@@ -151,6 +151,30 @@ namespace TeldaTec.Logik
 
             return datum.ToString(anz1) + string.Format("{0:" + anz2 + "}", nummer) + datum.ToString(anz3);
         }
+
+        /// <summary>
+        /// Kassenbelegnummer: the till's number range (kassanummerkreis) followed by the invoice
+        /// number pattern, as till receipts are invoices.
+        /// </summary>
+        public static string CreateKNummer(long nummer, DateTime datum, string kassanummerkreis)
+        {
+            return kassanummerkreis + CreateRNummer(nummer, datum);
+        }
+
+        /// <summary>
+        /// Lieferantennummer
+        /// </summary>
+        public static string CreateLieNummer(long nummer, DateTime datum)
+        {
+            var anz1 = "''";
+            Einstellungen.Instance.Laden("SwLieferKreis1", ref anz1);
+            var anz2 = "0";
+            Einstellungen.Instance.Laden("SwLieferKreis2", ref anz2);
+            var anz3 = "''";
+            Einstellungen.Instance.Laden("SwLieferKreis3", ref anz3);
+
+            return datum.ToString(anz1) + string.Format("{0:" + anz2 + "}", nummer) + datum.ToString(anz3);
+        }
         #endregion
     }
 }

@@ -11,7 +11,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using System.IO.Compression;
 using System.Web;
-using TeldaTec.Report;
 using FirebirdSql.Data.FirebirdClient;
 
 using Ini;

@@ -1,0 +1,339 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using TeldaTec.Logik;
+
+namespace TeldaTec.Win
+{
+    /// <summary>
+    /// Positionen der Belege (Kassa, Rechnung, Gutschrift, Auftrag): die Methoden, die Kassa_system,
+    /// Rechnungen, Gutschrift und Kunde an ihrem Positionsgrid aufrufen. Die Kassa bucht ihre Bons
+    /// als Rechnungen, ihre Positionen stehen daher in RechnungenDetails.
+    /// </summary>
+    public partial class GridArtikel
+    {
+        public event EventHandler<SumtEventArgs> Newtex; // meldet Text und Artikelart der gewählten Position
+
+        private int posnr = 0; // zuletzt vergebene Positionsnummer
+        private readonly Dictionary<long, string> artikelart = new Dictionary<long, string>();
+
+        public void Open(RvsTyp typ, long masterId, int net, long tierId, string ohr)
+        {
+            Binden(typ, masterId, Laden(typ, masterId, net, tierId, ohr));
+        }
+
+        private static DataTable Laden(RvsTyp typ, long masterId, int net, long tierId, string ohr)
+        {
+            switch (typ)
+            {
+                case RvsTyp.Auftrag:
+                    return DBAccess.AuftraegeDetailsSelectByAuftraegeId(masterId, net, tierId, ohr);
+                case RvsTyp.Gutschrift:
+                    return DBAccess.GutschriftDetailsSelectByRechnungenId(masterId, net);
+                default:
+                    return DBAccess.RechnungenDetailsSelectByRechnungenId(masterId, net);
+            }
+        }
+
+        /// <summary>
+        /// Bindet die geladenen Positionen wie Open(RvsTyp, long): Handler erst nach dem Laden,
+        /// damit das Laden nicht als Änderung zählt.
+        /// </summary>
+        protected void Binden(RvsTyp typ, long masterId, DataTable daten)
+        {
+            gridDaten.Columns[0].Visible = false;
+            this.typ = typ;
+            this.masterId = masterId;
+            details = daten;
+            details.ColumnChanged += new DataColumnChangeEventHandler(details_ColumnChanged);
+            details.RowChanged += new DataRowChangeEventHandler(details_RowChanged);
+            details.RowDeleted += new DataRowChangeEventHandler(details_RowDeleted);
+
+            gridDaten.AutoGenerateColumns = false;
+            gridDaten.DataSource = details;
+            gridDaten.SelectionChanged -= Positionsauswahl;
+            gridDaten.SelectionChanged += Positionsauswahl;
+
+            calcSummen();
+            dirty = false;
+        }
+
+        private string Schluessel()
+        {
+            if (typ == RvsTyp.Auftrag) return "AuftragId";
+            if (typ == RvsTyp.Gutschrift) return "GutschriftId";
+            return "RechnungId";
+        }
+
+        public void Save(long masterId)
+        {
+            gridDaten.EndEdit();
+            ((CurrencyManager)BindingContext[gridDaten.DataSource]).EndCurrentEdit();
+
+            this.masterId = masterId;
+            string key = Schluessel();
+            foreach (DataRow row in details.Rows)
+            {
+                if (row.RowState != DataRowState.Deleted
+                    && (row[key] == DBNull.Value || Convert.ToInt64(row[key]) != masterId))
+                    row[key] = masterId;
+            }
+
+            switch (typ)
+            {
+                case RvsTyp.Auftrag:
+                    DBAccess.AuftraegeDetailsUpdateTable(details);
+                    break;
+                case RvsTyp.Gutschrift:
+                    DBAccess.GutschriftDetailsUpdateTable(details);
+                    break;
+                default:
+                    DBAccess.RechnungenDetailsUpdateTable(details);
+                    break;
+            }
+            SetDirty(false);
+        }
+
+        /// <summary>
+        /// true, wenn die Positionen des Belegs id seit dem Öffnen geändert wurden, das Speichern
+        /// also nachgefragt werden muss.
+        /// </summary>
+        public bool Saveabfragew(long id)
+        {
+            return dirty && id == masterId;
+        }
+
+        /// <summary>
+        /// Setzt die Positionsnummer, ab der neue Positionen gezählt werden.
+        /// </summary>
+        public void posnrnull(int nr)
+        {
+            posnr = nr;
+        }
+
+        private int NeuePosition()
+        {
+            foreach (DataRow row in details.Rows)
+                if (row.RowState != DataRowState.Deleted && row["Position"] != DBNull.Value)
+                    posnr = Math.Max(posnr, Convert.ToInt32(row["Position"]));
+            return ++posnr;
+        }
+
+        /// <summary>
+        /// Große Schrift für die Anzeige an der Kassa.
+        /// </summary>
+        public void gros()
+        {
+            gridDaten.DefaultCellStyle.Font = new Font(gridDaten.Font.FontFamily, 14F);
+            gridDaten.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells;
+        }
+
+        // Position, auf die Menge, Preis, Text, Kontierung und Löschen wirken: die gewählte Zeile,
+        // sonst die letzte; -1 ohne Positionen.
+        private int aktZeile()
+        {
+            if (gridDaten.CurrentRow != null && !gridDaten.CurrentRow.IsNewRow)
+                return gridDaten.CurrentRow.Index;
+            for (int i = gridDaten.Rows.Count - 1; i >= 0; i--)
+                if (!gridDaten.Rows[i].IsNewRow)
+                    return i;
+            return -1;
+        }
+
+        private DataRow aktRow()
+        {
+            int i = aktZeile();
+            return i < 0 ? null : ((DataRowView)gridDaten.Rows[i].DataBoundItem).Row;
+        }
+
+        /// <summary>
+        /// Wählt die aktuelle Position (sonst die letzte) und meldet sie über Newtex.
+        /// </summary>
+        public void gridDatenselect()
+        {
+            int i = aktZeile();
+            if (i < 0) return;
+            DataGridViewColumn col = gridDaten.Columns.GetFirstColumn(DataGridViewElementStates.Visible);
+            if (col != null) gridDaten.CurrentCell = gridDaten[col.Index, i];
+            gridDaten.ClearSelection();
+            gridDaten.Rows[i].Selected = true;
+            Positionsauswahl(this, EventArgs.Empty);
+        }
+
+        private void Positionsauswahl(object sender, EventArgs e)
+        {
+            DataRow row = aktRow();
+            if (row == null || Newtex == null) return;
+            string gf = "";
+            if (row["ArtikelId"] != DBNull.Value)
+                gf = Artikelart(Convert.ToInt64(row["ArtikelId"]));
+            Newtex(this, new SumtEventArgs(Convert.ToString(row["Text"]), gf));
+        }
+
+        // Artikelart des Artikels (steuert die Kassa: 2 Menge, 3 Preis, 7 Waage, 8 Gutschein ...),
+        // einmal je Artikel gelesen.
+        private string Artikelart(long artikelId)
+        {
+            string art;
+            if (!artikelart.TryGetValue(artikelId, out art))
+            {
+                DataTable a = DBAccess.EANSelect(artikelId);
+                art = a.Rows.Count > 0 && a.Columns.Contains("ArtikelArt") ? Convert.ToString(a.Rows[0]["ArtikelArt"]) : "";
+                artikelart[artikelId] = art;
+            }
+            return art;
+        }
+
+        /// <summary>
+        /// Löscht die aktuelle Position und speichert die Positionen gleich, weil die Kassa danach
+        /// neu lädt.
+        /// </summary>
+        public void delete()
+        {
+            DataRow row = aktRow();
+            if (row == null) return;
+            row.Delete();
+            Save(masterId);
+        }
+
+        private static float Betrag(string wert)
+        {
+            return Convert.ToSingle(wert.Replace("€", "").Trim());
+        }
+
+        /// <summary>
+        /// Bruttopreis der aktuellen Position (die Kassa rechnet brutto); Netto, Summen und
+        /// Spannen folgen.
+        /// </summary>
+        public void Preisandern(string preis)
+        {
+            int i = aktZeile();
+            if (i < 0) return;
+            gridDaten["colPreisBrutto", i].Value = Betrag(preis);
+            calcField("colPreisBrutto", i);
+        }
+
+        /// <summary>
+        /// Menge der aktuellen Position; mit berechnen 1 werden Summen und Spannen gleich
+        /// nachgerechnet, mit 0 erst bei der nächsten Preisänderung.
+        /// </summary>
+        public void Mengeandern(string menge, int berechnen)
+        {
+            int i = aktZeile();
+            if (i < 0) return;
+            gridDaten["colMenge", i].Value = Betrag(menge);
+            if (berechnen == 1)
+                calcField("colMenge", i);
+        }
+
+        public void Textandern(string text)
+        {
+            int i = aktZeile();
+            if (i >= 0)
+                gridDaten["colText", i].Value = text;
+        }
+
+        public void Kontierung(string kontierung)
+        {
+            DataRow row = aktRow();
+            if (row != null)
+                row["Kontierung"] = kontierung;
+        }
+
+        private int Zeile(DataRow row)
+        {
+            for (int i = 0; i < gridDaten.Rows.Count; i++)
+                if (!gridDaten.Rows[i].IsNewRow && ((DataRowView)gridDaten.Rows[i].DataBoundItem).Row == row)
+                    return i;
+            return -1;
+        }
+
+        private void Neu(DataRow row)
+        {
+            row["Position"] = NeuePosition();
+            details.Rows.Add(row);
+            int i = Zeile(row);
+            gridDaten.CurrentCell = gridDaten[gridDaten.Columns.GetFirstColumn(DataGridViewElementStates.Visible).Index, i];
+        }
+
+        /// <summary>
+        /// Sonderrabatt als eigene Position mit negativem Bruttobetrag zum Bon id.
+        /// </summary>
+        public void SonderrabattCreate(long id, float betrag)
+        {
+            DataRow row = details.NewRow();
+            row[Schluessel()] = id;
+            row["Menge"] = 1;
+            row["Text"] = "Sonderrabatt";
+            Neu(row);
+            Preisandern((-betrag).ToString());
+        }
+
+        /// <summary>
+        /// Fügt den Artikel (Id oder EAN-Code, die Kassa übergibt mit suchart 3 die Id ihrer
+        /// Artikeltaste) mit der Menge als neue Position an, wählt sie und gibt die Artikelart
+        /// zurück; 0, wenn es den Artikel nicht gibt.
+        /// </summary>
+        public float sucheean(string code, string menge, int suchart)
+        {
+            DataTable artikel = DBAccess.EANSelect(Convert.ToInt64(code));
+            if (artikel.Rows.Count == 0) return 0;
+            DataRow a = artikel.Rows[0];
+
+            DataRow row = details.NewRow();
+            foreach (string feld in new[] { "Text", "Einheit", "MwStSatz", "Einkaufspreis", "Listenpreis", "Preis", "Rabatt", "Kontierung", "EAN" })
+                if (artikel.Columns.Contains(feld) && details.Columns.Contains(feld) && a[feld] != DBNull.Value)
+                    row[feld] = a[feld];
+            long artikelId = Convert.ToInt64(a["Id"]);
+            row["ArtikelId"] = artikelId;
+            row["Menge"] = Betrag(menge);
+            if (masterId > 0)
+                row[Schluessel()] = masterId;
+            Neu(row);
+            int i = Zeile(row);
+            calcField("colMwSt", i);
+            calcField("colMenge", i);
+            gridDatenselect();
+
+            string art = Artikelart(artikelId);
+            return art == "" ? 0 : Convert.ToSingle(art);
+        }
+
+        /// <summary>
+        /// Historie der Positionen des Belegs id (art = RvsTyp als Zahl, wie bei der Prüfung in
+        /// den Formularen) in einem eigenen Fenster.
+        /// </summary>
+        public void histo(long id, int art)
+        {
+            Form f = new Form();
+            f.Text = "Historie";
+            f.Size = new Size(900, 400);
+            DataGridView grid = new DataGridView();
+            grid.Dock = DockStyle.Fill;
+            grid.ReadOnly = true;
+            grid.DataSource = DBAccess.Historie(id, art, 144);
+            f.Controls.Add(grid);
+            f.ShowDialog();
+            f.Dispose();
+        }
+
+        /// <summary>
+        /// Prüft die gespeicherten Positionen des Belegs id: jede braucht eine Kontierung.
+        /// </summary>
+        public bool prufenkontierung(long id)
+        {
+            foreach (DataRow row in Laden(typ, id, 1, 0, "0").Rows)
+            {
+                string k = Convert.ToString(row["Kontierung"]);
+                if (k == "" || k == "0")
+                {
+                    MessageBox.Show("Position " + row["Position"] + " (" + row["Text"] + ") hat keine Kontierung!");
+                    return false;
+                }
+            }
+            return true;
+        }
+    }
+}

@@ -1,0 +1,196 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using TeldaTec.Logik;
+using WeifenLuo.WinFormsUI.Docking;
+
+namespace TeldaTec.Win
+{
+    /// <summary>
+    /// Customer list: every customer of KundenSelectOverview, or those whose number, name, street or
+    /// town contain the search text (KundeSelectSuchezu). Below it GridDetailsKunde shows the
+    /// documents of the selected customer of the chosen type and opens them through OpenRechnung,
+    /// OpenAngebot, OpenAuftrag and OpenLieferschein. A double click opens the customer; shown with
+    /// ShowDialog the list is a picker and a double click closes it with OK.
+    /// </summary>
+    public class Kundenliste : DockContent
+    {
+        private ToolStrip tMenue;
+        private ToolStripTextBox tMenueSucheText;
+        private ToolStripComboBox tMenueTyp;
+        private SplitContainer splitContainer1;
+        private DataGridView gridDaten;
+        private GridDetailsKunde gridDetails;
+
+        public Kundenliste(int art)
+        {
+            InitializeComponent();
+            tMenueTyp.Items.AddRange(new object[] { RvsTyp.Rechnung, RvsTyp.Angebot, RvsTyp.Auftrag, RvsTyp.Lieferschein });
+            tMenueTyp.SelectedIndex = 0;
+        }
+
+        private void InitializeComponent()
+        {
+            this.tMenue = new System.Windows.Forms.ToolStrip();
+            this.tMenueSucheText = new System.Windows.Forms.ToolStripTextBox();
+            this.tMenueTyp = new System.Windows.Forms.ToolStripComboBox();
+            this.splitContainer1 = new System.Windows.Forms.SplitContainer();
+            this.gridDaten = new System.Windows.Forms.DataGridView();
+            this.gridDetails = new TeldaTec.Win.GridDetailsKunde();
+            this.tMenue.SuspendLayout();
+            this.splitContainer1.Panel1.SuspendLayout();
+            this.splitContainer1.Panel2.SuspendLayout();
+            this.splitContainer1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.gridDaten)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // tMenue
+            // 
+            this.tMenue.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
+            this.tMenue.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.tMenueSucheText,
+            this.tMenueTyp});
+            this.tMenue.Name = "tMenue";
+            // 
+            // tMenueSucheText
+            // 
+            this.tMenueSucheText.Name = "tMenueSucheText";
+            this.tMenueSucheText.Size = new System.Drawing.Size(200, 25);
+            this.tMenueSucheText.ToolTipText = "Suchen (Enter)";
+            this.tMenueSucheText.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tMenueSucheText_KeyPress);
+            // 
+            // tMenueTyp
+            // 
+            this.tMenueTyp.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.tMenueTyp.Name = "tMenueTyp";
+            this.tMenueTyp.SelectedIndexChanged += new System.EventHandler(this.tMenueTyp_SelectedIndexChanged);
+            // 
+            // splitContainer1
+            // 
+            this.splitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitContainer1.Name = "splitContainer1";
+            this.splitContainer1.Orientation = System.Windows.Forms.Orientation.Horizontal;
+            this.splitContainer1.Panel1.Controls.Add(this.gridDaten);
+            this.splitContainer1.Panel2.Controls.Add(this.gridDetails);
+            this.splitContainer1.Size = new System.Drawing.Size(800, 475);
+            this.splitContainer1.SplitterDistance = 280;
+            // 
+            // gridDaten
+            // 
+            this.gridDaten.AllowUserToAddRows = false;
+            this.gridDaten.AllowUserToDeleteRows = false;
+            this.gridDaten.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gridDaten.MultiSelect = false;
+            this.gridDaten.Name = "gridDaten";
+            this.gridDaten.ReadOnly = true;
+            this.gridDaten.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.gridDaten.CellMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.gridDaten_CellMouseDoubleClick);
+            this.gridDaten.SelectionChanged += new System.EventHandler(this.gridDaten_SelectionChanged);
+            // 
+            // gridDetails
+            // 
+            this.gridDetails.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gridDetails.Name = "gridDetails";
+            // 
+            // Kundenliste
+            // 
+            this.ClientSize = new System.Drawing.Size(800, 500);
+            this.Controls.Add(this.splitContainer1);
+            this.Controls.Add(this.tMenue);
+            this.Name = "Kundenliste";
+            this.TabText = "Kundenliste";
+            this.Text = "Kundenliste";
+            this.Load += new System.EventHandler(this.Kundenliste_Load);
+            this.tMenue.ResumeLayout(false);
+            this.tMenue.PerformLayout();
+            this.splitContainer1.Panel1.ResumeLayout(false);
+            this.splitContainer1.Panel2.ResumeLayout(false);
+            this.splitContainer1.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.gridDaten)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        private void Kundenliste_Load(object sender, EventArgs e)
+        {
+            AktualSuche();
+        }
+
+        private void AktualSuche()
+        {
+            if (tMenueSucheText.Text == "")
+                gridDaten.DataSource = DBAccess.SelectOverview("");
+            else
+                gridDaten.DataSource = DBAccess.KundeSelectSuchezu(tMenueSucheText.Text);
+        }
+
+        private void tMenueSucheText_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (e.KeyChar == '\r')
+            {
+                AktualSuche();
+                e.Handled = true;
+            }
+        }
+
+        private void tMenueTyp_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            OpenDetails();
+        }
+
+        private void gridDaten_SelectionChanged(object sender, EventArgs e)
+        {
+            OpenDetails();
+        }
+
+        /// <summary>
+        /// Shows the documents of the chosen type of the current customer.
+        /// </summary>
+        private void OpenDetails()
+        {
+            if (gridDaten.CurrentRow == null || tMenueTyp.SelectedItem == null) return;
+            DataRow row = ((DataRowView)gridDaten.CurrentRow.DataBoundItem).Row;
+            gridDetails.Open((RvsTyp)tMenueTyp.SelectedItem, (long)row["Id"]);
+        }
+
+        private void gridDaten_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
+        {
+            // A double click on the column header (row -1) opens nothing.
+            if (e.RowIndex < 0) return;
+            DataRow row = ((DataRowView)gridDaten.Rows[e.RowIndex].DataBoundItem).Row;
+            if (Modal)
+            {
+                // The picked customer goes back through the kundenid setting, as the callers read it.
+                Properties.Settings.Default.kundenid = row["Id"].ToString();
+                DialogResult = DialogResult.OK;
+                return;
+            }
+            Kunde neu = new Kunde((long)row["Id"], 0);
+            neu.Show(DockPanel);
+        }
+
+        public void OpenRechnung(long id, int art)
+        {
+            Rechnungen neu = new Rechnungen(id, art);
+            neu.Show(DockPanel);
+        }
+
+        public void OpenAngebot(long id, int art)
+        {
+            Angebot neu = new Angebot(id, art);
+            neu.Show(DockPanel);
+        }
+
+        public void OpenAuftrag(long id, int art)
+        {
+            Auftrag neu = new Auftrag(id, art, 0);
+            neu.Show(DockPanel);
+        }
+
+        public void OpenLieferschein(long id, int art)
+        {
+            Lieferschein neu = new Lieferschein(id, art);
+            neu.Show(DockPanel);
+        }
+    }
+}

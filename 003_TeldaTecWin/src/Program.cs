@@ -1,0 +1,21 @@
+using System;
+using System.Windows.Forms;
+
+namespace TeldaTec.Win
+{
+    static class Program
+    {
+        /// <summary>
+        /// Opens the main window with the navigation docked on its left.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Main main = new Main(0);
+            new ToolNavigation().Show(main.dockPanel);
+            Application.Run(main);
+        }
+    }
+}

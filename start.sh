@@ -1,0 +1,14 @@
+#!/usr/bin/env bash
+# Starts TeldaTec: builds it, starts the SQL Server stand-in on 127.0.0.1:1433 with its databases in
+# data/, then the program under Mono (inside Xvfb when there is no display).
+set -euo pipefail
+cd "$(dirname "$0")"
+dotnet build TeldaTec.sln -nologo -v q
+mkdir -p data
+dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServerStub.dll --port 1433 --schema 001_TeldaTecDb/database --data data &
+pid=$!
+trap 'kill $pid 2>/dev/null' EXIT
+for _ in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null && break; sleep 0.2; done
+export MONO_IOMAP=all
+program=003_TeldaTecWin/bin/Debug/net48/TeldaTec.Win.exe
+if [ -n "${DISPLAY:-}" ]; then mono "$program"; else xvfb-run -a mono "$program"; fi
