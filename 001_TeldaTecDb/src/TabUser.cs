@@ -29,6 +29,46 @@ namespace TeldaTec.Db
             }
         }
 
+        /// <summary>
+        /// A procedure (CommandType.StoredProcedure) or SQL text (CommandType.Text) on the user database.
+        /// </summary>
+        private SqlCommand UserCommand(string text, CommandType type)
+        {
+            SqlCommand cmd = new SqlCommand();
+            cmd.CommandText = text;
+            cmd.Connection = UserConnection;
+            cmd.CommandType = type;
+            return cmd;
+        }
+
+        /// <summary>
+        /// Runs cmd with its connection opened for the call and closed again.
+        /// </summary>
+        private static T Execute<T>(SqlCommand cmd, Func<SqlCommand, T> run)
+        {
+            try
+            {
+                cmd.Connection.Open();
+                return run(cmd);
+            }
+            finally
+            {
+                cmd.Connection.Close();
+            }
+        }
+
+        /// <summary>
+        /// Selects through a procedure of the user database with one parameter.
+        /// </summary>
+        private DataTable SelectUser(string procedure, string parameter, SqlDbType type, object value)
+        {
+            SqlCommand cmd = new SqlCommand();
+            cmd.CommandText = procedure;
+            cmd.Parameters.Add(parameter, type);
+            cmd.Parameters[parameter].Value = value;
+            return SelectToDatabaseuser(cmd);
+        }
+
         #region Firma
         /// <summary>
         /// Get Firma details by Id and Sachbearbeiter
@@ -49,11 +89,7 @@ namespace TeldaTec.Db
         /// </summary>
         public DataTable Selectdetailsall(long id)
         {
-            SqlCommand cmd = new SqlCommand();
-            cmd.CommandText = "FirmaSelectdetailsall";
-            cmd.Parameters.Add("@Id", SqlDbType.BigInt);
-            cmd.Parameters["@Id"].Value = id;
-            return SelectToDatabaseuser(cmd);
+            return SelectUser("FirmaSelectdetailsall", "@Id", SqlDbType.BigInt, id);
         }
 
         /// <summary>
@@ -71,11 +107,7 @@ namespace TeldaTec.Db
         /// </summary>
         public DataTable FirmakassaSelect(long id)
         {
-            SqlCommand cmd = new SqlCommand();
-            cmd.CommandText = "FirmakassaSelect";
-            cmd.Parameters.Add("@Id", SqlDbType.BigInt);
-            cmd.Parameters["@Id"].Value = id;
-            return SelectToDatabaseuser(cmd);
+            return SelectUser("FirmakassaSelect", "@Id", SqlDbType.BigInt, id);
         }
 
         /// <summary>
@@ -83,11 +115,7 @@ namespace TeldaTec.Db
         /// </summary>
         public DataTable usertable(string id)
         {
-            SqlCommand cmd = new SqlCommand();
-            cmd.CommandText = "Firmausertable";
-            cmd.Parameters.Add("@Id", SqlDbType.NVarChar);
-            cmd.Parameters["@Id"].Value = id;
-            return SelectToDatabaseuser(cmd);
+            return SelectUser("Firmausertable", "@Id", SqlDbType.NVarChar, id);
         }
 
         /// <summary>
@@ -95,11 +123,7 @@ namespace TeldaTec.Db
         /// </summary>
         public DataTable FirmaSelecttime(long id)
         {
-            SqlCommand cmd = new SqlCommand();
-            cmd.CommandText = "FirmaSelecttime";
-            cmd.Parameters.Add("@Id", SqlDbType.BigInt);
-            cmd.Parameters["@Id"].Value = id;
-            return SelectToDatabaseuser(cmd);
+            return SelectUser("FirmaSelecttime", "@Id", SqlDbType.BigInt, id);
         }
         #endregion
 
@@ -109,11 +133,7 @@ namespace TeldaTec.Db
         /// </summary>
         public DataTable SelectByBic(string name)
         {
-            SqlCommand cmd = new SqlCommand();
-            cmd.CommandText = "BenutzerSelectByBic";
-            cmd.Parameters.Add("@blz", SqlDbType.NVarChar);
-            cmd.Parameters["@blz"].Value = name;
-            return SelectToDatabaseuser(cmd);
+            return SelectUser("BenutzerSelectByBic", "@blz", SqlDbType.NVarChar, name);
         }
 
         /// <summary>
@@ -121,11 +141,7 @@ namespace TeldaTec.Db
         /// </summary>
         public DataTable SelectByName(string name)
         {
-            SqlCommand cmd = new SqlCommand();
-            cmd.CommandText = "BenutzerSelectByName";
-            cmd.Parameters.Add("@Name", SqlDbType.NVarChar);
-            cmd.Parameters["@Name"].Value = name;
-            return SelectToDatabaseuser(cmd);
+            return SelectUser("BenutzerSelectByName", "@Name", SqlDbType.NVarChar, name);
         }
 
         /// <summary>
@@ -133,11 +149,7 @@ namespace TeldaTec.Db
         /// </summary>
         public DataTable SelectBytable(string name)
         {
-            SqlCommand cmd = new SqlCommand();
-            cmd.CommandText = "BenutzerSelectBytable";
-            cmd.Parameters.Add("@Name", SqlDbType.NVarChar);
-            cmd.Parameters["@Name"].Value = name;
-            return SelectToDatabaseuser(cmd);
+            return SelectUser("BenutzerSelectBytable", "@Name", SqlDbType.NVarChar, name);
         }
 
         /// <summary>
@@ -155,11 +167,7 @@ namespace TeldaTec.Db
         /// </summary>
         public DataTable SelectByNamefilter(string name)
         {
-            SqlCommand cmd = new SqlCommand();
-            cmd.CommandText = "BenutzerSelectByNamefilter";
-            cmd.Parameters.Add("@Name", SqlDbType.NVarChar);
-            cmd.Parameters["@Name"].Value = name;
-            return SelectToDatabaseuser(cmd);
+            return SelectUser("BenutzerSelectByNamefilter", "@Name", SqlDbType.NVarChar, name);
         }
 
         /// <summary>
@@ -167,11 +175,7 @@ namespace TeldaTec.Db
         /// </summary>
         public DataTable SelectByNameplz(string name)
         {
-            SqlCommand cmd = new SqlCommand();
-            cmd.CommandText = "BenutzerSelectByNameplz";
-            cmd.Parameters.Add("@plz", SqlDbType.NVarChar);
-            cmd.Parameters["@plz"].Value = name;
-            return SelectToDatabaseuser(cmd);
+            return SelectUser("BenutzerSelectByNameplz", "@plz", SqlDbType.NVarChar, name);
         }
 
         /// <summary>
@@ -179,11 +183,7 @@ namespace TeldaTec.Db
         /// </summary>
         public DataTable SelectByNameplz1(string name)
         {
-            SqlCommand cmd = new SqlCommand();
-            cmd.CommandText = "BenutzerSelectByNameplz1";
-            cmd.Parameters.Add("@plz", SqlDbType.NVarChar);
-            cmd.Parameters["@plz"].Value = name;
-            return SelectToDatabaseuser(cmd);
+            return SelectUser("BenutzerSelectByNameplz1", "@plz", SqlDbType.NVarChar, name);
         }
         #endregion
 
@@ -193,11 +193,7 @@ namespace TeldaTec.Db
         /// </summary>
         public DataTable ReportsSelect(int z)
         {
-            SqlCommand cmd = new SqlCommand();
-            cmd.CommandText = "ReportsSelect";
-            cmd.Parameters.Add("@Art", SqlDbType.Int);
-            cmd.Parameters["@Art"].Value = z;
-            return SelectToDatabaseuser(cmd);
+            return SelectUser("ReportsSelect", "@Art", SqlDbType.Int, z);
         }
 
         /// <summary>
@@ -205,22 +201,11 @@ namespace TeldaTec.Db
         /// </summary>
         public long InsertReport(string p, byte[] imageSampleData)
         {
-            SqlCommand cmd = new SqlCommand();
-            cmd.CommandText = "ReportInsert";
-            cmd.Connection = UserConnection;
-            cmd.CommandType = CommandType.StoredProcedure;
+            SqlCommand cmd = UserCommand("ReportInsert", CommandType.StoredProcedure);
             cmd.Parameters.AddWithValue("@Pfad", p);
             cmd.Parameters.AddWithValue("@image", imageSampleData);
-            try
-            {
-                cmd.Connection.Open();
-                long nr = Convert.ToInt64(cmd.ExecuteScalar());
-                return nr > 0 ? nr : 0;
-            }
-            finally
-            {
-                cmd.Connection.Close();
-            }
+            long nr = Convert.ToInt64(Execute(cmd, c => c.ExecuteScalar()));
+            return nr > 0 ? nr : 0;
         }
 
         /// <summary>
@@ -228,21 +213,7 @@ namespace TeldaTec.Db
         /// </summary>
         public byte[] reportladenr(string s)
         {
-            SqlCommand cmd = new SqlCommand();
-            cmd.CommandText = "Reportladenr";
-            cmd.Connection = UserConnection;
-            cmd.CommandType = CommandType.StoredProcedure;
-            cmd.Parameters.Add("@text", SqlDbType.Text);
-            cmd.Parameters["@text"].Value = s;
-            try
-            {
-                cmd.Connection.Open();
-                return cmd.ExecuteScalar() as byte[];
-            }
-            finally
-            {
-                cmd.Connection.Close();
-            }
+            return ReportLaden("Reportladenr", s) as byte[];
         }
 
         /// <summary>
@@ -250,21 +221,18 @@ namespace TeldaTec.Db
         /// </summary>
         public string reportladen(string s)
         {
-            SqlCommand cmd = new SqlCommand();
-            cmd.CommandText = "Reportladen";
-            cmd.Connection = UserConnection;
-            cmd.CommandType = CommandType.StoredProcedure;
+            return Convert.ToString(ReportLaden("Reportladen", s));
+        }
+
+        /// <summary>
+        /// The report file that the procedure finds by the text s.
+        /// </summary>
+        private object ReportLaden(string procedure, string s)
+        {
+            SqlCommand cmd = UserCommand(procedure, CommandType.StoredProcedure);
             cmd.Parameters.Add("@text", SqlDbType.Text);
             cmd.Parameters["@text"].Value = s;
-            try
-            {
-                cmd.Connection.Open();
-                return Convert.ToString(cmd.ExecuteScalar());
-            }
-            finally
-            {
-                cmd.Connection.Close();
-            }
+            return Execute(cmd, c => c.ExecuteScalar());
         }
         #endregion
 
@@ -275,10 +243,7 @@ namespace TeldaTec.Db
         public bool InsUpd(string schluessel, string valueString, float? valueZahl,
              bool? valueBool, byte[] valueImage)
         {
-            SqlCommand cmd = new SqlCommand();
-            cmd.CommandText = "EinstellungenInsUpd";
-            cmd.Connection = UserConnection;
-            cmd.CommandType = CommandType.StoredProcedure;
+            SqlCommand cmd = UserCommand("EinstellungenInsUpd", CommandType.StoredProcedure);
             cmd.Parameters.AddWithValue("@Schluessel", schluessel);
             cmd.Parameters.Add("@ValueString", SqlDbType.NVarChar).Value = (object)valueString ?? DBNull.Value;
             cmd.Parameters.Add("@ValueZahl", SqlDbType.Decimal).Value = (object)valueZahl ?? DBNull.Value;
@@ -286,17 +251,12 @@ namespace TeldaTec.Db
             cmd.Parameters.Add("@ValueImage", SqlDbType.Image).Value = (object)valueImage ?? DBNull.Value;
             try
             {
-                cmd.Connection.Open();
-                return Convert.ToInt64(cmd.ExecuteScalar()) > 0;
+                return Convert.ToInt64(Execute(cmd, c => c.ExecuteScalar())) > 0;
             }
             catch (SqlException e)
             {
                 Console.WriteLine("Insert: EinstellungenInsUpd" + schluessel + ", " + valueString + ", " + e.Message);
                 throw;
-            }
-            finally
-            {
-                cmd.Connection.Close();
             }
         }
         #endregion
@@ -307,23 +267,15 @@ namespace TeldaTec.Db
         /// </summary>
         public bool SQLDirekt(string sql)
         {
-            SqlCommand cmd = new SqlCommand();
-            cmd.CommandText = sql;
-            cmd.Connection = UserConnection;
-            cmd.CommandType = CommandType.Text;
+            SqlCommand cmd = UserCommand(sql, CommandType.Text);
             try
             {
-                cmd.Connection.Open();
-                cmd.ExecuteNonQuery();
+                Execute(cmd, c => c.ExecuteNonQuery());
                 return true;
             }
             catch (Exception)
             {
                 return false;
-            }
-            finally
-            {
-                cmd.Connection.Close();
             }
         }
 
@@ -332,22 +284,14 @@ namespace TeldaTec.Db
         /// </summary>
         public string SQLDirektstring(string sql)
         {
-            SqlCommand cmd = new SqlCommand();
-            cmd.CommandText = sql;
-            cmd.Connection = UserConnection;
-            cmd.CommandType = CommandType.Text;
+            SqlCommand cmd = UserCommand(sql, CommandType.Text);
             try
             {
-                cmd.Connection.Open();
-                return Convert.ToString(cmd.ExecuteScalar());
+                return Convert.ToString(Execute(cmd, c => c.ExecuteScalar()));
             }
             catch (SqlException)
             {
                 return "";
-            }
-            finally
-            {
-                cmd.Connection.Close();
             }
         }
 
@@ -356,10 +300,7 @@ namespace TeldaTec.Db
         /// </summary>
         public DataTable Abfrageusertable(string sql)
         {
-            SqlCommand cmd = new SqlCommand();
-            cmd.CommandText = sql;
-            cmd.Connection = UserConnection;
-            cmd.CommandType = CommandType.Text;
+            SqlCommand cmd = UserCommand(sql, CommandType.Text);
             SqlDataAdapter da = new SqlDataAdapter(cmd);
             DataTable table = new DataTable(tableName);
             try

@@ -1,67 +1,27 @@
-using System;
 using System.Data;
 using System.Windows.Forms;
 using TeldaTec.Logik;
-using WeifenLuo.WinFormsUI.Docking;
 
 namespace TeldaTec.Win
 {
     /// <summary>
     /// Offer list: every offer of AngeboteSelectOverview. A double click opens the offer.
     /// </summary>
-    public class Angebotsliste : DockContent
+    public class Angebotsliste : Liste
     {
-        private DataGridView gridDaten;
-
         public Angebotsliste(int art)
+            : base("Angebotsliste")
         {
-            InitializeComponent();
         }
 
-        private void InitializeComponent()
+        protected override DataTable Lesen()
         {
-            this.gridDaten = new System.Windows.Forms.DataGridView();
-            ((System.ComponentModel.ISupportInitialize)(this.gridDaten)).BeginInit();
-            this.SuspendLayout();
-            // 
-            // gridDaten
-            // 
-            this.gridDaten.AllowUserToAddRows = false;
-            this.gridDaten.AllowUserToDeleteRows = false;
-            this.gridDaten.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.gridDaten.Name = "gridDaten";
-            this.gridDaten.ReadOnly = true;
-            this.gridDaten.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this.gridDaten.CellMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.gridDaten_CellMouseDoubleClick);
-            // 
-            // Angebotsliste
-            // 
-            this.ClientSize = new System.Drawing.Size(800, 500);
-            this.Controls.Add(this.gridDaten);
-            this.Name = "Angebotsliste";
-            this.TabText = "Angebotsliste";
-            this.Text = "Angebotsliste";
-            this.Load += new System.EventHandler(this.Angebotsliste_Load);
-            ((System.ComponentModel.ISupportInitialize)(this.gridDaten)).EndInit();
-            this.ResumeLayout(false);
+            return DBAccess.AngeboteSelectOverview("");
         }
 
-        private void Angebotsliste_Load(object sender, EventArgs e)
+        protected override void Auswahl(DataGridViewRow zeile)
         {
-            AktualSuche();
-        }
-
-        private void AktualSuche()
-        {
-            gridDaten.DataSource = DBAccess.AngeboteSelectOverview("");
-        }
-
-        private void gridDaten_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
-        {
-            // A double click on the column header (row -1) opens nothing.
-            if (e.RowIndex < 0) return;
-            DataRow row = ((DataRowView)gridDaten.Rows[e.RowIndex].DataBoundItem).Row;
-            Angebot neu = new Angebot((long)row["Id"], 0);
+            Angebot neu = new Angebot(Id(zeile), 0);
             neu.Show(DockPanel);
         }
     }

@@ -10,14 +10,11 @@ namespace TeldaTec.Win
     /// ArtikelUpdateTable; OK saves and closes with DialogResult.OK. Id 0 opens a new article in
     /// the group that the till has put into the artikelgruppe setting.
     /// </summary>
-    public class Artikel : Form
+    public class Artikel : OkDialog
     {
         private long id;
         private DataTable artikel;
         private DataGridView gridDaten;
-        private Panel panelButtons;
-        private Button cmdOK;
-        private Button cmdCancel;
 
         public Artikel(long id)
         {
@@ -56,10 +53,6 @@ namespace TeldaTec.Win
         private void InitializeComponent()
         {
             this.gridDaten = new System.Windows.Forms.DataGridView();
-            this.panelButtons = new System.Windows.Forms.Panel();
-            this.cmdOK = new System.Windows.Forms.Button();
-            this.cmdCancel = new System.Windows.Forms.Button();
-            this.panelButtons.SuspendLayout();
             this.SuspendLayout();
             // 
             // gridDaten
@@ -69,41 +62,11 @@ namespace TeldaTec.Win
             this.gridDaten.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gridDaten.Name = "gridDaten";
             // 
-            // panelButtons
-            // 
-            this.panelButtons.Controls.Add(this.cmdOK);
-            this.panelButtons.Controls.Add(this.cmdCancel);
-            this.panelButtons.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.panelButtons.Height = 36;
-            this.panelButtons.Name = "panelButtons";
-            // 
-            // cmdOK
-            // 
-            this.cmdOK.Location = new System.Drawing.Point(6, 6);
-            this.cmdOK.Name = "cmdOK";
-            this.cmdOK.Text = "OK";
-            this.cmdOK.Click += new System.EventHandler(this.cmdOK_Click);
-            // 
-            // cmdCancel
-            // 
-            this.cmdCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.cmdCancel.Location = new System.Drawing.Point(90, 6);
-            this.cmdCancel.Name = "cmdCancel";
-            this.cmdCancel.Text = "Abbrechen";
-            this.cmdCancel.Click += new System.EventHandler(this.cmdCancel_Click);
-            // 
             // Artikel
             // 
-            this.AcceptButton = this.cmdOK;
-            this.CancelButton = this.cmdCancel;
-            this.ClientSize = new System.Drawing.Size(800, 300);
-            this.Controls.Add(this.gridDaten);
-            this.Controls.Add(this.panelButtons);
-            this.Name = "Artikel";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "Artikel";
+            Fenster("Artikel", "Artikel", 800, 300, this.cmdOK_Click, true, this.gridDaten);
+            this.cmdCancel.Click += new System.EventHandler(this.cmdCancel_Click);
             this.Load += new System.EventHandler(this.Artikel_Load);
-            this.panelButtons.ResumeLayout(false);
             this.ResumeLayout(false);
         }
     }

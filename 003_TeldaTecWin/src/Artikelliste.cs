@@ -1,19 +1,16 @@
-using System;
 using System.Data;
 using System.Windows.Forms;
 using TeldaTec.Logik;
-using WeifenLuo.WinFormsUI.Docking;
 
 namespace TeldaTec.Win
 {
     /// <summary>
     /// Article list: every article of ArtikelSelectOverview, or those that ArtikelSelectSuche finds for
     /// the search text. Its columns carry the names of the position grids (colArtNr, colText, colPreis,
-    /// ...), because a picker's caller copies Detail.Cells[name] into its own row by column name.
-    /// Shown with ShowDialog a double click or Enter hands the row back through Detail and closes
-    /// with OK; shown docked a double click opens the article.
+    /// ...). Shown with ShowDialog it is a picker (see Auswahlliste); shown docked a double click opens
+    /// the article.
     /// </summary>
-    public class Artikelliste : DockContent
+    public class Artikelliste : Auswahlliste
     {
         /// <summary>Column name and data field, as in GridArtikel.</summary>
         private static readonly string[,] spalten = {
@@ -22,139 +19,29 @@ namespace TeldaTec.Win
             { "colDBProz", "DBProz" }, { "colLP", "Listenpreis" }, { "colLPBrutto", "LPBrutto" }, { "colRabatt", "Rabatt" },
             { "colPreis", "Preis" }, { "colPreisBrutto", "PreisBrutto" }, { "colSumme", "Summe" }, { "colSummeBrutto", "SummeBrutto" } };
 
-        private ToolStrip tMenue;
-        private ToolStripTextBox tMenueSucheText;
-        private DataGridView gridDaten;
-        private DataGridViewRow detail = null;
-
         public Artikelliste(int art)
+            : base("Artikelliste", spalten)
         {
-            InitializeComponent();
         }
 
-        private void InitializeComponent()
-        {
-            this.tMenue = new System.Windows.Forms.ToolStrip();
-            this.tMenueSucheText = new System.Windows.Forms.ToolStripTextBox();
-            this.gridDaten = new System.Windows.Forms.DataGridView();
-            this.tMenue.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.gridDaten)).BeginInit();
-            this.SuspendLayout();
-            // 
-            // tMenue
-            // 
-            this.tMenue.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
-            this.tMenue.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.tMenueSucheText});
-            this.tMenue.Name = "tMenue";
-            // 
-            // tMenueSucheText
-            // 
-            this.tMenueSucheText.Name = "tMenueSucheText";
-            this.tMenueSucheText.Size = new System.Drawing.Size(200, 25);
-            this.tMenueSucheText.ToolTipText = "Suchen (Enter)";
-            this.tMenueSucheText.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tMenueSucheText_KeyPress);
-            // 
-            // gridDaten
-            // 
-            this.gridDaten.AllowUserToAddRows = false;
-            this.gridDaten.AllowUserToDeleteRows = false;
-            this.gridDaten.AutoGenerateColumns = false;
-            for (int i = 0; i < spalten.GetLength(0); i++)
-            {
-                DataGridViewTextBoxColumn col = new DataGridViewTextBoxColumn();
-                col.Name = spalten[i, 0];
-                col.DataPropertyName = spalten[i, 1];
-                col.HeaderText = spalten[i, 1];
-                this.gridDaten.Columns.Add(col);
-            }
-            this.gridDaten.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.gridDaten.MultiSelect = false;
-            this.gridDaten.Name = "gridDaten";
-            this.gridDaten.ReadOnly = true;
-            this.gridDaten.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this.gridDaten.CellMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.gridDaten_CellMouseDoubleClick);
-            this.gridDaten.KeyDown += new System.Windows.Forms.KeyEventHandler(this.gridDaten_KeyDown);
-            // 
-            // Artikelliste
-            // 
-            this.ClientSize = new System.Drawing.Size(800, 500);
-            this.Controls.Add(this.gridDaten);
-            this.Controls.Add(this.tMenue);
-            this.Name = "Artikelliste";
-            this.TabText = "Artikelliste";
-            this.Text = "Artikelliste";
-            this.Load += new System.EventHandler(this.Artikelliste_Load);
-            this.tMenue.ResumeLayout(false);
-            this.tMenue.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.gridDaten)).EndInit();
-            this.ResumeLayout(false);
-            this.PerformLayout();
-        }
-
-        public string SucheText
-        {
-            get { return tMenueSucheText.Text; }
-            set { tMenueSucheText.Text = value; }
-        }
-
-        /// <summary>
-        /// The row picked with a double click or Enter; null until one is picked.
-        /// </summary>
-        public DataGridViewRow Detail
-        {
-            get { return detail; }
-        }
-
-        public void SucheStart()
+        protected override DataTable Lesen()
         {
             if (SucheText == "")
-                gridDaten.DataSource = DBAccess.ArtikelSelectOverview("");
+                return DBAccess.ArtikelSelectOverview("");
             else
                 // -1 leaves the store out of the search.
-                gridDaten.DataSource = DBAccess.ArtikelSelectSuche(SucheText, 0, -1);
+                return DBAccess.ArtikelSelectSuche(SucheText, 0, -1);
         }
 
-        private void Artikelliste_Load(object sender, EventArgs e)
-        {
-            // A picker's caller has already searched before showing it.
-            if (gridDaten.DataSource == null) SucheStart();
-        }
-
-        private void tMenueSucheText_KeyPress(object sender, KeyPressEventArgs e)
-        {
-            if (e.KeyChar == '\r')
-            {
-                SucheStart();
-                e.Handled = true;
-            }
-        }
-
-        private void gridDaten_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
-        {
-            // A double click on the column header (row -1) picks nothing.
-            if (e.RowIndex >= 0) Auswahl(gridDaten.Rows[e.RowIndex]);
-        }
-
-        private void gridDaten_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Return && gridDaten.CurrentRow != null)
-            {
-                Auswahl(gridDaten.CurrentRow);
-                e.Handled = true;
-            }
-        }
-
-        private void Auswahl(DataGridViewRow row)
+        protected override void Auswahl(DataGridViewRow zeile)
         {
             if (Modal)
             {
-                detail = row;
-                DialogResult = DialogResult.OK;
+                base.Auswahl(zeile);
             }
             else
             {
-                Artikel neu = new Artikel((long)((DataRowView)row.DataBoundItem).Row["Id"]);
+                Artikel neu = new Artikel(Id(zeile));
                 neu.ShowDialog();
                 SucheStart();
             }

@@ -6,13 +6,12 @@ namespace TeldaTec.Win
     /// <summary>
     /// Asks how a credit note is paid out: Bar is 1 for cash and 3 for bank after OK.
     /// </summary>
-    public class Bank : Form
+    public class Bank : OkDialog
     {
         public int Bar = 0;
 
         private Button cmdBar;
         private Button cmdBank;
-        private Button cmdCancel;
 
         public Bank()
         {
@@ -35,7 +34,6 @@ namespace TeldaTec.Win
         {
             this.cmdBar = new System.Windows.Forms.Button();
             this.cmdBank = new System.Windows.Forms.Button();
-            this.cmdCancel = new System.Windows.Forms.Button();
             this.SuspendLayout();
             this.cmdBar.Location = new System.Drawing.Point(12, 12);
             this.cmdBar.Name = "cmdBar";
@@ -45,20 +43,7 @@ namespace TeldaTec.Win
             this.cmdBank.Name = "cmdBank";
             this.cmdBank.Text = "Bank";
             this.cmdBank.Click += new System.EventHandler(this.cmdBank_Click);
-            this.cmdCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.cmdCancel.Location = new System.Drawing.Point(174, 12);
-            this.cmdCancel.Name = "cmdCancel";
-            this.cmdCancel.Text = "Abbrechen";
-            // 
-            // Bank
-            // 
-            this.CancelButton = this.cmdCancel;
-            this.ClientSize = new System.Drawing.Size(261, 47);
-            this.Controls.AddRange(new System.Windows.Forms.Control[] { this.cmdBar, this.cmdBank, this.cmdCancel });
-            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-            this.Name = "Bank";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "Zahlungsart";
+            Rahmen("Bank", "Zahlungsart", 261, 47, this.cmdBar, this.cmdBank);
             this.ResumeLayout(false);
         }
     }

@@ -50,27 +50,11 @@ namespace TeldaTec.Win
             InitializeComponent();
             this.id = id;
 
-            cboLb.ValueMember = "Id";
-            cboLb.DisplayMember = "Name";
-            cboLb.DataSource = DBAccess.LieferbedingungenSelect();
-            cboZb.ValueMember = "Id";
-            cboZb.DisplayMember = "Name";
-            cboZb.DataSource = DBAccess.ZahlungsbedingungenSelect();
-            cboSb.ValueMember = "Id";
-            cboSb.DisplayMember = "Name";
-            cboSb.DataSource = DBAccess.SachbearbeiterSelectInfo(true);
-            cboStatusAn.ValueMember = "Id";
-            cboStatusAn.DisplayMember = "Text";
-            cboStatusAn.DataSource = DBAccess.GutschriftStatusSelect();
-            cboStatus.ValueMember = "Id";
-            cboStatus.DisplayMember = "Text";
-            cboStatus.DataSource = DBAccess.RechnungenStatusSelect();
-            cboStatusAu.ValueMember = "Id";
-            cboStatusAu.DisplayMember = "Text";
-            cboStatusAu.DataSource = DBAccess.AuftraegeStatusSelect();
-            cboStatusLi.ValueMember = "Id";
-            cboStatusLi.DisplayMember = "Text";
-            cboStatusLi.DataSource = DBAccess.LieferscheinStatusSelect();
+            Beleghilfe.Bedingungen(cboLb, cboZb, cboSb);
+            Beleghilfe.Auswahl(cboStatusAn, "Text", DBAccess.GutschriftStatusSelect());
+            Beleghilfe.Auswahl(cboStatus, "Text", DBAccess.RechnungenStatusSelect());
+            Beleghilfe.Auswahl(cboStatusAu, "Text", DBAccess.AuftraegeStatusSelect());
+            Beleghilfe.Auswahl(cboStatusLi, "Text", DBAccess.LieferscheinStatusSelect());
 
             gridDetails.Open(RvsTyp.Gutschrift, id, 1, 0, "0");
         }
@@ -121,8 +105,7 @@ namespace TeldaTec.Win
 
         private void Print(bool m)
         {
-            if (viewer == null || viewer.IsDisposed) viewer = new Viewer();
-            viewer.Show(DockPanel);
+            viewer = Beleghilfe.Vorschau(viewer, DockPanel);
             viewer.OpenGutschrift(id, Convert.ToInt32(cboStatusAn.SelectedValue));
         }
 
@@ -168,26 +151,11 @@ namespace TeldaTec.Win
         public void ColSettingsLoaddoc() { Einstellungen.ColSettingsLoad(datagriddoc, "Dokumentverlauf5", true, 0, 0); }
         public void ColSettingsSavedoc() { Einstellungen.ColSettingsSave(datagriddoc, "Dokumentverlauf5"); }
 
-        /// <summary>
-        /// The customer list opened as picker leaves the chosen customer's id in Settings.kundenid.
-        /// </summary>
-        private DataRow KundeAuswahl()
-        {
-            Kundenliste liste = new Kundenliste(-1);
-            liste.WindowState = FormWindowState.Maximized;
-            DataRow kunde = null;
-            if (liste.ShowDialog() == DialogResult.OK && Properties.Settings.Default.kundenid != "")
-                kunde = DBAccess.KundenSelectById(Convert.ToInt64(Properties.Settings.Default.kundenid), 0).Rows[0];
-            Properties.Settings.Default.kundenid = "";
-            liste.Close();
-            return kunde;
-        }
-
         private void OpenKundenAuswahl()
         {
-            DataRow kunde = KundeAuswahl();
+            DataRow kunde = Beleghilfe.KundeAuswahl();
             if (kunde != null)
-                SetAnschrift(kunde, "Firmenkunde", "Anrede", "Titel", "Name1", "Name2", "Vorname", "Strasse", "Plz", "Ort");
+                Beleghilfe.Anschrift(((DataRowView)bsrcgutschrift.Current).Row, kunde, "");
         }
 
         private void OpenLieferantAuswahl()
@@ -200,7 +168,7 @@ namespace TeldaTec.Win
         }
 
         /// <summary>
-        /// Puts the chosen customer or supplier and the named address columns into the credit note.
+        /// Puts the chosen supplier and the named address columns into the credit note.
         /// </summary>
         private void SetAnschrift(DataRow quelle, params string[] spalten)
         {
@@ -215,7 +183,7 @@ namespace TeldaTec.Win
         /// </summary>
         private void OpenKundenAuswahlL()
         {
-            DataRow kunde = KundeAuswahl();
+            DataRow kunde = Beleghilfe.KundeAuswahl();
             if (kunde != null)
             {
                 ((DataRowView)bsrcgutschrift.Current).Row["LieferId"] = kunde["Id"];

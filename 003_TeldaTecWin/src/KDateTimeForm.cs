@@ -7,7 +7,7 @@ namespace TeldaTec.Win
     /// Payment of several invoices: after OK, d is the payment date, betrag the amount received
     /// (proposed: the full total; the discounted total is shown beside it) and bar tells cash from bank.
     /// </summary>
-    public class KDateTimeForm : Form
+    public class KDateTimeForm : OkDialog
     {
         public DateTime d = DateTime.Today;
         public float betrag;
@@ -18,8 +18,6 @@ namespace TeldaTec.Win
         private TextBox txtBetrag;
         private Label lblRabatt;
         private CheckBox chkBar;
-        private Button cmdOK;
-        private Button cmdCancel;
 
         public KDateTimeForm(float betrag, float rabatt)
         {
@@ -48,8 +46,6 @@ namespace TeldaTec.Win
             this.txtBetrag = new System.Windows.Forms.TextBox();
             this.lblRabatt = new System.Windows.Forms.Label();
             this.chkBar = new System.Windows.Forms.CheckBox();
-            this.cmdOK = new System.Windows.Forms.Button();
-            this.cmdCancel = new System.Windows.Forms.Button();
             this.SuspendLayout();
             this.pickerDatum.Location = new System.Drawing.Point(12, 12);
             this.pickerDatum.Name = "pickerDatum";
@@ -66,25 +62,8 @@ namespace TeldaTec.Win
             this.chkBar.Location = new System.Drawing.Point(12, 64);
             this.chkBar.Name = "chkBar";
             this.chkBar.Text = "Bar";
-            this.cmdOK.Location = new System.Drawing.Point(116, 95);
-            this.cmdOK.Name = "cmdOK";
-            this.cmdOK.Text = "OK";
-            this.cmdOK.Click += new System.EventHandler(this.cmdOK_Click);
-            this.cmdCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.cmdCancel.Location = new System.Drawing.Point(197, 95);
-            this.cmdCancel.Name = "cmdCancel";
-            this.cmdCancel.Text = "Abbrechen";
-            // 
-            // KDateTimeForm
-            // 
-            this.AcceptButton = this.cmdOK;
-            this.CancelButton = this.cmdCancel;
-            this.ClientSize = new System.Drawing.Size(284, 130);
-            this.Controls.AddRange(new System.Windows.Forms.Control[] { this.pickerDatum, this.lblBetrag, this.txtBetrag, this.lblRabatt, this.chkBar, this.cmdOK, this.cmdCancel });
-            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-            this.Name = "KDateTimeForm";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "Bezahlung";
+            Dialog("KDateTimeForm", "Bezahlung", 284, 130, this.cmdOK_Click,
+                this.pickerDatum, this.lblBetrag, this.txtBetrag, this.lblRabatt, this.chkBar);
             this.ResumeLayout(false);
         }
     }

@@ -129,11 +129,11 @@ namespace TeldaTec.Win
         }
 
         /// <summary>
-        /// The customer list opened as picker leaves the chosen customer's id in Settings.kundenid.
+        /// The customer chosen in the customer list becomes the invoice address of the receipt.
         /// </summary>
         private void OpenKundenAuswahl()
         {
-            DataRow kunde = KundeAuswahl();
+            DataRow kunde = Beleghilfe.KundeAuswahl();
             if (kunde != null) SetAnschrift(kunde, "");
         }
 
@@ -142,36 +142,20 @@ namespace TeldaTec.Win
         /// </summary>
         private void OpenKundenAuswahlL()
         {
-            DataRow kunde = KundeAuswahl();
+            DataRow kunde = Beleghilfe.KundeAuswahl();
             if (kunde != null) SetAnschrift(kunde, "L");
-        }
-
-        private DataRow KundeAuswahl()
-        {
-            Kundenliste liste = new Kundenliste(-1);
-            liste.WindowState = FormWindowState.Maximized;
-            DataRow kunde = null;
-            if (liste.ShowDialog() == DialogResult.OK && Properties.Settings.Default.kundenid != "")
-                kunde = DBAccess.KundenSelectById(Convert.ToInt64(Properties.Settings.Default.kundenid), 0).Rows[0];
-            Properties.Settings.Default.kundenid = "";
-            liste.Close();
-            return kunde;
         }
 
         private void SetAnschrift(DataRow kunde, string l)
         {
-            DataRow row = rechnung.Rows[0];
-            row[l == "" ? "KundenId" : "LieferId"] = kunde["Id"];
-            foreach (string spalte in new[] { "Firmenkunde", "Anrede", "Titel", "Name1", "Name2", "Vorname", "Strasse", "Plz", "Ort" })
-                row[l + spalte] = kunde[spalte];
+            Beleghilfe.Anschrift(rechnung.Rows[0], kunde, l);
             bsrcrechnung.ResetCurrentItem();
             SetDirty(true);
         }
 
         private void Print(bool m, long rid)
         {
-            if (viewer == null || viewer.IsDisposed) viewer = new Viewer();
-            viewer.Show(DockPanel);
+            viewer = Beleghilfe.Vorschau(viewer, DockPanel);
             viewer.OpenRechnungen(rid, m, 1);
         }
 

@@ -10,7 +10,7 @@ namespace TeldaTec.Win
     /// their Summe total unless another price is entered, MaxPosition the highest position of the
     /// grid. The description is proposed from and kept in the "Kombipreis" setting.
     /// </summary>
-    public class Kombipreis : Form
+    public class Kombipreis : OkDialog
     {
         public string Bezeichnung = "";
         public float Ek = 0;
@@ -22,8 +22,6 @@ namespace TeldaTec.Win
         private TextBox txtBezeichnung;
         private Label lblNetto;
         private TextBox txtNetto;
-        private Button cmdOK;
-        private Button cmdCancel;
 
         public Kombipreis(DataGridView grid, string bezeichnung, int art)
         {
@@ -65,8 +63,6 @@ namespace TeldaTec.Win
             this.txtBezeichnung = new System.Windows.Forms.TextBox();
             this.lblNetto = new System.Windows.Forms.Label();
             this.txtNetto = new System.Windows.Forms.TextBox();
-            this.cmdOK = new System.Windows.Forms.Button();
-            this.cmdCancel = new System.Windows.Forms.Button();
             this.SuspendLayout();
             this.lblBezeichnung.Location = new System.Drawing.Point(12, 15);
             this.lblBezeichnung.Size = new System.Drawing.Size(80, 20);
@@ -80,25 +76,8 @@ namespace TeldaTec.Win
             this.txtNetto.Location = new System.Drawing.Point(95, 38);
             this.txtNetto.Name = "txtNetto";
             this.txtNetto.Size = new System.Drawing.Size(100, 20);
-            this.cmdOK.Location = new System.Drawing.Point(216, 70);
-            this.cmdOK.Name = "cmdOK";
-            this.cmdOK.Text = "OK";
-            this.cmdOK.Click += new System.EventHandler(this.cmdOK_Click);
-            this.cmdCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.cmdCancel.Location = new System.Drawing.Point(297, 70);
-            this.cmdCancel.Name = "cmdCancel";
-            this.cmdCancel.Text = "Abbrechen";
-            // 
-            // Kombipreis
-            // 
-            this.AcceptButton = this.cmdOK;
-            this.CancelButton = this.cmdCancel;
-            this.ClientSize = new System.Drawing.Size(384, 105);
-            this.Controls.AddRange(new System.Windows.Forms.Control[] { this.lblBezeichnung, this.txtBezeichnung, this.lblNetto, this.txtNetto, this.cmdOK, this.cmdCancel });
-            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-            this.Name = "Kombipreis";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "Kombipreis";
+            Dialog("Kombipreis", "Kombipreis", 384, 105, this.cmdOK_Click,
+                this.lblBezeichnung, this.txtBezeichnung, this.lblNetto, this.txtNetto);
             this.ResumeLayout(false);
         }
     }

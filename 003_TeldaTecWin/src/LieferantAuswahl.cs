@@ -9,14 +9,11 @@ namespace TeldaTec.Win
     /// Supplier picker: every supplier of LieferantenSelect; a double click or OK takes the
     /// current row as Lieferante and closes with OK.
     /// </summary>
-    public class LieferantAuswahl : Form
+    public class LieferantAuswahl : OkDialog
     {
         public DataRow Lieferante = null;
 
         private DataGridView gridDaten;
-        private Panel panelButtons;
-        private Button cmdOK;
-        private Button cmdCancel;
 
         public LieferantAuswahl()
         {
@@ -38,10 +35,6 @@ namespace TeldaTec.Win
         private void InitializeComponent()
         {
             this.gridDaten = new System.Windows.Forms.DataGridView();
-            this.panelButtons = new System.Windows.Forms.Panel();
-            this.cmdOK = new System.Windows.Forms.Button();
-            this.cmdCancel = new System.Windows.Forms.Button();
-            this.panelButtons.SuspendLayout();
             this.SuspendLayout();
             this.gridDaten.AllowUserToAddRows = false;
             this.gridDaten.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -50,31 +43,8 @@ namespace TeldaTec.Win
             this.gridDaten.ReadOnly = true;
             this.gridDaten.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.gridDaten.DoubleClick += new System.EventHandler(this.Auswahl);
-            this.panelButtons.Controls.Add(this.cmdOK);
-            this.panelButtons.Controls.Add(this.cmdCancel);
-            this.panelButtons.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.panelButtons.Height = 36;
-            this.panelButtons.Name = "panelButtons";
-            this.cmdOK.Location = new System.Drawing.Point(6, 6);
-            this.cmdOK.Name = "cmdOK";
-            this.cmdOK.Text = "OK";
-            this.cmdOK.Click += new System.EventHandler(this.Auswahl);
-            this.cmdCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.cmdCancel.Location = new System.Drawing.Point(90, 6);
-            this.cmdCancel.Name = "cmdCancel";
-            this.cmdCancel.Text = "Abbrechen";
-            // 
-            // LieferantAuswahl
-            // 
-            this.CancelButton = this.cmdCancel;
-            this.ClientSize = new System.Drawing.Size(700, 400);
-            this.Controls.Add(this.gridDaten);
-            this.Controls.Add(this.panelButtons);
-            this.Name = "LieferantAuswahl";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "Lieferant auswählen";
+            Fenster("LieferantAuswahl", "Lieferant auswählen", 700, 400, this.Auswahl, false, this.gridDaten);
             this.Load += new System.EventHandler(this.LieferantAuswahl_Load);
-            this.panelButtons.ResumeLayout(false);
             this.ResumeLayout(false);
         }
     }

@@ -41,8 +41,7 @@ namespace TeldaTec.Win
 
         private void Print(bool m)
         {
-            if (viewer == null || viewer.IsDisposed) viewer = new Viewer();
-            viewer.Show(DockPanel);
+            viewer = Beleghilfe.Vorschau(viewer, DockPanel);
             viewer.OpenRechnungen(id, m, Convert.ToInt32(cboStatus.SelectedValue));
         }
 
@@ -57,24 +56,16 @@ namespace TeldaTec.Win
         public void ColSettingsSavedoc() { Einstellungen.ColSettingsSave(datagriddoc, "Dokumentverlauf4"); }
 
         /// <summary>
-        /// The customer list opened as picker leaves the chosen customer's id in Settings.kundenid;
-        /// that customer becomes the delivery address of the invoice.
+        /// The customer chosen in the customer list becomes the delivery address of the invoice.
         /// </summary>
         private void OpenKundenAuswahlL()
         {
-            Kundenliste liste = new Kundenliste(-1);
-            liste.WindowState = FormWindowState.Maximized;
-            if (liste.ShowDialog() == DialogResult.OK && Properties.Settings.Default.kundenid != "")
+            DataRow kunde = Beleghilfe.KundeAuswahl();
+            if (kunde != null)
             {
-                DataRow kunde = DBAccess.KundenSelectById(Convert.ToInt64(Properties.Settings.Default.kundenid), 0).Rows[0];
-                DataRow row = ((DataRowView)bsrcrechnung.Current).Row;
-                row["LieferId"] = kunde["Id"];
-                foreach (string spalte in new[] { "Firmenkunde", "Anrede", "Titel", "Name1", "Name2", "Vorname", "Strasse", "Plz", "Ort" })
-                    row["L" + spalte] = kunde[spalte];
+                Beleghilfe.Anschrift(((DataRowView)bsrcrechnung.Current).Row, kunde, "L");
                 SetDirty(true);
             }
-            Properties.Settings.Default.kundenid = "";
-            liste.Close();
         }
 
         #region Vom Windows Form-Designer generierter Code

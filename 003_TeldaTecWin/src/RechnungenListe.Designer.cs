@@ -129,9 +129,7 @@ namespace TeldaTec.Win
         /// </summary>
         private void Print(DataRow row, bool m)
         {
-            if (viewer == null || viewer.IsDisposed)
-                viewer = new Viewer();
-            viewer.Show(DockPanel);
+            viewer = Beleghilfe.Vorschau(viewer, DockPanel);
             viewer.OpenRechnungen((long)row["Id"], m, 1);
         }
 

@@ -31,15 +31,7 @@ namespace TeldaTec.Win
         {
             InitializeComponent();
             this.id = id;
-            cboLb.ValueMember = "Id";
-            cboLb.DisplayMember = "Name";
-            cboLb.DataSource = DBAccess.LieferbedingungenSelect();
-            cboZb.ValueMember = "Id";
-            cboZb.DisplayMember = "Name";
-            cboZb.DataSource = DBAccess.ZahlungsbedingungenSelect();
-            cboSb.ValueMember = "Id";
-            cboSb.DisplayMember = "Name";
-            cboSb.DataSource = DBAccess.SachbearbeiterSelectInfo(true);
+            Beleghilfe.Bedingungen(cboLb, cboZb, cboSb);
         }
 
         private void Rechnungen_ColumnChanged(object sender, DataColumnChangeEventArgs e)

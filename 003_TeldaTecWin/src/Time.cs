@@ -10,15 +10,13 @@ namespace TeldaTec.Win
     /// DBAccess.timeblock; closes with OK once booked. status is the time sheet's table of booking
     /// states (Id and text).
     /// </summary>
-    public class Time : Form
+    public class Time : OkDialog
     {
         private long personid;
         private Label lblName;
         private ComboBox cboStatus;
         private DateTimePicker pickerVon;
         private DateTimePicker pickerBis;
-        private Button cmdOK;
-        private Button cmdCancel;
 
         public Time(long personid, DataTable status, string name, string von, string bis)
         {
@@ -58,8 +56,6 @@ namespace TeldaTec.Win
             this.cboStatus = new System.Windows.Forms.ComboBox();
             this.pickerVon = new System.Windows.Forms.DateTimePicker();
             this.pickerBis = new System.Windows.Forms.DateTimePicker();
-            this.cmdOK = new System.Windows.Forms.Button();
-            this.cmdCancel = new System.Windows.Forms.Button();
             this.SuspendLayout();
             this.lblName.Location = new System.Drawing.Point(12, 9);
             this.lblName.Name = "lblName";
@@ -74,24 +70,9 @@ namespace TeldaTec.Win
             this.pickerBis.Location = new System.Drawing.Point(167, 65);
             this.pickerBis.Name = "pickerBis";
             this.pickerBis.Size = new System.Drawing.Size(145, 20);
-            this.cmdOK.Location = new System.Drawing.Point(156, 100);
-            this.cmdOK.Name = "cmdOK";
-            this.cmdOK.Text = "OK";
-            this.cmdOK.Click += new System.EventHandler(this.cmdOK_Click);
-            this.cmdCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.cmdCancel.Location = new System.Drawing.Point(237, 100);
-            this.cmdCancel.Name = "cmdCancel";
-            this.cmdCancel.Text = "Abbrechen";
-            // 
-            // Time
-            // 
-            this.AcceptButton = this.cmdOK;
-            this.CancelButton = this.cmdCancel;
-            this.ClientSize = new System.Drawing.Size(324, 135);
-            this.Controls.AddRange(new System.Windows.Forms.Control[] { this.lblName, this.cboStatus, this.pickerVon, this.pickerBis, this.cmdOK, this.cmdCancel });
-            this.Name = "Time";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "Zeitraum buchen";
+            Dialog("Time", "Zeitraum buchen", 324, 135, this.cmdOK_Click,
+                this.lblName, this.cboStatus, this.pickerVon, this.pickerBis);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Sizable;
             this.ResumeLayout(false);
         }
     }

@@ -36,9 +36,7 @@ namespace TeldaTec.Win
             colBezeichnung.DataSource = status;
             colBezeichnung.ValueMember = "Id";
             colBezeichnung.DisplayMember = "Bezeichnung";
-            cbmfilialle.ValueMember = "Id";
-            cbmfilialle.DisplayMember = "Name";
-            cbmfilialle.DataSource = DBAccess.FilialleSelect(0);
+            Beleghilfe.Auswahl(cbmfilialle, "Name", DBAccess.FilialleSelect(0));
             Einstellungen.ColSettingsLoad(gridDaten, "Timeliste", true, 0, 0);
             Einstellungen.ColSettingsLoad(dataGridViewtag, "Timelistetag", true, 0, 0);
             for (int j = DateTime.Now.Year - 5; j <= DateTime.Now.Year + 1; j++)

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Printing;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
 using PlainReports;
@@ -14,19 +15,19 @@ namespace C1.C1Report
 {
     public enum FileFormatEnum { PDF, PDFEmbedFonts }
 
-    public class C1Report : Component, ISupportInitialize
+    public class C1Report : PlainReport<DataSource>, ISupportInitialize
     {
-        private PlainPages rendered;
         private PlainPrintDocument document;
-        private bool defined;
 
-        public string ReportName { get; set; }
+        public string ReportName
+        {
+            get { return Title; }
+            set { Title = value; }
+        }
 
         public bool UsePrinterResolution { get; set; }
 
         public Layout Layout { get; } = new Layout();
-
-        public DataSource DataSource { get; private set; } = new DataSource();
 
         public FieldCollection Fields { get; private set; } = new FieldCollection();
 
@@ -50,22 +51,8 @@ namespace C1.C1Report
         /// <summary>A printable document of the report: the pages of the last Render, or else of the report as it is when printed.</summary>
         public PrintDocument Document => document ?? (document = new PlainPrintDocument(Pages));
 
-        public void Load(string fileName, string reportName)
+        internal override void ReadFields(XElement report)
         {
-            Apply(ReportCore.Load(fileName, reportName));
-        }
-
-        private void Apply(XElement report)
-        {
-            rendered = null;
-            defined = report != null;
-            ReportName = ReportCore.Text(report, "Name") ?? ReportName;
-            var source = ReportCore.Child(report, "DataSource");
-            DataSource = new DataSource
-            {
-                ConnectionString = ReportCore.Text(source, "ConnectionString"),
-                RecordSource = ReportCore.Text(source, "RecordSource"),
-            };
             Fields = new FieldCollection();
             if (report == null) return;
             foreach (var f in ReportCore.Fields(report))
@@ -85,6 +72,10 @@ namespace C1.C1Report
                 Fields.Add(field);
             }
         }
+
+        internal override IEnumerable<KeyValuePair<string, PlainReport<DataSource>>> Lines() =>
+            Fields.Where(f => f.Visible).Select(f => new KeyValuePair<string, PlainReport<DataSource>>(
+                ReportCore.FieldLine(f.Name, f.Text, f.Picture), f.Subreport));
 
         /// <summary>Writes the definition (name, data source, fields with their values) as a Report element.</summary>
         public void Save(XmlWriter writer)
@@ -115,41 +106,9 @@ namespace C1.C1Report
             writer.WriteEndElement();
         }
 
-        /// <summary>Lays out the report's pages, fetching its rows.</summary>
-        public void Render()
-        {
-            rendered = Compose();
-        }
-
         public void RenderToFile(string fileName, FileFormatEnum format)
         {
             File.WriteAllBytes(fileName, Pages().ToPdf());
-        }
-
-        internal PlainPages Pages() => rendered ?? Compose();
-
-        internal bool Defined => defined;
-
-        private PlainPages Compose()
-        {
-            if (!defined)
-                throw new InvalidOperationException("No report definition has been loaded into the report '" + ReportName + "'.");
-            var pages = new PlainPages("Report " + ReportName);
-            AddContent(pages, "");
-            return pages;
-        }
-
-        private void AddContent(PlainPages pages, string indent)
-        {
-            foreach (var f in Fields)
-            {
-                if (!f.Visible) continue;
-                pages.Add(ReportCore.FieldLine(f.Name, f.Text, f.Picture), indent);
-                if (f.Subreport != null && f.Subreport.defined)
-                    f.Subreport.AddContent(pages, indent + "    ");
-            }
-            pages.Add("Rows:", indent);
-            pages.AddRows(DataSource.Rows(), indent + "  ");
         }
 
         public void BeginInit()
@@ -167,47 +126,15 @@ namespace C1.C1Report
         public double MarginLeft { get; set; }
     }
 
-    public sealed class DataSource
+    public sealed class DataSource : ReportSource
     {
-        private object fetched;
-        private string connectionString, recordSource;
-
-        public string ConnectionString
-        {
-            get { return connectionString; }
-            set { connectionString = value; fetched = null; }
-        }
-
-        public string RecordSource
-        {
-            get { return recordSource; }
-            set { recordSource = value; fetched = null; }
-        }
-
-        private object recordset;
-
-        /// <summary>The rows the code set (a DataTable or DataRow), or else those last fetched from RecordSource.</summary>
-        public object Recordset
-        {
-            get { return recordset ?? fetched; }
-            set { recordset = value; }
-        }
-
-        internal object Rows() => recordset ?? (fetched = ReportCore.Rows(null, connectionString, recordSource, 0));
     }
 
-    public sealed class FieldCollection : IEnumerable<Field>
+    public sealed class FieldCollection : FieldList<Field>
     {
-        private readonly List<Field> fields = new List<Field>();
-
-        /// <summary>The field of that name, or null.</summary>
-        public Field this[string name] => fields.Find(f => string.Equals(f.Name, name, StringComparison.OrdinalIgnoreCase));
-
-        internal void Add(Field field) => fields.Add(field);
-
-        public IEnumerator<Field> GetEnumerator() => fields.GetEnumerator();
-
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => fields.GetEnumerator();
+        internal FieldCollection() : base(f => f.Name)
+        {
+        }
     }
 
     public sealed class Field

@@ -4,9 +4,9 @@
 // and Print give plain pages listing the fields and the data rows.
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Drawing.Printing;
 using System.IO;
+using System.Linq;
 using System.Xml.Linq;
 using C1.Win.C1Document;
 using C1.Win.C1Document.Export;
@@ -35,32 +35,12 @@ namespace C1.Win.C1Document.Export
 
 namespace C1.Win.FlexReport
 {
-    public class C1FlexReport : Component
+    public class C1FlexReport : PlainReport<DataSource>
     {
-        private PlainPages rendered;
-        private bool defined;
-        private string reportName;
-
-        public DataSource DataSource { get; private set; } = new DataSource();
-
         public FieldCollection Fields { get; private set; } = new FieldCollection();
 
-        public void Load(string fileName, string reportName)
+        internal override void ReadFields(XElement report)
         {
-            Apply(ReportCore.Load(fileName, reportName));
-        }
-
-        private void Apply(XElement report)
-        {
-            rendered = null;
-            defined = true;
-            reportName = ReportCore.Text(report, "Name");
-            var source = ReportCore.Child(report, "DataSource");
-            DataSource = new DataSource
-            {
-                ConnectionString = ReportCore.Text(source, "ConnectionString"),
-                RecordSource = ReportCore.Text(source, "RecordSource"),
-            };
             Fields = new FieldCollection();
             foreach (var f in ReportCore.Fields(report))
             {
@@ -82,11 +62,9 @@ namespace C1.Win.FlexReport
             }
         }
 
-        /// <summary>Lays out the report's pages, fetching its rows.</summary>
-        public void Render()
-        {
-            rendered = Compose();
-        }
+        internal override IEnumerable<KeyValuePair<string, PlainReport<DataSource>>> Lines() =>
+            Fields.Where(f => f.Visible).Select(f => new KeyValuePair<string, PlainReport<DataSource>>(
+                ReportCore.FieldLine(f.Name, (f as TextField)?.Text, (f as ImageField)?.Picture), (f as SubreportField)?.Subreport));
 
         public void RenderToFilter(PdfFilter filter)
         {
@@ -104,74 +82,21 @@ namespace C1.Win.FlexReport
         }
 
         internal PrintDocument Document() => new PlainPrintDocument(Pages);
-
-        internal PlainPages Pages() => rendered ?? Compose();
-
-        private PlainPages Compose()
-        {
-            if (!defined)
-                throw new InvalidOperationException("No report definition has been loaded into the report.");
-            var pages = new PlainPages("Report " + reportName);
-            AddContent(pages, "");
-            return pages;
-        }
-
-        private void AddContent(PlainPages pages, string indent)
-        {
-            foreach (var f in Fields)
-            {
-                if (!f.Visible) continue;
-                pages.Add(ReportCore.FieldLine(f.Name, (f as TextField)?.Text, (f as ImageField)?.Picture), indent);
-                if (f is SubreportField s && s.Subreport != null && s.Subreport.defined)
-                    s.Subreport.AddContent(pages, indent + "    ");
-            }
-            pages.Add("Rows:", indent);
-            pages.AddRows(DataSource.Rows(), indent + "  ");
-        }
     }
 
-    public sealed class DataSource
+    public sealed class DataSource : ReportSource
     {
-        private object fetched, recordset;
-        private string connectionString, recordSource;
-
-        public string ConnectionString
-        {
-            get { return connectionString; }
-            set { connectionString = value; fetched = null; }
-        }
-
-        public string RecordSource
-        {
-            get { return recordSource; }
-            set { recordSource = value; fetched = null; }
-        }
-
         /// <summary>Seconds the RecordSource query may run.</summary>
         public int CommandTimeOut { get; set; }
 
-        /// <summary>The rows the code set (a DataTable), or else those last fetched from RecordSource.</summary>
-        public object Recordset
-        {
-            get { return recordset ?? fetched; }
-            set { recordset = value; }
-        }
-
-        internal object Rows() => recordset ?? (fetched = ReportCore.Rows(null, connectionString, recordSource, CommandTimeOut));
+        internal override int Timeout => CommandTimeOut;
     }
 
-    public sealed class FieldCollection : IEnumerable<FieldBase>
+    public sealed class FieldCollection : FieldList<FieldBase>
     {
-        private readonly List<FieldBase> fields = new List<FieldBase>();
-
-        /// <summary>The field of that name, or null.</summary>
-        public FieldBase this[string name] => fields.Find(f => string.Equals(f.Name, name, StringComparison.OrdinalIgnoreCase));
-
-        internal void Add(FieldBase field) => fields.Add(field);
-
-        public IEnumerator<FieldBase> GetEnumerator() => fields.GetEnumerator();
-
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => fields.GetEnumerator();
+        internal FieldCollection() : base(f => f.Name)
+        {
+        }
     }
 
     public abstract class FieldBase

@@ -31,15 +31,7 @@ namespace C1.Win.FlexViewer
             set
             {
                 documentSource = value;
-                try
-                {
-                    if (value is FlexReport.C1FlexReport report) view.ShowPages(report.Pages());
-                    else view.ShowPages(null);
-                }
-                catch (Exception e)
-                {
-                    view.ShowMessage(e.Message);
-                }
+                view.Show(() => (value as FlexReport.C1FlexReport)?.Pages());
             }
         }
 
@@ -111,16 +103,9 @@ namespace C1.Win.C1Preview
             set
             {
                 document = value;
-                try
-                {
-                    if (value is C1.C1Report.C1Report report)
-                        value = report.Defined ? report.Document : null;
-                    view.ShowPages((value as PlainPrintDocument)?.Pages());
-                }
-                catch (Exception e)
-                {
-                    view.ShowMessage(e.Message);
-                }
+                if (value is C1.C1Report.C1Report report)
+                    value = report.Defined ? report.Document : null;
+                view.Show(() => (value as PlainPrintDocument)?.Pages());
             }
         }
 

@@ -1,8 +1,11 @@
 // Plain stand-in for the ComponentOne reports (C1Report, C1FlexReport and their previews): the renderer
 // is not available here. Shared parts: reading report definitions (XML files holding <Report> elements
-// with Name, DataSource and Fields), fetching the rows of a RecordSource over SqlClient, and a
-// PrintDocument that prints a report's plain pages.
+// with Name, DataSource and Fields), the report base with its data source and fields, fetching the rows
+// of a RecordSource over SqlClient, and a PrintDocument that prints a report's plain pages.
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
@@ -53,13 +56,13 @@ namespace PlainReports
         }
 
         /// <summary>
-        /// The rows for a report: the Recordset the code set, or else the result of running RecordSource
-        /// against ConnectionString (an OLE DB connection string, whose Provider part is dropped) with SqlClient.
+        /// The result of running recordSource against connectionString (an OLE DB connection string, whose
+        /// Provider part is dropped) with SqlClient; null where either is missing.
         /// </summary>
-        internal static object Rows(object recordset, string connectionString, string recordSource, int commandTimeout)
+        internal static object Rows(string connectionString, string recordSource, int commandTimeout)
         {
-            if (recordset != null || string.IsNullOrWhiteSpace(recordSource) || string.IsNullOrWhiteSpace(connectionString))
-                return recordset;
+            if (string.IsNullOrWhiteSpace(recordSource) || string.IsNullOrWhiteSpace(connectionString))
+                return null;
             var builder = new DbConnectionStringBuilder { ConnectionString = connectionString };
             builder.Remove("Provider");
             using (var connection = new SqlConnection(builder.ConnectionString))
@@ -80,6 +83,130 @@ namespace PlainReports
             else if (picture is Image image) line += " [picture " + image.Width + "x" + image.Height + "]";
             return line;
         }
+    }
+
+    /// <summary>
+    /// What both reports share: the definition read from a Report element (name, data source, fields) and
+    /// pages listing the visible fields, a subreport's content indented under its field, then the rows.
+    /// </summary>
+    public abstract class PlainReport<TSource> : Component where TSource : ReportSource, new()
+    {
+        private PlainPages rendered;
+
+        /// <summary>The report's name from its definition.</summary>
+        internal string Title { get; set; }
+
+        internal bool Defined { get; private set; }
+
+        public TSource DataSource { get; private set; } = new TSource();
+
+        public void Load(string fileName, string reportName)
+        {
+            Apply(ReportCore.Load(fileName, reportName));
+        }
+
+        /// <summary>Takes over the definition; null leaves the report without one.</summary>
+        internal void Apply(XElement report)
+        {
+            rendered = null;
+            Defined = report != null;
+            Title = ReportCore.Text(report, "Name") ?? Title;
+            var source = ReportCore.Child(report, "DataSource");
+            DataSource = new TSource
+            {
+                ConnectionString = ReportCore.Text(source, "ConnectionString"),
+                RecordSource = ReportCore.Text(source, "RecordSource"),
+            };
+            ReadFields(report);
+        }
+
+        /// <summary>The fields of the definition (none for null).</summary>
+        internal abstract void ReadFields(XElement report);
+
+        /// <summary>The listing line of each visible field, with the subreport it holds (or null).</summary>
+        internal abstract IEnumerable<KeyValuePair<string, PlainReport<TSource>>> Lines();
+
+        /// <summary>Lays out the report's pages, fetching its rows.</summary>
+        public void Render()
+        {
+            rendered = Compose();
+        }
+
+        internal PlainPages Pages() => rendered ?? Compose();
+
+        private PlainPages Compose()
+        {
+            if (!Defined)
+                throw new InvalidOperationException("No report definition has been loaded into the report"
+                    + (Title == null ? "." : " '" + Title + "'."));
+            var pages = new PlainPages("Report " + Title);
+            AddContent(pages, "");
+            return pages;
+        }
+
+        private void AddContent(PlainPages pages, string indent)
+        {
+            foreach (var line in Lines())
+            {
+                pages.Add(line.Key, indent);
+                if (line.Value != null && line.Value.Defined)
+                    line.Value.AddContent(pages, indent + "    ");
+            }
+            pages.Add("Rows:", indent);
+            pages.AddRows(DataSource.Rows(), indent + "  ");
+        }
+    }
+
+    /// <summary>The data source of a report.</summary>
+    public abstract class ReportSource
+    {
+        private object fetched, recordset;
+        private string connectionString, recordSource;
+
+        public string ConnectionString
+        {
+            get { return connectionString; }
+            set { connectionString = value; fetched = null; }
+        }
+
+        public string RecordSource
+        {
+            get { return recordSource; }
+            set { recordSource = value; fetched = null; }
+        }
+
+        /// <summary>The rows the code set (a DataTable or DataRow), or else those last fetched from RecordSource.</summary>
+        public object Recordset
+        {
+            get { return recordset ?? fetched; }
+            set { recordset = value; }
+        }
+
+        /// <summary>Seconds the RecordSource query may run; 0 for the default.</summary>
+        internal virtual int Timeout => 0;
+
+        internal object Rows() => recordset ?? (fetched = ReportCore.Rows(connectionString, recordSource, Timeout));
+    }
+
+    /// <summary>The fields of a report, found by name.</summary>
+    public abstract class FieldList<T> : IEnumerable<T> where T : class
+    {
+        private readonly List<T> fields = new List<T>();
+        private readonly Func<T, string> nameOf;
+
+        internal FieldList(Func<T, string> nameOf)
+        {
+            this.nameOf = nameOf;
+        }
+
+        /// <summary>The field of that name, or null.</summary>
+        public T this[string name] => fields.Find(f => string.Equals(nameOf(f), name, StringComparison.OrdinalIgnoreCase));
+
+        internal void Add(T field) => fields.Add(field);
+
+        public IEnumerator<T> GetEnumerator() => fields.GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => fields.GetEnumerator();
     }
 
     /// <summary>Prints the plain pages of a report, laid out anew when printing starts.</summary>

@@ -262,6 +262,21 @@ namespace PlainReports
             Relayout();
         }
 
+        /// <summary>Shows the pages that layout gives, or the error that stopped it in their place; returns that error or null.</summary>
+        public Exception Show(Func<PlainPages> layout)
+        {
+            try
+            {
+                ShowPages(layout());
+                return null;
+            }
+            catch (Exception e)
+            {
+                ShowMessage(e.Message);
+                return e;
+            }
+        }
+
         public void SetZoom(Fit newFit, float newZoom)
         {
             fit = newFit;

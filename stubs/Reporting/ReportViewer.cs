@@ -86,18 +86,12 @@ namespace Microsoft.Reporting.WinForms
                 finally { refreshing = false; }
                 if (cancel.Cancel) return;
             }
-            Exception error = null;
-            try
+            Exception error = view.Show(() =>
             {
                 if (ProcessingMode == ProcessingMode.Remote)
                     throw new InvalidOperationException("The report server " + ServerReport.ReportServerUrl + " cannot be reached: the stand-in has no report server, so the server report '" + ServerReport.ReportPath + "' cannot be processed.");
-                view.ShowPages(LocalReport.Process());
-            }
-            catch (Exception e)
-            {
-                error = e;
-                view.ShowMessage(e.Message);
-            }
+                return LocalReport.Process();
+            });
             RenderingComplete?.Invoke(this, new RenderingCompleteEventArgs(error));
         }
 

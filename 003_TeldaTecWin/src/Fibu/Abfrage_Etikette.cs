@@ -7,7 +7,7 @@ namespace TeldaTec.Win.Fibu
     /// Asks how to print article labels: after OK, begi is the first label position on the sheet,
     /// anz the number of labels and ch whether the small labels are used.
     /// </summary>
-    public class Abfrage_Etikette : Form
+    public class Abfrage_Etikette : OkDialog
     {
         public int begi = 1;
         public int anz = 1;
@@ -18,8 +18,6 @@ namespace TeldaTec.Win.Fibu
         private Label lblAnz;
         private NumericUpDown numAnz;
         private CheckBox chkKlein;
-        private Button cmdOK;
-        private Button cmdCancel;
 
         public Abfrage_Etikette(bool klein)
         {
@@ -43,8 +41,6 @@ namespace TeldaTec.Win.Fibu
             this.lblAnz = new System.Windows.Forms.Label();
             this.numAnz = new System.Windows.Forms.NumericUpDown();
             this.chkKlein = new System.Windows.Forms.CheckBox();
-            this.cmdOK = new System.Windows.Forms.Button();
-            this.cmdCancel = new System.Windows.Forms.Button();
             this.SuspendLayout();
             this.lblBegi.Location = new System.Drawing.Point(12, 14);
             this.lblBegi.Size = new System.Drawing.Size(110, 20);
@@ -68,25 +64,8 @@ namespace TeldaTec.Win.Fibu
             this.chkKlein.Name = "chkKlein";
             this.chkKlein.Text = "kleine Etiketten";
             this.chkKlein.Size = new System.Drawing.Size(150, 20);
-            this.cmdOK.Location = new System.Drawing.Point(116, 95);
-            this.cmdOK.Name = "cmdOK";
-            this.cmdOK.Text = "OK";
-            this.cmdOK.Click += new System.EventHandler(this.cmdOK_Click);
-            this.cmdCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.cmdCancel.Location = new System.Drawing.Point(197, 95);
-            this.cmdCancel.Name = "cmdCancel";
-            this.cmdCancel.Text = "Abbrechen";
-            // 
-            // Abfrage_Etikette
-            // 
-            this.AcceptButton = this.cmdOK;
-            this.CancelButton = this.cmdCancel;
-            this.ClientSize = new System.Drawing.Size(284, 130);
-            this.Controls.AddRange(new System.Windows.Forms.Control[] { this.lblBegi, this.numBegi, this.lblAnz, this.numAnz, this.chkKlein, this.cmdOK, this.cmdCancel });
-            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-            this.Name = "Abfrage_Etikette";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "Etiketten";
+            Dialog("Abfrage_Etikette", "Etiketten", 284, 130, this.cmdOK_Click,
+                this.lblBegi, this.numBegi, this.lblAnz, this.numAnz, this.chkKlein);
             this.ResumeLayout(false);
         }
     }

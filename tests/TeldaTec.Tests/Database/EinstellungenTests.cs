@@ -56,5 +56,16 @@ namespace TeldaTec.Tests.Database
             Assert.Equal("neu", rows.Rows[0]["ValueString"]);
             Assert.Equal(true, rows.Rows[0]["ValueBool"]);
         }
+
+        [Fact]
+        public void Document_numbers_take_their_stored_format_and_keep_the_defaults_without_one()
+        {
+            var datum = new DateTime(2024, 5, 1);
+            Assert.Equal("42", TeldaTec.Logik.Utils.CreateGNummer(42, datum));
+
+            Assert.True(Einstellungen.Instance.Speichern("SwRechnungen1", "yy"));
+            Assert.True(Einstellungen.Instance.Speichern("SwRechnungen2", "00000"));
+            Assert.Equal("2400042", TeldaTec.Logik.Utils.CreateRNummer(42, datum));
+        }
     }
 }
