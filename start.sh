@@ -9,6 +9,7 @@ dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServerStub.dll --port 1433 --schema 
 pid=$!
 trap 'kill $pid 2>/dev/null' EXIT
 for _ in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null && break; sleep 0.2; done
-export MONO_IOMAP=all
+# The program reads and writes German dates and numbers, as on the Austrian Windows it was made for.
+export MONO_IOMAP=all LANG=de_AT.UTF-8
 program=003_TeldaTecWin/bin/Debug/net48/TeldaTec.Win.exe
 if [ -n "${DISPLAY:-}" ]; then mono "$program"; else xvfb-run -a mono "$program"; fi

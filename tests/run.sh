@@ -3,7 +3,8 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build TeldaTec.sln -nologo -v q
-export MONO_IOMAP=all
+# The program reads and writes German dates and numbers, as on the Austrian Windows it was made for.
+export MONO_IOMAP=all LANG=de_AT.UTF-8
 port=1433
 data=$(mktemp -d)
 dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServerStub.dll --port "$port" --schema 001_TeldaTecDb/database --data "$data" &
