@@ -13,6 +13,8 @@ namespace TeldaTec.Win
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // As .NET does by default: an uncaught error shows its dialog, where Mono would end the program.
+            Application.ThreadException += (sender, e) => new ThreadExceptionDialog(e.Exception).ShowDialog();
             Main main = new Main(0);
             new ToolNavigation().Show(main.dockPanel);
             Application.Run(main);
