@@ -121,12 +121,44 @@ CREATE TABLE Laender (
 )
 GO
 
--- Serial invoices of a customer, as the customer window reads and changes their e-mail address.
+-- Serial invoices (recurring invoice templates): the customer window reads and changes their e-mail
+-- address; Serie holds the months an invoice is made in (SerieId = SerieRechnungen.Id).
 CREATE TABLE SerieRechnungen (
     Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
     LastUpdate BIGINT NOT NULL DEFAULT 0,
     KundenId BIGINT NULL,
-    gesperrt BIT NULL
+    gesperrt BIT NULL,
+    UpdateDate DATETIME NULL,
+    Datum DATETIME NULL,
+    DDatum DATETIME NULL,
+    StatusId INT NULL,
+    LieferId BIGINT NULL,
+    AnsprechpartnerId BIGINT NULL,
+    SachbearbeiterId BIGINT NULL,
+    ZahlungsbedingungId BIGINT NULL,
+    LieferbedingungId BIGINT NULL,
+    Firmenkunde BIT NULL,
+    Anrede NVARCHAR(50) NULL,
+    Titel NVARCHAR(50) NULL,
+    Vorname NVARCHAR(100) NULL,
+    Name1 NVARCHAR(255) NULL,
+    Name2 NVARCHAR(255) NULL,
+    Strasse NVARCHAR(255) NULL,
+    Plz NVARCHAR(20) NULL,
+    Ort NVARCHAR(100) NULL,
+    LFirmenkunde BIT NULL,
+    LAnrede NVARCHAR(50) NULL,
+    LTitel NVARCHAR(50) NULL,
+    LVorname NVARCHAR(100) NULL,
+    LName1 NVARCHAR(255) NULL,
+    LName2 NVARCHAR(255) NULL,
+    LStrasse NVARCHAR(255) NULL,
+    LPlz NVARCHAR(20) NULL,
+    LOrt NVARCHAR(100) NULL,
+    ExterneNr NVARCHAR(50) NULL,
+    Vorwort NVARCHAR(MAX) NULL,
+    Nachwort NVARCHAR(MAX) NULL,
+    Provision REAL NULL
 )
 GO
 
@@ -134,18 +166,125 @@ CREATE TABLE Serie (
     Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
     LastUpdate BIGINT NOT NULL DEFAULT 0,
     SerieId BIGINT NULL,
-    Email NVARCHAR(255) NULL
+    Email NVARCHAR(255) NULL,
+    Aktiv BIT NULL,
+    Datum DATETIME NULL,
+    Endedatum DATETIME NULL,
+    Druckart NVARCHAR(50) NULL,
+    Janner BIT NULL,
+    Feb BIT NULL,
+    Marz BIT NULL,
+    April BIT NULL,
+    Mai BIT NULL,
+    Juni BIT NULL,
+    Juli BIT NULL,
+    August BIT NULL,
+    Sept BIT NULL,
+    Okt BIT NULL,
+    Nov BIT NULL,
+    Dez BIT NULL
 )
 GO
 
--- Columns of other jobs' tables that the tested text commands read and write; their issues complete them.
--- Lieferanten: the columns FormLieferant copies from [rvs_Master].[dbo].[Lieferanten].
+-- Sales documents: offers, orders, delivery notes, invoices and credit notes. Each keeps the customer's
+-- address as it was printed; Nummer is the running number, ANummer/AuNummer/LNummer/RNummer/GNummer the
+-- printed one. RechnungWId/LieferscheinWId point to the invoice/delivery note a document was turned into.
+CREATE TABLE Angebote (
+    Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LastUpdate BIGINT NOT NULL DEFAULT 0,
+    UpdateDate DATETIME NULL,
+    Nummer BIGINT NULL,
+    ANummer NVARCHAR(50) NULL,
+    Datum DATETIME NULL,
+    DDatum DATETIME NULL,
+    StatusId INT NULL,
+    KundenId BIGINT NULL,
+    AnsprechpartnerId BIGINT NULL,
+    SachbearbeiterId BIGINT NULL,
+    ZahlungsbedingungId BIGINT NULL,
+    LieferbedingungId BIGINT NULL,
+    Firmenkunde BIT NULL,
+    Anrede NVARCHAR(50) NULL,
+    Titel NVARCHAR(50) NULL,
+    Vorname NVARCHAR(100) NULL,
+    Name1 NVARCHAR(255) NULL,
+    Name2 NVARCHAR(255) NULL,
+    Strasse NVARCHAR(255) NULL,
+    Plz NVARCHAR(20) NULL,
+    Ort NVARCHAR(100) NULL,
+    ExterneNr NVARCHAR(50) NULL,
+    Vorwort NVARCHAR(MAX) NULL,
+    Nachwort NVARCHAR(MAX) NULL,
+    RechnungWId BIGINT NULL,
+    LieferscheinWId BIGINT NULL,
+    gesperrt INT NULL,
+    CreateDate DATETIME NULL DEFAULT GETDATE()
+)
+GO
+
 CREATE TABLE Auftraege (
     Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
     LastUpdate BIGINT NOT NULL DEFAULT 0,
     SachbearbeiterId BIGINT NULL,
     RechnungWId BIGINT NULL,
-    UnterLW VARBINARY(MAX) NULL
+    UnterLW VARBINARY(MAX) NULL,
+    UpdateDate DATETIME NULL,
+    Nummer BIGINT NULL,
+    AuNummer NVARCHAR(50) NULL,
+    Datum DATETIME NULL,
+    DDatum DATETIME NULL,
+    StatusId INT NULL,
+    KundenId BIGINT NULL,
+    AnsprechpartnerId BIGINT NULL,
+    ZahlungsbedingungId BIGINT NULL,
+    LieferbedingungId BIGINT NULL,
+    Firmenkunde BIT NULL,
+    Anrede NVARCHAR(50) NULL,
+    Titel NVARCHAR(50) NULL,
+    Vorname NVARCHAR(100) NULL,
+    Name1 NVARCHAR(255) NULL,
+    Name2 NVARCHAR(255) NULL,
+    Strasse NVARCHAR(255) NULL,
+    Plz NVARCHAR(20) NULL,
+    Ort NVARCHAR(100) NULL,
+    ExterneNr NVARCHAR(50) NULL,
+    Vorwort NVARCHAR(MAX) NULL,
+    Nachwort NVARCHAR(MAX) NULL,
+    LieferscheinWId BIGINT NULL,
+    gesperrt INT NULL,
+    CreateDate DATETIME NULL DEFAULT GETDATE()
+)
+GO
+
+CREATE TABLE Lieferscheine (
+    Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LastUpdate BIGINT NOT NULL DEFAULT 0,
+    UpdateDate DATETIME NULL,
+    Nummer BIGINT NULL,
+    LNummer NVARCHAR(50) NULL,
+    Datum DATETIME NULL,
+    DDatum DATETIME NULL,
+    StatusId INT NULL,
+    KundenId BIGINT NULL,
+    AnsprechpartnerId BIGINT NULL,
+    SachbearbeiterId BIGINT NULL,
+    ZahlungsbedingungId BIGINT NULL,
+    LieferbedingungId BIGINT NULL,
+    Firmenkunde BIT NULL,
+    Anrede NVARCHAR(50) NULL,
+    Titel NVARCHAR(50) NULL,
+    Vorname NVARCHAR(100) NULL,
+    Name1 NVARCHAR(255) NULL,
+    Name2 NVARCHAR(255) NULL,
+    Strasse NVARCHAR(255) NULL,
+    Plz NVARCHAR(20) NULL,
+    Ort NVARCHAR(100) NULL,
+    ExterneNr NVARCHAR(50) NULL,
+    Vorwort NVARCHAR(MAX) NULL,
+    Nachwort NVARCHAR(MAX) NULL,
+    RechnungWId BIGINT NULL,
+    gesperrt INT NULL,
+    CreateDate DATETIME NULL DEFAULT GETDATE()
 )
 GO
 
@@ -159,15 +298,257 @@ CREATE TABLE Rechnungen (
     ZDatum DATETIME NULL,
     Bank BIT NULL,
     Bar BIT NULL,
-    ZahlungsbedingungId BIGINT NULL
+    ZahlungsbedingungId BIGINT NULL,
+    UpdateDate DATETIME NULL,
+    Nummer BIGINT NULL,
+    RNummer NVARCHAR(50) NULL,
+    Datum DATETIME NULL,
+    LieferId BIGINT NULL,
+    AnsprechpartnerId BIGINT NULL,
+    SachbearbeiterId BIGINT NULL,
+    LieferbedingungId BIGINT NULL,
+    Firmenkunde BIT NULL,
+    Anrede NVARCHAR(50) NULL,
+    Titel NVARCHAR(50) NULL,
+    Vorname NVARCHAR(100) NULL,
+    Name1 NVARCHAR(255) NULL,
+    Name2 NVARCHAR(255) NULL,
+    Strasse NVARCHAR(255) NULL,
+    Plz NVARCHAR(20) NULL,
+    Ort NVARCHAR(100) NULL,
+    LFirmenkunde BIT NULL,
+    LAnrede NVARCHAR(50) NULL,
+    LTitel NVARCHAR(50) NULL,
+    LVorname NVARCHAR(100) NULL,
+    LName1 NVARCHAR(255) NULL,
+    LName2 NVARCHAR(255) NULL,
+    LStrasse NVARCHAR(255) NULL,
+    LPlz NVARCHAR(20) NULL,
+    LOrt NVARCHAR(100) NULL,
+    ExterneNr NVARCHAR(50) NULL,
+    Vorwort NVARCHAR(MAX) NULL,
+    Nachwort NVARCHAR(MAX) NULL,
+    Provision REAL NULL,
+    Termindatum DATETIME NULL,
+    MonatsRechnung BIT NULL,
+    MonatsrechnungId BIGINT NULL,
+    geprüft BIT NULL,
+    Benutzer BIGINT NULL,
+    kassa INT NULL,
+    MahnDatum1 DATETIME NULL,
+    MahnDatum2 DATETIME NULL,
+    MahnDatum3 DATETIME NULL,
+    MahnDatum4 DATETIME NULL,
+    Rechnungsbetrag REAL NULL,
+    Rechnungsbetragsk REAL NULL,
+    gesperrt INT NULL,
+    CreateDate DATETIME NULL DEFAULT GETDATE()
 )
 GO
 
+-- RechnungId: the invoice the credit note refers to.
+CREATE TABLE Gutschrift (
+    Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LastUpdate BIGINT NOT NULL DEFAULT 0,
+    UpdateDate DATETIME NULL,
+    Nummer BIGINT NULL,
+    GNummer NVARCHAR(50) NULL,
+    Datum DATETIME NULL,
+    DDatum DATETIME NULL,
+    StatusId INT NULL,
+    LieferId BIGINT NULL,
+    KundenId BIGINT NULL,
+    AnsprechpartnerId BIGINT NULL,
+    SachbearbeiterId BIGINT NULL,
+    ZahlungsbedingungId BIGINT NULL,
+    LieferbedingungId BIGINT NULL,
+    Firmenkunde BIT NULL,
+    Anrede NVARCHAR(50) NULL,
+    Titel NVARCHAR(50) NULL,
+    Vorname NVARCHAR(100) NULL,
+    Name1 NVARCHAR(255) NULL,
+    Name2 NVARCHAR(255) NULL,
+    Strasse NVARCHAR(255) NULL,
+    Plz NVARCHAR(20) NULL,
+    Ort NVARCHAR(100) NULL,
+    ExterneNr NVARCHAR(50) NULL,
+    Vorwort NVARCHAR(MAX) NULL,
+    Nachwort NVARCHAR(MAX) NULL,
+    Provision REAL NULL,
+    ZDatum DATETIME NULL,
+    Bank BIT NULL,
+    Bar BIT NULL,
+    Druckart NVARCHAR(50) NULL,
+    RechnungId BIGINT NULL,
+    gesperrt INT NULL,
+    CreateDate DATETIME NULL DEFAULT GETDATE()
+)
+GO
+
+-- Positions of the documents; Summe is the net amount of the line, MwStSatz the VAT rate in percent.
+CREATE TABLE AngeboteDetails (
+    Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LastUpdate BIGINT NOT NULL DEFAULT 0,
+    AngebotId BIGINT NULL,
+    Position INT NULL,
+    ArtikelId BIGINT NULL,
+    Text NVARCHAR(MAX) NULL,
+    Menge REAL NULL,
+    Einkaufspreis REAL NULL,
+    Preis REAL NULL,
+    Rabatt REAL NULL,
+    MwStSatz REAL NULL,
+    Summe REAL NULL
+)
+GO
+
+CREATE TABLE AuftraegeDetails (
+    Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LastUpdate BIGINT NOT NULL DEFAULT 0,
+    AuftragId BIGINT NULL,
+    Position INT NULL,
+    ArtikelId BIGINT NULL,
+    Text NVARCHAR(MAX) NULL,
+    Menge REAL NULL,
+    Einkaufspreis REAL NULL,
+    Preis REAL NULL,
+    Rabatt REAL NULL,
+    MwStSatz REAL NULL,
+    Summe REAL NULL
+)
+GO
+
+CREATE TABLE LieferscheineDetails (
+    Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LastUpdate BIGINT NOT NULL DEFAULT 0,
+    LieferscheinId BIGINT NULL,
+    Position INT NULL,
+    ArtikelId BIGINT NULL,
+    Text NVARCHAR(MAX) NULL,
+    Menge REAL NULL,
+    Einkaufspreis REAL NULL,
+    Preis REAL NULL,
+    Rabatt REAL NULL,
+    MwStSatz REAL NULL,
+    Summe REAL NULL
+)
+GO
+
+CREATE TABLE RechnungenDetails (
+    Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LastUpdate BIGINT NOT NULL DEFAULT 0,
+    RechnungId BIGINT NULL,
+    Position INT NULL,
+    ArtikelId BIGINT NULL,
+    Text NVARCHAR(MAX) NULL,
+    Menge REAL NULL,
+    Einkaufspreis REAL NULL,
+    Preis REAL NULL,
+    Rabatt REAL NULL,
+    MwStSatz REAL NULL,
+    Summe REAL NULL
+)
+GO
+
+CREATE TABLE GutschriftDetails (
+    Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LastUpdate BIGINT NOT NULL DEFAULT 0,
+    GutschriftId BIGINT NULL,
+    Position INT NULL,
+    ArtikelId BIGINT NULL,
+    Text NVARCHAR(MAX) NULL,
+    Menge REAL NULL,
+    Einkaufspreis REAL NULL,
+    Preis REAL NULL,
+    Rabatt REAL NULL,
+    MwStSatz REAL NULL,
+    Summe REAL NULL
+)
+GO
+
+CREATE TABLE SerieRechnungDetails (
+    Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LastUpdate BIGINT NOT NULL DEFAULT 0,
+    RechnungId BIGINT NULL,
+    Position INT NULL,
+    ArtikelId BIGINT NULL,
+    Text NVARCHAR(MAX) NULL,
+    Menge REAL NULL,
+    Einkaufspreis REAL NULL,
+    Preis REAL NULL,
+    Rabatt REAL NULL,
+    MwStSatz REAL NULL,
+    Summe REAL NULL
+)
+GO
+
+-- Status texts of the documents (BaseSelect AngeboteStatus ... GutschriftStatus).
+CREATE TABLE AngeboteStatus (
+    Id INT NOT NULL PRIMARY KEY,
+    Text NVARCHAR(100) NULL
+)
+GO
+
+CREATE TABLE AuftraegeStatus (
+    Id INT NOT NULL PRIMARY KEY,
+    Text NVARCHAR(100) NULL
+)
+GO
+
+CREATE TABLE LieferscheinStatus (
+    Id INT NOT NULL PRIMARY KEY,
+    Text NVARCHAR(100) NULL
+)
+GO
+
+CREATE TABLE RechnungenStatus (
+    Id INT NOT NULL PRIMARY KEY,
+    Text NVARCHAR(100) NULL
+)
+GO
+
+CREATE TABLE GutschriftStatus (
+    Id INT NOT NULL PRIMARY KEY,
+    Text NVARCHAR(100) NULL
+)
+GO
+
+CREATE TABLE Sachbearbeiter (
+    Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LastUpdate BIGINT NOT NULL DEFAULT 0,
+    Name NVARCHAR(255) NULL,
+    kassanr INT NULL
+)
+GO
+
+-- Payments of an invoice.
+CREATE TABLE Bezahlt (
+    Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    RechnungId BIGINT NULL,
+    Datum DATETIME NULL,
+    Zahlungsart NVARCHAR(50) NULL,
+    Zahlungsbetrag REAL NULL,
+    Rechnungsbetrag REAL NULL,
+    geschenkt REAL NULL
+)
+GO
+
+-- Columns of other jobs' tables that the tested text commands read and write; their issues complete them.
+-- Lieferanten: the columns FormLieferant copies from [rvs_Master].[dbo].[Lieferanten].
 CREATE TABLE Lieferungen (
     Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
     LastUpdate BIGINT NOT NULL DEFAULT 0,
+    Nummer NVARCHAR(50) NULL,
+    Datum DATETIME NULL,
+    Art INT NULL,
+    LieferantenId BIGINT NULL,
+    SachbearbeiterId BIGINT NULL,
     StatusId INT NULL,
-    DDatum DATETIME NULL
+    DDatum DATETIME NULL,
+    SummeNetto REAL NULL,
+    SummeBrutto REAL NULL,
+    Anmerkung NVARCHAR(MAX) NULL,
+    CreateDate DATETIME NULL DEFAULT GETDATE()
 )
 GO
 
@@ -213,5 +594,176 @@ CREATE TABLE az (
     art INT NULL,
     datum DATETIME NULL,
     sperre BIT NULL
+)
+GO
+
+-- Articles (Artikelliste, ArtikelSuchen, Artikel). ArtikelId is the article number as text.
+CREATE TABLE Artikel (
+    Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LastUpdate BIGINT NOT NULL DEFAULT 0,
+    ArtikelId NVARCHAR(50) NULL,
+    Text NVARCHAR(MAX) NULL,
+    Artikelgruppe BIGINT NULL,
+    ArtikelArt INT NULL,
+    Einheit NVARCHAR(20) NULL,
+    MwStSatz REAL NULL,
+    Einkaufspreis REAL NULL,
+    Listenpreis REAL NULL,
+    Rabatt REAL NULL,
+    Preis REAL NULL,
+    Kontierung NVARCHAR(20) NULL,
+    EAN BIGINT NULL,
+    Farbe NVARCHAR(50) NULL,
+    sort INT NULL,
+    sorty INT NULL,
+    Favoriten BIT NULL,
+    Verabreichungsdauer NVARCHAR(50) NULL,
+    DI INT NULL,
+    CreateDate DATETIME NULL DEFAULT GETDATE()
+)
+GO
+
+-- Production orders (Fertigungsauftragsliste) and their positions.
+CREATE TABLE Fertigungsauftrag (
+    Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LastUpdate BIGINT NOT NULL DEFAULT 0,
+    Nummer BIGINT NULL,
+    FNummer NVARCHAR(50) NULL,
+    Datum DATETIME NULL,
+    StatusId INT NULL,
+    KundenId BIGINT NULL,
+    AuftragId BIGINT NULL,
+    SachbearbeiterId BIGINT NULL,
+    Name1 NVARCHAR(255) NULL,
+    Vorname NVARCHAR(100) NULL,
+    Ort NVARCHAR(100) NULL,
+    CreateDate DATETIME NULL DEFAULT GETDATE()
+)
+GO
+
+CREATE TABLE FertigungsauftragDetails (
+    Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LastUpdate BIGINT NOT NULL DEFAULT 0,
+    FertigungsauftragId BIGINT NULL,
+    ArtikelId BIGINT NULL,
+    Text NVARCHAR(MAX) NULL,
+    Menge REAL NULL,
+    Preis REAL NULL,
+    MwStSatz REAL NULL,
+    Summe REAL NULL
+)
+GO
+
+-- Employees (Mitarbeiterliste, Mitarbeiter, the till's operators, the time sheet).
+CREATE TABLE Mitarbeiter (
+    Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LastUpdate BIGINT NOT NULL DEFAULT 0,
+    Kundennummer NVARCHAR(50) NULL,
+    KNr BIGINT NULL,
+    personalnr NVARCHAR(50) NULL,
+    Name1 NVARCHAR(255) NULL,
+    Vorname NVARCHAR(100) NULL,
+    Strasse NVARCHAR(255) NULL,
+    Plz NVARCHAR(20) NULL,
+    Ort NVARCHAR(100) NULL,
+    Land NVARCHAR(100) NULL,
+    Telefon1 NVARCHAR(50) NULL,
+    Telefon2 NVARCHAR(50) NULL,
+    Telefon3 NVARCHAR(50) NULL,
+    Email1 NVARCHAR(255) NULL,
+    Email2 NVARCHAR(255) NULL,
+    Website NVARCHAR(255) NULL,
+    BLZ NVARCHAR(20) NULL,
+    Konto NVARCHAR(50) NULL,
+    IBAN NVARCHAR(50) NULL,
+    Swift NVARCHAR(20) NULL,
+    mitarbeiter NVARCHAR(255) NULL,
+    familie NVARCHAR(255) NULL,
+    allein NVARCHAR(255) NULL,
+    FilialeId BIGINT NULL,
+    Kassier BIT NULL,
+    kassierpas NVARCHAR(50) NULL,
+    Farbe NVARCHAR(50) NULL,
+    Textfarbe NVARCHAR(50) NULL,
+    Textgros INT NULL,
+    sort INT NULL,
+    sorty INT NULL,
+    aktiv BIT NULL DEFAULT 1,
+    CreateDate DATETIME NULL DEFAULT GETDATE()
+)
+GO
+
+-- Time recording: branches, booking kinds, the days of an employee (Buchungen) and the bookings of a day.
+CREATE TABLE Filialen (
+    Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Name NVARCHAR(255) NULL,
+    firmaid INT NULL
+)
+GO
+
+CREATE TABLE Buchungsstatus (
+    Id INT NOT NULL PRIMARY KEY,
+    Bezeichnung NVARCHAR(100) NULL,
+    Faktor REAL NULL
+)
+GO
+
+CREATE TABLE Buchungen (
+    Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LastUpdate BIGINT NOT NULL DEFAULT 0,
+    PersonId BIGINT NULL,
+    datum DATETIME NULL,
+    soll NVARCHAR(8) NULL,
+    von DATETIME NULL,
+    bis DATETIME NULL,
+    StatusId INT NULL,
+    Faktor REAL NULL,
+    Pause INT NULL
+)
+GO
+
+CREATE TABLE BuchungsDetails (
+    Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LastUpdate BIGINT NOT NULL DEFAULT 0,
+    BuchungId BIGINT NULL,
+    von DATETIME NULL,
+    bis DATETIME NULL,
+    Pause INT NULL,
+    Faktor REAL NULL,
+    statusId INT NULL,
+    Bearbeiter NVARCHAR(100) NULL
+)
+GO
+
+-- Incoming invoices (Rechnungseingangsliste).
+CREATE TABLE Rechnungseingang (
+    Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LastUpdate BIGINT NOT NULL DEFAULT 0,
+    LieferantenId BIGINT NULL,
+    Nummer NVARCHAR(50) NULL,
+    Datum DATETIME NULL,
+    Faellig DATETIME NULL,
+    Betrag REAL NULL,
+    MwStSatz REAL NULL,
+    bezahlt BIT NULL,
+    Text NVARCHAR(MAX) NULL,
+    CreateDate DATETIME NULL DEFAULT GETDATE()
+)
+GO
+
+-- Appointments of the calendar (Schedule).
+CREATE TABLE Schedule (
+    Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Body NVARCHAR(MAX) NULL,
+    [End] DATETIME NULL,
+    Location NVARCHAR(255) NULL,
+    start DATETIME NULL,
+    subject NVARCHAR(255) NULL,
+    properties NVARCHAR(MAX) NULL,
+    AuftragId BIGINT NULL,
+    CreateDate DATETIME NULL DEFAULT GETDATE(),
+    RechnungId BIGINT NULL,
+    Kundenid BIGINT NULL,
+    Sa BIGINT NULL
 )
 GO

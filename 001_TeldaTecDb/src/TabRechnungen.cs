@@ -217,7 +217,7 @@ namespace TeldaTec.Db
            SqlConnection connection = new SqlConnection();
             SqlCommand cmd = new SqlCommand();
             cmd.CommandText = sql;
-            connection.ConnectionString = "Password=<password>;Persist Security Info=True;User ID=<user>;Initial Catalog=rvs_user;Data Source=db-server.example,2667";
+            connection.ConnectionString = Properties.Settings.Default.ConnectionStringUser;
             cmd.Connection = connection;
             cmd.CommandType = CommandType.Text;
             string name = "";

@@ -57,7 +57,7 @@ namespace TeldaTec.Win
 
       private void anzeigen()
       {
-          connString = @"Provider=SQLOLEDB.1;Password=PASSWORD_PLACEHOLDER;Persist Security Info=True;User ID=rvs;Initial Catalog=" + Settings.Default.rvs1 + ";Data Source=db.example,2667";
+          connString = "Provider=SQLOLEDB.1;" + Settings.Default.con;
 
          // Every name passed to c1Report1.Load must exist as a report in this XML file.
          string boot = "c://Alrevan//Temp"+Settings.Default.rvs+"//Berichte.xml";
@@ -208,7 +208,7 @@ namespace TeldaTec.Win
       private void Berichte_Load(object sender, EventArgs e)
       {
          
-         conn.ConnectionString = "Data Source=db.example,2667;Initial Catalog=ReportServer;Persist Security Info=True;User ID=rvs;Password=PASSWORD_PLACEHOLDER  ";
+         conn.ConnectionString = Settings.Default.con;
          string CommandText = @"  SELECT [Reportname] ,[Art] FROM [rvs_User].[dbo].[Report] where art =  2 ";
          SqlCommand cmd = new SqlCommand(CommandText, conn);
 

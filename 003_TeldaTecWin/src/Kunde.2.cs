@@ -604,8 +604,8 @@ namespace TeldaTec.Win
             {
                 SqlConnection myconn = new SqlConnection();
                 SqlConnection myconn1 = new SqlConnection();
-                myconn1.ConnectionString = "Password=<password>;Persist Security Info=True;User ID=rvs;Initial Catalog=" + Properties.Settings.Default.rvs1 + ";Data Source=rvs-db.example,2667";
-                myconn.ConnectionString = "Password=<password>;Persist Security Info=True;User ID=rvs;Initial Catalog=" + Properties.Settings.Default.rvs1 + ";Data Source=rvs-db.example,2667";
+                myconn1.ConnectionString = Properties.Settings.Default.con;
+                myconn.ConnectionString = Properties.Settings.Default.con;
 
                 string SQLread = "SELECT id, [BLZ]  ,[Konto] FROM [Kunden] where konto is not null and iban is null   ";
                 SqlCommand myquery = new SqlCommand(SQLread, myconn);

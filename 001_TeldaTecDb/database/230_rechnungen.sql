@@ -1,0 +1,61 @@
+-- Invoices (TabRechnungen, through DBAccess): the invoice list (RechnungenListe), the management overview
+-- (ChefRechnungenListe) and the invoice window (Rechnungen).
+
+-- Invoice list; @SQL is the WHERE fragment the caller builds (e.g. " where kassa = 1 and Rechnungen.zdatum between ...",
+-- " where CONVERT(CHAR(10), Datum,104 ) = '01.02.2024' and Sachbearbeiterid = 12"). Sums are those of the positions:
+-- SummeDB is the margin over the purchase prices, SummeDBs the net sales it is a share of (DBAccess.AddRpro);
+-- SummeBruttosk is the amount to pay after discount, Bezahlt the sum of the payments.
+CREATE PROCEDURE RechnungenSelectOverview
+    @SQL NVARCHAR(MAX) = NULL
+AS
+BEGIN
+    DECLARE @stmt NVARCHAR(MAX)
+    SET @stmt = 'SELECT Rechnungen.KundenId, Rechnungen.Id, Rechnungen.RNummer AS Nummer, Rechnungen.Datum, Kunden.Kundennummer,
+        Rechnungen.Name1, Rechnungen.Vorname, Rechnungen.Strasse, Rechnungen.Plz, Rechnungen.Ort, RechnungenStatus.Text AS Status,
+        Rechnungen.StatusId, Rechnungen.DDatum, Rechnungen.ZDatum, Rechnungen.MahnDatum1, Rechnungen.MahnDatum2,
+        Rechnungen.MahnDatum3, Rechnungen.MahnDatum4, Zahlungsbedingungen.Name AS Zahlungsbedingung, Zahlungsbedingungen.Skonto,
+        Sachbearbeiter.Name AS Sachbearbeiter, Rechnungen.SachbearbeiterId, Rechnungen.Benutzer, Rechnungen.kassa,
+        Rechnungen.geprüft, Summen.SummeNetto, Summen.SummeBrutto, Summen.SummeBrutto - Summen.SummeNetto AS MwSt,
+        Zahlungen.Bezahlt, Summen.SummeBrutto - ISNULL(Zahlungen.Bezahlt, 0) AS Offen, Rechnungen.Rechnungsbetragsk,
+        Rechnungen.Rechnungsbetragsk AS SummeBruttosk, Kunden.IBAN, Kunden.Email1, Summen.SummeDB, Summen.SummeNetto AS SummeDBs
+    FROM Rechnungen
+        LEFT OUTER JOIN Kunden ON Kunden.Id = Rechnungen.KundenId
+        LEFT OUTER JOIN RechnungenStatus ON RechnungenStatus.Id = Rechnungen.StatusId
+        LEFT OUTER JOIN Zahlungsbedingungen ON Zahlungsbedingungen.Id = Rechnungen.ZahlungsbedingungId
+        LEFT OUTER JOIN Sachbearbeiter ON Sachbearbeiter.Id = Rechnungen.SachbearbeiterId
+        LEFT OUTER JOIN (SELECT RechnungId, SUM(Summe) AS SummeNetto, SUM(Summe * (1 + ISNULL(MwStSatz, 0) / 100)) AS SummeBrutto,
+            SUM(Summe - ISNULL(Einkaufspreis, 0) * ISNULL(Menge, 0)) AS SummeDB
+            FROM RechnungenDetails GROUP BY RechnungId) AS Summen ON Summen.RechnungId = Rechnungen.Id
+        LEFT OUTER JOIN (SELECT RechnungId, SUM(Zahlungsbetrag) AS Bezahlt FROM Bezahlt GROUP BY RechnungId) AS Zahlungen
+            ON Zahlungen.RechnungId = Rechnungen.Id ' + ISNULL(@SQL, '')
+    EXEC(@stmt)
+END
+GO
+
+-- The management overview lists the invoices as the invoice list does.
+CREATE PROCEDURE RechnungenSelectOverviewchef
+    @SQL NVARCHAR(MAX) = NULL
+AS
+BEGIN
+    EXEC RechnungenSelectOverview @SQL
+END
+GO
+
+-- The invoice with the number, date and status of the offer, order and delivery note it was made from.
+CREATE PROCEDURE RechnungenSelectById
+    @Id BIGINT
+AS
+BEGIN
+    SELECT Rechnungen.*,
+        (SELECT MAX(ANummer) FROM Angebote WHERE RechnungWId = @Id) AS AnNummer,
+        (SELECT MAX(Datum) FROM Angebote WHERE RechnungWId = @Id) AS AnDatum,
+        (SELECT MAX(StatusId) FROM Angebote WHERE RechnungWId = @Id) AS AnStatusId,
+        (SELECT MAX(AuNummer) FROM Auftraege WHERE RechnungWId = @Id) AS AuNummer,
+        (SELECT MAX(Datum) FROM Auftraege WHERE RechnungWId = @Id) AS AuDatum,
+        (SELECT MAX(StatusId) FROM Auftraege WHERE RechnungWId = @Id) AS AuStatusId,
+        (SELECT MAX(LNummer) FROM Lieferscheine WHERE RechnungWId = @Id) AS LiNummer,
+        (SELECT MAX(Datum) FROM Lieferscheine WHERE RechnungWId = @Id) AS LiDatum,
+        (SELECT MAX(StatusId) FROM Lieferscheine WHERE RechnungWId = @Id) AS LiStatusId
+    FROM Rechnungen WHERE Id = @Id
+END
+GO

@@ -1,0 +1,28 @@
+-- Purchase documents (Einkaufliste: price requests, orders, deliveries) and incoming invoices
+-- (Rechnungseingangsliste), each with the supplier's name; @SQL/@sql is the caller's WHERE fragment.
+
+CREATE PROCEDURE LieferungenSelectOverview
+    @SQL NVARCHAR(MAX) = NULL
+AS
+BEGIN
+    DECLARE @stmt NVARCHAR(MAX)
+    SET @stmt = 'SELECT Lieferungen.Id, Lieferungen.LastUpdate, Lieferungen.Nummer, Lieferungen.Datum, Lieferungen.Art,
+        Lieferungen.LieferantenId, Lieferanten.Kundennummer, Lieferanten.Name1, Lieferanten.Ort, Lieferungen.StatusId,
+        Lieferungen.DDatum, Lieferungen.SummeNetto, Lieferungen.SummeBrutto
+    FROM Lieferungen LEFT OUTER JOIN Lieferanten ON Lieferanten.Id = Lieferungen.LieferantenId ' + ISNULL(@SQL, '')
+    EXEC(@stmt)
+END
+GO
+
+CREATE PROCEDURE RechnungseingangslisteOverview
+    @sql NVARCHAR(MAX) = NULL
+AS
+BEGIN
+    DECLARE @stmt NVARCHAR(MAX)
+    SET @stmt = 'SELECT Rechnungseingang.Id, Rechnungseingang.LastUpdate, Rechnungseingang.Nummer, Rechnungseingang.Datum,
+        Rechnungseingang.Faellig, Rechnungseingang.LieferantenId, Lieferanten.Name1, Rechnungseingang.Betrag,
+        Rechnungseingang.MwStSatz, Rechnungseingang.bezahlt, Rechnungseingang.Text
+    FROM Rechnungseingang LEFT OUTER JOIN Lieferanten ON Lieferanten.Id = Rechnungseingang.LieferantenId ' + ISNULL(@sql, '')
+    EXEC(@stmt)
+END
+GO
