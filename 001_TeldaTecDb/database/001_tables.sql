@@ -767,3 +767,11 @@ CREATE TABLE Schedule (
     Sa BIGINT NULL
 )
 GO
+
+-- Reports of the user database (Berichte, ReportAuswahl); Art groups them.
+CREATE TABLE Report (
+    Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Reportname NVARCHAR(255) NULL,
+    Art INT NULL
+)
+GO

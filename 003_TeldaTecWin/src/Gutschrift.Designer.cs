@@ -57,6 +57,9 @@ namespace TeldaTec.Win
             Beleghilfe.Auswahl(cboStatusLi, "Text", DBAccess.LieferscheinStatusSelect());
 
             gridDetails.Open(RvsTyp.Gutschrift, id, 1, 0, "0");
+            // Wired after the lists are bound: under Mono binding them makes the empty contact grid
+            // leave its cell before the contacts are loaded.
+            this.AnsprechpartnerGrid.CellLeave += new System.Windows.Forms.DataGridViewCellEventHandler(this.AnsprechpartnerGrid_CellLeave);
         }
 
         private void gutschrift_ColumnChanged(object sender, DataColumnChangeEventArgs e)
@@ -1342,7 +1345,6 @@ namespace TeldaTec.Win
             this.AnsprechpartnerGrid.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.AnsprechpartnerGrid_CellFormatting);
             this.AnsprechpartnerGrid.CellEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.AnsprechpartnerGrid_CellEnter);
             this.AnsprechpartnerGrid.Leave += new System.EventHandler(this.AnsprechpartnerGrid_Leave);
-            this.AnsprechpartnerGrid.CellLeave += new System.Windows.Forms.DataGridViewCellEventHandler(this.AnsprechpartnerGrid_CellLeave);
             // 
             // splitContainer4
             // 
