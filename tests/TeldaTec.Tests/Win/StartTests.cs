@@ -105,6 +105,27 @@ namespace TeldaTec.Tests.Win
         }
 
         [Fact]
+        public void Every_entry_of_the_navigation_opens_without_an_error()
+        {
+            var fehler = new List<string>();
+            System.Threading.ThreadExceptionEventHandler melden = (s, e) => fehler.Add(e.Exception.Message);
+            Application.ThreadException += melden;
+            try
+            {
+                ToolNavigation nav;
+                using (Start(Alle, out nav))
+                    foreach (Button eintrag in nav.Controls.OfType<OutlookBar>().Single().Controls.OfType<IconPanel>()
+                        .SelectMany(p => p.Controls.Cast<Button>()).ToList())
+                    {
+                        nav.PanelEvent(eintrag, EventArgs.Empty);
+                        Application.DoEvents();
+                    }
+            }
+            finally { Application.ThreadException -= melden; }
+            Assert.Empty(fehler);
+        }
+
+        [Fact]
         public void A_click_on_an_entry_opens_its_window_in_the_DockPanel()
         {
             ToolNavigation nav;
