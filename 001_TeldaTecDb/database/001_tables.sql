@@ -293,7 +293,7 @@ CREATE TABLE Rechnungen (
     LastUpdate BIGINT NOT NULL DEFAULT 0,
     KundenId BIGINT NULL,
     StatusId INT NULL,
-    DDatum DATETIME NULL,
+    DDatum DATETIME NULL DEFAULT '19000102',
     Druckart NVARCHAR(50) NULL,
     ZDatum DATETIME NULL,
     Bank BIT NULL,
@@ -341,6 +341,7 @@ CREATE TABLE Rechnungen (
     MahnDatum4 DATETIME NULL,
     Rechnungsbetrag REAL NULL,
     Rechnungsbetragsk REAL NULL,
+    Nettore BIT NULL,
     gesperrt INT NULL,
     CreateDate DATETIME NULL DEFAULT GETDATE()
 )
@@ -446,7 +447,11 @@ CREATE TABLE RechnungenDetails (
     Preis REAL NULL,
     Rabatt REAL NULL,
     MwStSatz REAL NULL,
-    Summe REAL NULL
+    Summe REAL NULL,
+    Listenpreis REAL NULL,
+    Einheit NVARCHAR(50) NULL,
+    SetId BIGINT NULL,
+    SetIdd BIGINT NULL
 )
 GO
 
@@ -521,7 +526,8 @@ CREATE TABLE Sachbearbeiter (
 )
 GO
 
--- Payments of an invoice.
+-- Payments of an invoice; a till payment also carries its till (Kassenidentifikationsnummer), the change money
+-- left in it (tageslos) and the receipt signature with its machine-readable code.
 CREATE TABLE Bezahlt (
     Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
     RechnungId BIGINT NULL,
@@ -529,7 +535,26 @@ CREATE TABLE Bezahlt (
     Zahlungsart NVARCHAR(50) NULL,
     Zahlungsbetrag REAL NULL,
     Rechnungsbetrag REAL NULL,
-    geschenkt REAL NULL
+    geschenkt REAL NULL,
+    Kassenidentifikationsnummer NVARCHAR(50) NULL,
+    tageslos REAL NULL,
+    Signatur NVARCHAR(MAX) NULL,
+    Aufbereitet NVARCHAR(MAX) NULL
+)
+GO
+
+-- Named entries by Art: the till's article groups (Art 2, akassa 1; kurz holds the button colour) and, by Id,
+-- the till itself (Text its name, kurz its receipt number range).
+CREATE TABLE Bezeichnungen (
+    Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LastUpdate BIGINT NOT NULL DEFAULT 0,
+    Art INT NULL,
+    Text NVARCHAR(255) NULL,
+    kurz NVARCHAR(50) NULL,
+    Textfarbe NVARCHAR(50) NULL,
+    Textgros REAL NULL,
+    sort INT NULL,
+    akassa INT NULL
 )
 GO
 

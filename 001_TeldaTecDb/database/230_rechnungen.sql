@@ -41,21 +41,22 @@ BEGIN
 END
 GO
 
--- The invoice with the number, date and status of the offer, order and delivery note it was made from.
+-- The invoice with the number, date and status of the offer, order and delivery note it was made from;
+-- numbers and status are '' and 0 without one (the invoice window allows no null there).
 CREATE PROCEDURE RechnungenSelectById
     @Id BIGINT
 AS
 BEGIN
     SELECT Rechnungen.*,
-        (SELECT MAX(ANummer) FROM Angebote WHERE RechnungWId = @Id) AS AnNummer,
+        ISNULL((SELECT MAX(ANummer) FROM Angebote WHERE RechnungWId = @Id), '') AS AnNummer,
         (SELECT MAX(Datum) FROM Angebote WHERE RechnungWId = @Id) AS AnDatum,
-        (SELECT MAX(StatusId) FROM Angebote WHERE RechnungWId = @Id) AS AnStatusId,
-        (SELECT MAX(AuNummer) FROM Auftraege WHERE RechnungWId = @Id) AS AuNummer,
+        ISNULL((SELECT MAX(StatusId) FROM Angebote WHERE RechnungWId = @Id), 0) AS AnStatusId,
+        ISNULL((SELECT MAX(AuNummer) FROM Auftraege WHERE RechnungWId = @Id), '') AS AuNummer,
         (SELECT MAX(Datum) FROM Auftraege WHERE RechnungWId = @Id) AS AuDatum,
-        (SELECT MAX(StatusId) FROM Auftraege WHERE RechnungWId = @Id) AS AuStatusId,
+        ISNULL((SELECT MAX(StatusId) FROM Auftraege WHERE RechnungWId = @Id), 0) AS AuStatusId,
         (SELECT MAX(LNummer) FROM Lieferscheine WHERE RechnungWId = @Id) AS LiNummer,
         (SELECT MAX(Datum) FROM Lieferscheine WHERE RechnungWId = @Id) AS LiDatum,
-        (SELECT MAX(StatusId) FROM Lieferscheine WHERE RechnungWId = @Id) AS LiStatusId
+        ISNULL((SELECT MAX(StatusId) FROM Lieferscheine WHERE RechnungWId = @Id), 0) AS LiStatusId
     FROM Rechnungen WHERE Id = @Id
 END
 GO

@@ -62,3 +62,100 @@ BEGIN
     SELECT * FROM Artikel WHERE Id = @Id
 END
 GO
+
+-- The article editor saves its row through ArtikelUpdateTable (BaseDataTable.Insert/Update/Delete): one
+-- parameter per column of ArtikelSelectById's row (Update also takes @Id and @LastUpdateOld).
+CREATE PROCEDURE ArtikelInsert
+    @LastUpdate BIGINT = 0,
+    @ArtikelId NVARCHAR(50) = NULL,
+    @Text NVARCHAR(MAX) = NULL,
+    @Artikelgruppe BIGINT = NULL,
+    @ArtikelArt INT = NULL,
+    @Einheit NVARCHAR(20) = NULL,
+    @MwStSatz REAL = NULL,
+    @Einkaufspreis REAL = NULL,
+    @Listenpreis REAL = NULL,
+    @Rabatt REAL = NULL,
+    @Preis REAL = NULL,
+    @Kontierung NVARCHAR(20) = NULL,
+    @EAN BIGINT = NULL,
+    @Farbe NVARCHAR(50) = NULL,
+    @sort INT = NULL,
+    @sorty INT = NULL,
+    @Favoriten BIT = NULL,
+    @Verabreichungsdauer NVARCHAR(50) = NULL,
+    @DI INT = NULL
+AS
+BEGIN
+    INSERT INTO Artikel (LastUpdate, ArtikelId, Text, Artikelgruppe, ArtikelArt, Einheit, MwStSatz, Einkaufspreis,
+        Listenpreis, Rabatt, Preis, Kontierung, EAN, Farbe, sort, sorty, Favoriten, Verabreichungsdauer, DI)
+    VALUES (ISNULL(@LastUpdate, 0), @ArtikelId, @Text, @Artikelgruppe, @ArtikelArt, @Einheit, @MwStSatz, @Einkaufspreis,
+        @Listenpreis, @Rabatt, @Preis, @Kontierung, @EAN, @Farbe, @sort, @sorty, @Favoriten, @Verabreichungsdauer, @DI)
+    SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
+END
+GO
+
+CREATE PROCEDURE ArtikelUpdate
+    @Id BIGINT,
+    @LastUpdateOld BIGINT,
+    @LastUpdate BIGINT = NULL,
+    @ArtikelId NVARCHAR(50) = NULL,
+    @Text NVARCHAR(MAX) = NULL,
+    @Artikelgruppe BIGINT = NULL,
+    @ArtikelArt INT = NULL,
+    @Einheit NVARCHAR(20) = NULL,
+    @MwStSatz REAL = NULL,
+    @Einkaufspreis REAL = NULL,
+    @Listenpreis REAL = NULL,
+    @Rabatt REAL = NULL,
+    @Preis REAL = NULL,
+    @Kontierung NVARCHAR(20) = NULL,
+    @EAN BIGINT = NULL,
+    @Farbe NVARCHAR(50) = NULL,
+    @sort INT = NULL,
+    @sorty INT = NULL,
+    @Favoriten BIT = NULL,
+    @Verabreichungsdauer NVARCHAR(50) = NULL,
+    @DI INT = NULL
+AS
+BEGIN
+    UPDATE Artikel SET
+        LastUpdate = @LastUpdate,
+        ArtikelId = @ArtikelId,
+        Text = @Text,
+        Artikelgruppe = @Artikelgruppe,
+        ArtikelArt = @ArtikelArt,
+        Einheit = @Einheit,
+        MwStSatz = @MwStSatz,
+        Einkaufspreis = @Einkaufspreis,
+        Listenpreis = @Listenpreis,
+        Rabatt = @Rabatt,
+        Preis = @Preis,
+        Kontierung = @Kontierung,
+        EAN = @EAN,
+        Farbe = @Farbe,
+        sort = @sort,
+        sorty = @sorty,
+        Favoriten = @Favoriten,
+        Verabreichungsdauer = @Verabreichungsdauer,
+        DI = @DI
+    WHERE Id = @Id AND LastUpdate = @LastUpdateOld
+    IF @@ROWCOUNT = 1
+        SELECT CAST(1 AS INT)
+    ELSE
+        SELECT CAST(0 AS INT)
+END
+GO
+
+CREATE PROCEDURE ArtikelDelete
+    @Id BIGINT,
+    @LastUpdate BIGINT
+AS
+BEGIN
+    DELETE FROM Artikel WHERE Id = @Id AND LastUpdate = @LastUpdate
+    IF @@ROWCOUNT = 0
+        SELECT CAST(-1 AS INT)
+    ELSE
+        SELECT CAST(0 AS INT)
+END
+GO

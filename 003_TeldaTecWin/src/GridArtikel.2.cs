@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using TeldaTec.Logik;
 
@@ -71,6 +72,13 @@ namespace TeldaTec.Win
         {
             gridDaten.EndEdit();
             ((CurrencyManager)BindingContext[gridDaten.DataSource]).EndCurrentEdit();
+            // Saving filters the positions; Mono's grid fails removing the row of its current cell.
+            gridDaten.CurrentCell = null;
+            // As Save(RvsTyp, long): a line without quantity and price is dropped (the grid's empty new lines).
+            for (int i = details.Rows.Count - 1; i >= 0; i--)
+                if (details.Rows[i].RowState != DataRowState.Deleted && Convert.ToString(details.Rows[i]["Menge"]) == ""
+                    && Convert.ToSingle(details.Rows[i]["Preis"]) == 0)
+                    details.Rows[i].Delete();
 
             this.masterId = masterId;
             string key = Schluessel();
@@ -145,7 +153,9 @@ namespace TeldaTec.Win
         private DataRow aktRow()
         {
             int i = aktZeile();
-            return i < 0 ? null : ((DataRowView)gridDaten.Rows[i].DataBoundItem).Row;
+            // Während die Positionen gefiltert werden (Speichern), hat Mono Zeilen ohne gebundene Position.
+            DataRowView v = i < 0 ? null : gridDaten.Rows[i].DataBoundItem as DataRowView;
+            return v == null ? null : v.Row;
         }
 
         /// <summary>
@@ -155,7 +165,7 @@ namespace TeldaTec.Win
         {
             int i = aktZeile();
             if (i < 0) return;
-            DataGridViewColumn col = gridDaten.Columns.GetFirstColumn(DataGridViewElementStates.Visible);
+            DataGridViewColumn col = ErsteSpalte();
             if (col != null) gridDaten.CurrentCell = gridDaten[col.Index, i];
             gridDaten.ClearSelection();
             gridDaten.Rows[i].Selected = true;
@@ -255,7 +265,13 @@ namespace TeldaTec.Win
             row["Position"] = NeuePosition();
             details.Rows.Add(row);
             int i = Zeile(row);
-            gridDaten.CurrentCell = gridDaten[gridDaten.Columns.GetFirstColumn(DataGridViewElementStates.Visible).Index, i];
+            gridDaten.CurrentCell = gridDaten[ErsteSpalte().Index, i];
+        }
+
+        // Die erste sichtbare Spalte; Monos GetFirstColumn(Visible) findet keine.
+        private DataGridViewColumn ErsteSpalte()
+        {
+            return gridDaten.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).FirstOrDefault();
         }
 
         /// <summary>

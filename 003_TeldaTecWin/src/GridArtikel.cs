@@ -374,8 +374,8 @@ namespace TeldaTec.Win
             if (gridDaten["colMwSt", rowIndex].Value == DBNull.Value)
                 gridDaten["colMwSt", rowIndex].Value = "20";
 
-            if (gridDaten["colmenge", rowIndex].Value == DBNull.Value)
-                gridDaten["colmenge", rowIndex].Value = "1";
+            if (gridDaten["colMenge", rowIndex].Value == DBNull.Value)
+                gridDaten["colMenge", rowIndex].Value = "1";
 
             int pos = 0;
             if (gridDaten["colPosition", rowIndex].Value != DBNull.Value)
@@ -819,9 +819,12 @@ namespace TeldaTec.Win
             // Otherwise each edit would add another copy, and the search would open several times.
             e.Control.KeyUp -= new KeyEventHandler(Control_KeyUp);
             string ctlName = "cmdEdit";
+            // Mono has no editing panel (EditingPanel throws): there F3 or Ctrl+F opens the search.
+            bool panel = Type.GetType("Mono.Runtime") == null;
             if (gridDaten.CurrentCell.OwningColumn.Name == "colText" || gridDaten.CurrentCell.OwningColumn.Name == "colArtNr")
             {
                 e.Control.KeyUp += new KeyEventHandler(Control_KeyUp);
+                if (!panel) return;
 
                 Button btn;
                 // The search button is created once in the editing panel and then reused; for
@@ -846,7 +849,7 @@ namespace TeldaTec.Win
                 btn.Width = 25;
                 btn.BringToFront();
             }
-            else
+            else if (panel)
             {
                 if (gridDaten.EditingPanel.Controls.ContainsKey(ctlName))
                 {
@@ -932,7 +935,8 @@ namespace TeldaTec.Win
 
         private void gridDaten_Leave(object sender, EventArgs e)
         {
-            gridDaten.FirstDisplayedCell = gridDaten.CurrentCell;
+            // Mono's setter throws on an empty grid's null cell, which .NET ignores.
+            if (gridDaten.CurrentCell != null) gridDaten.FirstDisplayedCell = gridDaten.CurrentCell;
         }
 
         private void gridDaten_MouseDown(object sender, MouseEventArgs e)

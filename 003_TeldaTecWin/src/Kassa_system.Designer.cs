@@ -78,6 +78,9 @@ namespace TeldaTec.Win
         private void Rechung()
         {
             rechnung = DBAccess.RechnungenSelectById(id);
+            // As in the invoice window: the offer, order and delivery note columns are not saved.
+            rechnung.Columns["AuStatusId"].ColumnMapping = MappingType.Hidden;
+            rechnung.Columns["LiStatusId"].ColumnMapping = MappingType.Hidden;
             rechnung.ColumnChanged += Rechnungen_ColumnChanged;
         }
 
@@ -100,7 +103,8 @@ namespace TeldaTec.Win
             }
             if (erste == 1)
             {
-                txtrNummer.DataBindings.Add("Text", bsrcrechnung, "RNummer");
+                // The till sets the receipt number in code and saves at once: the field writes it into the receipt as it changes.
+                txtrNummer.DataBindings.Add("Text", bsrcrechnung, "RNummer", true, DataSourceUpdateMode.OnPropertyChanged);
                 txtNummer.DataBindings.Add("Text", bsrcrechnung, "Nummer");
                 pickerDatum.DataBindings.Add("Text", bsrcrechnung, "Datum");
                 pickerddatum.DataBindings.Add("Text", bsrcrechnung, "DDatum");
@@ -172,6 +176,19 @@ namespace TeldaTec.Win
             cmd.Parameters.AddWithValue("@art", art);
             cmd.Parameters.AddWithValue("@betrag", betrag);
             DatabaseManager.Instance.Rechnungen.SelectToDatabaseSQL(cmd);
+        }
+
+        /// <summary>
+        /// The receipt's sums as its positions give them; txtbrutt shows the gross total the till pays.
+        /// </summary>
+        private void gridDetails_NewSum(object sender, SumEventArgs e)
+        {
+            sumDBNetto = e.SumDBNetto;
+            sumDBProz = e.SumDBProz;
+            sumEk = e.SumEKNetto;
+            sumNetto = e.SumNetto;
+            sumBrutto = e.SumBrutto;
+            txtbrutt.Text = sumBrutto.ToString("n2") + " €";
         }
 
         /// <summary>
@@ -568,6 +585,7 @@ namespace TeldaTec.Win
             this.gridDetails.Name = "gridDetails";
             this.gridDetails.Size = new System.Drawing.Size(427, 300);
             this.gridDetails.Newtex += this.gridDetails_Newtex;
+            this.gridDetails.NewSum += this.gridDetails_NewSum;
             // 
             // groupBox24 (scanning: EAN, customer card, voucher code)
             // 
@@ -875,6 +893,8 @@ namespace TeldaTec.Win
             this.groupBox5.Text = "Tagesübersicht";
             this.groupBox5.EnabledChanged += new System.EventHandler(this.groupBox5_EnabledChanged);
             this.groupBox5.VisibleChanged += new System.EventHandler(this.groupBox5_VisibleChanged);
+            // Short: its Text is the day (dd.MM.yyyy) the overview is asked for.
+            this.dateTimetages.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             this.dateTimetages.Location = new System.Drawing.Point(6, 19);
             this.dateTimetages.Size = new System.Drawing.Size(200, 20);
             this.dateTimetages.ValueChanged += new System.EventHandler(this.dateTimetages_ValueChanged);

@@ -56,16 +56,29 @@ namespace TeldaTec.Win
         public void ColSettingsSavedoc() { Einstellungen.ColSettingsSave(datagriddoc, "Dokumentverlauf4"); }
 
         /// <summary>
-        /// The customer chosen in the customer list becomes the delivery address of the invoice.
+        /// The customer chosen in the customer list becomes the delivery address of the invoice, and
+        /// its invoice address too while the invoice has no customer (the window has no other pick).
         /// </summary>
         private void OpenKundenAuswahlL()
         {
             DataRow kunde = Beleghilfe.KundeAuswahl();
             if (kunde != null)
             {
+                if (txtKundenId.Text == "")
+                    Beleghilfe.Anschrift(((DataRowView)bsrcrechnung.Current).Row, kunde, "");
                 Beleghilfe.Anschrift(((DataRowView)bsrcrechnung.Current).Row, kunde, "L");
+                bsrcrechnung.ResetBindings(false);
                 SetDirty(true);
             }
+        }
+
+        /// <summary>
+        /// The code reads and blanks these dates in their general form ("02.01.1900 00:00:00"), as a
+        /// formatted binding shows them; the bindings are added when the invoice is loaded.
+        /// </summary>
+        private static void Datumsfeld(TextBox datum)
+        {
+            datum.DataBindings.CollectionChanged += (s, e) => { if (e.Element is Binding) ((Binding)e.Element).FormattingEnabled = true; };
         }
 
         #region Vom Windows Form-Designer generierter Code
@@ -639,6 +652,11 @@ namespace TeldaTec.Win
             this.pickerddatum.Size = new System.Drawing.Size(120, 20);
             this.pickerddatum.Name = "pickerddatum";
             this.pickerddatum.TextChanged += new System.EventHandler(this.pickerddatum_TextChanged);
+            foreach (TextBox datum in new[] { this.pickerDatum, this.pickerddatum, this.pickerDatumAn, this.pickerDatumAu, this.pickerDatumLi })
+                Datumsfeld(datum);
+            // Save sets these and then ends the edit, which under Mono takes no value from the controls.
+            foreach (TextBox nummer in new[] { this.txtNummer, this.txtrNummer })
+                nummer.DataBindings.CollectionChanged += (s, e) => { if (e.Element is Binding) ((Binding)e.Element).DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged; };
             // 
             // txtNummerAn
             // 
@@ -923,6 +941,8 @@ namespace TeldaTec.Win
             // 
             this.gridDetails.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gridDetails.Name = "gridDetails";
+            // The invoice's positions are typed in: rows may be added and deleted.
+            this.gridDetails.ReadOnly = false;
             this.gridDetails.Load += new System.EventHandler(this.gridDetails_Load);
             this.gridDetails.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.gridDetails_KeyPress);
             // 
@@ -1743,6 +1763,8 @@ namespace TeldaTec.Win
             this.Controls.Add(this.splitContainer6);
             this.Controls.Add(this.tMain);
             this.Activated += new System.EventHandler(this.Rechnungen_Activated);
+            // Mono raises no Activated for a window docked in the DockPanel; Load loads the invoice there.
+            this.Load += new System.EventHandler(this.Rechnungen_Activated);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Rechnungen_FormClosing);
             this.Leave += new System.EventHandler(this.Rechnungen_Leave);
             this.ResumeLayout(false);

@@ -52,6 +52,7 @@ namespace TeldaTec.Win
    splitContainer6.Panel1Collapsed = true;
             this.id = id;
    this.u = u;
+   gridDetails.Open(RvsTyp.Rechnung, id, 1, 0, "0");
 
    dateTimePicker1.Value=DateTime.Now;
    Cursor = Cursors.WaitCursor;
@@ -390,7 +391,10 @@ namespace TeldaTec.Win
                     if (doit == true)
                     {
                         // The invoice row is written first so that a new row gets its Id, and the
-                        // detail lines are then saved under that Id.
+                        // detail lines are then saved under that Id. A new invoice takes the next
+                        // number of its number range.
+                        if (txtNummer.Text == "")
+                            txtNummer.Text = (DBAccess.RechnungenSelectMaxNr(Convert.ToDateTime(pickerDatum.Text)) + 1).ToString();
                         bsrcrechnung.EndEdit();
 
                         try

@@ -130,7 +130,7 @@ namespace TeldaTec.Tests.Database
         [Fact]
         public void Top_1_copies_the_master_supplier_and_the_batch_returns_the_new_id()
         {
-            Db.Insert("INSERT INTO Lieferanten (Name2, Telefon1, Land, Nettorechnung) VALUES ('Vorlage', '0316 999', 'Österreich', 1)",
+            Db.Scalar("UPDATE Lieferanten SET Name2 = 'Vorlage', Telefon1 = '0316 999', Land = 'Österreich', Nettorechnung = 1",
                 Db.Catalog("rvs_Master"));
             string kdNummer = Db.Unique("L"), n1 = "Huber Hans", strasse = "Hauptplatz 1", plz = "8010", ort = "Graz", mail = "h@example.org", vorname = "Hans";
             long maxNr = 41;
