@@ -12,4 +12,4 @@ pid=$!
 trap 'kill $pid 2>/dev/null; rm -rf "$data"' EXIT
 for _ in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/"$port") 2>/dev/null && break; sleep 0.2; done
 runner=$(ls -d ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net4*/xunit.console.exe | tail -1)
-xvfb-run -a mono "$runner" tests/TeldaTec.Tests/bin/Debug/net48/TeldaTec.Tests.dll -parallel none "$@"
+timeout 600 xvfb-run -a mono "$runner" tests/TeldaTec.Tests/bin/Debug/net48/TeldaTec.Tests.dll -parallel none "$@"

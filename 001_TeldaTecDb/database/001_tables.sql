@@ -729,7 +729,8 @@ GO
 CREATE TABLE Buchungsstatus (
     Id INT NOT NULL PRIMARY KEY,
     Bezeichnung NVARCHAR(100) NULL,
-    Faktor REAL NULL
+    Faktor REAL NULL,
+    SetStunden BIT NULL DEFAULT 0
 )
 GO
 

@@ -22,18 +22,30 @@ END
 GO
 
 -- The credit note with the number, date and status of the invoice it refers to and of that invoice's order
--- and delivery note.
+-- and delivery note. The window doesn't allow nulls in the flags, numbers and dates it shows: a missing date
+-- comes as 1900-01-01 (its "no date"), a missing flag, number or status as 0.
 CREATE PROCEDURE GutschriftSelectById
     @Id BIGINT
 AS
 BEGIN
-    SELECT Gutschrift.*, Rechnungen.RNummer, Rechnungen.Datum AS rDatum, Rechnungen.StatusId AS RStatusId,
-        (SELECT MAX(AuNummer) FROM Auftraege WHERE RechnungWId = Gutschrift.RechnungId) AS AuNummer,
-        (SELECT MAX(Datum) FROM Auftraege WHERE RechnungWId = Gutschrift.RechnungId) AS AuDatum,
-        (SELECT MAX(StatusId) FROM Auftraege WHERE RechnungWId = Gutschrift.RechnungId) AS AuStatusId,
-        (SELECT MAX(LNummer) FROM Lieferscheine WHERE RechnungWId = Gutschrift.RechnungId) AS LiNummer,
-        (SELECT MAX(Datum) FROM Lieferscheine WHERE RechnungWId = Gutschrift.RechnungId) AS LiDatum,
-        (SELECT MAX(StatusId) FROM Lieferscheine WHERE RechnungWId = Gutschrift.RechnungId) AS LiStatusId
+    DECLARE @keins DATETIME
+    SET @keins = CAST('1900-01-01' AS DATETIME)
+    SELECT Gutschrift.Id, Gutschrift.LastUpdate, Gutschrift.UpdateDate, Gutschrift.Nummer, Gutschrift.GNummer,
+        Gutschrift.Datum, ISNULL(Gutschrift.DDatum, @keins) AS DDatum, Gutschrift.StatusId, Gutschrift.LieferId,
+        Gutschrift.KundenId, Gutschrift.AnsprechpartnerId, Gutschrift.SachbearbeiterId, Gutschrift.ZahlungsbedingungId,
+        Gutschrift.LieferbedingungId, ISNULL(Gutschrift.Firmenkunde, 0) AS Firmenkunde, Gutschrift.Anrede, Gutschrift.Titel,
+        Gutschrift.Vorname, Gutschrift.Name1, Gutschrift.Name2, Gutschrift.Strasse, Gutschrift.Plz, Gutschrift.Ort,
+        Gutschrift.ExterneNr, Gutschrift.Vorwort, Gutschrift.Nachwort, Gutschrift.Provision,
+        ISNULL(Gutschrift.ZDatum, @keins) AS ZDatum, ISNULL(Gutschrift.Bank, 0) AS Bank, ISNULL(Gutschrift.Bar, 0) AS Bar,
+        Gutschrift.Druckart, Gutschrift.RechnungId, Gutschrift.gesperrt, Gutschrift.CreateDate,
+        ISNULL(Rechnungen.RNummer, '0') AS RNummer, ISNULL(Rechnungen.Datum, @keins) AS rDatum,
+        ISNULL(Rechnungen.StatusId, 0) AS RStatusId,
+        ISNULL((SELECT MAX(AuNummer) FROM Auftraege WHERE RechnungWId = Gutschrift.RechnungId), '0') AS AuNummer,
+        ISNULL((SELECT MAX(Datum) FROM Auftraege WHERE RechnungWId = Gutschrift.RechnungId), @keins) AS AuDatum,
+        ISNULL((SELECT MAX(StatusId) FROM Auftraege WHERE RechnungWId = Gutschrift.RechnungId), 0) AS AuStatusId,
+        ISNULL((SELECT MAX(LNummer) FROM Lieferscheine WHERE RechnungWId = Gutschrift.RechnungId), '0') AS LiNummer,
+        ISNULL((SELECT MAX(Datum) FROM Lieferscheine WHERE RechnungWId = Gutschrift.RechnungId), @keins) AS LiDatum,
+        ISNULL((SELECT MAX(StatusId) FROM Lieferscheine WHERE RechnungWId = Gutschrift.RechnungId), 0) AS LiStatusId
     FROM Gutschrift LEFT OUTER JOIN Rechnungen ON Rechnungen.Id = Gutschrift.RechnungId
     WHERE Gutschrift.Id = @Id
 END

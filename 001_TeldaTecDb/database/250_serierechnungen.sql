@@ -28,10 +28,16 @@ BEGIN
 END
 GO
 
+-- The window doesn't allow nulls in DDatum (1900-01-02 is its "no date") and in the two customer flags.
 CREATE PROCEDURE SerieRechnungenSelectById
     @Id BIGINT
 AS
 BEGIN
-    SELECT * FROM SerieRechnungen WHERE Id = @Id
+    SELECT Id, LastUpdate, KundenId, gesperrt, UpdateDate, Datum, ISNULL(DDatum, CAST('1900-01-02' AS DATETIME)) AS DDatum,
+        StatusId, LieferId, AnsprechpartnerId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId,
+        ISNULL(Firmenkunde, 0) AS Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort,
+        ISNULL(LFirmenkunde, 0) AS LFirmenkunde, LAnrede, LTitel, LVorname, LName1, LName2, LStrasse, LPlz, LOrt,
+        ExterneNr, Vorwort, Nachwort, Provision
+    FROM SerieRechnungen WHERE Id = @Id
 END
 GO

@@ -25,6 +25,11 @@ namespace TeldaTec.Win
             DBAccess.AngeboteUpdateTable(table);
         }
 
+        protected override long SelectMaxNr(DateTime datum)
+        {
+            return DBAccess.AngeboteSelectMaxNr(datum);
+        }
+
         protected override string CreateNummer(long nummer, DateTime datum)
         {
             return Utils.CreateANummer(nummer, datum);

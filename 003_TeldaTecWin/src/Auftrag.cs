@@ -28,6 +28,11 @@ namespace TeldaTec.Win
             DBAccess.AuftraegeUpdateTable(table);
         }
 
+        protected override long SelectMaxNr(DateTime datum)
+        {
+            return DBAccess.AuftraegeSelectMaxNr(datum);
+        }
+
         protected override string CreateNummer(long nummer, DateTime datum)
         {
             return Utils.CreateAuNummer(nummer, datum);

@@ -44,6 +44,9 @@ namespace TeldaTec.Win
 
         protected abstract void UpdateTable(DataTable table);
 
+        /// <summary>The highest Nummer of the number range of the date.</summary>
+        protected abstract long SelectMaxNr(DateTime datum);
+
         /// <summary>The document number built from Nummer and Datum.</summary>
         protected abstract string CreateNummer(long nummer, DateTime datum);
 
@@ -71,16 +74,17 @@ namespace TeldaTec.Win
                 Belegeditor_Load(this, EventArgs.Empty);
             gridDaten.EndEdit();
             BindingContext[daten].EndCurrentEdit();
-            UpdateTable(daten);
             DataRow row = daten.Rows[0];
-            id = (long)row["Id"];
-            // As with invoices, the document number is built once from Nummer and Datum and never
-            // rebuilt.
-            if (Convert.ToString(row[nummerFeld]) == "" && row["Nummer"] != DBNull.Value)
-            {
+            // As with invoices, a new document gets the next number of its number range, and the
+            // document number is built once from Nummer and Datum and never rebuilt.
+            if (row["Datum"] == DBNull.Value)
+                row["Datum"] = DateTime.Now.Date;
+            if (row["Nummer"] == DBNull.Value)
+                row["Nummer"] = SelectMaxNr(Convert.ToDateTime(row["Datum"])) + 1;
+            if (Convert.ToString(row[nummerFeld]) == "")
                 row[nummerFeld] = CreateNummer(Convert.ToInt64(row["Nummer"]), Convert.ToDateTime(row["Datum"]));
-                UpdateTable(daten);
-            }
+            UpdateTable(daten);
+            id = (long)row["Id"];
             TabText = art + " " + row[nummerFeld];
             ToolTipText = Convert.ToString(id);
         }

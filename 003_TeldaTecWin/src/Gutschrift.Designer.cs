@@ -1552,6 +1552,8 @@ namespace TeldaTec.Win
             this.Controls.Add(this.groupBox4);
             this.Controls.Add(this.tabControl1);
             this.Activated += new System.EventHandler(this.Gutschrift_Activated);
+            // Mono raises no Activated for a window docked in the DockPanel; Load loads the credit note there.
+            this.Load += new System.EventHandler(this.Gutschrift_Activated);
             this.Leave += new System.EventHandler(this.Gutschrift_Leave);
             this.ResumeLayout(false);
             this.PerformLayout();

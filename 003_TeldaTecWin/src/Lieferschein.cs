@@ -34,6 +34,11 @@ namespace TeldaTec.Win
             DBAccess.LieferscheinUpdateTable(table);
         }
 
+        protected override long SelectMaxNr(DateTime datum)
+        {
+            return DBAccess.LieferscheinSelectMaxNr(datum);
+        }
+
         protected override string CreateNummer(long nummer, DateTime datum)
         {
             return Utils.CreateLNummer(nummer, datum);

@@ -45,6 +45,19 @@ namespace TeldaTec.Win
             viewer.OpenRechnungen(id, m, Convert.ToInt32(cboStatus.SelectedValue));
         }
 
+        /// <summary>
+        /// The positions to turn into another document are read when their tab is chosen, as in Gutschrift.
+        /// </summary>
+        private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (tabControl1.SelectedTab == tabPage7)
+            {
+                Urechnung = DBAccess.RechnungenSelectByIdU(id);
+                gridDaten.AutoGenerateColumns = false;
+                gridDaten.DataSource = Urechnung;
+            }
+        }
+
         private static DateTime GetLastDayOfMonth(DateTime date)
         {
             return Fibu.Fibu_Report.GetLastDayOfMonth(date);
@@ -802,6 +815,7 @@ namespace TeldaTec.Win
             this.tabControl1.Location = new System.Drawing.Point(3, 204);
             this.tabControl1.Size = new System.Drawing.Size(1070, 480);
             this.tabControl1.Name = "tabControl1";
+            this.tabControl1.SelectedIndexChanged += new System.EventHandler(this.tabControl1_SelectedIndexChanged);
             this.tabControl1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             // 
             // tabPage1

@@ -878,6 +878,8 @@ namespace TeldaTec.Win
             this.Controls.Add(this.groupBox4);
             this.Controls.Add(this.tabControl1);
             this.Activated += new System.EventHandler(this.Rechnungen_Activated);
+            // Mono raises no Activated for a window docked in the DockPanel; Load loads the serial invoice there.
+            this.Load += new System.EventHandler(this.Rechnungen_Activated);
             this.Leave += new System.EventHandler(this.Rechnungen_Leave);
             this.ResumeLayout(false);
             this.PerformLayout();

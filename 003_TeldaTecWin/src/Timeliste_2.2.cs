@@ -26,7 +26,7 @@ namespace TeldaTec.Win
                     
                     // The time cell is parsed together with the day's date from label16, so a
                     // value like "7:3x" fails here and never reaches the table or the database.
-                    dateTimeOrig = DateTime.Parse(label16.Text + " " +(dataGridViewtag["von",e.RowIndex].Value));
+                    dateTimeOrig = DateTime.Parse(label16.Text + " " +(dataGridViewtag["Von",e.RowIndex].Value));
                         
                     }catch(Exception ex)
                     {
@@ -34,7 +34,7 @@ namespace TeldaTec.Win
 
                     // A time that cannot be read is reset to "00:00" and focus moves back to the
                     // column of the bad value, so it can be entered again.
-                    dataGridViewtag["von", e.RowIndex].Value = "00:00";
+                    dataGridViewtag["Von", e.RowIndex].Value = "00:00";
                     dataGridViewtag.CurrentCell = dataGridViewtag.Rows[e.RowIndex].Cells[5];
                     a = 21;
                 }
@@ -75,7 +75,9 @@ namespace TeldaTec.Win
                     // being typed is in the DataTable before it is checked and saved.
                     CurrencyManager cm = (CurrencyManager)this.BindingContext[dataGridViewtag.DataSource];
                     cm.EndCurrentEdit();
-                    dataGridViewtag.EndEdit();
+                    // Mono's grid is still in edit mode while it raises CellValueChanged for the value
+                    // being committed, and ending the edit again there would raise it again.
+                    if (!dataGridViewtag.IsCurrentCellInEditMode) dataGridViewtag.EndEdit();
                     // Rows are checked in table order. A start earlier than the previous row's
                     // end, or an end earlier than its own start, sets zeit and colours the edited
                     // cell red. Each later comparison can set the colour back, so the colour
@@ -227,7 +229,10 @@ namespace TeldaTec.Win
                     tag.ColumnChanged += new DataColumnChangeEventHandler(einstellungen_ColumnChanged);
 
                     dataGridViewtag.AutoGenerateColumns = false;
+                    // Mono's grid raises CellValueChanged while it binds the reloaded day; this handler is not meant for that.
+                    dataGridViewtag.CellValueChanged -= dataGridViewtag_CellValueChanged;
                     dataGridViewtag.DataSource = tag;
+                    dataGridViewtag.CellValueChanged += dataGridViewtag_CellValueChanged;
 
                     zeit = 0;
                     // This assumes the reloaded table still has at least zeile + 1 rows.
@@ -534,11 +539,11 @@ namespace TeldaTec.Win
                 // "00:00", so times that were already entered are kept.
                 if (dataGridViewtag["Von", Rowin].Value == System.DBNull.Value)
                 {
-                    dataGridViewtag["von", Rowin].Value = dateTimeKorr;
+                    dataGridViewtag["Von", Rowin].Value = dateTimeKorr;
                     dataGridViewtag["bis", Rowin].Value = dateTimeKorr1;
                 }
                 if (dataGridViewtag["Von", Rowin].Value.ToString() == "00:00")
-                    dataGridViewtag["von", Rowin].Value = dateTimeKorr;
+                    dataGridViewtag["Von", Rowin].Value = dateTimeKorr;
                 if (dataGridViewtag["bis", Rowin].Value == System.DBNull.Value)
                     dataGridViewtag["bis", Rowin].Value = dateTimeKorr1;
                 if (dataGridViewtag["bis", Rowin].Value.ToString() == "00:00")

@@ -43,9 +43,11 @@ namespace TeldaTec.Win
                 cbmJahr.Items.Add(j.ToString());
             for (int m = 0; m < 12; m++)
                 cbmmonat.Items.Add(CultureInfo.CurrentCulture.DateTimeFormat.MonthNames[m]);
-            // The year goes first; the month's TextChanged then loads employees and month once.
+            // The year goes first; the month's TextChanged then loads employees and month once
+            // (Mono raises no TextChanged for a list's SelectedIndex, so it is called then).
             cbmJahr.Text = DateTime.Now.Year.ToString();
             cbmmonat.SelectedIndex = DateTime.Now.Month - 1;
+            if (bsmit.DataSource == null) cbmmonat_TextChanged(cbmmonat, EventArgs.Empty);
         }
 
         /// <summary>

@@ -631,11 +631,11 @@ namespace TeldaTec.Win
                             ende = r2["d2"].ToString();
                         if (dataGridViewtag["Von", rowIndex].Value == DBNull.Value)
                         {
-                            dataGridViewtag["von", rowIndex].Value = beginn;
+                            dataGridViewtag["Von", rowIndex].Value = beginn;
                             dataGridViewtag["bis", rowIndex].Value = ende;
                         }
                         if (dataGridViewtag["Von", rowIndex].Value.ToString() == "00:00")
-                            dataGridViewtag["von", rowIndex].Value = beginn;
+                            dataGridViewtag["Von", rowIndex].Value = beginn;
                         if (dataGridViewtag["bis", rowIndex].Value == DBNull.Value)
                             dataGridViewtag["bis", rowIndex].Value = ende;
                         if (dataGridViewtag["bis", rowIndex].Value.ToString() == "00:00")
