@@ -319,20 +319,12 @@ namespace TeldaTec.Win
 
         /// <summary>
         /// Historie der Positionen des Belegs id (art = RvsTyp als Zahl, wie bei der Prüfung in
-        /// den Formularen) in einem eigenen Fenster.
+        /// den Formularen) im Historienfenster.
         /// </summary>
         public void histo(long id, int art)
         {
-            Form f = new Form();
-            f.Text = "Historie";
-            f.Size = new Size(900, 400);
-            DataGridView grid = new DataGridView();
-            grid.Dock = DockStyle.Fill;
-            grid.ReadOnly = true;
-            grid.DataSource = DBAccess.Historie(id, art, 144);
-            f.Controls.Add(grid);
-            f.ShowDialog();
-            f.Dispose();
+            using (Historie_Time historie = new Historie_Time(id, art, 144))
+                historie.ShowDialog();
         }
 
         /// <summary>
