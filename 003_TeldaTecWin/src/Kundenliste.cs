@@ -56,6 +56,8 @@ namespace TeldaTec.Win
             // 
             this.tMenueSucheText.Name = "tMenueSucheText";
             this.tMenueSucheText.Size = new System.Drawing.Size(200, 25);
+            // Mono sizes a ToolStripTextBox to its text, so an empty box is 1 px wide.
+            this.tMenueSucheText.TextBox.MinimumSize = new System.Drawing.Size(200, 0);
             this.tMenueSucheText.ToolTipText = "Suchen (Enter)";
             this.tMenueSucheText.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tMenueSucheText_KeyPress);
             // 

@@ -271,6 +271,8 @@ namespace TeldaTec.Win
             this.toolStripButton4, this.toolStripComboBox2, this.toolStripComboBox3, this.tMenueFilter6, this.tMainCol,
             this.tMainColSave });
             this.tMenueSucheText.Size = new System.Drawing.Size(150, 25);
+            // Mono sizes a ToolStripTextBox to its text, so an empty box is 1 px wide.
+            this.tMenueSucheText.TextBox.MinimumSize = new System.Drawing.Size(150, 0);
             this.tMenueSucheText.ToolTipText = "Suchen (Enter)";
             this.tMenueSucheText.Click += new System.EventHandler(this.tMenueSucheText_Click);
             this.tMenueSucheText.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tMenueSucheText_KeyPress);

@@ -242,6 +242,8 @@ namespace TeldaTec.Win
             this.toolStripButton3.Click += new System.EventHandler(this.toolStripButton3_Click);
             this.txtsuch.Name = "txtsuch";
             this.txtsuch.Size = new System.Drawing.Size(150, 25);
+            // Mono sizes a ToolStripTextBox to its text, so an empty box is 1 px wide.
+            this.txtsuch.TextBox.MinimumSize = new System.Drawing.Size(150, 0);
             this.txtsuch.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtsuch_KeyPress_1);
             this.tMenueSucheStart.Name = "tMenueSucheStart";
             this.tMenueSucheStart.Text = "Suchen";

@@ -94,6 +94,8 @@ namespace TeldaTec.Win.Tierarzt
             this.tMenueSucheWo.AutoSize = false;
             this.tMenueSucheWo.Name = "tMenueSucheWo";
             this.tMenueSucheWo.Size = new System.Drawing.Size(150, 25);
+            // Mono sizes a ToolStripTextBox to its text, so an empty box is 1 px wide.
+            this.tMenueSucheWo.TextBox.MinimumSize = new System.Drawing.Size(150, 0);
             this.tMenueSucheWo.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tMenueSucheWo_KeyDown);
             this.tMenueSucheWo.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tMenueSucheWo_KeyPress);
             // 
