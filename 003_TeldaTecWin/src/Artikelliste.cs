@@ -8,7 +8,8 @@ namespace TeldaTec.Win
     /// Article list: every article of ArtikelSelectOverview, or those that ArtikelSelectSuche finds for
     /// the search text. Its columns carry the names of the position grids (colArtNr, colText, colPreis,
     /// ...). Shown with ShowDialog it is a picker (see Auswahlliste); shown docked a double click opens
-    /// the article.
+    /// the article. "Neu" opens the editor for a new article, "Kopieren" and "Löschen" act on the
+    /// selected one.
     /// </summary>
     public class Artikelliste : Auswahlliste
     {
@@ -22,6 +23,7 @@ namespace TeldaTec.Win
         public Artikelliste(int art)
             : base("Artikelliste", spalten)
         {
+            Befehle(true, true, true);
         }
 
         protected override DataTable Lesen()
@@ -45,6 +47,22 @@ namespace TeldaTec.Win
                 neu.ShowDialog();
                 SucheStart();
             }
+        }
+
+        protected override void Neu()
+        {
+            Artikel neu = new Artikel(0);
+            if (neu.ShowDialog() == DialogResult.OK) SucheStart();
+        }
+
+        protected override void Kopieren(DataGridViewRow zeile)
+        {
+            DBAccess.artikelkopieren(Id(zeile));
+        }
+
+        protected override bool Loeschen(DataGridViewRow zeile)
+        {
+            return DBAccess.ArtikelDeleteById(Id(zeile), LastUpdate(zeile));
         }
     }
 }

@@ -26,7 +26,6 @@ namespace TeldaTec.Win
                 gridDaten.Columns.Add(col);
             }
             gridDaten.MultiSelect = false;
-            gridDaten.KeyDown += new KeyEventHandler(gridDaten_KeyDown);
         }
 
         public string SucheText
@@ -46,15 +45,6 @@ namespace TeldaTec.Win
         public void SucheStart()
         {
             AktualSuche();
-        }
-
-        private void gridDaten_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Return && gridDaten.CurrentRow != null)
-            {
-                Auswahl(gridDaten.CurrentRow);
-                e.Handled = true;
-            }
         }
 
         protected override void Auswahl(DataGridViewRow zeile)

@@ -7,7 +7,8 @@ namespace TeldaTec.Win
     /// <summary>
     /// Purchase list: every document of LieferungenSelectOverview. A double click opens it in
     /// Lieferung with the kind this list was opened with (1 price requests, 2 orders and
-    /// deliveries), which picks Lieferung's column layout.
+    /// deliveries), which picks Lieferung's column layout. "Löschen" deletes the selected price request
+    /// (LieferungenDeleteById) or order (BestellungDeleteById).
     /// </summary>
     public class Einkaufliste : Liste
     {
@@ -17,6 +18,7 @@ namespace TeldaTec.Win
             : base("Einkaufliste")
         {
             this.art = art;
+            Befehle(false, false, true);
         }
 
         protected override DataTable Lesen()
@@ -29,6 +31,14 @@ namespace TeldaTec.Win
             Lieferung neu = new Lieferung(Id(zeile), 0, art);
             // Lieferung closes with OK after a save, so only then is the list read again.
             if (neu.ShowDialog() == DialogResult.OK) AktualSuche();
+        }
+
+        protected override bool Loeschen(DataGridViewRow zeile)
+        {
+            if (art == 1)
+                return DBAccess.LieferungenDeleteById(Id(zeile), LastUpdate(zeile));
+            else
+                return DBAccess.BestellungDeleteById(Id(zeile));
         }
     }
 }

@@ -14,12 +14,22 @@ namespace TeldaTec.Win
         public long lieferantid = 0;
 
         private Form seite;
+        private int art;
 
         public FormContainer(int art, string betrag, string datum, long bedienerid, int kassanr)
         {
             // Amount, date, clerk and till are for the closing page Abschlus2, which none of these
             // arts opens.
             InitializeComponent();
+            this.art = art;
+        }
+
+        /// <summary>
+        /// The first page is shown once the dialog is up: under Mono ShowDialog disables every open
+        /// form but itself, a page shown before included.
+        /// </summary>
+        private void FormContainer_Load(object sender, EventArgs e)
+        {
             if (art == 1)
                 Zeigen(new FormLieferantt(this));
             else if (art == 2)
@@ -72,6 +82,7 @@ namespace TeldaTec.Win
             this.Name = "FormContainer";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Kassa";
+            this.Load += new System.EventHandler(this.FormContainer_Load);
             this.ResumeLayout(false);
         }
     }

@@ -22,6 +22,41 @@ namespace TeldaTec.Tests.Win
             return Feld<DataGridView>(liste, typeof(Liste), "gridDaten");
         }
 
+        /// <summary>Clicks a command of the list's toolbar (tMenueNeu, tMenueKopieren, tMenueLoeschen).</summary>
+        static void Befehl(Liste liste, string name)
+        {
+            Feld<ToolStripButton>(liste, typeof(Liste), name).PerformClick();
+            Application.DoEvents();
+        }
+
+        /// <summary>Does antwort on the modal window whose type is named so (also Mono's MessageBoxForm) once it is up.</summary>
+        static Timer Antwort(string typ, Action<Form> antwort)
+        {
+            Timer warten = new Timer { Interval = 100 };
+            warten.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.GetType().Name == typ).ToList())
+                {
+                    warten.Stop();
+                    antwort(f);
+                }
+            };
+            warten.Start();
+            return warten;
+        }
+
+        static DataRow[] Zeilen(Liste liste)
+        {
+            return Liste(liste).Rows.Cast<DataGridViewRow>().Select(z => ((DataRowView)z.DataBoundItem).Row).ToArray();
+        }
+
+        static void Markieren(Liste liste, long id)
+        {
+            DataGridView grid = Liste(liste);
+            DataGridViewRow zeile = grid.Rows.Cast<DataGridViewRow>().Single(z => (long)((DataRowView)z.DataBoundItem).Row["Id"] == id);
+            grid.CurrentCell = zeile.Cells[0];
+        }
+
         [Fact]
         public void A_new_article_is_saved_found_in_the_list_and_its_price_changed()
         {
@@ -90,6 +125,99 @@ namespace TeldaTec.Tests.Win
                 Assert.Equal("Hans " + name, neu["Name1"]);
                 Assert.Equal("Graz", neu["Ort"]);
                 Assert.Equal(Database.Db.Scalar("SELECT MAX(KNr) FROM Lieferanten"), neu["KNr"]);
+            }
+        }
+
+        [Fact]
+        public void The_article_list_makes_finds_copies_and_deletes_an_article()
+        {
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                string text = Database.Db.Unique("Mutter");
+                Artikelliste liste = new Artikelliste(1);
+                liste.Show(main.dockPanel);
+                Application.DoEvents();
+                using (Antwort("Artikel", f =>
+                {
+                    DataGridViewRow zeile = Feld<DataGridView>(f, typeof(Artikel), "gridDaten").Rows[0];
+                    zeile.Cells["Text"].Value = text;
+                    zeile.Cells["Preis"].Value = 3f;
+                    Feld<Button>(f, typeof(OkDialog), "cmdOK").PerformClick();
+                }))
+                    Befehl(liste, "tMenueNeu");
+
+                // Typed into the search box and Enter.
+                liste.SucheText = text;
+                typeof(Suchliste).GetMethod("tMenueSucheText_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(liste, new object[] { null, new KeyPressEventArgs('\r') });
+                long id = (long)Assert.Single(Zeilen(liste))["Id"];
+
+                Befehl(liste, "tMenueKopieren");
+                DataRow kopie = Assert.Single(Zeilen(liste), r => (long)r["Id"] != id);
+                Assert.Equal(3f, (float)kopie["Preis"]);
+
+                Markieren(liste, id);
+                using (Antwort("MessageBoxForm", f => f.DialogResult = DialogResult.Yes))
+                    Befehl(liste, "tMenueLoeschen");
+                Assert.Equal((long)kopie["Id"], (long)Assert.Single(Zeilen(liste))["Id"]);
+            }
+        }
+
+        [Fact]
+        public void The_supplier_list_makes_edits_and_deletes_a_supplier()
+        {
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                string name = Database.Db.Unique("Holz");
+                Lieferantenliste liste = new Lieferantenliste(0);
+                liste.Show(main.dockPanel);
+                Application.DoEvents();
+                using (Antwort("FormContainer", f =>
+                {
+                    FormLieferantt seite = f.Controls.OfType<FormLieferantt>().Single();
+                    Feld<TextBox>(seite, typeof(FormLieferantt), "txtName").Text = name;
+                    Feld<Button>(seite, typeof(FormLieferantt), "button3").PerformClick();
+                }))
+                    Befehl(liste, "tMenueNeu");
+                DataRow neu = Assert.Single(Zeilen(liste), r => (string)r["Name1"] == name);
+
+                // A double click opens the supplier in its editor.
+                Markieren(liste, (long)neu["Id"]);
+                using (Antwort("Lieferant", f =>
+                {
+                    Feld<DataGridView>(f, typeof(Lieferant), "gridDaten").Rows[0].Cells["Ort"].Value = "Linz";
+                    Feld<Button>(f, typeof(OkDialog), "cmdOK").PerformClick();
+                }))
+                    typeof(Liste).GetMethod("gridDaten_CellMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(liste, new object[] { null, new DataGridViewCellMouseEventArgs(0, Liste(liste).CurrentRow.Index, 0, 0,
+                            new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
+                Assert.Equal("Linz", Assert.Single(Zeilen(liste), r => (string)r["Name1"] == name)["Ort"]);
+
+                using (Antwort("MessageBoxForm", f => f.DialogResult = DialogResult.Yes))
+                    Befehl(liste, "tMenueLoeschen");
+                Assert.DoesNotContain(Zeilen(liste), r => (string)r["Name1"] == name);
+            }
+        }
+
+        [Fact]
+        public void The_purchase_list_deletes_a_price_request_and_an_order()
+        {
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                foreach (int art in new[] { 1, 2 })
+                {
+                    long id = Database.Db.Insert("INSERT INTO Lieferungen (Nummer, Art, LastUpdate) VALUES ('E-1', " + art + ", 5)");
+                    Einkaufliste liste = new Einkaufliste(0, art);
+                    liste.Show(main.dockPanel);
+                    Application.DoEvents();
+                    Markieren(liste, id);
+                    using (Antwort("MessageBoxForm", f => f.DialogResult = DialogResult.Yes))
+                        Befehl(liste, "tMenueLoeschen");
+                    Assert.DoesNotContain(Zeilen(liste), r => (long)r["Id"] == id);
+                }
             }
         }
     }

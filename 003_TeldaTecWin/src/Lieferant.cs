@@ -1,0 +1,58 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using TeldaTec.Logik;
+
+namespace TeldaTec.Win
+{
+    /// <summary>
+    /// Supplier editor (modal): the record of LieferantenSelectById in a grid, saved through
+    /// LieferantenUpdateTable; OK saves and closes with DialogResult.OK. New suppliers are made by
+    /// FormLieferantt, which gives them their number.
+    /// </summary>
+    public class Lieferant : OkDialog
+    {
+        private long id;
+        private DataTable lieferant;
+        private DataGridView gridDaten;
+
+        public Lieferant(long id)
+        {
+            InitializeComponent();
+            this.id = id;
+        }
+
+        private void Lieferant_Load(object sender, EventArgs e)
+        {
+            lieferant = DBAccess.LieferantenSelectById(id);
+            gridDaten.DataSource = lieferant;
+        }
+
+        private void cmdOK_Click(object sender, EventArgs e)
+        {
+            gridDaten.EndEdit();
+            BindingContext[lieferant].EndCurrentEdit();
+            DBAccess.LieferantenUpdateTable(lieferant);
+            DialogResult = DialogResult.OK;
+        }
+
+        private void InitializeComponent()
+        {
+            this.gridDaten = new System.Windows.Forms.DataGridView();
+            this.SuspendLayout();
+            // 
+            // gridDaten
+            // 
+            this.gridDaten.AllowUserToAddRows = false;
+            this.gridDaten.AllowUserToDeleteRows = false;
+            this.gridDaten.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gridDaten.Name = "gridDaten";
+            // 
+            // Lieferant
+            // 
+            Fenster("Lieferant", "Lieferant", 800, 300, this.cmdOK_Click, true, this.gridDaten);
+            this.Load += new System.EventHandler(this.Lieferant_Load);
+            this.ResumeLayout(false);
+        }
+    }
+}
