@@ -23,7 +23,8 @@ namespace SqlServerStub
         public readonly Dictionary<string, TableMeta> MetaCache = new Dictionary<string, TableMeta>(StringComparer.OrdinalIgnoreCase);
         public Server(string data, string schema) { DataDir = data; SchemaDir = schema; }
 
-        public string PathOf(string db) => Path.Combine(DataDir, db + ".sqlite");
+        // Database names are case-insensitive, as in SQL Server: rvs_User and rvs_user are one file.
+        public string PathOf(string db) => Path.Combine(DataDir, db.ToLowerInvariant() + ".sqlite");
 
         public void EnsureBuilt(string db)
         {
