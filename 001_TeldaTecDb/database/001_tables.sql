@@ -518,11 +518,16 @@ CREATE TABLE GutschriftStatus (
 )
 GO
 
+-- Emailbcc, EmailBenutzer, EmailPasswort: the clerk's own mail address and the login of the mail
+-- account the viewers send with (Positionsdaten.SaRowId).
 CREATE TABLE Sachbearbeiter (
     Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
     LastUpdate BIGINT NOT NULL DEFAULT 0,
     Name NVARCHAR(255) NULL,
-    kassanr INT NULL
+    kassanr INT NULL,
+    Emailbcc NVARCHAR(255) NULL,
+    EmailBenutzer NVARCHAR(255) NULL,
+    EmailPasswort NVARCHAR(255) NULL
 )
 GO
 
@@ -794,10 +799,12 @@ CREATE TABLE Schedule (
 )
 GO
 
--- Reports of the user database (Berichte, ReportAuswahl); Art groups them.
+-- Reports of the user database (Berichte, ReportAuswahl); Art groups them. Datei holds the report
+-- definition file named Reportname (ReportInsert, Reportladen/Reportladenr).
 CREATE TABLE Report (
     Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Reportname NVARCHAR(255) NULL,
-    Art INT NULL
+    Art INT NULL,
+    Datei VARBINARY(MAX) NULL
 )
 GO

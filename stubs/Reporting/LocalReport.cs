@@ -1,6 +1,6 @@
 // Plain stand-in for Microsoft.Reporting.WinForms (Microsoft ReportViewer): the report renderer is not
-// available here. LocalReport loads the report definition the code names and renders a plain listing of
-// its parameters and of each data source's rows as PDF or as page images.
+// available here. LocalReport loads the report definition the code names and renders its text boxes and
+// tables, filled from the parameters and the data sources, as plain PDF or page images.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -132,11 +132,12 @@ namespace Microsoft.Reporting.WinForms
                 throw new LocalProcessingException("The report definition for the report has not been specified (neither ReportPath nor ReportEmbeddedResource is set).");
             if (definition == null)
                 throw new LocalProcessingException("The report definition '" + label + "' could not be found.");
+            XDocument document;
             using (definition)
             {
                 try
                 {
-                    XDocument.Load(definition);
+                    document = XDocument.Load(definition);
                 }
                 catch (XmlException e)
                 {
@@ -145,15 +146,13 @@ namespace Microsoft.Reporting.WinForms
             }
 
             var pages = new PlainPages("Report " + ReportName());
-            pages.Add("");
-            pages.Add("Parameters:");
-            foreach (var p in parameters.Values)
-                pages.Add(p.Name + " = " + string.Join(", ", p.Values.Cast<string>()), "  ");
-            foreach (var ds in DataSources)
+            try
             {
-                pages.Add("");
-                pages.Add("Data source '" + ds.Name + "':");
-                pages.AddRows(ds.Value, "  ");
+                new RdlcLayout(document.Root, parameters, DataSources).Lay(pages);
+            }
+            catch (FormatException e)
+            {
+                throw new LocalProcessingException("The report definition '" + label + "' is not valid: " + e.Message, e);
             }
             return pages;
         }

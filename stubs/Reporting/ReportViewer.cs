@@ -1,6 +1,6 @@
 // Plain stand-in for Microsoft.Reporting.WinForms (Microsoft ReportViewer): the report renderer is not
-// available here. The viewer shows the plain pages of its LocalReport, or the processing error in their
-// place; a ServerReport cannot be processed, as no report server is available to it.
+// available here. The viewer shows the plain pages of its LocalReport (on RefreshReport and when it is set
+// to print layout), or the processing error in their place; a ServerReport cannot be processed, as no report server is available to it.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -70,9 +70,10 @@ namespace Microsoft.Reporting.WinForms
 
         public event RenderingCompleteEventHandler RenderingComplete;
 
-        /// <summary>The stand-in always shows whole pages, as in print layout.</summary>
+        /// <summary>The stand-in always shows whole pages; switching to print layout shows the report's pages as RefreshReport does.</summary>
         public void SetDisplayMode(DisplayMode mode)
         {
+            if (mode == DisplayMode.PrintLayout) RefreshReport();
         }
 
         /// <summary>Processes the report and shows its pages; a processing error is shown in their place and passed to RenderingComplete.</summary>

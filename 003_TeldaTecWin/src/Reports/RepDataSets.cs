@@ -7,12 +7,63 @@ namespace TeldaTec.Win.Reports
     /// <summary>
     /// Tabelle der Berichts-DataSets mit Zeilen vom Typ TRow. Die Viewer füllen die Zeilen nach
     /// Position aus den Druck-Prozeduren und lesen die Anschrift nach Namen; angelegt sind die
-    /// Spalten, die sie nach Namen lesen (als object, damit jeder Wert der Prozedur passt).
+    /// Spalten der Prozedur in ihrer Reihenfolge, die DBAccess angefügten und RtfText, RtfTextF
+    /// (als object, damit jeder Wert der Prozedur passt).
     /// </summary>
     public class RepTabelle<TRow> : DataTable where TRow : DataRow
     {
         internal static readonly string[] Anschrift =
             { "Anrede", "Titel", "Vorname", "Name1", "Name2", "Ansprechpartner", "Strasse", "Plz", "Ort", "Land", "Liefer", "Firmenkunde", "Art" };
+
+        internal static readonly string[] AngebotSpalten =
+        {
+            "Id", "KundenId", "Kundennummer", "Nummer", "anummer", "Datum", "StatusId", "Anrede", "Titel", "Vorname",
+            "Name1", "Name2", "Ansprechpartner", "Strasse", "Plz", "Vorwort", "Ort", "Land", "Nachwort",
+            "Firmenkunde", "Liefer", "ExterneNr", "UId", "Sachbearbeiter", "Lieferbedingung", "ZB", "Skonto", "Text1",
+            "Telefon1", "Email1", "Position", "ArtikelId", "Text", "Menge", "Einheit", "Preis", "Rabatt", "MwStSatz",
+            "Summe", "Summesk", "Einkaufspreis", "DDatum", "MWST10", "MWST20", "MWST13", "RtfText", "RtfTextF"
+        };
+
+        internal static readonly string[] AuftraegeSpalten =
+        {
+            "Id", "KundenId", "Kundennummer", "Nummer", "auNummer", "Datum", "StatusId", "Anrede", "Titel", "Vorname",
+            "Name1", "Name2", "Ansprechpartner", "Strasse", "Plz", "Vorwort", "Ort", "Land", "Nachwort",
+            "Firmenkunde", "Liefer", "ExterneNr", "UId", "Sachbearbeiter", "Lieferbedingung", "ZB", "Skonto", "Text1",
+            "Telefon1", "Email1", "Position", "ArtikelId", "Text", "Menge", "Einheit", "Preis", "Rabatt", "MwStSatz",
+            "Summe", "Summesk", "Einkaufspreis", "DDatum", "MWST10", "MWST20", "MWST13", "RtfText", "RtfTextF"
+        };
+
+        internal static readonly string[] LieferscheinSpalten =
+        {
+            "Id", "KundenId", "Kundennummer", "Nummer", "lNummer1", "Datum", "StatusId", "Anrede", "Titel", "Vorname",
+            "Name1", "Name2", "Ansprechpartner", "Strasse", "Plz", "Vorwort", "Ort", "Land", "Nachwort",
+            "Firmenkunde", "Liefer", "ExterneNr", "UId", "Sachbearbeiter", "Lieferbedingung", "ZB", "Skonto", "Text1",
+            "Telefon1", "Email1", "Position", "ArtikelId", "Text", "Menge", "Einheit", "Preis", "Rabatt", "MwStSatz",
+            "Summe", "Summesk", "Einkaufspreis", "DDatum", "RtfText", "RtfTextF"
+        };
+
+        internal static readonly string[] RechnungenSpalten =
+        {
+            "Id", "KundenId", "Kundennummer", "Nummer", "rNummer", "Datum", "StatusId", "Anrede", "Titel", "Vorname",
+            "Name1", "Name2", "Ansprechpartner", "Strasse", "Plz", "Ort", "Vorwort", "Nachwort", "Land",
+            "Firmenkunde", "Liefer", "ExterneNr", "UId", "Sachbearbeiter", "Lieferbedingung", "ZB", "Skonto", "Text1",
+            "Telefon1", "Email1", "Zahlungsart", "Bezahlt", "Position", "ArtikelId", "Text", "Menge", "Einheit",
+            "Preis", "Rabatt", "MwStSatz", "Summe", "Summesk", "Einkaufspreis", "LFirmenkunde", "LAnrede", "LTitel",
+            "LVorname", "LName1", "LName2", "LStrasse", "LPlz", "LOrt", "Bank", "Bar", "Termindatum", "DDatum",
+            "ZDatum", "MonatsRechnung", "Provision", "kassa", "MahnDatum1", "MahnDatum2", "MahnDatum3", "MahnDatum4",
+            "Rechnungsbetragsk", "MWST10", "MWST20", "Rechnungsbetrag", "MWST13", "Art", "RtfText", "RtfTextF"
+        };
+
+        internal static readonly string[] GutschriftSpalten =
+        {
+            "Id", "KundenId", "Kundennummer", "Nummer", "rNummer", "Datum", "StatusId", "Anrede", "Titel", "Vorname",
+            "Name1", "Name2", "Ansprechpartner", "Strasse", "Plz", "Ort", "Nachwort", "Land", "Firmenkunde", "Liefer",
+            "ExterneNr", "UId", "Sachbearbeiter", "Lieferbedingung", "ZB", "Skonto", "Text1", "Telefon1", "Email1",
+            "RechnungId", "Bezahlt", "Position", "ArtikelId", "Text", "Menge", "Einheit", "Preis", "Rabatt",
+            "MwStSatz", "Summe", "Vorwort", "Summesk", "Einkaufspreis", "Rechnung", "Bank", "Bar", "Druckart",
+            "DDatum", "Provision", "Telefon2", "Email2", "IBAN", "Swift", "Konto", "BLZ", "UpdateDate", "ZDatum",
+            "LieferId", "CreateDate", "MWST10", "MWST20", "Rechnungsbetrag", "MWST13", "Art", "RtfText", "RtfTextF"
+        };
 
         private readonly Func<DataRowBuilder, TRow> zeile;
 
@@ -46,7 +97,7 @@ namespace TeldaTec.Win.Reports
         public AngebotDataTable Angebot { get; private set; }
         public class AngebotDataTable : RepTabelle<AngebotRow>
         {
-            public AngebotDataTable() : base("Angebot", b => new AngebotRow(b), Anschrift) { }
+            public AngebotDataTable() : base("Angebot", b => new AngebotRow(b), AngebotSpalten) { }
             public AngebotRow NewAngebotRow() { return NeueZeile(); }
         }
         public class AngebotRow : DataRow { internal AngebotRow(DataRowBuilder b) : base(b) { } }
@@ -58,7 +109,7 @@ namespace TeldaTec.Win.Reports
         public RechnungenDataTable Rechnungen { get; private set; }
         public class RechnungenDataTable : RepTabelle<RechnungenRow>
         {
-            public RechnungenDataTable() : base("Rechnungen", b => new RechnungenRow(b), Anschrift) { }
+            public RechnungenDataTable() : base("Rechnungen", b => new RechnungenRow(b), RechnungenSpalten) { }
             public RechnungenRow NewRechnungenRow() { return NeueZeile(); }
         }
         public class RechnungenRow : DataRow { internal RechnungenRow(DataRowBuilder b) : base(b) { } }
@@ -70,7 +121,7 @@ namespace TeldaTec.Win.Reports
         public AuftraegeDataTable Auftraege { get; private set; }
         public class AuftraegeDataTable : RepTabelle<AuftraegeRow>
         {
-            public AuftraegeDataTable() : base("Auftraege", b => new AuftraegeRow(b), Anschrift) { }
+            public AuftraegeDataTable() : base("Auftraege", b => new AuftraegeRow(b), AuftraegeSpalten) { }
             public AuftraegeRow NewAuftraegeRow() { return NeueZeile(); }
         }
         public class AuftraegeRow : DataRow { internal AuftraegeRow(DataRowBuilder b) : base(b) { } }
@@ -82,7 +133,7 @@ namespace TeldaTec.Win.Reports
         public LieferscheinDataTable Lieferschein { get; private set; }
         public class LieferscheinDataTable : RepTabelle<LieferscheinRow>
         {
-            public LieferscheinDataTable() : base("Lieferschein", b => new LieferscheinRow(b), Anschrift) { }
+            public LieferscheinDataTable() : base("Lieferschein", b => new LieferscheinRow(b), LieferscheinSpalten) { }
             public LieferscheinRow NewLieferscheinRow() { return NeueZeile(); }
         }
         public class LieferscheinRow : DataRow { internal LieferscheinRow(DataRowBuilder b) : base(b) { } }
@@ -106,7 +157,7 @@ namespace TeldaTec.Win.Reports
         public GutschriftDataTable Gutschrift { get; private set; }
         public class GutschriftDataTable : RepTabelle<GutschriftRow>
         {
-            public GutschriftDataTable() : base("Gutschrift", b => new GutschriftRow(b), Anschrift) { }
+            public GutschriftDataTable() : base("Gutschrift", b => new GutschriftRow(b), GutschriftSpalten) { }
             public GutschriftRow NewGutschriftRow() { return NeueZeile(); }
         }
         public class GutschriftRow : DataRow { internal GutschriftRow(DataRowBuilder b) : base(b) { } }
