@@ -1,13 +1,16 @@
 #!/usr/bin/env bash
 # Starts TeldaTec: builds it, starts the SQL Server stand-in on 127.0.0.1:1433 with its databases in
-# data/, then the program under Mono (inside Xvfb when there is no display).
+# data/ and the SMTP stand-in on 127.0.0.1:2525, then the program under Mono (inside Xvfb when there is no display).
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build TeldaTec.sln -nologo -v q
 mkdir -p data
 dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServerStub.dll --port 1433 --schema 001_TeldaTecDb/database --data data &
 pid=$!
-trap 'kill $pid 2>/dev/null' EXIT
+# The mail server of the program's configuration: each mail it is sent is kept in data/mail.
+dotnet stubs/Smtp/bin/Debug/net10.0/SmtpStub.dll --port 2525 --mail data/mail &
+smtp=$!
+trap 'kill $pid $smtp 2>/dev/null' EXIT
 for _ in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null && break; sleep 0.2; done
 # The program reads and writes German dates and numbers, as on the Austrian Windows it was made for.
 export MONO_IOMAP=all LANG=de_AT.UTF-8

@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Builds the solution, starts the SQL Server stand-in on 127.0.0.1 and runs the tests under Mono.
+# Builds the solution, starts the SQL Server and SMTP stand-ins on 127.0.0.1 and runs the tests under Mono.
 set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build TeldaTec.sln -nologo -v q
@@ -9,7 +9,11 @@ port=1433
 data=$(mktemp -d)
 dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServerStub.dll --port "$port" --schema 001_TeldaTecDb/database --data "$data" &
 pid=$!
-trap 'kill $pid 2>/dev/null; rm -rf "$data"' EXIT
+# The SMTP stand-in of the tests' configuration keeps each mail in $TELDATEC_MAIL.
+export TELDATEC_MAIL="$data/mail"
+dotnet stubs/Smtp/bin/Debug/net10.0/SmtpStub.dll --port 2525 --mail "$TELDATEC_MAIL" &
+smtp=$!
+trap 'kill $pid $smtp 2>/dev/null; rm -rf "$data"' EXIT
 for _ in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/"$port") 2>/dev/null && break; sleep 0.2; done
 runner=$(ls -d ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net4*/xunit.console.exe | tail -1)
 timeout 600 xvfb-run -a mono "$runner" tests/TeldaTec.Tests/bin/Debug/net48/TeldaTec.Tests.dll -parallel none "$@"

@@ -38,49 +38,89 @@ namespace TeldaTec.Tests.Win
             return text.ToString();
         }
 
-        [Fact]
-        public void An_invoice_printed_from_the_invoice_list_shows_its_customer_positions_and_total_and_is_saved_as_PDF()
+        /// <summary>A customer with an invoice of two positions (100,00 net at 20 %); returns the invoice's Id.</summary>
+        static long Rechnung(string name)
         {
-            string name = Database.Db.Unique("Gruber");
-            long kunde = Database.Db.Insert("INSERT INTO Kunden (Kundennummer, Vorname, Name1, Strasse, Plz, Ort, Land, Firmenkunde, Nettorechnung, Email1) VALUES ('K-7', 'Anna', '" + name + "', 'Hauptplatz 3', '4020', 'Linz', 'Österreich', 0, 0, 'anna@example.at')");
+            long kunde = Database.Db.Insert("INSERT INTO Kunden (Kundennummer, Vorname, Name1, Strasse, Plz, Ort, Land, Firmenkunde, Nettorechnung, Email1) VALUES ('K-7', 'Anna', '" + name + "', 'Hauptplatz 3', '4020', 'Linz', 'Österreich', 0, 0, '" + name + "@example.at')");
             long rechnung = Database.Db.Insert("INSERT INTO Rechnungen (KundenId, Anrede, Vorname, Name1, Strasse, Plz, Ort, Nummer, RNummer, Datum, StatusId, Firmenkunde, LFirmenkunde, Bank, Bar, geprüft, DDatum, ZDatum, Nettore, MonatsRechnung, kassa, Provision, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, AnsprechpartnerId, Vorwort, LastUpdate) VALUES ("
                 + kunde + ", 'Frau', 'Anna', '" + name + "', 'Hauptplatz 3', '4020', 'Linz', 7, 'R-7', GETDATE(), 1, 0, 0, 0, 0, 0, '19000101', '19000101', 0, 0, 0, 0, 1, 0, 0, 0, 'Wir danken für Ihren Auftrag.', 1)");
             Database.Db.Insert("INSERT INTO RechnungenDetails (RechnungId, Position, Text, Menge, Einheit, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, LastUpdate) VALUES ("
                 + rechnung + ", 1, 'Wartung Heizung', 2, 'Std', 0, 45, 0, 20, 90, 1)");
             Database.Db.Insert("INSERT INTO RechnungenDetails (RechnungId, Position, Text, Menge, Einheit, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, LastUpdate) VALUES ("
                 + rechnung + ", 2, 'Dichtung', 1, 'Stk', 0, 10, 0, 20, 10, 1)");
+            return rechnung;
+        }
 
+        /// <summary>The invoice's preview as the invoice list's "Drucken" opens it.</summary>
+        static Viewer Vorschau(Main main, long rechnung)
+        {
+            RechnungenListe liste = new RechnungenListe(false, 0, "");
+            liste.Show(main.dockPanel);
+            Application.DoEvents();
+            DataGridView grid = Feld<DataGridView>(liste, "gridDaten");
+            grid.ClearSelection();
+            grid.Rows.Cast<DataGridViewRow>().First(z => !z.IsNewRow && Equals(((DataRowView)z.DataBoundItem)["Id"], rechnung)).Selected = true;
+            Feld<ToolStripButton>(liste, "toolStripButton6").PerformClick();
+            Application.DoEvents();
+            return main.dockPanel.Documents.OfType<Viewer>().Single();
+        }
+
+        static void Rechnungstext(string text, string name)
+        {
+            Assert.Contains("Anna " + name, text);
+            Assert.Contains("Hauptplatz 3", text);
+            Assert.Contains("4020 Linz", text);
+            Assert.Contains("Rechnung R-7", text);
+            Assert.Contains("Wartung Heizung", text);
+            Assert.Contains("Dichtung", text);
+            Assert.Matches(@"Summe netto\s+100,00", text);
+            Assert.Matches(@"MwSt 20 %\s+20,00", text);
+            Assert.Matches(@"Gesamtbetrag\s+120,00", text);
+        }
+
+        [Fact]
+        public void An_invoice_printed_from_the_invoice_list_shows_its_customer_positions_and_total_and_is_saved_as_PDF()
+        {
+            string name = Database.Db.Unique("Gruber");
+            long rechnung = Rechnung(name);
             using (Main main = new Main(0))
             {
                 main.Show();
-                RechnungenListe liste = new RechnungenListe(false, 0, "");
-                liste.Show(main.dockPanel);
-                Application.DoEvents();
-                DataGridView grid = Feld<DataGridView>(liste, "gridDaten");
-                grid.ClearSelection();
-                grid.Rows.Cast<DataGridViewRow>().First(z => !z.IsNewRow && Equals(((DataRowView)z.DataBoundItem)["Id"], rechnung)).Selected = true;
-                Feld<ToolStripButton>(liste, "toolStripButton6").PerformClick();
-                Application.DoEvents();
-
-                Viewer vorschau = main.dockPanel.Documents.OfType<Viewer>().Single();
+                Viewer vorschau = Vorschau(main, rechnung);
                 // The preview is shown at once, and with it the viewer's buttons.
                 Assert.True(Feld<Panel>(vorschau, "panelLeft").Enabled);
                 string datei = Path.Combine(Path.GetTempPath(), Database.Db.Unique("Rechnung") + ".pdf");
                 Aufruf(vorschau, "ExportReport", datei);
                 string text = PdfText(datei);
                 File.Delete(datei);
-                Assert.Contains("Anna " + name, text);
-                Assert.Contains("Hauptplatz 3", text);
-                Assert.Contains("4020 Linz", text);
-                Assert.Contains("Rechnung R-7", text);
-                Assert.Contains("Wartung Heizung", text);
-                Assert.Contains("Dichtung", text);
-                Assert.Matches(@"Summe netto\s+100,00", text);
-                Assert.Matches(@"MwSt 20 %\s+20,00", text);
-                Assert.Matches(@"Gesamtbetrag\s+120,00", text);
-                Assert.Equal("Rechnung R-7", Feld<string>(vorschau, "mail1Betreff"));
-                Assert.Equal("anna@example.at", Feld<string>(vorschau, "mail1An"));
+                Rechnungstext(text, name);
             }
+        }
+
+        [Fact]
+        public void An_invoice_mailed_from_its_preview_reaches_the_mail_server_with_its_PDF()
+        {
+            string name = Database.Db.Unique("Gruber");
+            long rechnung = Rechnung(name);
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                Viewer vorschau = Vorschau(main, rechnung);
+                Feld<Button>(vorschau, "cmdSend").PerformClick();
+            }
+            string mail = null;
+            for (int i = 0; i < 50 && mail == null; i++, System.Threading.Thread.Sleep(100))
+                mail = Directory.GetFiles(Environment.GetEnvironmentVariable("TELDATEC_MAIL"), "*.eml").Select(File.ReadAllText)
+                    .FirstOrDefault(m => m.Contains("X-Envelope-To: " + name + "@example.at"));
+            Assert.NotNull(mail);
+            Assert.Contains("Subject: Rechnung R-7", mail);
+            Match anhang = Regex.Match(mail, "filename=\"?Rechnung_R-7.pdf\"?\\r\\n(?:.+\\r\\n)*\\r\\n([A-Za-z0-9+/=\\r\\n]+)");
+            Assert.True(anhang.Success);
+            string datei = Path.Combine(Path.GetTempPath(), Database.Db.Unique("Anhang") + ".pdf");
+            File.WriteAllBytes(datei, Convert.FromBase64String(anhang.Groups[1].Value));
+            string text = PdfText(datei);
+            File.Delete(datei);
+            Rechnungstext(text, name);
         }
     }
 }
