@@ -766,18 +766,33 @@ CREATE TABLE BuchungsDetails (
 )
 GO
 
--- Incoming invoices (Rechnungseingangsliste).
+-- Incoming invoices (Rechnungseingang, Rechnungseingangsliste): the columns the window binds; the supplier's
+-- address is copied in when it is picked.
 CREATE TABLE Rechnungseingang (
     Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
     LastUpdate BIGINT NOT NULL DEFAULT 0,
-    LieferantenId BIGINT NULL,
+    LieferantId BIGINT NULL,
+    Name1 NVARCHAR(255) NULL,
+    Name2 NVARCHAR(255) NULL,
+    Vorname NVARCHAR(100) NULL,
+    Strasse NVARCHAR(255) NULL,
+    Plz NVARCHAR(20) NULL,
+    Ort NVARCHAR(100) NULL,
     Nummer NVARCHAR(50) NULL,
-    Datum DATETIME NULL,
-    Faellig DATETIME NULL,
+    Rechnungsdatum DATETIME NULL,
+    Zahldatum DATETIME NULL,
     Betrag REAL NULL,
-    MwStSatz REAL NULL,
-    bezahlt BIT NULL,
-    Text NVARCHAR(MAX) NULL,
+    Zahlungsziel INT NULL,
+    Skonto REAL NULL,
+    Skontodatum DATETIME NULL,
+    Skontobetrag REAL NULL,
+    Skontotage INT NULL,
+    Bemerkung NVARCHAR(MAX) NULL,
+    Kundendaten NVARCHAR(MAX) NULL,
+    blz NVARCHAR(20) NULL,
+    konto NVARCHAR(50) NULL,
+    IBAN NVARCHAR(50) NULL,
+    Swift NVARCHAR(20) NULL,
     CreateDate DATETIME NULL DEFAULT GETDATE()
 )
 GO

@@ -1,5 +1,6 @@
 -- Purchase documents (Einkaufliste: price requests, orders, deliveries) and incoming invoices
--- (Rechnungseingangsliste), each with the supplier's name; @SQL/@sql is the caller's WHERE fragment.
+-- (Rechnungseingangsliste), each with the supplier's name (an incoming invoice keeps its own copy);
+-- @SQL/@sql is the caller's WHERE fragment.
 
 CREATE PROCEDURE LieferungenSelectOverview
     @SQL NVARCHAR(MAX) = NULL
@@ -19,10 +20,10 @@ CREATE PROCEDURE RechnungseingangslisteOverview
 AS
 BEGIN
     DECLARE @stmt NVARCHAR(MAX)
-    SET @stmt = 'SELECT Rechnungseingang.Id, Rechnungseingang.LastUpdate, Rechnungseingang.Nummer, Rechnungseingang.Datum,
-        Rechnungseingang.Faellig, Rechnungseingang.LieferantenId, Lieferanten.Name1, Rechnungseingang.Betrag,
-        Rechnungseingang.MwStSatz, Rechnungseingang.bezahlt, Rechnungseingang.Text
-    FROM Rechnungseingang LEFT OUTER JOIN Lieferanten ON Lieferanten.Id = Rechnungseingang.LieferantenId ' + ISNULL(@sql, '')
+    SET @stmt = 'SELECT Rechnungseingang.Id, Rechnungseingang.LastUpdate, Rechnungseingang.Nummer, Rechnungseingang.Rechnungsdatum,
+        Rechnungseingang.Zahldatum, Rechnungseingang.LieferantId, Rechnungseingang.Name1, Rechnungseingang.Betrag,
+        Rechnungseingang.Skontodatum, Rechnungseingang.Skontobetrag, Rechnungseingang.Bemerkung
+    FROM Rechnungseingang ' + ISNULL(@sql, '')
     EXEC(@stmt)
 END
 GO

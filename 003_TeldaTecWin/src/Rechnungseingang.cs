@@ -281,6 +281,8 @@ public class Rechnungseingang : System.Windows.Forms.Form
     {
         //Fenster-Tastaturfokus setzen lösen den DatenTextBox-Event aus
         txtVorname.Select();
+        // Mono's EndEdit leaves out what SetKunde put into bound boxes that never had the focus.
+        foreach (Binding binding in bsrcAngebot.CurrencyManager.Bindings) binding.WriteValue();
         bsrcAngebot.EndEdit();
 
         DBAccess.RechnungseingangUpdateTable(data);

@@ -18,7 +18,7 @@ namespace TeldaTec.Tests.Database
             DataRow zeile = Assert.Single(DBAccess.LieferungenSelectOverview(" where Lieferungen.Id = " + bestellung + " and ()").Select());
             Assert.Equal(name, zeile["Name1"]);
 
-            long rechnung = Db.Insert("INSERT INTO Rechnungseingang (Nummer, Betrag, LieferantenId) VALUES ('R-1', 99.5, " + lieferant + ")");
+            long rechnung = Db.Insert("INSERT INTO Rechnungseingang (Nummer, Betrag, LieferantId, Name1) VALUES ('R-1', 99.5, " + lieferant + ", '" + name + "')");
             zeile = Assert.Single(DBAccess.RechnungseingangslisteSelectOverview(" where Rechnungseingang.Id = " + rechnung).Select());
             Assert.Equal(name, zeile["Name1"]);
             Assert.Equal(99.5f, (float)zeile["Betrag"]);

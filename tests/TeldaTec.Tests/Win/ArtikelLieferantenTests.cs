@@ -220,5 +220,34 @@ namespace TeldaTec.Tests.Win
                 }
             }
         }
+
+        [Fact]
+        public void An_incoming_invoice_is_entered_for_a_supplier_and_found_in_its_list()
+        {
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                string name = Database.Db.Unique("Eisen");
+                long lieferant = Database.Db.Insert("INSERT INTO Lieferanten (Name1) VALUES ('" + name + "')");
+                Rechnungseingangsliste liste = new Rechnungseingangsliste();
+                liste.Show(main.dockPanel);
+                Application.DoEvents();
+                // The supplier preset in kundenid is taken instead of asking with the picker.
+                TeldaTec.Win.Properties.Settings.Default.kundenid = lieferant.ToString();
+                using (Antwort("Rechnungseingang", f =>
+                {
+                    Feld<TextBox>(f, typeof(Rechnungseingang), "txtrechnr").Text = name;
+                    Feld<TextBox>(f, typeof(Rechnungseingang), "txtrechbetrag").Text = "120";
+                    Feld<ToolStripButton>(f, typeof(Rechnungseingang), "tMainSave").PerformClick();
+                    using (Antwort("MessageBoxForm", m => m.DialogResult = DialogResult.No))
+                        f.Close();
+                }))
+                    Befehl(liste, "tMenueNeu");
+                DataRow zeile = Assert.Single(Zeilen(liste), r => r["Nummer"] as string == name);
+                Assert.Equal(lieferant, (long)zeile["LieferantId"]);
+                Assert.Equal(name, zeile["Name1"]);
+                Assert.Equal(120f, (float)zeile["Betrag"]);
+            }
+        }
     }
 }
