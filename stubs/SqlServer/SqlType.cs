@@ -225,6 +225,8 @@ namespace SqlServerStub
                         else if (v is string s)
                         {
                             if (from != null && from.IsDate) r = (ToDate(s) - new DateTime(1900, 1, 1)).TotalDays;
+                            // SQL Server converts an empty string to 0 as float and real, but not as decimal or money
+                            else if (s.Trim().Length == 0 && (to.Kind == K.Real || to.Kind == K.Float)) r = 0;
                             else if (!double.TryParse(s.Trim(), NumberStyles.Float, Inv, out r))
                                 throw new TsqlError(8114, "Error converting data type " + (from?.IsUnicode == true ? "nvarchar" : "varchar") + " to " + to + ".");
                         }
