@@ -164,6 +164,18 @@ namespace TeldaTec.Db
 			cmd.Parameters.AddWithValue("@String", sucheText);
 			return SelectToDatabase(cmd);
 		}
+        /// <summary>
+        /// Inventur: stores the count of an article in a store and corrects its stock; gives back the article's stock.
+        /// </summary>
+        public DataTable Inventur(long id, float menge, int lagerid)
+        {
+            SqlCommand cmd = new SqlCommand();
+            cmd.CommandText = "ArtikelInventur";
+            cmd.Parameters.AddWithValue("@Id", id);
+            cmd.Parameters.AddWithValue("@Menge", menge);
+            cmd.Parameters.AddWithValue("@lagerid", lagerid);
+            return SelectToDatabase(cmd);
+        }
 		/// <summary>
         /// ProduktionSuche
         /// </summary>

@@ -2080,6 +2080,10 @@ namespace TeldaTec.Logik
             DataTable daten = dbm.Artikel.InventureSuche(sucheText, t,id, gb);
             return daten;
         }
+        public static DataTable ArtikelInventur(long id, float menge, int lagerid)
+        {
+            return dbm.Artikel.Inventur(id, menge, lagerid);
+        }
         public static DataTable ArtikelstSuche(string sucheText)
         {
             DataTable daten = dbm.Artikel.stSuche(sucheText);

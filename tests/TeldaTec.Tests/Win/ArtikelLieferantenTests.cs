@@ -249,5 +249,51 @@ namespace TeldaTec.Tests.Win
                 Assert.Equal(120f, (float)zeile["Betrag"]);
             }
         }
+
+        [Fact]
+        public void A_production_raises_the_stock_and_a_stock_count_corrects_it()
+        {
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                string text = Database.Db.Unique("Brett");
+                long artikel = Database.Db.Insert("INSERT INTO Artikel (ArtikelId, Text, Preis) VALUES ('B-2', '" + text + "', 9)");
+                ProduktionsListe produktion = new ProduktionsListe();
+                Feld<ToolStripTextBox>(produktion, typeof(Suchliste), "tMenueSucheText").Text = text;
+                produktion.Show(main.dockPanel);
+                Application.DoEvents();
+                Markieren(produktion, artikel);
+                using (Antwort("Produktion", f =>
+                {
+                    Feld<TextBox>(f, typeof(Produktion), "txtmenge").Text = "5";
+                    Feld<TextBox>(f, typeof(Produktion), "txtlager").Text = "Halle 1";
+                    Feld<ToolStripButton>(f, typeof(Produktion), "toolStripButton2").PerformClick();
+                }))
+                    typeof(Liste).GetMethod("gridDaten_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(produktion, new object[] { null, new KeyEventArgs(Keys.Return) });
+                DataRow zeile = Assert.Single(Zeilen(produktion));
+                Assert.Equal("Halle 1", zeile["Lager"]);
+                Assert.Equal(5f, Convert.ToSingle(zeile["Produziert"]));
+
+                Inventur inventur = new Inventur();
+                Feld<ToolStripTextBox>(inventur, typeof(Suchliste), "tMenueSucheText").Text = text;
+                inventur.Show(main.dockPanel);
+                Application.DoEvents();
+                zeile = Assert.Single(Zeilen(inventur));
+                Assert.Equal(5f, Convert.ToSingle(zeile["Lager"]));
+                zeile["Gezaehlt"] = 3f;
+                Feld<ToolStripButton>(inventur, typeof(Inventur), "tMenueSave").PerformClick();
+                Assert.Equal(3f, Convert.ToSingle(Assert.Single(Zeilen(inventur))["Lager"]));
+
+                Inventur_Liste liste = new Inventur_Liste();
+                Feld<ToolStripTextBox>(liste, typeof(Suchliste), "tMenueSucheText").Text = text;
+                liste.Show(main.dockPanel);
+                Application.DoEvents();
+                Markieren(liste, artikel);
+                Application.DoEvents();
+                DataGridView historie = Feld<DataGridView>(liste, typeof(Inventur_Liste), "gridHistorie");
+                Assert.Equal(new[] { "Inventur", "Produktion" }, historie.Rows.Cast<DataGridViewRow>().Select(z => z.Cells["Vorgang"].Value));
+            }
+        }
     }
 }
