@@ -245,6 +245,8 @@ namespace TeldaTec.Win
                 AnsprechpartnerGrid.DataSource = Ansprechkunde;
 
                 Save();
+                // The stored record's Id, which the contacts, documents and tabs are kept under.
+                Id = (long)row["Id"];
             }
 
             ColSettingsLoad();
@@ -327,6 +329,9 @@ namespace TeldaTec.Win
 
         private void kunden_ColumnChanged(object sender, System.Data.DataColumnChangeEventArgs e)
         {
+            // Mono's form validates every bound control when it closes and writes each value back, changed
+            // or not (an empty box as ""); only a value other than the one read marks the form dirty.
+            if (e.Row.HasVersion(DataRowVersion.Proposed) && e.Row.HasVersion(DataRowVersion.Current) && Convert.ToString(e.ProposedValue) == Convert.ToString(e.Row[e.Column, DataRowVersion.Current])) return;
             this.SetDirty();
         }
         private void auftra_ColumnChanged(object sender, System.Data.DataColumnChangeEventArgs e)
@@ -376,6 +381,8 @@ namespace TeldaTec.Win
                 // latest values.
                 bsrcKunden.EndEdit();
                 TeldaTec.Logik.DBAccess.KundenUpdateTable(kunden);
+                // The list row handed in through RowKunde shows the customer as stored.
+                if (rowKunde != null) rowKunde.ItemArray = kunden.Rows[0].ItemArray;
 
                 bool excboole;
                 {
@@ -443,7 +450,7 @@ namespace TeldaTec.Win
                 }
                 else if (result == DialogResult.No && newKunde)
                 {
-                    rowKunde.Delete();
+                    Verwerfen();
                 }
                 else if (result == DialogResult.Cancel)
                 {
@@ -482,14 +489,26 @@ namespace TeldaTec.Win
             txtStrasse.Focus();
             Save();
             Savean();
+            // Saved by the user, the customer is kept when the window is later left without saving.
+            newKunde = false;
         }
         private void tKundeCancel_Click(object sender, EventArgs e)
         {
             // Clearing the dirty flag first keeps FormClosing from asking again about the
             // discarded record.
-            if (newKunde) rowKunde.Delete();
+            if (newKunde) Verwerfen();
             SetDirty(false);
             this.Close();
+        }
+        /// <summary>
+        /// A new customer was stored when the window opened; discarding it deletes that record and
+        /// the list row handed in through RowKunde.
+        /// </summary>
+        private void Verwerfen()
+        {
+            DataRow row = kunden.Rows[0];
+            DBAccess.KundenDeleteById((long)row["Id"], (long)row["LastUpdate"]);
+            rowKunde.Delete();
         }
         private void Kunde_Shown(object sender, EventArgs e)
         {
