@@ -21,12 +21,14 @@ namespace TeldaTec.Win
 
         /// <summary>
         /// The program's start: the clerk it runs as (Settings.Sa) with his mail account, the file types
-        /// of documents, and the report definitions into the report folder.
+        /// of documents, the suggestions of the address boxes (postcodes and towns, names, streets, e-mail
+        /// addresses), and the report definitions into the report folder.
         /// </summary>
         private static void Starten()
         {
             Positionsdaten.Instance.Loadsachbearbeiter(Convert.ToInt64(Properties.Settings.Default.Sa));
             Positionsdaten.Instance.LoadFilter(Properties.Settings.Default.userid);
+            Positionsdaten.Instance.LoadPosPlz();
             Reportsladen();
         }
 

@@ -15,8 +15,6 @@ namespace TeldaTec.Win
             Application.SetCompatibleTextRenderingDefault(false);
             // As .NET does by default: an uncaught error shows its dialog, where Mono would end the program.
             Application.ThreadException += (sender, e) => new ThreadExceptionDialog(e.Exception).ShowDialog();
-            // The suggestions of the address boxes: postcodes and towns, names, streets, e-mail addresses.
-            TeldaTec.Logik.Positionsdaten.Instance.LoadPosPlz();
             Main main = new Main(0);
             new ToolNavigation().Show(main.dockPanel);
             Application.Run(main);
