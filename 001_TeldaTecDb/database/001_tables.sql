@@ -467,7 +467,8 @@ CREATE TABLE GutschriftDetails (
     Preis REAL NULL,
     Rabatt REAL NULL,
     MwStSatz REAL NULL,
-    Summe REAL NULL
+    Summe REAL NULL,
+    SetId BIGINT NULL
 )
 GO
 

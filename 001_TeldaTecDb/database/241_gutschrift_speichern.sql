@@ -225,11 +225,12 @@ CREATE PROCEDURE GutschriftDetailsInsert
     @Rabatt REAL = NULL,
     @MwStSatz REAL = NULL,
     @Summe REAL = NULL,
+    @SetId BIGINT = NULL,
     @UpdateDate DATETIME = NULL
 AS
 BEGIN
-    INSERT INTO GutschriftDetails (LastUpdate, GutschriftId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe)
-    VALUES (@LastUpdate, @GutschriftId, @Position, @ArtikelId, @Text, @Menge, @Einkaufspreis, @Preis, @Rabatt, @MwStSatz, @Summe)
+    INSERT INTO GutschriftDetails (LastUpdate, GutschriftId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, SetId)
+    VALUES (@LastUpdate, @GutschriftId, @Position, @ArtikelId, @Text, @Menge, @Einkaufspreis, @Preis, @Rabatt, @MwStSatz, @Summe, @SetId)
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END
 GO
@@ -248,10 +249,12 @@ CREATE PROCEDURE GutschriftDetailsUpdate
     @Rabatt REAL = NULL,
     @MwStSatz REAL = NULL,
     @Summe REAL = NULL,
+    @SetId BIGINT = NULL,
     @UpdateDate DATETIME = NULL
 AS
 BEGIN
     UPDATE GutschriftDetails SET
+        SetId = @SetId,
         LastUpdate = @LastUpdate,
         GutschriftId = @GutschriftId,
         Position = @Position,

@@ -73,6 +73,8 @@ namespace C1.C1Report
             }
         }
 
+        internal override string TextOf(string name) => Fields[name]?.Text;
+
         internal override IEnumerable<KeyValuePair<string, PlainReport<DataSource>>> Lines() =>
             Fields.Where(f => f.Visible).Select(f => new KeyValuePair<string, PlainReport<DataSource>>(
                 ReportCore.FieldLine(f.Name, f.Text, f.Picture), f.Subreport));

@@ -62,6 +62,8 @@ namespace C1.Win.FlexReport
             }
         }
 
+        internal override string TextOf(string name) => (Fields[name] as TextField)?.Text;
+
         internal override IEnumerable<KeyValuePair<string, PlainReport<DataSource>>> Lines() =>
             Fields.Where(f => f.Visible).Select(f => new KeyValuePair<string, PlainReport<DataSource>>(
                 ReportCore.FieldLine(f.Name, (f as TextField)?.Text, (f as ImageField)?.Picture), (f as SubreportField)?.Subreport));

@@ -1,7 +1,8 @@
 // Plain stand-in for the ComponentOne reports (C1Report, C1FlexReport and their previews): the renderer
 // is not available here. Shared parts: reading report definitions (XML files holding <Report> elements
-// with Name, DataSource and Fields), the report base with its data source and fields, fetching the rows
-// of a RecordSource over SqlClient, and a PrintDocument that prints a report's plain pages.
+// with Name, DataSource and Fields), the report base with its data source and fields, laying out its
+// sections, fetching the rows of a RecordSource over SqlClient, and a PrintDocument that prints a
+// report's plain pages.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -56,13 +57,17 @@ namespace PlainReports
         }
 
         /// <summary>
-        /// The result of running recordSource against connectionString (an OLE DB connection string, whose
-        /// Provider part is dropped) with SqlClient; null where either is missing.
+        /// The result of running recordSource (a query, or "Procedure (arguments)") against connectionString
+        /// (an OLE DB connection string, whose Provider part is dropped) with SqlClient; null where either is missing.
         /// </summary>
         internal static object Rows(string connectionString, string recordSource, int commandTimeout)
         {
             if (string.IsNullOrWhiteSpace(recordSource) || string.IsNullOrWhiteSpace(connectionString))
                 return null;
+            // "Name (arguments)" calls the stored procedure Name.
+            var call = System.Text.RegularExpressions.Regex.Match(recordSource, @"^\s*(\[?\w+\]?(?:\.\[?\w+\]?)*)\s*\((.*)\)\s*$", System.Text.RegularExpressions.RegexOptions.Singleline);
+            if (call.Success && !call.Groups[1].Value.Equals("select", StringComparison.OrdinalIgnoreCase))
+                recordSource = "EXEC " + call.Groups[1].Value + " " + call.Groups[2].Value;
             var builder = new DbConnectionStringBuilder { ConnectionString = connectionString };
             builder.Remove("Provider");
             using (var connection = new SqlConnection(builder.ConnectionString))
@@ -92,6 +97,7 @@ namespace PlainReports
     public abstract class PlainReport<TSource> : Component where TSource : ReportSource, new()
     {
         private PlainPages rendered;
+        private XElement[] definitions = new XElement[0];
 
         /// <summary>The report's name from its definition.</summary>
         internal string Title { get; set; }
@@ -117,11 +123,15 @@ namespace PlainReports
                 ConnectionString = ReportCore.Text(source, "ConnectionString"),
                 RecordSource = ReportCore.Text(source, "RecordSource"),
             };
+            definitions = report == null ? new XElement[0] : ReportCore.Fields(report);
             ReadFields(report);
         }
 
         /// <summary>The fields of the definition (none for null).</summary>
         internal abstract void ReadFields(XElement report);
+
+        /// <summary>The text the field of that name holds now (null for none or a field without text).</summary>
+        internal abstract string TextOf(string name);
 
         /// <summary>The listing line of each visible field, with the subreport it holds (or null).</summary>
         internal abstract IEnumerable<KeyValuePair<string, PlainReport<TSource>>> Lines();
@@ -146,6 +156,11 @@ namespace PlainReports
 
         private void AddContent(PlainPages pages, string indent)
         {
+            if (definitions.Any(d => ReportCore.Text(d, "Section") != null))
+            {
+                AddSections(pages, indent);
+                return;
+            }
             foreach (var line in Lines())
             {
                 pages.Add(line.Key, indent);
@@ -154,6 +169,59 @@ namespace PlainReports
             }
             pages.Add("Rows:", indent);
             pages.AddRows(DataSource.Rows(), indent + "  ");
+        }
+
+        private static double Number(XElement field, string name)
+        {
+            double.TryParse(ReportCore.Text(field, name), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double n);
+            return n;
+        }
+
+        /// <summary>
+        /// A definition whose fields name their Section (0 detail, 1 report header, 2 report footer, 3 page
+        /// header, 4 page footer): the fields of each section from top to bottom, those at one height on one
+        /// line at its Left, each as wide as its Width (twips, 110 a character); the detail section once for each row.
+        /// A Calculated field's text is an expression of the row's fields (Sum, Count, First, Last over all
+        /// rows); Format formats its number or date.
+        /// </summary>
+        private void AddSections(PlainPages pages, string indent)
+        {
+            var rows = PlainExpressions.Rows(DataSource.Rows());
+            var expressions = new PlainExpressions(null);
+            string Value(XElement field, object row)
+            {
+                string text = TextOf(ReportCore.Text(field, "Name"));
+                string calculated = ReportCore.Text(field, "Calculated");
+                if (calculated != "-1" && !string.Equals(calculated, "true", StringComparison.OrdinalIgnoreCase)) return text ?? "";
+                object value = expressions.Evaluate(text, row, rows, false);
+                string format = ReportCore.Text(field, "Format");
+                if (format != null && value is IFormattable f && !(value is string)) return f.ToString(format, System.Globalization.CultureInfo.CurrentCulture);
+                return PlainExpressions.Text(value);
+            }
+            void Lines(IEnumerable<XElement> fields, object row)
+            {
+                foreach (var line in fields.GroupBy(f => Number(f, "Top")).OrderBy(g => g.Key))
+                {
+                    var text = new System.Text.StringBuilder();
+                    foreach (var f in line.OrderBy(f => Number(f, "Left")))
+                    {
+                        string value = Value(f, row).Replace("\r", "").Replace("\n", " ");
+                        int width = Math.Max(1, (int)(Number(f, "Width") / 110));
+                        if (value.Length > width) value = value.Substring(0, width);
+                        text.Append(' ', Math.Max(0, (int)(Number(f, "Left") / 110) - text.Length));
+                        text.Append(ReportCore.Text(f, "Align") == "Right" ? value.PadLeft(width) : value.PadRight(width));
+                    }
+                    string joined = text.ToString().TrimEnd();
+                    if (joined.Length > 0) pages.Add(joined, indent);
+                }
+            }
+            var visible = definitions.Where(d => !string.Equals(ReportCore.Text(d, "Visible"), "False", StringComparison.OrdinalIgnoreCase)).ToList();
+            IEnumerable<XElement> Section(string n) => visible.Where(d => ReportCore.Text(d, "Section") == n);
+            Lines(Section("3"), rows.FirstOrDefault());
+            Lines(Section("1"), rows.FirstOrDefault());
+            foreach (var row in rows) Lines(Section("0"), row);
+            Lines(Section("2"), rows.FirstOrDefault());
+            Lines(Section("4"), rows.FirstOrDefault());
         }
     }
 

@@ -41,7 +41,7 @@ namespace TeldaTec.Tests.Win
         /// <summary>A customer with an invoice of two positions (100,00 net at 20 %); returns the invoice's Id.</summary>
         static long Rechnung(string name)
         {
-            long kunde = Database.Db.Insert("INSERT INTO Kunden (Kundennummer, Vorname, Name1, Strasse, Plz, Ort, Land, Firmenkunde, Nettorechnung, Email1) VALUES ('K-7', 'Anna', '" + name + "', 'Hauptplatz 3', '4020', 'Linz', 'Österreich', 0, 0, '" + name + "@example.at')");
+            long kunde = Database.Db.Insert("INSERT INTO Kunden (Kundennummer, Vorname, Name1, Strasse, Plz, Ort, Land, Firmenkunde, Nettorechnung, Email1) VALUES ('K-" + name + "', 'Anna', '" + name + "', 'Hauptplatz 3', '4020', 'Linz', 'Österreich', 0, 0, '" + name + "@example.at')");
             long rechnung = Database.Db.Insert("INSERT INTO Rechnungen (KundenId, Anrede, Vorname, Name1, Strasse, Plz, Ort, Nummer, RNummer, Datum, StatusId, Firmenkunde, LFirmenkunde, Bank, Bar, geprüft, DDatum, ZDatum, Nettore, MonatsRechnung, kassa, Provision, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, AnsprechpartnerId, Vorwort, LastUpdate) VALUES ("
                 + kunde + ", 'Frau', 'Anna', '" + name + "', 'Hauptplatz 3', '4020', 'Linz', 7, 'R-7', GETDATE(), 1, 0, 0, 0, 0, 0, '19000101', '19000101', 0, 0, 0, 0, 1, 0, 0, 0, 'Wir danken für Ihren Auftrag.', 1)");
             Database.Db.Insert("INSERT INTO RechnungenDetails (RechnungId, Position, Text, Menge, Einheit, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, LastUpdate) VALUES ("
@@ -121,6 +121,35 @@ namespace TeldaTec.Tests.Win
             string text = PdfText(datei);
             File.Delete(datei);
             Rechnungstext(text, name);
+        }
+    
+        [Fact]
+        public void Berichte_shows_the_turnover_per_customer_of_the_period()
+        {
+            string huber = Database.Db.Unique("Huber"), maier = Database.Db.Unique("Maier");
+            Rechnung(huber);
+            long zweite = Rechnung(maier);
+            Database.Db.Scalar("UPDATE RechnungenDetails SET Summe = 200 WHERE RechnungId = " + zweite + " AND Position = 1");
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                Berichte berichte = new Berichte();
+                berichte.Show(main.dockPanel);
+                Application.DoEvents();
+                TreeView baum = Feld<TreeView>(berichte, "treeView1");
+                baum.SelectedNode = baum.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "Umsatz pro Kunde");
+                Application.DoEvents();
+                string datei = Path.Combine(Path.GetTempPath(), Database.Db.Unique("Bericht") + ".pdf");
+                Feld<C1.C1Report.C1Report>(berichte, "c1Report1").RenderToFile(datei, C1.C1Report.FileFormatEnum.PDF);
+                string text = PdfText(datei);
+                File.Delete(datei);
+                Assert.Contains("Auswertungszeitraum  01.01." + DateTime.Now.Year, text);
+                // One line per customer, the larger turnover first: 210,00 for Maier, 100,00 for Huber.
+                Assert.Matches(maier + @"\s+Linz\s+210,00", text);
+                Assert.Matches(huber + @"\s+Linz\s+100,00", text);
+                Assert.True(text.IndexOf(maier) < text.IndexOf(huber));
+                Assert.Matches(@"\nSumme\s+\d", text);
+            }
         }
     }
 }
