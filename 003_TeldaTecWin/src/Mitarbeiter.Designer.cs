@@ -33,7 +33,11 @@ namespace TeldaTec.Win
             this.txtLand.DisplayMember = "Staat";
             this.txtLand.DataSource = DBAccess.Abfrageusertable(" SELECT  [Staat] FROM [rvs_User].[dbo].[Laender] ");
             kunden = DBAccess.MitarbeiterSelectById(id);
-            kunden.ColumnChanged += delegate { SetDirty(true); };
+            // Only a changed value marks the record: Mono's validation writes every field back when the window closes.
+            kunden.ColumnChanging += delegate(object sender, DataColumnChangeEventArgs e)
+            {
+                if (Convert.ToString(e.Row[e.Column]) != Convert.ToString(e.ProposedValue)) SetDirty(true);
+            };
             bsrcKunden.DataSource = kunden;
             // Control and column; txtmitarbeiter, txtfamilie and txtallein keep the choices of
             // the three check lists as text (see tKundeSave_Click and Kunde_Shown).
@@ -49,6 +53,10 @@ namespace TeldaTec.Win
             {
                 bsrcKunden.AddNew();
                 newKunde = true;
+                // A new employee gets the next number and code.
+                DataRow neu = ((DataRowView)bsrcKunden.Current).Row;
+                neu["KNr"] = DBAccess.MitarbeiterSelectMaxNr() + 1;
+                neu["Kundennummer"] = DBAccess.MitarbeiterSelectMaxken();
                 SetDirty(true);
             }
             if (bsrcKunden.Current != null)

@@ -6,13 +6,15 @@ namespace TeldaTec.Win
 {
     /// <summary>
     /// Employee list: every employee of MitarbeiterSelectOverview. A double click opens the employee
-    /// in Mitarbeiter.
+    /// in Mitarbeiter, "Neu" a new one (the list is read again when the employee's window closes),
+    /// "Löschen" deletes the selected one.
     /// </summary>
     public class Mitarbeiterliste : Liste
     {
         public Mitarbeiterliste()
             : base("Mitarbeiterliste")
         {
+            Befehle(true, false, true);
         }
 
         protected override DataTable Lesen()
@@ -22,8 +24,23 @@ namespace TeldaTec.Win
 
         protected override void Auswahl(DataGridViewRow zeile)
         {
-            Mitarbeiter neu = new Mitarbeiter(Id(zeile), 0);
-            neu.Show(DockPanel);
+            Oeffnen(new Mitarbeiter(Id(zeile), 0));
+        }
+
+        protected override void Neu()
+        {
+            Oeffnen(new Mitarbeiter(0, 0));
+        }
+
+        protected override bool Loeschen(DataGridViewRow zeile)
+        {
+            return DBAccess.MitarbeiterDeleteById(Id(zeile), LastUpdate(zeile));
+        }
+
+        private void Oeffnen(Mitarbeiter fenster)
+        {
+            fenster.FormClosed += delegate { if (!IsDisposed) AktualSuche(); };
+            fenster.Show(DockPanel);
         }
     }
 }
