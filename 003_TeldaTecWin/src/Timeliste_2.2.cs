@@ -33,7 +33,9 @@ namespace TeldaTec.Win
                         MessageBox.Show("Fehlerhafte Zeit");
 
                     // A time that cannot be read is reset to "00:00" and focus moves back to the
-                    // column of the bad value, so it can be entered again.
+                    // column of the bad value, so it can be entered again; the reset does not
+                    // raise this handler again.
+                    dataGridViewtag.CellValueChanged -= dataGridViewtag_CellValueChanged;
                     dataGridViewtag["Von", e.RowIndex].Value = "00:00";
                     dataGridViewtag.CurrentCell = dataGridViewtag.Rows[e.RowIndex].Cells[5];
                     a = 21;
@@ -46,10 +48,12 @@ namespace TeldaTec.Win
                     {
                         MessageBox.Show("Fehlerhafte Zeit");
 
+                    dataGridViewtag.CellValueChanged -= dataGridViewtag_CellValueChanged;
                     dataGridViewtag["bis", e.RowIndex].Value = "00:00";
                     dataGridViewtag.CurrentCell = dataGridViewtag.Rows[e.RowIndex].Cells[6];
                     a = 21;
                 }
+                if (a == 21) dataGridViewtag.CellValueChanged += dataGridViewtag_CellValueChanged;
 
                 calcField(gridDaten.Columns[e.ColumnIndex].Name, e.RowIndex);
             }
@@ -213,6 +217,10 @@ namespace TeldaTec.Win
                         }
                     }
                     dirty = false;
+                    // The day is bound again once the grid has moved on to the next cell, not while it
+                    // commits the edit: Mono's grid would move into the rows of the replaced table.
+                    BeginInvoke((MethodInvoker)delegate
+                    {
                     // The position of the current cell is kept, because binding a newly loaded
                     // table resets the grid's current cell.
                     int spalte = dataGridViewtag.CurrentCell.ColumnIndex;
@@ -237,6 +245,7 @@ namespace TeldaTec.Win
                     zeit = 0;
                     // This assumes the reloaded table still has at least zeile + 1 rows.
                     dataGridViewtag.CurrentCell = dataGridViewtag.Rows[zeile].Cells[spalte];
+                    });
 
 
                 }

@@ -165,7 +165,7 @@ namespace TeldaTec.Win
             this.dataGridViewmit = new System.Windows.Forms.DataGridView();
             this.label16 = new System.Windows.Forms.Label();
             this.label17 = new System.Windows.Forms.Label();
-            this.dataGridViewtag = new System.Windows.Forms.DataGridView();
+            this.dataGridViewtag = new MyDataGridView();
             this.colBezeichnung = new System.Windows.Forms.DataGridViewComboBoxColumn();
             this.dataGridView1 = new System.Windows.Forms.DataGridView();
             this.bsmit = new System.Windows.Forms.BindingSource(this.components);
@@ -413,6 +413,11 @@ namespace TeldaTec.Win
             GridSpalten.Add(this.dataGridViewtag, "colId=Id", "colvon=von", "colPause=Pause", "colFaktor=Faktor", "colbis=bis",
                 "Von=Zeitvon", "bis=Zeitbis");
             this.dataGridViewtag.Columns[0].Visible = false;
+            // colvon and colbis show the day with the time; the times are typed as HH:mm into Von and bis.
+            this.dataGridViewtag.Columns["colvon"].ReadOnly = true;
+            this.dataGridViewtag.Columns["colbis"].ReadOnly = true;
+            this.dataGridViewtag.Columns["Von"].HeaderText = "von (HH:mm)";
+            this.dataGridViewtag.Columns["bis"].HeaderText = "bis (HH:mm)";
             this.colBezeichnung.DataPropertyName = "statusId";
             this.colBezeichnung.HeaderText = "Status";
             this.colBezeichnung.Name = "colBezeichnung";
@@ -576,7 +581,7 @@ namespace TeldaTec.Win
         private System.Windows.Forms.DataGridView dataGridViewmit;
         private System.Windows.Forms.Label label16;
         private System.Windows.Forms.Label label17;
-        private System.Windows.Forms.DataGridView dataGridViewtag;
+        private MyDataGridView dataGridViewtag;
         private System.Windows.Forms.DataGridViewComboBoxColumn colBezeichnung;
         private System.Windows.Forms.DataGridView dataGridView1;
         private System.Windows.Forms.BindingSource bsmit;

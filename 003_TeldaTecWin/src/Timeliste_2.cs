@@ -933,8 +933,8 @@ namespace TeldaTec.Win
                 if (e.ColumnIndex==1)
                     dataGridViewtag.Rows[e.RowIndex].Cells[4].Selected = true;
                 // A left-press on a filled cell in columns 4–6 starts a drag of its text.
-                // DoDragDrop does not return until the drag ends.
-                if (e.RowIndex > -1 && e.ColumnIndex < 7 && e.ColumnIndex > 3 && dataGridViewtag.Rows[e.RowIndex].Cells[e.ColumnIndex].Value != null)
+                // DoDragDrop does not return until the drag ends. Mono's new line holds DBNull, not null.
+                if (e.RowIndex > -1 && e.ColumnIndex < 7 && e.ColumnIndex > 3 && Convert.ToString(dataGridViewtag.Rows[e.RowIndex].Cells[e.ColumnIndex].Value) != "")
                 {
                     dataGridViewtag.DoDragDrop(dataGridViewtag.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString(), DragDropEffects.Move);
                 }
