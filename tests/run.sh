@@ -4,7 +4,7 @@ set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build TeldaTec.sln -nologo -v q
 # The program reads and writes German dates and numbers, as on the Austrian Windows it was made for.
-export MONO_IOMAP=all LANG=de_AT.UTF-8
+export MONO_IOMAP=all LANG=de_AT.UTF-8 CUPS_SERVER=127.0.0.1:631
 port=1433
 data=$(mktemp -d)
 dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServerStub.dll --port "$port" --schema 001_TeldaTecDb/database --data "$data" &
@@ -13,7 +13,11 @@ pid=$!
 export TELDATEC_MAIL="$data/mail"
 dotnet stubs/Smtp/bin/Debug/net10.0/SmtpStub.dll --port 2525 --mail "$TELDATEC_MAIL" &
 smtp=$!
-trap 'kill $pid $smtp 2>/dev/null; rm -rf "$data"' EXIT
+chmod 755 "$data"
+cups=$(bash stubs/Bondrucker/bondrucker.sh "$data/cups")
+dotnet stubs/Rksv/bin/Debug/net10.0/RksvDienste.dll --port 8200 --data "$data/rksv" &
+rksv=$!
+trap 'kill $pid $smtp $cups $rksv 2>/dev/null; rm -rf "$data"' EXIT
 for _ in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/"$port") 2>/dev/null && break; sleep 0.2; done
 runner=$(ls -d ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net4*/xunit.console.exe | tail -1)
 timeout 600 xvfb-run -a mono "$runner" tests/TeldaTec.Tests/bin/Debug/net48/TeldaTec.Tests.dll -parallel none "$@"

@@ -545,7 +545,8 @@ CREATE TABLE Bezahlt (
     Kassenidentifikationsnummer NVARCHAR(50) NULL,
     tageslos REAL NULL,
     Signatur NVARCHAR(MAX) NULL,
-    Aufbereitet NVARCHAR(MAX) NULL
+    Aufbereitet NVARCHAR(MAX) NULL,
+    Belegnr BIGINT NULL
 )
 GO
 

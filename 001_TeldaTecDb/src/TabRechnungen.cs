@@ -247,7 +247,8 @@ namespace TeldaTec.Db
             try
             {
                 Connection.Open();
-                 name = cmd.ExecuteScalar().ToString();
+                // No row gives "" as a NULL value does: the callers test for "".
+                name = Convert.ToString(cmd.ExecuteScalar());
                 return Convert.ToString(name);
             }
             catch (SqlException)

@@ -30,7 +30,7 @@ namespace TeldaTec.Win
         public long IDDB { get; set; }          // Id der Rechnung
         public bool SigOnline { get; set; }
 
-        private const string Ausgefallen = "Sicherheitseinrichtung ausgefallen";
+        public const string Ausgefallen = "Sicherheitseinrichtung ausgefallen";
 
         public Beleg(double BSN, double BSE1, double BSE2, double BSNull, double BSB, string BelegNr, string datum,
             string kassen_id, long iddb, string kassaid, string DEPid)
@@ -133,6 +133,12 @@ namespace TeldaTec.Win
                 cmd.ExecuteNonQuery();
             }
 
+            return QRCode(code);
+        }
+
+        /// <summary>Der maschinenlesbare Code als QR-Bild (auch für den Nachdruck eines Belegs).</summary>
+        public static Bitmap QRCode(string code)
+        {
             BarcodeWriter writer = new BarcodeWriter();
             writer.Format = BarcodeFormat.QR_CODE;
             writer.Options = new EncodingOptions { Width = 150, Height = 150, Margin = 0 };

@@ -264,7 +264,8 @@ namespace TeldaTec.Win
         {
             Button b = sender as Button;
 
-            codetxt = (Convert.ToSingle(codetxt) + Convert.ToSingle(b.Tag)).ToString();
+            // Entering the given field empties codetxt; the first banknote then counts from 0.
+            codetxt = (Convert.ToSingle(codetxt == "" ? "0" : codetxt) + Convert.ToSingle(b.Tag)).ToString();
 
             txtgegeben.Text = codetxt;
         }

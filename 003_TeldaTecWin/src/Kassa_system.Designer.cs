@@ -780,6 +780,8 @@ namespace TeldaTec.Win
             // 
             this.panel2.AutoScroll = true;
             this.panel2.Dock = System.Windows.Forms.DockStyle.Top;
+            // The group menu also on the empty group area: its "Neue Artikelgruppe" makes the first group.
+            this.panel2.ContextMenuStrip = this.contextMenuStrip1;
             this.panel2.Name = "panel2";
             this.panel2.Size = new System.Drawing.Size(840, 100);
             // 

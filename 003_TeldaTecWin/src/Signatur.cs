@@ -57,7 +57,11 @@ namespace TeldaTec.Win
                 if (Einstellungen.Instance.Laden("SigOnlinePW", out SigOnlinePW)) { Passwort = SigOnlinePW; }
 
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12; // Für neues TLS Protokoll (Notwendig ab 30.06.2018)
-                String url = "https://www.a-trust.at/asignrkonline/v2/" + Benutzername + "/Sign/JWS";
+                // Der Signaturdienst; die Einstellung SigOnlineUrl kann auf einen anderen zeigen.
+                string SigOnlineUrl = "https://www.a-trust.at/asignrkonline/v2/";
+                string dienst;
+                if (Einstellungen.Instance.Laden("SigOnlineUrl", out dienst) && dienst != "") { SigOnlineUrl = dienst; }
+                String url = SigOnlineUrl + Benutzername + "/Sign/JWS";
                 string data = "{\"password\":\"" + Passwort + "\", \"jws_payload\":\"" + tobesigned + "\"}";
                 byte[] byteArray = Encoding.UTF8.GetBytes(data);
                 HttpWebRequest oRequest = (HttpWebRequest)WebRequest.Create(url);

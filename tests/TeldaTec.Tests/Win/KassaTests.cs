@@ -1,6 +1,9 @@
 using System;
 using System.Data;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
+
 using System.Reflection;
 using System.Windows.Forms;
 using TeldaTec.Logik;
@@ -38,6 +41,28 @@ namespace TeldaTec.Tests.Win
             typeof(Kassa_system).GetMethod("Kassa_system_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(kassa, new object[] { kassa, new KeyPressEventArgs('\r') });
             Application.DoEvents();
+        }
+
+        /// <summary>
+        /// The text of the receipt printer's (cups-pdf's) PDF file written since seit that holds text, waiting for the
+        /// print job.
+        /// </summary>
+        internal static string Gedruckt(string text, DateTime seit)
+        {
+            string ordner = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+            for (int i = 0; i < 100; i++)
+            {
+                if (Directory.Exists(ordner))
+                    foreach (string datei in Directory.GetFiles(ordner, "*.pdf").Where(d => File.GetLastWriteTime(d) >= seit.AddSeconds(-1)))
+                    {
+                        Process p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + datei + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
+                        string inhalt = p.StandardOutput.ReadToEnd();
+                        p.WaitForExit();
+                        if (inhalt.Contains(text)) return inhalt;
+                    }
+                System.Threading.Thread.Sleep(200);
+            }
+            return "";
         }
 
         [Fact]
@@ -93,6 +118,7 @@ namespace TeldaTec.Tests.Win
                     Assert.Equal("7,50 €", Feld<TextBox>("txtbrutt").Text);
 
                     Klick(Feld<Button>("button15"));
+                    DateTime bezahlt = DateTime.Now;
                     Feld<TextBox>("txtgegeben").Text = "10";
                     Klick(Feld<Button>("button30"));
 
@@ -102,6 +128,13 @@ namespace TeldaTec.Tests.Win
                     Assert.Equal(till, Convert.ToInt64(beleg["kassa"]));
                     Assert.Equal(5, Convert.ToInt32(beleg["StatusId"]));
                     Assert.Equal(7.5, Convert.ToDouble(beleg["Bezahlt"]), 2);
+                    // The receipt is signed by the signing service and printed with its code, which FinanzOnline accepts.
+                    string code = Convert.ToString(Database.Db.Scalar("SELECT Aufbereitet FROM Bezahlt WHERE RechnungId = " + beleg["Id"]));
+                    Assert.StartsWith("_R1-AT1_", code);
+                    Assert.Equal("OK", new Finanzonline().Belegpr(code, till.ToString(), "Beleg"));
+                    string bon = Gedruckt("Beleg-Nr: " + nummer, bezahlt);
+                    Assert.Contains("Summe EUR 7,50", bon);
+                    Assert.Contains(code.Substring(0, 40), bon.Replace("\n", ""));
                     DataRow position = Assert.Single(DBAccess.RechnungenDetailsSelectByRechnungenId((long)beleg["Id"], 1).Select());
                     Assert.Equal(artikel, position["Text"]);
                     Assert.Equal(3.0, Convert.ToDouble(position["Menge"]), 2);

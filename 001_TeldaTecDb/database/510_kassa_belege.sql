@@ -1,0 +1,30 @@
+-- The till's receipts as registered receipts (RKSV): their receipt number, signing data and payments, as the
+-- receipt print (BerichteD) and the invoice prints (Viewer) read them.
+
+-- Receipt data of invoice @Id for signing: its number and date, the running receipt number of its till (belegnr:
+-- the payments of that till up to this one, or the number stored at its first print), the stored machine-readable
+-- code (Aufbereitet, empty before signing), the number of the payment row (DEPid) and the kind of payment.
+CREATE PROCEDURE kassa_AuswertungDEB
+    @Id BIGINT
+AS
+BEGIN
+    SELECT r.RNummer AS rnummer, r.Datum,
+        ISNULL(b.Belegnr, (SELECT COUNT(*) FROM Bezahlt b2 JOIN Rechnungen r2 ON r2.Id = b2.RechnungId
+            WHERE ISNULL(r2.kassa, 0) = ISNULL(r.kassa, 0) AND b2.Id <= b.Id)) AS belegnr,
+        ISNULL(b.Aufbereitet, '') AS Aufbereitet, b.Id AS DEPid, ISNULL(b.Zahlungsart, '') AS Zahlungsart
+    FROM Rechnungen r JOIN Bezahlt b ON b.RechnungId = r.Id
+    WHERE r.Id = @Id
+END
+GO
+
+-- The payments of invoice @Id as the till's prints sum them: amount taken (kassiert), change (heraus, not kept),
+-- voucher (gutschein), invoice amount and the till that took it.
+CREATE PROCEDURE Bezahl
+    @Id BIGINT
+AS
+BEGIN
+    SELECT ISNULL(Zahlungsbetrag, 0) AS kassiert, CAST(0 AS REAL) AS heraus, ISNULL(geschenkt, 0) AS gutschein,
+        ISNULL(Rechnungsbetrag, 0) AS Rechnungsbetrag, Kassenidentifikationsnummer
+    FROM Bezahlt WHERE RechnungId = @Id
+END
+GO
