@@ -651,6 +651,7 @@ CREATE TABLE Artikel (
     Favoriten BIT NULL,
     Verabreichungsdauer NVARCHAR(50) NULL,
     DI INT NULL,
+    Mindestbestand REAL NULL,
     CreateDate DATETIME NULL DEFAULT GETDATE()
 )
 GO

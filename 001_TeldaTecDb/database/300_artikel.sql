@@ -84,13 +84,14 @@ CREATE PROCEDURE ArtikelInsert
     @sorty INT = NULL,
     @Favoriten BIT = NULL,
     @Verabreichungsdauer NVARCHAR(50) = NULL,
-    @DI INT = NULL
+    @DI INT = NULL,
+    @Mindestbestand REAL = NULL
 AS
 BEGIN
     INSERT INTO Artikel (LastUpdate, ArtikelId, Text, Artikelgruppe, ArtikelArt, Einheit, MwStSatz, Einkaufspreis,
-        Listenpreis, Rabatt, Preis, Kontierung, EAN, Farbe, sort, sorty, Favoriten, Verabreichungsdauer, DI)
+        Listenpreis, Rabatt, Preis, Kontierung, EAN, Farbe, sort, sorty, Favoriten, Verabreichungsdauer, DI, Mindestbestand)
     VALUES (ISNULL(@LastUpdate, 0), @ArtikelId, @Text, @Artikelgruppe, @ArtikelArt, @Einheit, @MwStSatz, @Einkaufspreis,
-        @Listenpreis, @Rabatt, @Preis, @Kontierung, @EAN, @Farbe, @sort, @sorty, @Favoriten, @Verabreichungsdauer, @DI)
+        @Listenpreis, @Rabatt, @Preis, @Kontierung, @EAN, @Farbe, @sort, @sorty, @Favoriten, @Verabreichungsdauer, @DI, @Mindestbestand)
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END
 GO
@@ -116,7 +117,8 @@ CREATE PROCEDURE ArtikelUpdate
     @sorty INT = NULL,
     @Favoriten BIT = NULL,
     @Verabreichungsdauer NVARCHAR(50) = NULL,
-    @DI INT = NULL
+    @DI INT = NULL,
+    @Mindestbestand REAL = NULL
 AS
 BEGIN
     UPDATE Artikel SET
@@ -138,7 +140,8 @@ BEGIN
         sorty = @sorty,
         Favoriten = @Favoriten,
         Verabreichungsdauer = @Verabreichungsdauer,
-        DI = @DI
+        DI = @DI,
+        Mindestbestand = @Mindestbestand
     WHERE Id = @Id AND LastUpdate = @LastUpdateOld
     IF @@ROWCOUNT = 1
         SELECT CAST(1 AS INT)

@@ -7,9 +7,9 @@ CREATE PROCEDURE ArtikelKopieren
 AS
 BEGIN
     INSERT INTO Artikel (LastUpdate, ArtikelId, Text, Artikelgruppe, ArtikelArt, Einheit, MwStSatz, Einkaufspreis,
-        Listenpreis, Rabatt, Preis, Kontierung, EAN, Farbe, sort, sorty, Favoriten, Verabreichungsdauer, DI)
+        Listenpreis, Rabatt, Preis, Kontierung, EAN, Farbe, sort, sorty, Favoriten, Verabreichungsdauer, DI, Mindestbestand)
     SELECT 0, ArtikelId, Text, Artikelgruppe, ArtikelArt, Einheit, MwStSatz, Einkaufspreis,
-        Listenpreis, Rabatt, Preis, Kontierung, EAN, Farbe, sort, sorty, Favoriten, Verabreichungsdauer, DI
+        Listenpreis, Rabatt, Preis, Kontierung, EAN, Farbe, sort, sorty, Favoriten, Verabreichungsdauer, DI, Mindestbestand
     FROM Artikel WHERE Id = @Id
     IF @@ROWCOUNT = 0
         SELECT CAST(0 AS BIGINT)

@@ -295,5 +295,47 @@ namespace TeldaTec.Tests.Win
                 Assert.Equal(new[] { "Inventur", "Produktion" }, historie.Rows.Cast<DataGridViewRow>().Select(z => z.Cells["Vorgang"].Value));
             }
         }
+
+        [Fact]
+        public void An_article_gets_a_supplier_and_an_EAN_and_below_its_minimum_stock_is_proposed_for_ordering()
+        {
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                string name = Database.Db.Unique("Eisen");
+                long lieferant = Database.Db.Insert("INSERT INTO Lieferanten (Name1) VALUES ('" + name + "')");
+                Artikel neu = new Artikel(0);
+                neu.Show();
+                Application.DoEvents();
+                DataGridViewRow zeile = Feld<DataGridView>(neu, typeof(Artikel), "gridDaten").Rows[0];
+                zeile.Cells["Text"].Value = name;
+                zeile.Cells["Mindestbestand"].Value = 10f;
+                using (Antwort("LieferantAuswahl", f =>
+                {
+                    DataGridView auswahl = Feld<DataGridView>(f, typeof(LieferantAuswahl), "gridDaten");
+                    auswahl.CurrentCell = auswahl.Rows.Cast<DataGridViewRow>().Single(z => z.Cells["Id"].Value.Equals(lieferant)).Cells[0];
+                    Feld<Button>(f, typeof(OkDialog), "cmdOK").PerformClick();
+                }))
+                    Feld<Button>(neu, typeof(Artikel), "cmdLieferant").PerformClick();
+                Feld<DataGridView>(neu, typeof(Artikel), "gridLieferanten").Rows[0].Cells["colBestellnr"].Value = "ME-55";
+                using (Antwort("Form", f =>
+                {
+                    f.Controls.OfType<TextBox>().Single().Text = "9001234567890";
+                    f.DialogResult = DialogResult.OK;
+                }))
+                    Feld<Button>(neu, typeof(Artikel), "cmdEan").PerformClick();
+                Feld<Button>(neu, typeof(OkDialog), "cmdOK").PerformClick();
+                Assert.Equal(9001234567890L, Database.Db.Scalar("SELECT EAN FROM Artikel WHERE Text = '" + name + "'"));
+
+                Bestellvorschlag vorschlag = new Bestellvorschlag();
+                vorschlag.Show(main.dockPanel);
+                Application.DoEvents();
+                Feld<ToolStripComboBox>(vorschlag, typeof(Bestellvorschlag), "tMenueLieferant").ComboBox.SelectedValue = lieferant;
+                DataRow vorschlagZeile = Assert.Single(Zeilen(vorschlag));
+                Assert.Equal(name, vorschlagZeile["Text"]);
+                Assert.Equal("ME-55", vorschlagZeile["Bestellnr"]);
+                Assert.Equal(10f, Convert.ToSingle(vorschlagZeile["Bestellmenge"]));
+            }
+        }
     }
 }
