@@ -527,8 +527,10 @@ CREATE TABLE Sachbearbeiter (
     Name NVARCHAR(255) NULL,
     kassanr INT NULL,
     Emailbcc NVARCHAR(255) NULL,
+    EmailDomain NVARCHAR(255) NULL,
     EmailBenutzer NVARCHAR(255) NULL,
-    EmailPasswort NVARCHAR(255) NULL
+    EmailPasswort NVARCHAR(255) NULL,
+    aktiv BIT NULL DEFAULT 1
 )
 GO
 

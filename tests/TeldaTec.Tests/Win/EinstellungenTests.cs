@@ -1,0 +1,54 @@
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TeldaTec.Logik;
+using TeldaTec.Win;
+using Xunit;
+
+namespace TeldaTec.Tests.Win
+{
+    /// <summary>The settings window ("Einstellungen"): master lists and settings, as the other windows read them.</summary>
+    [Collection("Database")]
+    public class EinstellungenWindowTests
+    {
+        static T Feld<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        [Fact]
+        public void A_payment_term_and_a_setting_saved_here_are_what_the_invoice_and_the_settings_store_read()
+        {
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                var fenster = new TeldaTec.Win.Artikelanlegen.Einstellungen();
+                fenster.Show(main.dockPanel);
+                Application.DoEvents();
+                string name = Database.Db.Unique("Ziel");
+                DataTable bedingungen = (DataTable)Feld<DataGridView>(fenster, "gridZahlungsbedingungen").DataSource;
+                DataRow neu = bedingungen.NewRow();
+                neu["Name"] = name;
+                neu["Skonto"] = 2f;
+                bedingungen.Rows.Add(neu);
+                // A new line entered and left empty.
+                bedingungen.Rows.Add(bedingungen.NewRow());
+                DataTable einstellungen = (DataTable)Feld<DataGridView>(fenster, "gridEinstellungen").DataSource;
+                einstellungen.Select("Schluessel = 'Firmenname'").Single()["ValueString"] = name;
+                Feld<ToolStripButton>(fenster, "tMainSave").PerformClick();
+
+                Assert.Single(DBAccess.ZahlungsbedingungenSelect().Select("Name = '" + name + "'"));
+                Assert.Empty(DBAccess.ZahlungsbedingungenSelect().Select("Name IS NULL"));
+                string firmenname;
+                TeldaTec.Logik.Einstellungen.Instance.Laden("Firmenname", out firmenname);
+                Assert.Equal(name, firmenname);
+                Assert.Equal(name, Database.Db.Scalar("SELECT ValueString FROM Einstellungen WHERE Schluessel = 'Firmenname'"));
+
+                Rechnungen rechnung = new Rechnungen(-1, 0);
+                Assert.Contains(((DataTable)Feld<ComboBox>(rechnung, "cboZb").DataSource).Rows.Cast<DataRow>(), z => Equals(z["Name"], name));
+                rechnung.Dispose();
+            }
+        }
+    }
+}
