@@ -153,6 +153,35 @@ namespace TeldaTec.Tests.Win
             Assert.Equal(id, (long)kunde["Id"]);
         }
 
+        [Fact]
+        public void The_offers_orders_and_delivery_notes_of_the_chosen_customer_show_below_the_list()
+        {
+            string name = Database.Db.Unique("Belege");
+            long kunde = Database.Db.Insert("INSERT INTO Kunden (Name1, Ort, Firmenkunde, Nettorechnung) VALUES ('" + name + "', 'Steyr', 0, 0)");
+            long angebot = Database.Db.Insert("INSERT INTO Angebote (ANummer, Datum, KundenId) VALUES ('A-1', GETDATE(), " + kunde + ")");
+            Database.Db.Insert("INSERT INTO AngeboteDetails (AngebotId, Position, Text, Menge, Einkaufspreis, Preis, MwStSatz, Summe) VALUES (" + angebot + ", 1, 'Beratung', 2, 0, 10, 20, 20)");
+            long auftrag = Database.Db.Insert("INSERT INTO Auftraege (AuNummer, Datum, KundenId) VALUES ('AU-1', GETDATE(), " + kunde + ")");
+            Database.Db.Insert("INSERT INTO AuftraegeDetails (AuftragId, Position, Text, Menge, Einkaufspreis, Preis, MwStSatz, Summe) VALUES (" + auftrag + ", 1, 'Montage', 1, 0, 50, 20, 50)");
+            long lieferschein = Database.Db.Insert("INSERT INTO Lieferscheine (LNummer, Datum, KundenId) VALUES ('L-1', GETDATE(), " + kunde + ")");
+            Database.Db.Insert("INSERT INTO LieferscheineDetails (LieferscheinId, Position, Text, Menge, Einkaufspreis, Preis, MwStSatz, Summe) VALUES (" + lieferschein + ", 1, 'Kabel', 3, 0, 1, 20, 3)");
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                Kundenliste liste = new Kundenliste(0);
+                liste.Show(main.dockPanel);
+                Suchen(liste, name);
+                ToolStripComboBox typ = Feld<ToolStripComboBox>(liste, "tMenueTyp");
+                DataGridView belege = Feld<DataGridView>(Feld<GridDetailsKunde>(liste, "gridDetails"), "gridDaten");
+                foreach (object[] erwartet in new[] { new object[] { RvsTyp.Angebot, "A-1", angebot }, new object[] { RvsTyp.Auftrag, "AU-1", auftrag }, new object[] { RvsTyp.Lieferschein, "L-1", lieferschein } })
+                {
+                    typ.SelectedItem = erwartet[0];
+                    DataRowView zeile = (DataRowView)Assert.Single(belege.Rows.Cast<DataGridViewRow>().Where(z => !z.IsNewRow)).DataBoundItem;
+                    Assert.Equal(erwartet[1], zeile["Rnummer"]);
+                    Assert.Equal(erwartet[2], zeile["Idr"]);
+                }
+            }
+        }
+
         /// <summary>The invoice's customer picker (Beleghilfe is internal to the program).</summary>
         static DataRow Beleghilfe_KundeAuswahl()
         {
