@@ -120,6 +120,7 @@ namespace TeldaTec.Win
             this.button3.Name = "button3";
             this.button3.Size = new System.Drawing.Size(90, 23);
             this.button3.Text = "Bearbeiten";
+            this.button3.Click += new System.EventHandler(this.button3_Click);
             // 
             // button4
             // 

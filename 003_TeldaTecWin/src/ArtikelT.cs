@@ -24,6 +24,15 @@ namespace TeldaTec.Win {
             AktualSuchehi();
         }
 
+        /// <summary>
+        /// "Bearbeiten" opens the treatment positions for editing; button4 ("Fertig") closes them again.
+        /// </summary>
+        private void button3_Click(object sender, EventArgs e) {
+            gridDetails14.Enabled = true;
+            button3.Visible = false;
+            button4.Visible = true;
+        }
+
         private void button4_Click(object sender, EventArgs e) {
             // Swapping button3 and button4 restores the list mode left on entering the block.
             gridDetails14.Enabled = false;
