@@ -1,5 +1,6 @@
 -- Einkaufliste "Löschen": a price request through LieferungenDeleteById (checks LastUpdate), an order
--- through BestellungDeleteById (by Id only). Both return INT 0 when the row is gone, -1 otherwise.
+-- through BestellungDeleteById (by Id only), each with its positions (LieferungenDetails, 343). Both return
+-- INT 0 when the row is gone, -1 otherwise.
 
 CREATE PROCEDURE LieferungenDelete
     @Id BIGINT,
@@ -10,7 +11,10 @@ BEGIN
     IF @@ROWCOUNT = 0
         SELECT CAST(-1 AS INT)
     ELSE
+    BEGIN
+        DELETE FROM LieferungenDetails WHERE LieferungId = @Id
         SELECT CAST(0 AS INT)
+    END
 END
 GO
 
@@ -22,6 +26,9 @@ BEGIN
     IF @@ROWCOUNT = 0
         SELECT CAST(-1 AS INT)
     ELSE
+    BEGIN
+        DELETE FROM LieferungenDetails WHERE LieferungId = @Id
         SELECT CAST(0 AS INT)
+    END
 END
 GO

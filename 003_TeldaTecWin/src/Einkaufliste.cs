@@ -5,7 +5,8 @@ using TeldaTec.Logik;
 namespace TeldaTec.Win
 {
     /// <summary>
-    /// Purchase list: every document of LieferungenSelectOverview. A double click opens it in
+    /// Purchase list: the documents of LieferungenSelectOverview of the kind this list was opened with
+    /// (Lieferungen.Art 1 price requests, 2 orders). A double click opens it in
     /// Lieferung with the kind this list was opened with (1 price requests, 2 orders and
     /// deliveries), which picks Lieferung's column layout. "Löschen" deletes the selected price request
     /// (LieferungenDeleteById) or order (BestellungDeleteById).
@@ -23,7 +24,7 @@ namespace TeldaTec.Win
 
         protected override DataTable Lesen()
         {
-            return DBAccess.LieferungenSelectOverview("");
+            return DBAccess.LieferungenSelectOverview(" where Lieferungen.Art = " + art);
         }
 
         protected override void Auswahl(DataGridViewRow zeile)

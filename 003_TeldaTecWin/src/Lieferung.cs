@@ -71,10 +71,10 @@ namespace TeldaTec.Win
             gridWaren1.Open(rvstype, id);
 
             txtNr.Text = gridWaren1.LieferNr;
-            // A single space from the grid falls back to the current time; any other value is put
-            // into the picker as text.
-            if (gridWaren1.LieferDatum != " ") dateTimePicker1.Text = gridWaren1.LieferDatum;
-            else dateTimePicker1.Text = DateTime.Now.ToString();
+            // A single space from the grid falls back to the current time; any other value is read
+            // as a date (Mono's picker takes as Text only its own display format).
+            if (gridWaren1.LieferDatum != " ") dateTimePicker1.Value = Convert.ToDateTime(gridWaren1.LieferDatum);
+            else dateTimePicker1.Value = DateTime.Now;
 
             // The layout must be applied before the loop below reads col.Visible, so the menu
             // ticks match the visible columns.
@@ -155,8 +155,13 @@ namespace TeldaTec.Win
             txtSummeBrutto.Text = Math.Round(e.SumBrutto, 2).ToString();
         }
 
+        /// <summary>
+        /// Closes without saving; the opener reads nothing again.
+        /// </summary>
         private void tMainCancel_Click(object sender, EventArgs e)
         {
+            DialogResult = DialogResult.Cancel;
+            Close();
         }
 
         protected override void Dispose(bool disposing)

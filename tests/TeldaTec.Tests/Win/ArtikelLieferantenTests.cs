@@ -337,5 +337,32 @@ namespace TeldaTec.Tests.Win
                 Assert.Equal(10f, Convert.ToSingle(vorschlagZeile["Bestellmenge"]));
             }
         }
+
+        [Fact]
+        public void The_goods_of_an_order_are_received_and_raise_the_stock()
+        {
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                string text = Database.Db.Unique("Latte");
+                long artikel = Database.Db.Insert("INSERT INTO Artikel (Text) VALUES ('" + text + "')");
+                long bestellung = Database.Db.Insert("INSERT INTO Lieferungen (Nummer, Art) VALUES ('B-7', 2)");
+                Database.Db.Insert("INSERT INTO LieferungenDetails (LieferungId, ArtikelId, Text, Menge, Einkaufspreis) VALUES ("
+                    + bestellung + ", " + artikel + ", '" + text + "', 4, 2.5)");
+                Einkaufliste liste = new Einkaufliste(0, 2);
+                liste.Show(main.dockPanel);
+                Application.DoEvents();
+                Markieren(liste, bestellung);
+                using (Antwort("Lieferung", f =>
+                {
+                    Feld<TextBox>(f, typeof(Lieferung), "txtNr").Text = "LS-9";
+                    Feld<ToolStripButton>(f, typeof(Lieferung), "tMainSave").PerformClick();
+                }))
+                    typeof(Liste).GetMethod("gridDaten_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(liste, new object[] { null, new KeyEventArgs(Keys.Return) });
+                Assert.Equal("LS-9", Database.Db.Scalar("SELECT liefernr FROM LieferungenDetails1 WHERE LieferungId = " + bestellung));
+                Assert.Equal(4f, Convert.ToSingle(Assert.Single(TeldaTec.Logik.DBAccess.ArtikelInventureSuche(text, 0, 0, -1).Select())["Lager"]));
+            }
+        }
     }
 }
