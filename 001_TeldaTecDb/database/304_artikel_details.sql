@@ -34,14 +34,16 @@ CREATE TABLE Artikelunterdetails (
 )
 GO
 
--- Every supplier row of every article with the supplier's name (LieferantenartikelSelect); the editor shows
--- those of its article.
+-- Every supplier row of every article with the supplier's name and the article's text
+-- (LieferantenartikelSelect); the article editor shows those of its article, the supplier editor those of
+-- its supplier.
 CREATE PROCEDURE SelectLieferantenartikel
 AS
 BEGIN
     SELECT Artikellieferant.Id, Artikellieferant.LastUpdate, Artikellieferant.ArtikelId, Artikellieferant.LieferantId,
-        Lieferanten.Name1, Artikellieferant.Bestellnr, Artikellieferant.Einkaufspreis
+        Lieferanten.Name1, Artikel.Text, Artikellieferant.Bestellnr, Artikellieferant.Einkaufspreis
     FROM Artikellieferant LEFT OUTER JOIN Lieferanten ON Lieferanten.Id = Artikellieferant.LieferantId
+        LEFT OUTER JOIN Artikel ON Artikel.Id = Artikellieferant.ArtikelId
 END
 GO
 

@@ -54,16 +54,15 @@ namespace TeldaTec.Win
             gridDaten.DataSource = artikel;
             // The units offered for the unit column (the text stays free, as in the position grids).
             AutoCompleteStringCollection einheiten = new AutoCompleteStringCollection();
-            DataTable einheitenListe = DBAccess.EinheitenSelect1();
-            if (einheitenListe.Columns.Contains("Einheit"))
-                foreach (DataRow row in einheitenListe.Rows)
-                    einheiten.Add(Convert.ToString(row["Einheit"]));
+            foreach (DataRow row in DBAccess.EinheitenSelect1().Rows)
+                einheiten.Add(Convert.ToString(row["Einheit"]));
             gridDaten.Tag = einheiten;
 
             lieferanten = DBAccess.LieferantenartikelSelect();
             lieferanten.DefaultView.RowFilter = "ArtikelId = " + id;
-            // Shown, not stored: the supplier is LieferantId.
+            // Shown, not stored: the supplier is LieferantId, the article ArtikelId.
             lieferanten.Columns["Name1"].ReadOnly = true;
+            lieferanten.Columns["Text"].ReadOnly = true;
             gridLieferanten.DataSource = lieferanten.DefaultView;
 
             teile = DBAccess.ArtikelunternDetailsSelectByRechnungenId(id, 0);

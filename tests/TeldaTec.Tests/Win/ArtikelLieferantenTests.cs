@@ -327,6 +327,13 @@ namespace TeldaTec.Tests.Win
                 Feld<Button>(neu, typeof(OkDialog), "cmdOK").PerformClick();
                 Assert.Equal(9001234567890L, Database.Db.Scalar("SELECT EAN FROM Artikel WHERE Text = '" + name + "'"));
 
+                // The supplier's editor shows the article.
+                Lieferant editor = new Lieferant(lieferant);
+                editor.Show();
+                Application.DoEvents();
+                Assert.Equal(name, Assert.Single(Feld<DataGridView>(editor, typeof(Lieferant), "gridArtikel").Rows.Cast<DataGridViewRow>()).Cells["Text"].Value);
+                editor.Close();
+
                 Bestellvorschlag vorschlag = new Bestellvorschlag();
                 vorschlag.Show(main.dockPanel);
                 Application.DoEvents();
