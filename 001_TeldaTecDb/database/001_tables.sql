@@ -572,16 +572,27 @@ GO
 CREATE TABLE Lieferungen (
     Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
     LastUpdate BIGINT NOT NULL DEFAULT 0,
-    Nummer NVARCHAR(50) NULL,
+    Nummer BIGINT NULL,
+    LNummer NVARCHAR(50) NULL,
     Datum DATETIME NULL,
     Art INT NULL,
     LieferantenId BIGINT NULL,
+    Name1 NVARCHAR(255) NULL,
+    Vorname NVARCHAR(100) NULL,
+    Strasse NVARCHAR(255) NULL,
+    Plz NVARCHAR(20) NULL,
+    Ort NVARCHAR(100) NULL,
     SachbearbeiterId BIGINT NULL,
     StatusId INT NULL,
+    ZahlungsbedingungId BIGINT NULL,
+    LieferbedingungId BIGINT NULL,
+    Vorwort NVARCHAR(MAX) NULL,
+    Nachwort NVARCHAR(MAX) NULL,
     DDatum DATETIME NULL,
     SummeNetto REAL NULL,
     SummeBrutto REAL NULL,
     Anmerkung NVARCHAR(MAX) NULL,
+    gesperrt BIT NULL DEFAULT 0,
     CreateDate DATETIME NULL DEFAULT GETDATE()
 )
 GO

@@ -1,4 +1,5 @@
--- Purchase documents (Einkaufliste: price requests, orders, deliveries) and incoming invoices
+-- Purchase documents (Einkaufliste: price requests, orders, deliveries; Nummer is the document number
+-- LNummer) and incoming invoices
 -- (Rechnungseingangsliste), each with the supplier's name (an incoming invoice keeps its own copy);
 -- @SQL/@sql is the caller's WHERE fragment.
 
@@ -7,7 +8,7 @@ CREATE PROCEDURE LieferungenSelectOverview
 AS
 BEGIN
     DECLARE @stmt NVARCHAR(MAX)
-    SET @stmt = 'SELECT Lieferungen.Id, Lieferungen.LastUpdate, Lieferungen.Nummer, Lieferungen.Datum, Lieferungen.Art,
+    SET @stmt = 'SELECT Lieferungen.Id, Lieferungen.LastUpdate, Lieferungen.LNummer AS Nummer, Lieferungen.Datum, Lieferungen.Art,
         Lieferungen.LieferantenId, Lieferanten.Kundennummer, Lieferanten.Name1, Lieferanten.Ort, Lieferungen.StatusId,
         Lieferungen.DDatum, Lieferungen.SummeNetto, Lieferungen.SummeBrutto
     FROM Lieferungen LEFT OUTER JOIN Lieferanten ON Lieferanten.Id = Lieferungen.LieferantenId ' + ISNULL(@SQL, '')

@@ -209,7 +209,7 @@ namespace TeldaTec.Tests.Win
                 main.Show();
                 foreach (int art in new[] { 1, 2 })
                 {
-                    long id = Database.Db.Insert("INSERT INTO Lieferungen (Nummer, Art, LastUpdate) VALUES ('E-1', " + art + ", 5)");
+                    long id = Database.Db.Insert("INSERT INTO Lieferungen (LNummer, Art, LastUpdate) VALUES ('E-1', " + art + ", 5)");
                     Einkaufliste liste = new Einkaufliste(0, art);
                     liste.Show(main.dockPanel);
                     Application.DoEvents();
@@ -353,7 +353,7 @@ namespace TeldaTec.Tests.Win
                 main.Show();
                 string text = Database.Db.Unique("Latte");
                 long artikel = Database.Db.Insert("INSERT INTO Artikel (Text) VALUES ('" + text + "')");
-                long bestellung = Database.Db.Insert("INSERT INTO Lieferungen (Nummer, Art) VALUES ('B-7', 2)");
+                long bestellung = Database.Db.Insert("INSERT INTO Lieferungen (LNummer, Art) VALUES ('B-7', 2)");
                 Database.Db.Insert("INSERT INTO LieferungenDetails (LieferungId, ArtikelId, Text, Menge, Einkaufspreis) VALUES ("
                     + bestellung + ", " + artikel + ", '" + text + "', 4, 2.5)");
                 Einkaufliste liste = new Einkaufliste(0, 2);
