@@ -816,6 +816,7 @@ GO
 -- Appointments of the calendar (Schedule).
 CREATE TABLE Schedule (
     Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LastUpdate BIGINT NOT NULL DEFAULT 0,
     Body NVARCHAR(MAX) NULL,
     [End] DATETIME NULL,
     Location NVARCHAR(255) NULL,

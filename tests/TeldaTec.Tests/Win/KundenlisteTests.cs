@@ -35,21 +35,6 @@ namespace TeldaTec.Tests.Win
             return Feld<DataGridView>(liste, "gridDaten").Rows.Cast<DataGridViewRow>().Select(z => ((DataRowView)z.DataBoundItem).Row).ToArray();
         }
 
-        /// <summary>The next message box is answered with the given button.</summary>
-        static void Antwort(DialogResult antwort)
-        {
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name == "MessageBoxForm").ToList())
-                {
-                    timer.Stop();
-                    box.DialogResult = antwort;
-                }
-            };
-            timer.Start();
-        }
-
         static Kunde NeuerKunde(Main main, Kundenliste liste, string name)
         {
             Feld<ToolStripButton>(liste, "tMenueNeu").PerformClick();
@@ -126,7 +111,7 @@ namespace TeldaTec.Tests.Win
 
                 DataGridView grid = Feld<DataGridView>(liste, "gridDaten");
                 grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(z => Equals(z.Cells["Id"].Value, zeilen[1]["Id"])).Cells["Name1"];
-                Antwort(DialogResult.Yes);
+                Frage.Beantworten(DialogResult.Yes);
                 Feld<ToolStripButton>(liste, "tMenueLoeschen").PerformClick();
                 Assert.Equal((long)zeilen[0]["Id"], (long)Assert.Single(DBAccess.KundeSelectSuchezu(name).Rows.Cast<DataRow>())["Id"]);
                 Assert.Single(Zeilen(liste));

@@ -1,0 +1,62 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TeldaTec.Logik;
+using TeldaTec.Win;
+using Xunit;
+
+namespace TeldaTec.Tests.Win
+{
+    /// <summary>The calendar ("VSLiveAgenda") with the clerk's Exchange calendar (stubs/Exchange).</summary>
+    [Collection("Database")]
+    public class ScheduleTests
+    {
+        static T Feld<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        [Fact]
+        public void An_appointment_made_here_reaches_Exchange_comes_back_once_and_is_deleted_in_both()
+        {
+            DataRow sachbearbeiter = Positionsdaten.Instance.SaRowId;
+            DataTable konto = new DataTable();
+            foreach (string spalte in new[] { "EmailDomain", "EmailBenutzer", "EmailPasswort" }) konto.Columns.Add(spalte);
+            string betreff = Database.Db.Unique("Beratung");
+            try
+            {
+                using (Main main = new Main(0))
+                {
+                    main.Show();
+                    // The clerk's mail account, which the start loads from his row.
+                    Positionsdaten.Instance.SaRowId = konto.Rows.Add("firma", Database.Db.Unique("kalender"), "geheim");
+                    Schedule kalender = new Schedule();
+                    kalender.Show(main.dockPanel);
+                    Application.DoEvents();
+                    Feld<ToolStripButton>(kalender, "tMainNew").PerformClick();
+                    DataGridView grid = Feld<DataGridView>(kalender, "gridDaten");
+                    grid.EditingControl.Text = betreff;
+                    Feld<ToolStripButton>(kalender, "tMainSave").PerformClick();
+                    Assert.Equal(1L, Convert.ToInt64(Database.Db.Scalar("SELECT COUNT(*) FROM Schedule WHERE subject = '" + betreff + "'")));
+
+                    // Taken over from Exchange, it is the same appointment, now with its Exchange Id.
+                    Feld<ToolStripButton>(kalender, "tMainExchange").PerformClick();
+                    DataRow termin = ((DataTable)grid.DataSource).Select("subject = '" + betreff + "'").Single();
+                    Assert.NotEqual(DBNull.Value, termin["properties"]);
+
+                    grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(z => Equals(z.Cells["subject"].Value, betreff)).Cells["subject"];
+                    Frage.Beantworten(DialogResult.Yes);
+                    Feld<ToolStripButton>(kalender, "tMainDelete").PerformClick();
+                    Feld<ToolStripButton>(kalender, "tMainExchange").PerformClick();
+                    Assert.Equal(0L, Convert.ToInt64(Database.Db.Scalar("SELECT COUNT(*) FROM Schedule WHERE subject = '" + betreff + "'")));
+                }
+            }
+            finally
+            {
+                Positionsdaten.Instance.SaRowId = sachbearbeiter;
+            }
+        }
+    }
+}
