@@ -10,7 +10,7 @@ CREATE PROCEDURE RechnungenSelectOverview
 AS
 BEGIN
     DECLARE @stmt NVARCHAR(MAX)
-    SET @stmt = 'SELECT Rechnungen.KundenId, Rechnungen.Id, Rechnungen.RNummer AS Nummer, Rechnungen.Datum, Kunden.Kundennummer,
+    SET @stmt = 'SELECT Rechnungen.KundenId, Rechnungen.Id, Rechnungen.RNummer AS Nummer, Rechnungen.RNummer, Rechnungen.Datum, Kunden.Kundennummer,
         Rechnungen.Name1, Rechnungen.Vorname, Rechnungen.Strasse, Rechnungen.Plz, Rechnungen.Ort, RechnungenStatus.Text AS Status,
         Rechnungen.StatusId, Rechnungen.DDatum, Rechnungen.ZDatum, Rechnungen.MahnDatum1, Rechnungen.MahnDatum2,
         Rechnungen.MahnDatum3, Rechnungen.MahnDatum4, Zahlungsbedingungen.Name AS Zahlungsbedingung, Zahlungsbedingungen.Skonto,

@@ -34,8 +34,8 @@ BEGIN
 END
 GO
 
--- The article as a new receipt position takes it (GridArtikel.sucheean: by its Id; ArtikelArt tells the till
--- to ask for quantity, price, weight or voucher).
+-- The article as a new receipt position takes it (GridArtikel.sucheean: by its Id or its EAN code, as the till's
+-- EAN field passes it; ArtikelArt tells the till to ask for quantity, price, weight or voucher).
 CREATE PROCEDURE ArtikelSelectByIdean
     @Id BIGINT
 AS
@@ -43,7 +43,7 @@ BEGIN
     SELECT Id, ArtikelId, Text, ISNULL(Einheit, 'Stk') AS Einheit, ISNULL(MwStSatz, 20) AS MwStSatz,
         ISNULL(Einkaufspreis, 0) AS Einkaufspreis, ISNULL(Listenpreis, 0) AS Listenpreis, ISNULL(Preis, 0) AS Preis,
         ISNULL(Rabatt, 0) AS Rabatt, Kontierung, EAN, ISNULL(ArtikelArt, 0) AS ArtikelArt
-    FROM Artikel WHERE Id = @Id
+    FROM Artikel WHERE Id = @Id OR EAN = @Id
 END
 GO
 
@@ -103,7 +103,9 @@ END
 GO
 
 -- The day's overview of till @Id on day @Datum (dd.MM.yyyy): each paid receipt with its kind of payment, then
--- the sum of each kind and the total. @kassastand, @Bedienerid and @art are passed by the callers.
+-- the sum of each kind and the total, the till's cash bookings of the day (change money, expenses, private and bank
+-- bookings on its cash account 2700) and the cash in the till (cash payments and those bookings). @kassastand,
+-- @Bedienerid and @art are passed by the callers.
 CREATE PROCEDURE KassaTagesabschlus
     @Id INT,
     @Datum NVARCHAR(30),
@@ -113,7 +115,7 @@ CREATE PROCEDURE KassaTagesabschlus
 AS
 BEGIN
     DECLARE @von DATETIME
-    SET @von = CONVERT(DATETIME, @Datum, 104)
+    SET @von = CONVERT(DATETIME, LEFT(@Datum, 10), 104)
     SELECT Text, Betrag FROM (
         SELECT 1 AS Teil, Bezahlt.Id AS Nr, 'Beleg ' + ISNULL(Rechnungen.RNummer, '') + ' ' + ISNULL(Bezahlt.Zahlungsart, '') AS Text,
             Bezahlt.Zahlungsbetrag AS Betrag
@@ -128,6 +130,19 @@ BEGIN
         SELECT 3, 0, 'Gesamt', ISNULL(SUM(Bezahlt.Zahlungsbetrag), 0)
         FROM Bezahlt JOIN Rechnungen ON Rechnungen.Id = Bezahlt.RechnungId
         WHERE Rechnungen.kassa = @Id AND Bezahlt.Datum >= @von AND Bezahlt.Datum < DATEADD(day, 1, @von)
+        UNION ALL
+        SELECT 4, b.Id, CASE b.Buchungsart WHEN 112 THEN 'Wechselgeld' WHEN 111 THEN 'Ausgabe ' + ISNULL(b.Text, '')
+            WHEN 117 THEN 'Bank' ELSE ISNULL(b.Zahlungsart, '') END, CAST(SUM(d.soll - d.haben) AS REAL)
+        FROM fibu_BUCH b JOIN Fibu_Buchungsdetails d ON d.BuchungId = b.Id AND d.Kontonr = 2700
+        WHERE b.Kassa = @Id AND b.Bdat >= @von AND b.Bdat < DATEADD(day, 1, @von)
+        GROUP BY b.Id, b.Buchungsart, b.Text, b.Zahlungsart
+        UNION ALL
+        SELECT 5, 0, 'Kassastand', CAST(ISNULL((SELECT SUM(Bezahlt.Zahlungsbetrag) FROM Bezahlt
+                JOIN Rechnungen ON Rechnungen.Id = Bezahlt.RechnungId
+                WHERE Rechnungen.kassa = @Id AND Bezahlt.Zahlungsart = 'Bar' AND Bezahlt.Datum >= @von
+                    AND Bezahlt.Datum < DATEADD(day, 1, @von)), 0)
+            + ISNULL((SELECT SUM(d.soll - d.haben) FROM fibu_BUCH b JOIN Fibu_Buchungsdetails d ON d.BuchungId = b.Id
+                WHERE d.Kontonr = 2700 AND b.Kassa = @Id AND b.Bdat >= @von AND b.Bdat < DATEADD(day, 1, @von)), 0) AS REAL)
     ) AS Tag
     ORDER BY Teil, Nr, Text
 END

@@ -56,7 +56,8 @@ namespace TeldaTec.Win
             DataTable deb = DBAccess.Abfragetable("[dbo].[kassa_AuswertungDEB] " + id);
             string zahlungsart = deb.Rows.Count > 0 ? Convert.ToString(deb.Rows[0]["Zahlungsart"]) : "";
             string aufbereitet = deb.Rows.Count > 0 ? Convert.ToString(deb.Rows[0]["Aufbereitet"]) : "";
-            string titel = status == 3 && belegart == "Beleg" ? "Storno" : belegart;
+            // Der Stornobeleg hat negative Beträge; der stornierte Bon selbst behält beim Nachdruck seinen Titel.
+            string titel = zahlungsart == "Startbeleg" ? zahlungsart : status == 3 && Zahl(r["Rechnungsbetrag"]) < 0 ? "Storno" : belegart;
             zeilen.Add(titel + (aufbereitet != "" ? " (Nachdruck)" : ""));
             zeilen.Add("Beleg-Nr: " + r["RNummer"] + "  " + Convert.ToDateTime(r["Datum"]).ToString("dd.MM.yyyy HH:mm"));
             if (Convert.ToString(r["Name1"]) != "")
@@ -92,10 +93,10 @@ namespace TeldaTec.Win
                 string depid = Convert.ToString(deb.Rows[0]["DEPid"]);
                 double s20 = Satz(saetze, 20), s10 = Satz(saetze, 10), s13 = Satz(saetze, 13), s0 = Satz(saetze, 0);
                 Beleg beleg = null;
-                if (belegart == "Monatsbeleg" || belegart == "Jahresbeleg")
-                    beleg = new Monatsbeleg(kid, belegNr, datum, id, kasse, depid);
-                else if (zahlungsart == "Startbeleg")
+                if (zahlungsart == "Startbeleg")
                     beleg = new Startbeleg(kid, belegNr, datum, id, kasse, depid);
+                else if (belegart == "Monatsbeleg" || belegart == "Jahresbeleg")
+                    beleg = new Monatsbeleg(kid, belegNr, datum, id, kasse, depid);
                 else if (status == 3)
                     beleg = new Stornobeleg(s20, s10, s13, s0, 0, belegNr, datum, kid, id, kasse, depid);
                 else if (zahlungsart == "Bar" || zahlungsart == "Bankomat" || zahlungsart == "Beleg")

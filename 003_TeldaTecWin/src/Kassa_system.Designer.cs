@@ -173,7 +173,8 @@ namespace TeldaTec.Win
             SqlCommand cmd = new SqlCommand("EXEC updateBezahlt 0, @id, @datum, @art, @betrag, @betrag");
             cmd.Parameters.AddWithValue("@id", id);
             cmd.Parameters.AddWithValue("@datum", DateTime.Now);
-            cmd.Parameters.AddWithValue("@art", art);
+            // A card payment (tbezahlab sets Bankomat) is booked as such, as its receipt is signed.
+            cmd.Parameters.AddWithValue("@art", Bankomat ? "Bankomat" : art);
             cmd.Parameters.AddWithValue("@betrag", betrag);
             DatabaseManager.Instance.Rechnungen.SelectToDatabaseSQL(cmd);
         }
@@ -244,6 +245,87 @@ namespace TeldaTec.Win
             textBox26.Text = "";
             textBox26.Visible = true;
             textBox26.Focus();
+        }
+
+        /// <summary>
+        /// Discount on the selected position: a position of its own under it (SonderrabattCreate), which
+        /// txtSollRabatt_TextChanged prices from the position's gross price (betrag) and quantity (code 4;
+        /// Enter keeps it, or drops it while the discount is 0).
+        /// </summary>
+        private void Rabattandern()
+        {
+            if (gridDetails.SelectedRows.Count != 1) return;
+            betrag = Convert.ToSingle(gridDetails.SelectedRows[0].Cells["colPreisBrutto"].Value);
+            txtmenge.Text = Convert.ToString(gridDetails.SelectedRows[0].Cells["colMenge"].Value);
+            gridDetails.SonderrabattCreate(id, 0);
+            code = 4;
+            txtSollRabatt.ReadOnly = false;
+            txtSollRabatt.Enabled = true;
+            txtSollRabatt.Text = "0";
+            txtSollRabatt.Focus();
+            txtSollRabatt.SelectAll();
+        }
+
+        /// <summary>
+        /// The chosen kind of payment turns green (tbezahlab reads the colours) and "Bezahlen" is ready.
+        /// </summary>
+        private void Zahlungsart_Click(object sender, EventArgs e)
+        {
+            if (code != 3) return;
+            foreach (Button b in new[] { button50, button49, button28, button53 })
+                b.BackColor = b == sender ? Color.LightGreen : SystemColors.Control;
+            button30.Enabled = true;
+            button30.BackColor = Color.LightGreen;
+        }
+
+        private void buttonEigenverbrauch_Click(object sender, EventArgs e)
+        {
+            tbezahlab(true, 5);
+        }
+
+        private void buttonVerderb_Click(object sender, EventArgs e)
+        {
+            tbezahlab(true, 6);
+        }
+
+        private void buttonmenge_Click(object sender, EventArgs e)
+        {
+            Mengeänder();
+        }
+
+        private void buttonrabatt_Click(object sender, EventArgs e)
+        {
+            Rabattandern();
+        }
+
+        /// <summary>The position's text is typed into txttext; leaving it hands it on (txttext_Leave).</summary>
+        private void button18_Click(object sender, EventArgs e)
+        {
+            txttext.ReadOnly = false;
+            txttext.Focus();
+        }
+
+        private void button1_Click(object sender, EventArgs e)
+        {
+            OpenKundenAuswahl();
+        }
+
+        /// <summary>Enter in the EAN field sells the article of that EAN code (or Id) as its button does.</summary>
+        private void txteancode_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (e.KeyChar != (char)Keys.Return || txteancode.Text.Trim() == "") return;
+            e.Handled = true;
+            artikelsu(new Button { Tag = txteancode.Text.Trim() }, EventArgs.Empty);
+            txteancode.Text = "";
+        }
+
+        /// <summary>"F3": the article chosen in the article list is sold as its button does.</summary>
+        private void button6_Click(object sender, EventArgs e)
+        {
+            Artikelliste liste = new Artikelliste(0);
+            if (liste.ShowDialog() == DialogResult.OK)
+                artikelsu(new Button { Tag = ((DataRowView)liste.Detail.DataBoundItem)["Id"] }, EventArgs.Empty);
+            liste.Close();
         }
 
         private System.ComponentModel.IContainer components = null;
@@ -597,6 +679,7 @@ namespace TeldaTec.Win
             this.groupBox24.Text = "EAN Code scannen oder mit F3 suchen";
             this.txteancode.Location = new System.Drawing.Point(6, 19);
             this.txteancode.Size = new System.Drawing.Size(200, 20);
+            this.txteancode.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txteancode_KeyPress);
             this.textBox27.Location = new System.Drawing.Point(6, 19);
             this.textBox27.Size = new System.Drawing.Size(200, 20);
             this.textBox27.Visible = false;
@@ -650,15 +733,19 @@ namespace TeldaTec.Win
             this.buttonmenge.Location = new System.Drawing.Point(6, 71);
             this.buttonmenge.Size = new System.Drawing.Size(64, 32);
             this.buttonmenge.Text = "Menge";
+            this.buttonmenge.Click += new System.EventHandler(this.buttonmenge_Click);
             this.buttonpreis.Location = new System.Drawing.Point(74, 71);
             this.buttonpreis.Size = new System.Drawing.Size(64, 32);
             this.buttonpreis.Text = "Preis";
+            this.buttonpreis.Click += new System.EventHandler(this.button3_Click_2);
             this.buttonrabatt.Location = new System.Drawing.Point(142, 71);
             this.buttonrabatt.Size = new System.Drawing.Size(64, 32);
             this.buttonrabatt.Text = "Rabatt";
+            this.buttonrabatt.Click += new System.EventHandler(this.buttonrabatt_Click);
             this.button18.Location = new System.Drawing.Point(210, 71);
             this.button18.Size = new System.Drawing.Size(64, 32);
             this.button18.Text = "Text";
+            this.button18.Click += new System.EventHandler(this.button18_Click);
             this.button3.Location = new System.Drawing.Point(278, 71);
             this.button3.Size = new System.Drawing.Size(64, 32);
             this.button3.Text = "Preis neu";
@@ -805,6 +892,7 @@ namespace TeldaTec.Win
             this.button12.Click += new System.EventHandler(this.button12_Click);
             this.button1.Size = new System.Drawing.Size(100, 46);
             this.button1.Text = "Kunde";
+            this.button1.Click += new System.EventHandler(this.button1_Click);
             this.button52.Size = new System.Drawing.Size(100, 46);
             this.button52.Text = "Bediener";
             this.button52.Click += new System.EventHandler(this.button52_Click_1);
@@ -829,6 +917,7 @@ namespace TeldaTec.Win
             this.button6.Size = new System.Drawing.Size(100, 46);
             this.button6.Text = "F3";
             this.button6.KeyDown += new System.Windows.Forms.KeyEventHandler(this.button6_KeyDown);
+            this.button6.Click += new System.EventHandler(this.button6_Click);
             // 
             // panel3 (content: cashiers, menu, payment, void, finances, scale or articles)
             // 
@@ -985,6 +1074,7 @@ namespace TeldaTec.Win
             this.textBox29.Location = new System.Drawing.Point(0, 0);
             this.textBox29.Size = new System.Drawing.Size(100, 20);
             this.comboBox4.Items.AddRange(new object[] { "10", "20" });
+            this.comboBox4.Text = "20";
             this.comboBox4.Location = new System.Drawing.Point(104, 0);
             this.comboBox4.Size = new System.Drawing.Size(60, 21);
             this.comboBox5.Location = new System.Drawing.Point(0, 30);
@@ -1077,14 +1167,16 @@ namespace TeldaTec.Win
             this.groupBox25.Controls.Add(this.button28);
             this.groupBox25.Controls.Add(this.button53);
             this.groupBox25.Location = new System.Drawing.Point(530, 5);
-            this.groupBox25.Size = new System.Drawing.Size(140, 280);
+            this.groupBox25.Size = new System.Drawing.Size(140, 410);
             this.groupBox25.Text = "Zahlungsart";
             this.button50.Location = new System.Drawing.Point(6, 19);
             this.button50.Size = new System.Drawing.Size(126, 60);
             this.button50.Text = "BAR";
+            this.button50.Click += new System.EventHandler(this.Zahlungsart_Click);
             this.button49.Location = new System.Drawing.Point(6, 83);
             this.button49.Size = new System.Drawing.Size(126, 60);
             this.button49.Text = "Bankomat";
+            this.button49.Click += new System.EventHandler(this.Zahlungsart_Click);
             this.button28.Location = new System.Drawing.Point(6, 147);
             this.button28.Size = new System.Drawing.Size(126, 60);
             this.button28.Text = "Rechnung";
@@ -1092,6 +1184,20 @@ namespace TeldaTec.Win
             this.button53.Location = new System.Drawing.Point(6, 211);
             this.button53.Size = new System.Drawing.Size(126, 60);
             this.button53.Text = "Lieferschein";
+            this.button53.Click += new System.EventHandler(this.Zahlungsart_Click);
+            // own consumption and spoilage are paid at once (tbezahlab with kind 5 and 6)
+            System.Windows.Forms.Button buttonEigenverbrauch = new System.Windows.Forms.Button();
+            buttonEigenverbrauch.Location = new System.Drawing.Point(6, 275);
+            buttonEigenverbrauch.Size = new System.Drawing.Size(126, 60);
+            buttonEigenverbrauch.Text = "Eigenverbrauch";
+            buttonEigenverbrauch.Click += new System.EventHandler(this.buttonEigenverbrauch_Click);
+            System.Windows.Forms.Button buttonVerderb = new System.Windows.Forms.Button();
+            buttonVerderb.Location = new System.Drawing.Point(6, 339);
+            buttonVerderb.Size = new System.Drawing.Size(126, 60);
+            buttonVerderb.Text = "Verderb";
+            buttonVerderb.Click += new System.EventHandler(this.buttonVerderb_Click);
+            this.groupBox25.Controls.Add(buttonEigenverbrauch);
+            this.groupBox25.Controls.Add(buttonVerderb);
             // 
             // panelstorno (receipts of a day, void and reprint)
             // 

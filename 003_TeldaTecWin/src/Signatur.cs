@@ -74,6 +74,8 @@ namespace TeldaTec.Win
                 HttpWebResponse response = (HttpWebResponse)oRequest.GetResponse();
                 StreamReader streamReader = new StreamReader(response.GetResponseStream(), Encoding.UTF8);
                 string responseData = streamReader.ReadToEnd();
+                // Mono keeps the connection until the response is closed; the third signature would wait for one.
+                response.Close();
                 // Strips the {"result":"…"} wrapper as plain text; any other body comes back
                 // nearly unchanged.
                 return (responseData.Replace("{\"result\":\"", "").Replace("\"}", ""));

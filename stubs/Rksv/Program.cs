@@ -146,6 +146,8 @@ namespace RksvDienste
         {
             byte[] b = Encoding.UTF8.GetBytes(text);
             ctx.Response.StatusCode = status;
+            // Each answer closes its connection: the till's client never closes its responses.
+            ctx.Response.KeepAlive = false;
             ctx.Response.ContentType = typ + "; charset=utf-8";
             ctx.Response.ContentLength64 = b.Length;
             ctx.Response.OutputStream.Write(b, 0, b.Length);

@@ -53,7 +53,7 @@ namespace TeldaTec.Tests.Win
             for (int i = 0; i < 100; i++)
             {
                 if (Directory.Exists(ordner))
-                    foreach (string datei in Directory.GetFiles(ordner, "*.pdf").Where(d => File.GetLastWriteTime(d) >= seit.AddSeconds(-1)))
+                    foreach (string datei in Directory.GetFiles(ordner, "*.pdf").Where(d => File.GetLastWriteTime(d) >= seit))
                     {
                         Process p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + datei + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
                         string inhalt = p.StandardOutput.ReadToEnd();
@@ -65,22 +65,28 @@ namespace TeldaTec.Tests.Win
             return "";
         }
 
-        [Fact]
-        public void A_cash_sale_is_stored_as_an_invoice_of_the_till_and_shows_in_the_day_overview()
+        long till, bediener, artikelId;
+        string gruppe, artikel;
+
+        /// <summary>
+        /// A till with a cashier, a group and an article (2,00 net, 20 % VAT), opened from the navigation; the cashier is
+        /// logged in (the day's first login confirms the change money) and job runs on it.
+        /// </summary>
+        void MitKassa(Action job)
         {
-            string name = Database.Db.Unique("Berger"), gruppe = Database.Db.Unique("Getränke"), artikel = Database.Db.Unique("Kaffee");
+            string name = Database.Db.Unique("Berger");
+            gruppe = Database.Db.Unique("Getränke");
+            artikel = Database.Db.Unique("Kaffee");
             // The till is the Bezeichnungen entry of its number: its name and receipt number range.
-            long till = Database.Db.Insert("INSERT INTO Bezeichnungen (Text, kurz) VALUES ('Kassa', 'K')");
+            till = Database.Db.Insert("INSERT INTO Bezeichnungen (Text, kurz) VALUES ('Kassa', 'K')");
             long clerk = Database.Db.Insert("INSERT INTO Sachbearbeiter (Name, kassanr) VALUES ('Kassa', " + till + ")");
-            long bediener = Database.Db.Insert("INSERT INTO Mitarbeiter (Vorname, Name1, Kassier, kassierpas, sort, sorty) VALUES ('Anna', '" + name + "', 1, '4711', 0, 0)");
+            bediener = Database.Db.Insert("INSERT INTO Mitarbeiter (Vorname, Name1, Kassier, kassierpas, sort, sorty) VALUES ('Anna', '" + name + "', 1, '4711', 0, 0)");
             long gruppeId = Database.Db.Insert("INSERT INTO Bezeichnungen (Art, akassa, Text, sort) VALUES (2, 1, '" + gruppe + "', 0)");
-            Database.Db.Insert("INSERT INTO Artikel (Text, Artikelgruppe, ArtikelArt, MwStSatz, Preis, sort, sorty) VALUES ('" + artikel + "', " + gruppeId + ", 1, 20, 2, 0, 0)");
-            Database.Db.Insert("INSERT INTO Zahlungsbedingungen (Name, artid) VALUES ('Bar', 1)");
+            artikelId = Database.Db.Insert("INSERT INTO Artikel (Text, Artikelgruppe, ArtikelArt, MwStSatz, Preis, sort, sorty) VALUES ('" + artikel + "', " + gruppeId + ", 1, 20, 2, 0, 0)");
 
             string rechte = Settings.Default.Rechte, sa = Settings.Default.Sa;
             Settings.Default.Rechte = "111111111111111111111111111111111111111111111100000";
             Settings.Default.Sa = clerk.ToString();
-            // The first login of the day shows the change money in the till; the user confirms it.
             var bestaetigen = new Timer { Interval = 200 };
             bestaetigen.Tick += (s, e) => { foreach (Kassa_Anfang f in Application.OpenForms.OfType<Kassa_Anfang>().ToList()) ((Button)f.AcceptButton).PerformClick(); };
             bestaetigen.Start();
@@ -104,44 +110,7 @@ namespace TeldaTec.Tests.Win
                     Assert.False(Feld<Panel>("panel2").Enabled);
                     passwort.Text = "4711";
                     Application.DoEvents();
-
-                    Klick(Knopf("panel2", gruppe));
-                    Klick(Knopf("tableLayoutPanel1", artikel));
-                    TextBox menge = Feld<TextBox>("txtmenge");
-                    menge.Focus();
-                    Application.DoEvents();
-                    menge.Text = "3";
-                    Eingabetaste();
-                    Klick(Feld<Button>("button3"));
-                    Feld<TextBox>("txtpreis").Text = "2,50";
-                    Eingabetaste();
-                    Assert.Equal("7,50 €", Feld<TextBox>("txtbrutt").Text);
-
-                    Klick(Feld<Button>("button15"));
-                    DateTime bezahlt = DateTime.Now;
-                    Feld<TextBox>("txtgegeben").Text = "10";
-                    Klick(Feld<Button>("button30"));
-
-                    DataRow beleg = Assert.Single(DBAccess.RechnungenSelectOverview(" where Rechnungen.Benutzer = " + bediener).Select());
-                    string nummer = Convert.ToString(beleg["Nummer"]);
-                    Assert.StartsWith("K", nummer);
-                    Assert.Equal(till, Convert.ToInt64(beleg["kassa"]));
-                    Assert.Equal(5, Convert.ToInt32(beleg["StatusId"]));
-                    Assert.Equal(7.5, Convert.ToDouble(beleg["Bezahlt"]), 2);
-                    // The receipt is signed by the signing service and printed with its code, which FinanzOnline accepts.
-                    string code = Convert.ToString(Database.Db.Scalar("SELECT Aufbereitet FROM Bezahlt WHERE RechnungId = " + beleg["Id"]));
-                    Assert.StartsWith("_R1-AT1_", code);
-                    Assert.Equal("OK", new Finanzonline().Belegpr(code, till.ToString(), "Beleg"));
-                    string bon = Gedruckt("Beleg-Nr: " + nummer, bezahlt);
-                    Assert.Contains("Summe EUR 7,50", bon);
-                    Assert.Contains(code.Substring(0, 40), bon.Replace("\n", ""));
-                    DataRow position = Assert.Single(DBAccess.RechnungenDetailsSelectByRechnungenId((long)beleg["Id"], 1).Select());
-                    Assert.Equal(artikel, position["Text"]);
-                    Assert.Equal(3.0, Convert.ToDouble(position["Menge"]), 2);
-
-                    Klick(Feld<Button>("button12"));
-                    Assert.Contains(Feld<DataGridView>("dataGridView3").Rows.Cast<DataGridViewRow>(),
-                        r => Convert.ToString(r.Cells[0].Value) == "Beleg " + nummer + " Bar" && Convert.ToDouble(r.Cells[1].Value) == 7.5);
+                    job();
                 }
             }
             finally
@@ -152,5 +121,216 @@ namespace TeldaTec.Tests.Win
                 Settings.Default.Save();
             }
         }
-    }
+
+        /// <summary>The article sold as often as its button is pressed.</summary>
+        void Verkaufen(int mal)
+        {
+            Klick(Knopf("panel2", gruppe));
+            for (int i = 0; i < mal; i++)
+                Klick(Knopf("tableLayoutPanel1", artikel));
+        }
+
+        /// <summary>The article sold to customer kunde, chosen with "Kunde" in the customer list.</summary>
+        void VerkaufenAn(long kunde, int mal)
+        {
+            Verkaufen(mal);
+            using (Antworten(kunde))
+                Klick(Feld<Button>("button1"));
+        }
+
+        /// <summary>The till's receipts of its cashier, newest first.</summary>
+        DataRow[] Belege()
+        {
+            return DBAccess.RechnungenSelectOverview(" where Rechnungen.Benutzer = " + bediener).Select("", "Id DESC");
+        }
+
+        [Fact]
+        public void A_cash_sale_is_stored_as_an_invoice_of_the_till_and_shows_in_the_day_overview()
+        {
+            Database.Db.Insert("INSERT INTO Zahlungsbedingungen (Name, artid) VALUES ('Bar', 1)");
+            MitKassa(() =>
+            {
+                Verkaufen(1);
+                TextBox menge = Feld<TextBox>("txtmenge");
+                menge.Focus();
+                Application.DoEvents();
+                menge.Text = "3";
+                Eingabetaste();
+                Klick(Feld<Button>("button3"));
+                Feld<TextBox>("txtpreis").Text = "2,50";
+                Eingabetaste();
+                Assert.Equal("7,50 €", Feld<TextBox>("txtbrutt").Text);
+
+                Klick(Feld<Button>("button15"));
+                DateTime bezahlt = DateTime.Now;
+                Feld<TextBox>("txtgegeben").Text = "10";
+                Klick(Feld<Button>("button30"));
+
+                DataRow beleg = Assert.Single(Belege());
+                string nummer = Convert.ToString(beleg["Nummer"]);
+                Assert.StartsWith("K", nummer);
+                Assert.Equal(till, Convert.ToInt64(beleg["kassa"]));
+                Assert.Equal(5, Convert.ToInt32(beleg["StatusId"]));
+                Assert.Equal(7.5, Convert.ToDouble(beleg["Bezahlt"]), 2);
+                // The receipt is signed by the signing service and printed with its code, which FinanzOnline accepts.
+                string code = Convert.ToString(Database.Db.Scalar("SELECT Aufbereitet FROM Bezahlt WHERE RechnungId = " + beleg["Id"]));
+                Assert.StartsWith("_R1-AT1_", code);
+                Assert.Equal("OK", new Finanzonline().Belegpr(code, till.ToString(), "Beleg"));
+                string bon = Gedruckt(code.Substring(0, 40), bezahlt);
+                Assert.Contains("Beleg-Nr: " + nummer, bon);
+                Assert.Contains("Summe EUR 7,50", bon);
+                DataRow position = Assert.Single(DBAccess.RechnungenDetailsSelectByRechnungenId((long)beleg["Id"], 1).Select());
+                Assert.Equal(artikel, position["Text"]);
+                Assert.Equal(3.0, Convert.ToDouble(position["Menge"]), 2);
+
+                Klick(Feld<Button>("button12"));
+                Assert.Contains(Feld<DataGridView>("dataGridView3").Rows.Cast<DataGridViewRow>(),
+                    r => Convert.ToString(r.Cells[0].Value) == "Beleg " + nummer + " Bar" && Convert.ToDouble(r.Cells[1].Value) == 7.5);
+            });
+        }
+    
+        void Aufruf(string name, params object[] args)
+        {
+            typeof(Kassa_system).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(kassa, args);
+            Application.DoEvents();
+        }
+
+        /// <summary>Answers the next message box with its button text (Yes) and the customer list with customer kunde.</summary>
+        Timer Antworten(long kunde = 0)
+        {
+            var t = new Timer { Interval = 200 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (f is Kundenliste && f.Modal)
+                    {
+                        Settings.Default.kundenid = kunde.ToString();
+                        f.DialogResult = DialogResult.OK;
+                    }
+                    Button ja = f.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).OfType<Button>()
+                        .FirstOrDefault(b => b.Text.Replace("&", "") == "Yes");
+                    if (ja != null) ja.PerformClick();
+                }
+            };
+            t.Start();
+            return t;
+        }
+
+        [Fact]
+        public void A_sale_by_EAN_with_quantity_and_discount_buttons_is_paid_by_card()
+        {
+            MitKassa(() =>
+            {
+                Database.Db.Scalar("UPDATE Artikel SET EAN = 9001234567890 WHERE Id = " + artikelId);
+                Klick(Knopf("panel2", gruppe));
+                TextBox ean = Feld<TextBox>("txteancode");
+                ean.Text = "9001234567890";
+                Aufruf("txteancode_KeyPress", ean, new KeyPressEventArgs('\r'));
+                Klick(Feld<Button>("buttonmenge"));
+                Feld<TextBox>("txtmenge").Text = "2";
+                Eingabetaste();
+                Klick(Feld<Button>("buttonrabatt"));
+                Feld<TextBox>("txtSollRabatt").Text = "10";
+                Eingabetaste();
+                Assert.Equal("4,32 €", Feld<TextBox>("txtbrutt").Text);
+
+                Klick(Feld<Button>("button15"));
+                Klick(Feld<Button>("button49"));
+                Klick(Feld<Button>("button30"));
+                DataRow beleg = Assert.Single(Belege());
+                Assert.Equal(5, Convert.ToInt32(beleg["StatusId"]));
+                Assert.Equal("Bankomat", Database.Db.Scalar("SELECT Zahlungsart FROM Bezahlt WHERE RechnungId = " + beleg["Id"]));
+                Assert.Contains(DBAccess.RechnungenDetailsSelectByRechnungenId((long)beleg["Id"], 1).Select(), p => Convert.ToString(p["Text"]) == "Rabatt 10%");
+            });
+        }
+
+        [Fact]
+        public void A_sale_by_invoice_becomes_an_open_invoice_of_the_chosen_customer_with_its_delivery_note()
+        {
+            long kunde = Database.Db.Insert("INSERT INTO Kunden (Name1, Strasse, Plz, Ort) VALUES ('" + Database.Db.Unique("Huber") + "', 'Hauptstrasse 1', '1010', 'Wien')");
+            MitKassa(() =>
+            {
+                VerkaufenAn(kunde, 2);
+                Klick(Feld<Button>("button15"));
+                Klick(Feld<Button>("button28"));
+                DateTime bezahlt = DateTime.Now;
+                Klick(Feld<Button>("button30"));
+                DataRow beleg = Assert.Single(Belege());
+                Assert.Equal(2, Convert.ToInt32(beleg["StatusId"]));
+                Assert.Equal(kunde, Convert.ToInt64(beleg["KundenId"]));
+                string lnummer = Convert.ToString(Database.Db.Scalar("SELECT LNummer FROM Lieferscheine WHERE RechnungWId = " + beleg["Id"]));
+                Assert.NotEqual("", lnummer);
+                Assert.Contains("Huber", Gedruckt("Lieferschein-Nr: " + lnummer, bezahlt));
+            });
+        }
+
+        [Fact]
+        public void A_sale_by_delivery_note_leaves_the_note_and_no_receipt()
+        {
+            long kunde = Database.Db.Insert("INSERT INTO Kunden (Name1, Strasse, Plz, Ort) VALUES ('" + Database.Db.Unique("Huber") + "', 'Hauptstrasse 1', '1010', 'Wien')");
+            MitKassa(() =>
+            {
+                VerkaufenAn(kunde, 1);
+                long id = (long)Assert.Single(Belege())["Id"];
+                Klick(Feld<Button>("button15"));
+                Klick(Feld<Button>("button53"));
+                Klick(Feld<Button>("button30"));
+                Assert.Empty(Belege());
+                Assert.Equal(2L, Convert.ToInt64(Database.Db.Scalar("SELECT StatusId FROM Lieferscheine WHERE RechnungWId = " + id)));
+                Assert.Equal(1L, Convert.ToInt64(Database.Db.Scalar("SELECT COUNT(*) FROM LieferscheineDetails d JOIN Lieferscheine l ON l.Id = d.LieferscheinId WHERE l.RechnungWId = " + id)));
+            });
+        }
+
+        [Fact]
+        public void A_receipt_is_voided_by_a_signed_void_receipt_and_reprinted()
+        {
+            MitKassa(() =>
+            {
+                Verkaufen(1);
+                Klick(Feld<Button>("button15"));
+                Klick(Feld<Button>("button30"));
+                DataRow beleg = Assert.Single(Belege());
+
+                Klick(Feld<Button>("button41"));
+                Feld<DateTimePicker>("dateTimePicker2").Value = DateTime.Now.AddMinutes(1);
+                DataGridView liste = Feld<DataGridView>("dataGridView4");
+                liste.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells["rcolRNummer"].Value) == Convert.ToString(beleg["Nummer"])).Selected = true;
+                Application.DoEvents();
+                DateTime storniert = DateTime.Now;
+                using (Antworten())
+                    Klick(Feld<Button>("button40"));
+                DataRow storno = Belege()[0];
+                Assert.Equal(3, Convert.ToInt32(storno["StatusId"]));
+                Assert.Equal(-2.4, Convert.ToDouble(Database.Db.Scalar("SELECT Zahlungsbetrag FROM Bezahlt WHERE RechnungId = " + storno["Id"])), 2);
+                Assert.Contains("Storno", Gedruckt("Beleg-Nr: " + storno["Nummer"], storniert));
+                Assert.Equal(3, Convert.ToInt32(Database.Db.Scalar("SELECT StatusId FROM Rechnungen WHERE Id = " + beleg["Id"])));
+
+                Klick(Feld<Button>("button42"));
+                Assert.Contains("(Nachdruck)", Gedruckt("Beleg-Nr: " + beleg["Nummer"], storniert));
+            });
+        }
+
+        [Fact]
+        public void Change_money_and_an_expense_are_booked_and_shown_in_the_day_overview()
+        {
+            MitKassa(() =>
+            {
+                Klick(Feld<Button>("button12"));
+                Klick(Feld<Button>("button54"));
+                Feld<TextBox>("textBox24").Text = "100";
+                Klick(Feld<Button>("button62"));
+                Klick(Feld<Button>("button5"));
+                Feld<ComboBox>("comboBox5").Text = "Putzmittel";
+                Feld<TextBox>("textBox29").Text = "12";
+                Klick(Feld<Button>("button62"));
+                var tag = Feld<DataGridView>("dataGridView3").Rows.Cast<DataGridViewRow>()
+                    .ToDictionary(r => Convert.ToString(r.Cells[0].Value), r => Convert.ToDouble(r.Cells[1].Value));
+                Assert.Equal(100, tag["Wechselgeld"], 2);
+                Assert.Equal(-12, tag["Ausgabe Putzmittel"], 2);
+                Assert.Equal(88, tag["Kassastand"], 2);
+                Assert.Equal(10.0, Convert.ToDouble(Database.Db.Scalar("SELECT d.soll FROM Fibu_Buchungsdetails d JOIN fibu_BUCH b ON b.Id = d.BuchungId WHERE b.Kassa = " + till + " AND d.Kontonr = 5400")), 2);
+            });
+        }
+}
 }

@@ -1,0 +1,80 @@
+-- Void receipts, the monthly and annual zero receipts (RKSV) and the deletion of parked receipts of the till.
+
+-- The void receipt of receipt @Id (Kassa_system "Stornieren"): a new receipt of the same till and cashier with the
+-- next number, the positions and payments with negative amounts and StatusId 3. Returns its Id.
+CREATE PROCEDURE KassabonerstellenStorno
+    @Id BIGINT
+AS
+BEGIN
+    DECLARE @neu BIGINT
+    INSERT INTO Rechnungen (Datum, ZDatum, StatusId, Nummer, RNummer, kassa, Benutzer, KundenId, SachbearbeiterId,
+        ZahlungsbedingungId, LieferbedingungId, Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort,
+        Rechnungsbetrag)
+    SELECT GETDATE(), GETDATE(), 3, (SELECT ISNULL(MAX(r2.Nummer), 0) + 1 FROM Rechnungen r2 WHERE r2.kassa = r.kassa),
+        'S' + ISNULL(RNummer, ''), kassa, Benutzer, KundenId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId,
+        Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, -ISNULL(Rechnungsbetrag, 0)
+    FROM Rechnungen r WHERE Id = @Id
+    SET @neu = CAST(SCOPE_IDENTITY() AS BIGINT)
+    INSERT INTO RechnungenDetails (RechnungId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz,
+        Summe, Listenpreis, Einheit)
+    SELECT @neu, Position, ArtikelId, Text, -Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, -Summe, Listenpreis, Einheit
+    FROM RechnungenDetails WHERE RechnungId = @Id
+    INSERT INTO Bezahlt (RechnungId, Datum, Zahlungsart, Zahlungsbetrag, Rechnungsbetrag, geschenkt,
+        Kassenidentifikationsnummer)
+    SELECT @neu, GETDATE(), Zahlungsart, -Zahlungsbetrag, -Rechnungsbetrag, 0, Kassenidentifikationsnummer
+    FROM Bezahlt WHERE RechnungId = @Id
+    SELECT @neu
+END
+GO
+
+-- Which zero receipt till @kassa owes (Rechnungen.Monatsbeleg): -1 a monthly one (also the start receipt of a till
+-- that has none), -2 the annual one (the last month was December), 0 none: one is owed when the till's last zero
+-- receipt is of an earlier month.
+CREATE PROCEDURE KassaMonatJahr
+    @kassa INT
+AS
+BEGIN
+    DECLARE @letzter DATETIME
+    SELECT @letzter = MAX(b.Datum) FROM Bezahlt b JOIN Rechnungen r ON r.Id = b.RechnungId
+    WHERE r.kassa = @kassa AND b.Zahlungsart IN ('Startbeleg', 'Monatsbeleg', 'Jahresbeleg')
+    IF @letzter IS NULL
+        SELECT CAST(-1 AS BIGINT)
+    ELSE IF YEAR(@letzter) * 12 + MONTH(@letzter) < YEAR(GETDATE()) * 12 + MONTH(GETDATE())
+        SELECT CAST(CASE WHEN MONTH(GETDATE()) = 1 THEN -2 ELSE -1 END AS BIGINT)
+    ELSE
+        SELECT CAST(0 AS BIGINT)
+END
+GO
+
+-- A zero receipt of till @kassa by the clerk @sa: @art 'Monatsbeleg' or 'Jahresbeleg', or the start receipt
+-- ('Startbeleg') while the till has none. Paid (StatusId 5) with the amount 0; returns its Id.
+CREATE PROCEDURE KassabonerstellenNullerbeleg
+    @kassa INT,
+    @sa BIGINT,
+    @art NVARCHAR(50)
+AS
+BEGIN
+    DECLARE @neu BIGINT
+    DECLARE @nummer BIGINT
+    SELECT @nummer = ISNULL(MAX(Nummer), 0) + 1 FROM Rechnungen WHERE kassa = @kassa
+    IF NOT EXISTS (SELECT b.Id FROM Bezahlt b JOIN Rechnungen r ON r.Id = b.RechnungId
+        WHERE r.kassa = @kassa AND b.Zahlungsart = 'Startbeleg')
+        SET @art = 'Startbeleg'
+    INSERT INTO Rechnungen (Datum, ZDatum, StatusId, Nummer, RNummer, kassa, SachbearbeiterId, Name1, Rechnungsbetrag)
+    VALUES (GETDATE(), GETDATE(), 5, @nummer, CAST(@nummer AS NVARCHAR(50)), @kassa, @sa, @art, 0)
+    SET @neu = CAST(SCOPE_IDENTITY() AS BIGINT)
+    INSERT INTO Bezahlt (RechnungId, Datum, Zahlungsart, Zahlungsbetrag, Rechnungsbetrag, geschenkt,
+        Kassenidentifikationsnummer)
+    VALUES (@neu, GETDATE(), @art, 0, 0, 0, CAST(@kassa AS NVARCHAR(50)))
+    SELECT @neu
+END
+GO
+
+-- Deletes the parked receipts (open receipts of a till, StatusId 1) with their positions.
+CREATE PROCEDURE RechnunglöschenKassa
+AS
+BEGIN
+    DELETE FROM RechnungenDetails WHERE RechnungId IN (SELECT Id FROM Rechnungen WHERE StatusId = 1 AND kassa IS NOT NULL)
+    DELETE FROM Rechnungen WHERE StatusId = 1 AND kassa IS NOT NULL
+END
+GO
