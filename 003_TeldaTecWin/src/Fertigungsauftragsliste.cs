@@ -1,10 +1,11 @@
 using System.Data;
+using System.Windows.Forms;
 using TeldaTec.Logik;
 
 namespace TeldaTec.Win
 {
     /// <summary>
-    /// Production order list: every order of FertigungSelectOverview.
+    /// Production order list: every order of FertigungSelectOverview; a double click opens it.
     /// </summary>
     public class Fertigungsauftragsliste : Liste
     {
@@ -16,6 +17,11 @@ namespace TeldaTec.Win
         protected override DataTable Lesen()
         {
             return DBAccess.FertigungSelectOverview("");
+        }
+
+        protected override void Auswahl(DataGridViewRow zeile)
+        {
+            new Fertigungsauftrag(Id(zeile)).Show(DockPanel);
         }
     }
 }

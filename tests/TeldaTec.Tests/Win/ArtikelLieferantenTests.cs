@@ -371,5 +371,29 @@ namespace TeldaTec.Tests.Win
                 Assert.Equal(4f, Convert.ToSingle(Assert.Single(TeldaTec.Logik.DBAccess.ArtikelInventureSuche(text, 0, 0, -1).Select())["Lager"]));
             }
         }
+
+        [Fact]
+        public void A_production_order_opens_from_its_list_with_its_positions()
+        {
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                string text = Database.Db.Unique("Tisch");
+                long auftrag = Database.Db.Insert("INSERT INTO Fertigungsauftrag (Nummer, FNummer, Name1) VALUES (7, 'F-7', 'Huber')");
+                Database.Db.Insert("INSERT INTO FertigungsauftragDetails (FertigungsauftragId, Text, Menge, Preis, MwStSatz, Summe) VALUES ("
+                    + auftrag + ", '" + text + "', 2, 50, 20, 100)");
+                Fertigungsauftragsliste liste = new Fertigungsauftragsliste(0);
+                liste.Show(main.dockPanel);
+                Application.DoEvents();
+                Markieren(liste, auftrag);
+                typeof(Liste).GetMethod("gridDaten_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(liste, new object[] { null, new KeyEventArgs(Keys.Return) });
+                Application.DoEvents();
+                Fertigungsauftrag fenster = main.dockPanel.Contents.OfType<Fertigungsauftrag>().Single();
+                Assert.Equal("Fertigungsauftrag F-7", fenster.TabText);
+                DataGridViewRow position = Assert.Single(Feld<DataGridView>(fenster, typeof(Fertigungsauftrag), "gridDetails").Rows.Cast<DataGridViewRow>());
+                Assert.Equal(text, position.Cells["Text"].Value);
+            }
+        }
     }
 }
