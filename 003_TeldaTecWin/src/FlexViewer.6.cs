@@ -275,6 +275,7 @@ namespace TeldaTec.Win
             if (Convert.ToString(dr["Land"]) != "Österreich")
                 dr["Anrede"] = dr["Anrede"] + Convert.ToString(dr["Land"]) + "\r\n";
             b = Convert.ToString(dr["Liefer"]);
+            c1Report1.DataSource.Recordset = dt;
             Seitenansicht(0);
             _ppv.DocumentSource = c1Report1;
 
@@ -309,7 +310,8 @@ namespace TeldaTec.Win
             datum = Convert.ToDateTime(dt.Rows[0]["Datum"]);
             ansprechpartner = Convert.ToString(dt.Rows[0]["ansprechpartner"]);
             mail1Betreff = "Rechnung " + anummer;
-
+            // The invoice lists hand m = true to print at once, as Viewer.OpenRechnungens does.
+            if (m) drucken();
         }
         public void OpenLieferschein(long id, bool t)
         {

@@ -202,6 +202,12 @@ namespace PlainReports
             {
                 foreach (var line in fields.GroupBy(f => Number(f, "Top")).OrderBy(g => g.Key))
                 {
+                    if (line.Count() == 1 && Value(line.First(), row).Contains("\n"))
+                    {
+                        // A field alone on its line keeps its line breaks (an address block).
+                        pages.Add(Value(line.First(), row).TrimEnd('\r', '\n'), indent + new string(' ', (int)(Number(line.First(), "Left") / 110)));
+                        continue;
+                    }
                     var text = new System.Text.StringBuilder();
                     foreach (var f in line.OrderBy(f => Number(f, "Left")))
                     {
