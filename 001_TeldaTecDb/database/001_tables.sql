@@ -633,12 +633,19 @@ CREATE TABLE Lieferanten (
 )
 GO
 
+-- The time accounts of an employee: art 1 the month closed by the time sheet's print (ZA: the month's balance in
+-- minutes, sperre: locked), art 2 a correction of the leave (urlaub: minutes), art 3 a correction of the time
+-- balance (ZA: minutes); written by monatab and AZ_Auszahlung.
 CREATE TABLE az (
     Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LastUpdate BIGINT NOT NULL DEFAULT 0,
     Mitarbeiterid BIGINT NULL,
     art INT NULL,
     datum DATETIME NULL,
-    sperre BIT NULL
+    sperre BIT NULL,
+    ZA INT NULL,
+    urlaub INT NULL,
+    text NVARCHAR(255) NULL
 )
 GO
 
@@ -735,23 +742,31 @@ CREATE TABLE Mitarbeiter (
     sort INT NULL,
     sorty INT NULL,
     aktiv BIT NULL DEFAULT 1,
+    AzModellId BIGINT NULL,
+    Urlaubsanspruch REAL NULL,
     CreateDate DATETIME NULL DEFAULT GETDATE()
 )
 GO
 
 -- Time recording: branches, booking kinds, the days of an employee (Buchungen) and the bookings of a day.
+-- A branch's AzModellId is the working-time model of its employees that have none of their own; a booking kind's
+-- Kurz is its code in the leave chart and planner, SetStunden books the model's hours of the day.
 CREATE TABLE Filialen (
     Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LastUpdate BIGINT NOT NULL DEFAULT 0,
     Name NVARCHAR(255) NULL,
-    firmaid INT NULL
+    firmaid INT NULL,
+    AzModellId BIGINT NULL
 )
 GO
 
 CREATE TABLE Buchungsstatus (
     Id INT NOT NULL PRIMARY KEY,
+    LastUpdate BIGINT NOT NULL DEFAULT 0,
     Bezeichnung NVARCHAR(100) NULL,
     Faktor REAL NULL,
-    SetStunden BIT NULL DEFAULT 0
+    SetStunden BIT NULL DEFAULT 0,
+    Kurz NVARCHAR(5) NULL
 )
 GO
 

@@ -6,7 +6,7 @@ CREATE PROCEDURE selectstatus
     @Id INT = 0
 AS
 BEGIN
-    SELECT Id, Bezeichnung, Faktor, ISNULL(SetStunden, 0) AS SetStunden FROM Buchungsstatus WHERE @Id = 0 OR Id = @Id ORDER BY Id
+    SELECT Id, LastUpdate, Bezeichnung, Faktor, ISNULL(SetStunden, 0) AS SetStunden, Kurz FROM Buchungsstatus WHERE @Id = 0 OR Id = @Id ORDER BY Id
 END
 GO
 
@@ -19,7 +19,10 @@ END
 GO
 
 -- Active employees of the branch (@filialleid 0: all; @mitid > 0: that one) with the time worked in the month
--- and its target (gesamtmonatn: the days' soll "H:MM" summed).
+-- and its target (gesamtmonatn: the days' soll "H:MM" summed), the leave left in the year of @datu in hours
+-- (neuerurlaub: Urlaubsanspruch days of the model's average day, 8 hours without a model, plus corrections, less
+-- the leave booked) and the time balance (ist less soll of every day, plus corrections) up to the end of the month
+-- (istza) and before it (istzaalt), each "H:MM" ("-H:MM" below zero).
 CREATE PROCEDURE Selectpersonneu
     @monat INT = 0,
     @jahr INT = 0,
@@ -30,30 +33,51 @@ CREATE PROCEDURE Selectpersonneu
     @mitid INT = 0
 AS
 BEGIN
-    SELECT Mitarbeiter.Id, Mitarbeiter.personalnr, Mitarbeiter.Name1, Mitarbeiter.Vorname,
-        CAST(ISNULL(Zeit.Minuten, 0) / 60 AS NVARCHAR(10)) + ':' + RIGHT('0' + CAST(ISNULL(Zeit.Minuten, 0) % 60 AS NVARCHAR(2)), 2) AS iststd,
-        CAST(ISNULL(Soll.Minuten, 0) / 60 AS NVARCHAR(10)) + ':' + RIGHT('0' + CAST(ISNULL(Soll.Minuten, 0) % 60 AS NVARCHAR(2)), 2) AS gesamtmonatn
-    FROM Mitarbeiter
-        LEFT OUTER JOIN (SELECT Buchungen.PersonId,
-                CAST(SUM((DATEDIFF(minute, BuchungsDetails.von, BuchungsDetails.bis) - ISNULL(BuchungsDetails.Pause, 0)) * ISNULL(BuchungsDetails.Faktor, 1)) AS INT) AS Minuten
-            FROM Buchungen INNER JOIN BuchungsDetails ON BuchungsDetails.BuchungId = Buchungen.Id
-            WHERE Buchungen.datum >= @datu AND Buchungen.datum < DATEADD(day, 1, @datu2) AND BuchungsDetails.bis IS NOT NULL
-            GROUP BY Buchungen.PersonId) AS Zeit ON Zeit.PersonId = Mitarbeiter.Id
-        LEFT OUTER JOIN (SELECT PersonId, SUM(CAST(LEFT(soll, CHARINDEX(':', soll) - 1) AS INT) * 60
-                + CAST(SUBSTRING(soll, CHARINDEX(':', soll) + 1, 2) AS INT)) AS Minuten
-            FROM Buchungen
-            WHERE datum >= @datu AND datum < DATEADD(day, 1, @datu2) AND CHARINDEX(':', ISNULL(soll, '')) > 1
-            GROUP BY PersonId) AS Soll ON Soll.PersonId = Mitarbeiter.Id
-    WHERE ISNULL(Mitarbeiter.aktiv, 1) = 1
-        AND (@filialleid = 0 OR Mitarbeiter.FilialeId = @filialleid)
-        AND (@mitid = 0 OR Mitarbeiter.Id = @mitid)
-    ORDER BY Mitarbeiter.Name1, Mitarbeiter.Vorname
+    -- The days of the month are made first for every employee with a working-time model, as Selectmonatneu does.
+    DECLARE @person BIGINT
+    SELECT @person = MIN(PersonId) FROM MitarbeiterModell WHERE ModellId IS NOT NULL
+    WHILE @person IS NOT NULL AND @datu IS NOT NULL
+    BEGIN
+        EXEC Buchungstageanlegen @person, @datu, @datu2
+        SELECT @person = MIN(PersonId) FROM MitarbeiterModell WHERE ModellId IS NOT NULL AND PersonId > @person
+    END
+    SELECT Id, personalnr, Name1, Vorname,
+        CAST(Ist / 60 AS NVARCHAR(10)) + ':' + RIGHT('0' + CAST(Ist % 60 AS NVARCHAR(2)), 2) AS iststd,
+        CAST(Soll / 60 AS NVARCHAR(10)) + ':' + RIGHT('0' + CAST(Soll % 60 AS NVARCHAR(2)), 2) AS gesamtmonatn,
+        CASE WHEN Urlaub < 0 THEN '-' ELSE '' END + CAST(ABS(Urlaub) / 60 AS NVARCHAR(10)) + ':' + RIGHT('0' + CAST(ABS(Urlaub) % 60 AS NVARCHAR(2)), 2) AS neuerurlaub,
+        CASE WHEN Za < 0 THEN '-' ELSE '' END + CAST(ABS(Za) / 60 AS NVARCHAR(10)) + ':' + RIGHT('0' + CAST(ABS(Za) % 60 AS NVARCHAR(2)), 2) AS istza,
+        CASE WHEN ZaAlt < 0 THEN '-' ELSE '' END + CAST(ABS(ZaAlt) / 60 AS NVARCHAR(10)) + ':' + RIGHT('0' + CAST(ABS(ZaAlt) % 60 AS NVARCHAR(2)), 2) AS istzaalt
+    FROM (SELECT Mitarbeiter.Id, Mitarbeiter.personalnr, Mitarbeiter.Name1, Mitarbeiter.Vorname, Mitarbeiter.FilialeId,
+            ISNULL(Monat.Ist, 0) AS Ist, ISNULL(Monat.Soll, 0) AS Soll,
+            CAST(ISNULL(Mitarbeiter.Urlaubsanspruch, 0) * ISNULL(Modell.Minuten, 480) AS INT) + ISNULL(Korrektur.Urlaub, 0) - ISNULL(Genommen.Minuten, 0) AS Urlaub,
+            ISNULL(Konto.Neu, 0) + ISNULL(Korrektur.Neu, 0) AS Za, ISNULL(Konto.Alt, 0) + ISNULL(Korrektur.Alt, 0) AS ZaAlt
+        FROM Mitarbeiter
+            LEFT OUTER JOIN (SELECT PersonId, SUM(Ist) AS Ist, SUM(Soll) AS Soll FROM Buchungstage
+                WHERE datum >= @datu AND datum < DATEADD(day, 1, @datu2) GROUP BY PersonId) AS Monat ON Monat.PersonId = Mitarbeiter.Id
+            LEFT OUTER JOIN (SELECT PersonId, SUM(CASE WHEN datum < DATEADD(day, 1, @datu2) THEN Ist - Soll ELSE 0 END) AS Neu,
+                    SUM(CASE WHEN datum < @datu THEN Ist - Soll ELSE 0 END) AS Alt
+                FROM Buchungstage GROUP BY PersonId) AS Konto ON Konto.PersonId = Mitarbeiter.Id
+            LEFT OUTER JOIN (SELECT Mitarbeiterid, SUM(CASE WHEN art = 3 AND datum < DATEADD(day, 1, @datu2) THEN ISNULL(ZA, 0) ELSE 0 END) AS Neu,
+                    SUM(CASE WHEN art = 3 AND datum < @datu THEN ISNULL(ZA, 0) ELSE 0 END) AS Alt,
+                    SUM(CASE WHEN art = 2 AND YEAR(datum) = YEAR(@datu) THEN ISNULL(urlaub, 0) ELSE 0 END) AS Urlaub
+                FROM az GROUP BY Mitarbeiterid) AS Korrektur ON Korrektur.Mitarbeiterid = Mitarbeiter.Id
+            LEFT OUTER JOIN (SELECT PersonId, AVG(Minuten) AS Minuten FROM MitarbeiterModellTage GROUP BY PersonId) AS Modell
+                ON Modell.PersonId = Mitarbeiter.Id
+            LEFT OUTER JOIN (SELECT Buchungen.PersonId, SUM(DATEDIFF(minute, BuchungsDetails.von, BuchungsDetails.bis) - ISNULL(BuchungsDetails.Pause, 0)) AS Minuten
+                FROM Buchungen INNER JOIN BuchungsDetails ON BuchungsDetails.BuchungId = Buchungen.Id
+                WHERE BuchungsDetails.statusId = 3 AND BuchungsDetails.bis IS NOT NULL AND YEAR(Buchungen.datum) = YEAR(@datu)
+                GROUP BY Buchungen.PersonId) AS Genommen ON Genommen.PersonId = Mitarbeiter.Id
+        WHERE ISNULL(Mitarbeiter.aktiv, 1) = 1) AS Person
+    WHERE (@filialleid = 0 OR FilialeId = @filialleid)
+        AND (@mitid = 0 OR Id = @mitid)
+    ORDER BY Name1, Vorname
 END
 GO
 
--- The days of the employee @KundenId from @datu to @datu2: weekday, calendar week, time worked (ist), breaks,
--- number of bookings, days of leave and sick leave (by the booking kind's name), open bookings (Fehler) and
--- the leave and sick days of the day's year (urz, krz).
+-- The days of the employee @KundenId from @datu to @datu2 (those their working-time model works are made first),
+-- with @art 1 ("Ansicht") only the days with bookings: weekday, calendar week, time worked (ist), breaks,
+-- number of bookings, days of leave and sick leave (by the booking kind's name), open bookings not acknowledged
+-- (Fehler) and the leave and sick days of the day's year (urz, krz).
 CREATE PROCEDURE Selectmonatneu
     @KundenId BIGINT,
     @datu DATE,
@@ -61,12 +85,14 @@ CREATE PROCEDURE Selectmonatneu
     @art INT = 0
 AS
 BEGIN
+    EXEC Buchungstageanlegen @KundenId, @datu, @datu2
     SELECT Buchungen.Id, Buchungen.PersonId, Buchungen.datum, DATENAME(weekday, Buchungen.datum) AS Wochentag,
         DATEPART(iso_week, Buchungen.datum) AS KW, Buchungen.soll,
         CAST(ISNULL(Tag.Minuten, 0) / 60 AS NVARCHAR(10)) + ':' + RIGHT('0' + CAST(ISNULL(Tag.Minuten, 0) % 60 AS NVARCHAR(2)), 2) AS ist,
         CAST(ISNULL(Tag.Pause, 0) / 60 AS NVARCHAR(10)) + ':' + RIGHT('0' + CAST(ISNULL(Tag.Pause, 0) % 60 AS NVARCHAR(2)), 2) AS pause,
         ISNULL(Tag.Anzahl, 0) AS buchung, ISNULL(Tag.Urlaub, 0) AS urlaub, ISNULL(Tag.Krank, 0) AS krank,
-        ISNULL(Tag.Offen, 0) AS Fehler,
+        CASE WHEN EXISTS (SELECT Id FROM BuchungFehler WHERE BuchungFehler.Buchungid = Buchungen.Id AND BuchungFehler.status = 1)
+            THEN 0 ELSE ISNULL(Tag.Offen, 0) END AS Fehler,
         (SELECT COUNT(*) FROM Buchungen AS Jahr INNER JOIN BuchungsDetails ON BuchungsDetails.BuchungId = Jahr.Id
             INNER JOIN Buchungsstatus ON Buchungsstatus.Id = BuchungsDetails.statusId
             WHERE Jahr.PersonId = Buchungen.PersonId AND YEAR(Jahr.datum) = YEAR(Buchungen.datum) AND Buchungsstatus.Bezeichnung = 'Urlaub') AS urz,
@@ -84,6 +110,7 @@ BEGIN
             FROM BuchungsDetails LEFT OUTER JOIN Buchungsstatus ON Buchungsstatus.Id = BuchungsDetails.statusId
             GROUP BY BuchungsDetails.BuchungId) AS Tag ON Tag.BuchungId = Buchungen.Id
     WHERE Buchungen.PersonId = @KundenId AND Buchungen.datum >= @datu AND Buchungen.datum < DATEADD(day, 1, @datu2)
+        AND (@art = 0 OR ISNULL(Tag.Anzahl, 0) > 0)
     ORDER BY Buchungen.datum
 END
 GO

@@ -2,14 +2,15 @@
 -- MitarbeiterSelectById, no @LastUpdateOld) and booking the times of a day in the time sheet (Timeliste_2:
 -- the day's bookings of Selecttag are saved through Buchungendetails*, its totals read by Buchungstagprufen).
 -- The booking kinds the time sheet's menus book (settime: 2 Feiertag, 3 Urlaub, 4 Sonderurlaub, 5 Arzt,
--- 6 Krank, 8 Schulung; 1 is a new booking's default).
-INSERT INTO Buchungsstatus (Id, Bezeichnung, Faktor, SetStunden) VALUES (1, 'Arbeitszeit', 1, 0)
-INSERT INTO Buchungsstatus (Id, Bezeichnung, Faktor, SetStunden) VALUES (2, 'Feiertag', 1, 0)
-INSERT INTO Buchungsstatus (Id, Bezeichnung, Faktor, SetStunden) VALUES (3, 'Urlaub', 1, 0)
-INSERT INTO Buchungsstatus (Id, Bezeichnung, Faktor, SetStunden) VALUES (4, 'Sonderurlaub', 1, 0)
-INSERT INTO Buchungsstatus (Id, Bezeichnung, Faktor, SetStunden) VALUES (5, 'Arzt', 1, 0)
-INSERT INTO Buchungsstatus (Id, Bezeichnung, Faktor, SetStunden) VALUES (6, 'Krank', 1, 0)
-INSERT INTO Buchungsstatus (Id, Bezeichnung, Faktor, SetStunden) VALUES (8, 'Schulung', 1, 0)
+-- 6 Krank, 8 Schulung; 1 is a new booking's default) with their codes in the leave chart; an absence of a
+-- whole day books the working-time model's hours of the day (SetStunden).
+INSERT INTO Buchungsstatus (Id, Bezeichnung, Faktor, SetStunden, Kurz) VALUES (1, 'Arbeitszeit', 1, 0, '')
+INSERT INTO Buchungsstatus (Id, Bezeichnung, Faktor, SetStunden, Kurz) VALUES (2, 'Feiertag', 1, 1, 'FE')
+INSERT INTO Buchungsstatus (Id, Bezeichnung, Faktor, SetStunden, Kurz) VALUES (3, 'Urlaub', 1, 1, 'U')
+INSERT INTO Buchungsstatus (Id, Bezeichnung, Faktor, SetStunden, Kurz) VALUES (4, 'Sonderurlaub', 1, 1, 'SU')
+INSERT INTO Buchungsstatus (Id, Bezeichnung, Faktor, SetStunden, Kurz) VALUES (5, 'Arzt', 1, 0, 'A')
+INSERT INTO Buchungsstatus (Id, Bezeichnung, Faktor, SetStunden, Kurz) VALUES (6, 'Krank', 1, 1, 'K')
+INSERT INTO Buchungsstatus (Id, Bezeichnung, Faktor, SetStunden, Kurz) VALUES (8, 'Schulung', 1, 1, 'S')
 GO
 
 CREATE PROCEDURE MitarbeiterInsert
@@ -20,15 +21,16 @@ CREATE PROCEDURE MitarbeiterInsert
     @BLZ NVARCHAR(20) = NULL, @Konto NVARCHAR(50) = NULL, @IBAN NVARCHAR(50) = NULL, @Swift NVARCHAR(20) = NULL,
     @mitarbeiter NVARCHAR(255) = NULL, @familie NVARCHAR(255) = NULL, @allein NVARCHAR(255) = NULL, @FilialeId BIGINT = NULL,
     @Kassier BIT = NULL, @kassierpas NVARCHAR(50) = NULL, @Farbe NVARCHAR(50) = NULL, @Textfarbe NVARCHAR(50) = NULL,
-    @Textgros INT = NULL, @sort INT = NULL, @sorty INT = NULL, @aktiv BIT = NULL
+    @Textgros INT = NULL, @sort INT = NULL, @sorty INT = NULL, @aktiv BIT = NULL, @AzModellId BIGINT = NULL,
+    @Urlaubsanspruch REAL = NULL
 AS
 BEGIN
     INSERT INTO Mitarbeiter (LastUpdate, Kundennummer, KNr, personalnr, Name1, Vorname, Strasse, Plz, Ort, Land, Telefon1, Telefon2,
         Telefon3, Email1, Email2, Website, BLZ, Konto, IBAN, Swift, mitarbeiter, familie, allein, FilialeId, Kassier, kassierpas,
-        Farbe, Textfarbe, Textgros, sort, sorty, aktiv)
+        Farbe, Textfarbe, Textgros, sort, sorty, aktiv, AzModellId, Urlaubsanspruch)
     VALUES (@LastUpdate, @Kundennummer, @KNr, @personalnr, @Name1, @Vorname, @Strasse, @Plz, @Ort, @Land, @Telefon1, @Telefon2,
         @Telefon3, @Email1, @Email2, @Website, @BLZ, @Konto, @IBAN, @Swift, @mitarbeiter, @familie, @allein, @FilialeId, @Kassier, @kassierpas,
-        @Farbe, @Textfarbe, @Textgros, @sort, @sorty, ISNULL(@aktiv, 1))
+        @Farbe, @Textfarbe, @Textgros, @sort, @sorty, ISNULL(@aktiv, 1), @AzModellId, @Urlaubsanspruch)
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END
 GO
@@ -41,7 +43,8 @@ CREATE PROCEDURE MitarbeiterUpdate
     @BLZ NVARCHAR(20) = NULL, @Konto NVARCHAR(50) = NULL, @IBAN NVARCHAR(50) = NULL, @Swift NVARCHAR(20) = NULL,
     @mitarbeiter NVARCHAR(255) = NULL, @familie NVARCHAR(255) = NULL, @allein NVARCHAR(255) = NULL, @FilialeId BIGINT = NULL,
     @Kassier BIT = NULL, @kassierpas NVARCHAR(50) = NULL, @Farbe NVARCHAR(50) = NULL, @Textfarbe NVARCHAR(50) = NULL,
-    @Textgros INT = NULL, @sort INT = NULL, @sorty INT = NULL, @aktiv BIT = NULL
+    @Textgros INT = NULL, @sort INT = NULL, @sorty INT = NULL, @aktiv BIT = NULL, @AzModellId BIGINT = NULL,
+    @Urlaubsanspruch REAL = NULL
 AS
 BEGIN
     UPDATE Mitarbeiter SET LastUpdate = @LastUpdate, Kundennummer = @Kundennummer, KNr = @KNr, personalnr = @personalnr,
@@ -49,7 +52,8 @@ BEGIN
         Telefon2 = @Telefon2, Telefon3 = @Telefon3, Email1 = @Email1, Email2 = @Email2, Website = @Website, BLZ = @BLZ,
         Konto = @Konto, IBAN = @IBAN, Swift = @Swift, mitarbeiter = @mitarbeiter, familie = @familie, allein = @allein,
         FilialeId = @FilialeId, Kassier = @Kassier, kassierpas = @kassierpas, Farbe = @Farbe, Textfarbe = @Textfarbe,
-        Textgros = @Textgros, sort = @sort, sorty = @sorty, aktiv = @aktiv
+        Textgros = @Textgros, sort = @sort, sorty = @sorty, aktiv = @aktiv, AzModellId = @AzModellId,
+        Urlaubsanspruch = @Urlaubsanspruch
     WHERE Id = @Id
     SELECT CAST(1 AS INT)
 END
@@ -76,6 +80,11 @@ BEGIN
     IF @Zeitvon IS NOT NULL SET @von = CAST(@Zeitvon AS DATETIME)
     IF @Zeitbis IS NOT NULL SET @bis = CAST(@Zeitbis AS DATETIME)
     IF RIGHT(ISNULL(@Zeitbis, ''), 5) = '00:00' SET @bis = NULL
+    -- A booking without its own factor takes that of the time window (EinstellungZeit "Faktoren") it starts in.
+    IF ISNULL(@Faktor, 1) = 1
+        SELECT @Faktor = Faktor FROM Zeitfaktor
+        WHERE (von <= bis AND CONVERT(CHAR(5), @von, 108) >= von AND CONVERT(CHAR(5), @von, 108) < bis)
+            OR (von > bis AND (CONVERT(CHAR(5), @von, 108) >= von OR CONVERT(CHAR(5), @von, 108) < bis))
     INSERT INTO BuchungsDetails (LastUpdate, BuchungId, von, bis, Pause, Faktor, statusId, Bearbeiter)
     VALUES (@LastUpdate, @BuchungId, @von, @bis, ISNULL(@Pause, 0), ISNULL(@Faktor, 1), ISNULL(@statusId, 1), @Bearbeiteru)
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
@@ -181,15 +190,19 @@ BEGIN
 END
 GO
 
--- Books the kind @statusid for the whole day @datum1 (settime of the time sheet and the employee's leave grid).
+-- Books the kind @statusid for the whole day @datum1 (settime of the time sheet and the employee's leave grid):
+-- a kind with SetStunden from the start to the end of the employee's model that day, else at 00:00.
 CREATE PROCEDURE Anlegenbuchungeinzel
     @KundenId BIGINT,
     @datum1 DATETIME,
     @statusid INT
 AS
 BEGIN
-    DECLARE @id BIGINT, @datum DATETIME
+    DECLARE @id BIGINT, @datum DATETIME, @beginn INT, @dauer INT, @pause INT
     SET @datum = CAST(CONVERT(CHAR(8), @datum1, 112) AS DATETIME)
+    SELECT @beginn = Beginn, @dauer = Minuten + Pause, @pause = Pause FROM MitarbeiterModellTage
+    WHERE PersonId = @KundenId AND Tag = DATEDIFF(day, '19000101', @datum) % 7 + 1
+        AND EXISTS (SELECT Id FROM Buchungsstatus WHERE Id = @statusid AND SetStunden = 1)
     SELECT @id = Id FROM Buchungen WHERE PersonId = @KundenId AND datum = @datum
     IF @id IS NULL
     BEGIN
@@ -197,12 +210,13 @@ BEGIN
         SET @id = CAST(SCOPE_IDENTITY() AS BIGINT)
     END
     INSERT INTO BuchungsDetails (LastUpdate, BuchungId, von, bis, Pause, Faktor, statusId)
-    VALUES (0, @id, @datum, @datum, 0, 1, @statusid)
+    VALUES (0, @id, DATEADD(minute, ISNULL(@beginn, 0), @datum), DATEADD(minute, ISNULL(@beginn + @dauer, 0), @datum), ISNULL(@pause, 0), 1, @statusid)
     SELECT CAST(@id AS BIGINT)
 END
 GO
 
--- The Time dialog (Buchungsblock): books the kind @statusid on every day from @datum1 to @datum2; the number of days.
+-- The Time dialog (Buchungsblock): books the kind @statusid on every day from @datum1 to @datum2 (as
+-- Anlegenbuchungeinzel); the number of days.
 CREATE PROCEDURE Anlegenbuchungblock
     @KundenId BIGINT,
     @datum1 DATETIME,
@@ -210,7 +224,7 @@ CREATE PROCEDURE Anlegenbuchungblock
     @statusid INT
 AS
 BEGIN
-    DECLARE @id BIGINT, @datum DATETIME, @bis DATETIME, @anzahl BIGINT
+    DECLARE @id BIGINT, @datum DATETIME, @bis DATETIME, @anzahl BIGINT, @beginn INT, @dauer INT, @pause INT
     SET @datum = CAST(CONVERT(CHAR(8), @datum1, 112) AS DATETIME)
     SET @bis = CAST(CONVERT(CHAR(8), @datum2, 112) AS DATETIME)
     SET @anzahl = 0
@@ -223,8 +237,12 @@ BEGIN
             INSERT INTO Buchungen (LastUpdate, PersonId, datum) VALUES (0, @KundenId, @datum)
             SET @id = CAST(SCOPE_IDENTITY() AS BIGINT)
         END
+        SET @beginn = NULL
+        SELECT @beginn = Beginn, @dauer = Minuten + Pause, @pause = Pause FROM MitarbeiterModellTage
+        WHERE PersonId = @KundenId AND Tag = DATEDIFF(day, '19000101', @datum) % 7 + 1
+            AND EXISTS (SELECT Id FROM Buchungsstatus WHERE Id = @statusid AND SetStunden = 1)
         INSERT INTO BuchungsDetails (LastUpdate, BuchungId, von, bis, Pause, Faktor, statusId)
-        VALUES (0, @id, @datum, @datum, 0, 1, @statusid)
+        VALUES (0, @id, DATEADD(minute, ISNULL(@beginn, 0), @datum), DATEADD(minute, ISNULL(@beginn + @dauer, 0), @datum), ISNULL(@pause, 0), 1, @statusid)
         SET @anzahl = @anzahl + 1
         SET @datum = DATEADD(day, 1, @datum)
     END

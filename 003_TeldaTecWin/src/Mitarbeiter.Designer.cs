@@ -45,10 +45,17 @@ namespace TeldaTec.Win
                 txtStrasse, "Strasse", txtPlz, "Plz", txtOrt, "Ort", txtLand, "Land", txtTelefon1, "Telefon1",
                 txtTelefon2, "Telefon2", txtTelefon3, "Telefon3", txtEmail1, "Email1", txtEmail2, "Email2",
                 txtWebsite, "Website", txtblz, "BLZ", txtkonto, "Konto", txtiban, "IBAN", txtswift, "Swift",
-                txtmitarbeiter, "mitarbeiter", txtfamilie, "familie", txtallein, "allein" };
+                txtmitarbeiter, "mitarbeiter", txtfamilie, "familie", txtallein, "allein", txtUrlaubsanspruch, "Urlaubsanspruch" };
             for (int i = 0; i < felder.Length; i += 2)
                 if (kunden.Columns.Contains((string)felder[i + 1]))
-                    ((Control)felder[i]).DataBindings.Add("Text", bsrcKunden, (string)felder[i + 1]);
+                    // An emptied field stores NULL: a number column would refuse "", and Mono's grid keeps the window open then.
+                    ((Control)felder[i]).DataBindings.Add("Text", bsrcKunden, (string)felder[i + 1]).Parse +=
+                        delegate(object sender, ConvertEventArgs e) { if (Convert.ToString(e.Value) == "") e.Value = DBNull.Value; };
+            // The working-time model the time sheet makes the employee's days from.
+            cboModell.DisplayMember = "Bezeichnung";
+            cboModell.ValueMember = "Id";
+            cboModell.DataSource = DBAccess.SelectAZeit();
+            cboModell.DataBindings.Add("SelectedValue", bsrcKunden, "AzModellId");
             if (id <= 0)
             {
                 bsrcKunden.AddNew();
@@ -90,6 +97,8 @@ namespace TeldaTec.Win
         /// </summary>
         private void Save()
         {
+            // Mono's EndEdit does not take the fields' values into the record as .NET's does.
+            foreach (Binding feld in bsrcKunden.CurrencyManager.Bindings) feld.WriteValue();
             bsrcKunden.EndEdit();
             DBAccess.MitarbeiterUpdateTable(kunden, "Mitarbeiter");
             if (bsrcKunden.Current != null && kunden.Columns.Contains("Id") && ((DataRowView)bsrcKunden.Current)["Id"] != DBNull.Value)
@@ -169,6 +178,9 @@ namespace TeldaTec.Win
             this.dataGridViewzeiter = new System.Windows.Forms.DataGridView();
             this.button8 = new System.Windows.Forms.Button();
             this.button9 = new System.Windows.Forms.Button();
+            this.cboModell = new System.Windows.Forms.ComboBox();
+            this.txtUrlaubsanspruch = new System.Windows.Forms.TextBox();
+            this.lblModell = new System.Windows.Forms.Label();
             this.toolStrip1 = new System.Windows.Forms.ToolStrip();
             this.toolStripButton10 = new System.Windows.Forms.ToolStripButton();
             this.dateTimePickerur2 = new System.Windows.Forms.DateTimePicker();
@@ -348,7 +360,17 @@ namespace TeldaTec.Win
             // tabPage2 (time recording devices: all devices left, the employee's right)
             // 
             this.tabPage2.Controls.AddRange(new System.Windows.Forms.Control[] {
-            this.dataGridViewper, this.button8, this.button9, this.dataGridViewzeiter });
+            this.dataGridViewper, this.button8, this.button9, this.dataGridViewzeiter, this.lblModell, this.cboModell, this.txtUrlaubsanspruch });
+            this.lblModell.Location = new System.Drawing.Point(6, 416);
+            this.lblModell.Size = new System.Drawing.Size(330, 20);
+            this.lblModell.Text = "Arbeitszeitmodell / Urlaubsanspruch (Tage im Jahr)";
+            this.cboModell.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cboModell.Location = new System.Drawing.Point(6, 438);
+            this.cboModell.Name = "cboModell";
+            this.cboModell.Size = new System.Drawing.Size(200, 21);
+            this.txtUrlaubsanspruch.Location = new System.Drawing.Point(212, 438);
+            this.txtUrlaubsanspruch.Name = "txtUrlaubsanspruch";
+            this.txtUrlaubsanspruch.Size = new System.Drawing.Size(80, 20);
             this.tabPage2.Text = "Zeiterfassung";
             this.dataGridViewper.AllowUserToAddRows = false;
             this.dataGridViewper.Location = new System.Drawing.Point(6, 6);
@@ -369,7 +391,7 @@ namespace TeldaTec.Win
             this.button9.Click += new System.EventHandler(this.button9_Click);
             this.dataGridViewzeiter.AllowDrop = true;
             this.dataGridViewzeiter.AllowUserToAddRows = false;
-            GridSpalten.Add(this.dataGridViewzeiter, "colId=Id", "colIdd=Idd", "colUserName=UserName");
+            GridSpalten.Add(this.dataGridViewzeiter, "colId=Id", "colIdd=Idd", "colBezeichnung=Bezeichnung");
             this.dataGridViewzeiter.ContextMenuStrip = this.contextMenuStrip1;
             this.dataGridViewzeiter.Location = new System.Drawing.Point(388, 6);
             this.dataGridViewzeiter.ReadOnly = true;
@@ -549,6 +571,9 @@ namespace TeldaTec.Win
         private System.Windows.Forms.DataGridView dataGridViewzeiter;
         private System.Windows.Forms.Button button8;
         private System.Windows.Forms.Button button9;
+        private System.Windows.Forms.ComboBox cboModell;
+        private System.Windows.Forms.TextBox txtUrlaubsanspruch;
+        private System.Windows.Forms.Label lblModell;
         private System.Windows.Forms.ToolStrip toolStrip1;
         private System.Windows.Forms.ToolStripButton toolStripButton10;
         private System.Windows.Forms.DateTimePicker dateTimePickerur2;

@@ -14,7 +14,7 @@ namespace TeldaTec.Win
         private System.ComponentModel.IContainer components = null;
 
         // Employee and day being worked on.
-        private long personid, personidd, Kundenidd, tagid, tagi, tafff;
+        private long personid, personidd, Kundenidd, tagid, tagi;
         private int Kundenid, tagid1, tagid11, zz, zz1, zze, zze1, Rowin, rolli, colli;
         private bool erste, dirty, ers, sp, anderung, tagneu, timestopp, erte;
         private DataRow Rowmit;
@@ -81,6 +81,12 @@ namespace TeldaTec.Win
             buch = DBAccess.Selectmonat(personid, d1, d2, button7.BackColor == Color.LightGreen ? 1 : 0);
             gridDaten.AutoGenerateColumns = false;
             gridDaten.DataSource = buch;
+            // A month without days shows no bookings, not those of the day shown before (of another employee or month).
+            if (buch.Rows.Count == 0)
+            {
+                dataGridViewtag.DataSource = null;
+                label16.Text = "";
+            }
         }
 
         private void SetzeMonat()

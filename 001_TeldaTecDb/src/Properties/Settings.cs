@@ -26,7 +26,7 @@ namespace TeldaTec.Db.Properties
 
         [ApplicationScopedSetting]
         [SpecialSetting(SpecialSetting.ConnectionString)]
-        [DefaultSettingValue("Data Source=127.0.0.1,1433;Initial Catalog=TeldaTec_time;User ID=rvs;Password=rvs")]
+        [DefaultSettingValue("Data Source=127.0.0.1,1433;Initial Catalog=TeldaTec;User ID=rvs;Password=rvs")]
         public string ConnectionStringTxttime
         {
             get { return (string)this["ConnectionStringTxttime"]; }

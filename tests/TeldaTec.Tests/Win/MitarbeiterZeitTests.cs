@@ -9,7 +9,11 @@ using Xunit;
 
 namespace TeldaTec.Tests.Win
 {
-    /// <summary>Employees made and deleted through the employee list, and days booked for them in the time sheet ("Buchungen").</summary>
+    /// <summary>
+    /// Employees made and deleted through the employee list, days booked for them in the time sheet ("Buchungen"),
+    /// and time recording on data: the time settings, an employee's model, devices and accounts, the time sheet's
+    /// commands and the leave planner, through their windows.
+    /// </summary>
     [Collection("Database")]
     public class MitarbeiterZeitTests
     {
@@ -31,22 +35,6 @@ namespace TeldaTec.Tests.Win
             grid.NotifyCurrentCellDirty(true);
             grid.EndEdit();
             Application.DoEvents();
-        }
-
-        /// <summary>Closes each message box with OK once it is up and counts them.</summary>
-        static Timer Meldungen(int[] anzahl)
-        {
-            Timer warten = new Timer { Interval = 50 };
-            warten.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name == "MessageBoxForm").ToList())
-                {
-                    anzahl[0]++;
-                    f.DialogResult = f.Text == "Löschen?" ? DialogResult.Yes : DialogResult.OK;
-                }
-            };
-            warten.Start();
-            return warten;
         }
 
         static DataRow[] Zeilen(Mitarbeiterliste liste)
@@ -81,7 +69,7 @@ namespace TeldaTec.Tests.Win
 
                 DataGridView grid = (DataGridView)Feld(liste, "gridDaten");
                 grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(z => ((DataRowView)z.DataBoundItem).Row == zeile).Cells[0];
-                using (Meldungen(new int[1]))
+                using (Antwort("MessageBoxForm", f => f.DialogResult = DialogResult.Yes))
                 {
                     ((ToolStripButton)Feld(liste, "tMenueLoeschen")).PerformClick();
                     Application.DoEvents();
@@ -112,7 +100,7 @@ namespace TeldaTec.Tests.Win
                 Timeliste zeit = Zeitliste(main);
                 // No day is shown yet, so the typed time has no date to be read with.
                 int[] anzahl = new int[1];
-                using (Meldungen(anzahl))
+                using (Antwort("MessageBoxForm", f => { anzahl[0]++; f.DialogResult = DialogResult.OK; }))
                     Tippe((DataGridView)Feld(zeit, "dataGridViewtag"), "Von", "08:00");
                 Assert.InRange(anzahl[0], 1, 4);
             }
@@ -148,6 +136,214 @@ namespace TeldaTec.Tests.Win
                 DataRow buchung = Assert.Single(DBAccess.Selecttag((long)Feld(zeit, "tagid")).Select());
                 Assert.Equal("08:00", buchung["Zeitvon"]);
                 Assert.Equal("12:35", buchung["Zeitbis"]);
+            }
+        }
+
+        static void Aufruf(object form, string methode)
+        {
+            for (Type t = form.GetType(); t != null; t = t.BaseType)
+            {
+                MethodInfo m = t.GetMethod(methode, BindingFlags.NonPublic | BindingFlags.Instance);
+                if (m != null)
+                {
+                    m.Invoke(form, m.GetParameters().Length == 0 ? null : new object[] { null, EventArgs.Empty });
+                    Application.DoEvents();
+                    return;
+                }
+            }
+        }
+
+        /// <summary>Answers each modal window of the type named so (also Mono's MessageBoxForm) with antwort.</summary>
+        static Timer Antwort(string typ, Action<Form> antwort)
+        {
+            Timer warten = new Timer { Interval = 50 };
+            warten.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name == typ).ToList())
+                    antwort(f);
+            };
+            warten.Start();
+            return warten;
+        }
+
+        static void Reiter(Mitarbeiter fenster, string text)
+        {
+            TabControl reiter = (TabControl)Feld(fenster, "tabControl1");
+            reiter.SelectedTab = reiter.TabPages.Cast<TabPage>().Single(p => p.Text == text);
+            Application.DoEvents();
+        }
+
+        /// <summary>A model working Monday to Friday 08:00-16:30 with 30 minutes' break, and an employee working by it.</summary>
+        static long Mitarbeiter(out long modell)
+        {
+            modell = Database.Db.Insert("INSERT INTO Arbeitszeitmodell (Bezeichnung) VALUES ('" + Database.Db.Unique("Modell") + "')");
+            for (int tag = 1; tag <= 5; tag++)
+                Database.Db.Scalar("INSERT INTO ArbeitszeitmodellDetails (ModellId, Tag, arbeitsbeginn, arbeitsende, Pause) VALUES ("
+                    + modell + ", " + tag + ", '08:00', '16:30', 30)");
+            return Database.Db.Insert("INSERT INTO Mitarbeiter (Name1, KNr, AzModellId, Urlaubsanspruch) VALUES ('"
+                + Database.Db.Unique("Huber") + "', 1, " + modell + ", 25)");
+        }
+
+        [Fact]
+        public void The_time_settings_store_a_model_and_a_holiday_which_make_the_days_of_the_time_sheet()
+        {
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                EinstellungZeit einstellung = new EinstellungZeit();
+                einstellung.Show(main.dockPanel);
+                Application.DoEvents();
+                string name = Database.Db.Unique("Vollzeit");
+                DataTable modelle = (DataTable)Feld(einstellung, "modelle");
+                DataRow neuesModell = modelle.NewRow();
+                neuesModell["Bezeichnung"] = name;
+                modelle.Rows.Add(neuesModell);
+                Aufruf(einstellung, "tMainSave_Click");
+                DataGridView gridModelle = (DataGridView)Feld(einstellung, "gridModelle");
+                gridModelle.CurrentCell = gridModelle.Rows.Cast<DataGridViewRow>().Single(z => (string)z.Cells["Bezeichnung"].Value == name).Cells["Bezeichnung"];
+                Application.DoEvents();
+                DataTable tage = (DataTable)Feld(einstellung, "tage");
+                foreach (int tag in new[] { 1, 3 })
+                {
+                    DataRow row = tage.NewRow();
+                    tage.Rows.Add(row);
+                    row["Tag"] = tag;
+                    row["arbeitsbeginn"] = "07:30";
+                    row["arbeitsende"] = "12:00";
+                }
+                DataTable feiertage = (DataTable)Feld(einstellung, "feiertage");
+                DataRow feiertag = feiertage.NewRow();
+                feiertag["datum"] = new DateTime(2031, 1, 15);
+                feiertage.Rows.Add(feiertag);
+                Aufruf(einstellung, "tMainSave_Click");
+
+                long modell = (long)DBAccess.ZeitSelect(0).Select("Bezeichnung = '" + name + "'")[0]["Id"];
+                Assert.Equal(2, DBAccess.ZeitSelectdetails(modell).Rows.Count);
+                Assert.Contains(DBAccess.ZeitSelectfeier(2031).Select(), r => Convert.ToDateTime(r["datum"]) == new DateTime(2031, 1, 15));
+                long person = Database.Db.Insert("INSERT INTO Mitarbeiter (Name1, KNr, AzModellId) VALUES ('" + Database.Db.Unique("Huber") + "', 1, " + modell + ")");
+                // January 2031: its nine Mondays and Wednesdays, each 4:30 to work; Wednesday the 15th a holiday worked as the model says.
+                DataTable monat = DBAccess.Selectmonat(person, new DateTime(2031, 1, 1), new DateTime(2031, 1, 31), 0);
+                Assert.Equal(9, monat.Rows.Count);
+                Assert.All(monat.Select(), r => Assert.Equal("4:30", r["soll"]));
+                Assert.Equal("4:30", monat.Select().Single(r => Convert.ToDateTime(r["datum"]).Day == 15)["ist"]);
+            }
+        }
+
+        [Fact]
+        public void An_employee_is_linked_to_a_time_clock_and_unlinked_again()
+        {
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                long modell, person = Mitarbeiter(out modell);
+                string geraet = Database.Db.Unique("Terminal");
+                long id = Database.Db.Insert("INSERT INTO Geraet (Bezeichnung) VALUES ('" + geraet + "')");
+                Mitarbeiter fenster = new Mitarbeiter(person, 0);
+                fenster.Show(main.dockPanel);
+                Application.DoEvents();
+                Reiter(fenster, "Zeiterfassung");
+                DataGridView alle = (DataGridView)Feld(fenster, "dataGridViewper");
+                alle.CurrentCell = alle.Rows.Cast<DataGridViewRow>().Single(z => (long)z.Cells["Idd"].Value == id).Cells[0];
+                ((Button)Feld(fenster, "button8")).PerformClick();
+                DataGridView seine = (DataGridView)Feld(fenster, "dataGridViewzeiter");
+                Assert.Equal(id, Convert.ToInt64(Assert.Single(seine.Rows.Cast<DataGridViewRow>()).Cells["colIdd"].Value));
+                Assert.Equal("Huber", ((string)DBAccess.Selectdevice(0).Select("Idd = " + id)[0]["UserName"]).Substring(0, 5).Trim());
+
+                seine.CurrentCell = seine.Rows[0].Cells[0];
+                seine.Rows[0].Selected = true;
+                using (Antwort("MessageBoxForm", f => f.DialogResult = DialogResult.Yes))
+                    ((Button)Feld(fenster, "button9")).PerformClick();
+                Assert.Equal(0, DBAccess.MitarbeiterdetailszeitSelectById(person).Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void The_time_sheet_books_leave_and_sickness_deletes_and_inserts_lines_corrects_the_leave_and_closes_the_month()
+        {
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                long modell, person = Mitarbeiter(out modell);
+                Timeliste zeit = new Timeliste();
+                zeit.Show(main.dockPanel);
+                Application.DoEvents();
+                typeof(Timeliste_2).GetField("erste", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(zeit, true);
+                ((ComboBox)Feld(zeit, "comboBox1")).SelectedIndex = ((BindingSource)Feld(zeit, "bsmit")).Find("Id", person);
+                Application.DoEvents();
+                DataGridView tage = (DataGridView)Feld(zeit, "gridDaten");
+                // The month holds the model's working days, each with its target time.
+                Assert.All(tage.Rows.Cast<DataGridViewRow>(), z => Assert.NotEqual(DayOfWeek.Sunday, Convert.ToDateTime(z.Cells["Column1da"].Value).DayOfWeek));
+                foreach (var buchung in new[] { new { Zeile = 0, Menue = "urlaubToolStripMenuItem_Click" }, new { Zeile = 1, Menue = "krankToolStripMenuItem_Click" } })
+                {
+                    tage.ClearSelection();
+                    tage.CurrentCell = tage.Rows[buchung.Zeile].Cells[2];
+                    tage.Rows[buchung.Zeile].Selected = true;
+                    Application.DoEvents();
+                    Aufruf(zeit, buchung.Menue);
+                }
+                long tag = (long)Feld(zeit, "tagid");
+                DataRow krank = Assert.Single(DBAccess.Selecttag(tag).Select());
+                Assert.Equal("08:00", krank["Zeitvon"]);
+                Assert.Equal("16:30", krank["Zeitbis"]);
+                Assert.Equal("8:00", DBAccess.Selecttagpruf(tag).Rows[0]["ist"]);
+
+                // "Zeile einfügen" on the booking adds a line from its end; deleting that line leaves the one booking.
+                typeof(Timeliste_2).GetField("tagi", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(zeit, (long)krank["Id"]);
+                Aufruf(zeit, "zeileEinfügenToolStripMenuItem_Click");
+                DataRow neu = DBAccess.Selecttag(tag).Select().Single(r => (long)r["Id"] != (long)krank["Id"]);
+                Assert.Equal("16:30", neu["Zeitvon"]);
+                typeof(Timeliste_2).GetField("tagi", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(zeit, (long)neu["Id"]);
+                typeof(Timeliste_2).GetMethod("dataGridViewtag_UserDeletingRow", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(zeit, new object[] { null, null });
+                Assert.Single(DBAccess.Selecttag(tag).Select());
+
+                // "Kor. Urlaub": the leave left (25 days of 8 hours less the day taken) corrected by two hours.
+                DataRow mitarbeiter = DBAccess.Mitarbeiter(0, 0, 0, 0, new DateTime(DateTime.Now.Year, 1, 1), DateTime.Now, person).Rows[0];
+                Assert.Equal("192:00", mitarbeiter["neuerurlaub"]);
+                string[] stand = ((string)((DataRow)Feld(zeit, "Rowmit"))["neuerurlaub"]).Split(':');
+                string wert = (Convert.ToInt32(stand[0]) * 60 + Convert.ToInt32(stand[1]) - 120).ToString();
+                using (Antwort("AZ_Auszahlung", f => { ((TextBox)Feld(f, "txtWert")).Text = wert; Aufruf(f, "cmdOK_Click"); }))
+                    Aufruf(zeit, "korUrlaubToolStripMenuItem_Click");
+                mitarbeiter = DBAccess.Mitarbeiter(0, 0, 0, 0, new DateTime(DateTime.Now.Year, 1, 1), DateTime.Now, person).Rows[0];
+                Assert.Equal("190:00", mitarbeiter["neuerurlaub"]);
+
+                // The print closes the month; printing the next one asks to lock it first.
+                DateTime erster = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
+                DBAccess.StatusSp(" monatab " + person + "," + erster.Year + "," + erster.Month + ",2");
+                DateTime naechster = erster.AddMonths(1);
+                Assert.Equal(0, DBAccess.timeprufensperre(person, naechster.Year.ToString(), naechster.Month.ToString()));
+                // Its balance: the two days booked less the target of every day.
+                DataRow konto = Assert.Single(DBAccess.Mitarbeiteraz(person).Select("art = 1"));
+                Assert.Equal(2 * 480 - 480 * tage.Rows.Count, Convert.ToInt32(konto["ZA"]));
+            }
+        }
+
+        [Fact]
+        public void The_leave_planner_and_the_employee_show_the_leave_taken()
+        {
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                long modell, person = Mitarbeiter(out modell);
+                DateTime tag = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
+                while (tag.DayOfWeek == DayOfWeek.Saturday || tag.DayOfWeek == DayOfWeek.Sunday) tag = tag.AddDays(1);
+                DBAccess.timeeinzel(person, tag, 3);
+
+                Urlaubsplan plan = new Urlaubsplan();
+                plan.Show(main.dockPanel);
+                Application.DoEvents();
+                DataTable zeilen = (DataTable)((DataGridView)Feld(plan, "gridDaten")).DataSource;
+                DataRow zeile = zeilen.Select().Single(r => ((string)r["Mitarbeiter"]).Contains(DBAccess.MitarbeiterSelectById(person).Rows[0]["Name1"].ToString()));
+                Assert.Equal("U", zeile[tag.Day.ToString()]);
+
+                Mitarbeiter fenster = new Mitarbeiter(person, 0);
+                fenster.Show(main.dockPanel);
+                Application.DoEvents();
+                Reiter(fenster, "Urlaubsverwaltung");
+                Assert.Equal((24f).ToString("N"), ((TextBox)Feld(fenster, "txtrest")).Text);
+                Reiter(fenster, "Urlaubsgrafik");
+                DataTable grafik = (DataTable)((DataGridView)Feld(fenster, "dataGridViewurlaub")).DataSource;
+                Assert.Equal("U", grafik.Rows[1][tag.ToString("dd.MM.yyyy")]);
             }
         }
     }
