@@ -33,7 +33,9 @@ GO
 -- dialog, 'S' for one booked from a batch (bank statement lines, the till); Buchungsart the kind of booking
 -- (Fibu_Buchungsart; the till books its own kinds 108, 109, 111, 112, 117); Zahlungsart ('Bar', 'Bank',
 -- 'Privatentnahme', ...), Kassa and Bedienerid from the till; Stapel the bank statement line
--- (Fibu_Kontoauszug_Raiba.Id) and Lfdnt the invoice (Rechnungen.Id) it books.
+-- (Fibu_Kontoauszug_Raiba.Id; 0 for other bookings, as the bank window asks for lines NOT IN the Stapel
+-- column) and Lfdnt the invoice (Rechnungen.Id) it books; Opnr the open item it opens
+-- or pays on a personal account.
 CREATE TABLE fibu_BUCH (
     Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
     LastUpdate BIGINT NOT NULL DEFAULT 0,
@@ -46,8 +48,9 @@ CREATE TABLE fibu_BUCH (
     Jahr INT NULL,
     Kassa INT NULL,
     Bedienerid INT NULL,
-    Stapel BIGINT NULL,
-    Lfdnt BIGINT NULL
+    Stapel BIGINT NOT NULL DEFAULT 0,
+    Lfdnt BIGINT NULL,
+    Opnr NVARCHAR(50) NULL
 )
 GO
 

@@ -165,9 +165,11 @@ namespace TeldaTec.Win.Fibu
             }
         }
 
+        /// <summary>After a new rule: the rules applied to the lines without an account, the list read again.</summary>
         private void Open(DataRow rowDaten)
         {
-
+            TeldaTec.Logik.DBAccess.StatusSp(" [dbo].[Fibu_Regel_be]");
+            Bankbeleg_Shown(this, EventArgs.Empty);
         }
 
         private void gridDaten_KeyDown(object sender, KeyEventArgs e)

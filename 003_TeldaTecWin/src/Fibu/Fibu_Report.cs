@@ -762,7 +762,7 @@ namespace TeldaTec.Win.Fibu
             if (art == "Wareneingangsbuch")
             {
                 this.c1Report1.Load(filename, "Wareneingangsbuch");
-                this.c1Report1.DataSource.RecordSource = "SELECT Fibu_RAHMEN.Konto ,[LieferantId]   ,[Datum]      ,Belegnr,w.text,Steuerbetrag,soll,Fibu_Buchungsdetails.Stproz " +
+                this.c1Report1.DataSource.RecordSource = "SELECT ra.Konto ,[LieferantId]   ,[Datum]      ,Belegnr,w.text,Steuerbetrag,soll,Fibu_Buchungsdetails.Stproz " +
                                                          "     FROM [Fibu_Wareneingangsbuch] w      left outer join Fibu_RAHMEN ra on Ktonr = LieferantId " +
                                                          "  and ra.jahr =   " + d2.Year + "    left outer join fibu_buch on fibu_buch.id = [BuchId]   " +
                                                          "   left outer join Fibu_Buchungsdetails on BuchungId  = [BuchId] and Bnr = 2    " +
@@ -940,7 +940,7 @@ namespace TeldaTec.Win.Fibu
                     // The rvs1 value tested here chooses the source. The default reads the
                     // goods-received book with the supplier's account name from the chart of
                     // accounts for d2's year.
-                    this.c1Report1.DataSource.RecordSource = "SELECT Fibu_RAHMEN.Konto ,[LieferantId]   ,[Datum]      ,Belegnr,w.text,Steuerbetrag,soll,Fibu_Buchungsdetails.Stproz      " +
+                    this.c1Report1.DataSource.RecordSource = "SELECT r.Konto ,[LieferantId]   ,[Datum]      ,Belegnr,w.text,Steuerbetrag,soll,Fibu_Buchungsdetails.Stproz      " +
                         "FROM [Fibu_Wareneingangsbuch] w      left outer join Fibu_RAHMEN r on Ktonr = LieferantId   and r.jahr =   " + d2.Year + "    " +
                         "left outer join fibu_buch on fibu_buch.id = [BuchId]      left outer join Fibu_Buchungsdetails on BuchungId  = [BuchId] and Bnr = 2     " +
                         "where w.datum between '" + von + "' and '" + bis + "' order by Belegnr  ";
@@ -2049,6 +2049,15 @@ namespace TeldaTec.Win.Fibu
             {
                 c1Report1.Render();
             }
+        }
+
+        /// <summary>
+        /// The preview shows the report that the Open method rendered before the window was shown.
+        /// </summary>
+        protected override void OnLoad(System.EventArgs e)
+        {
+            base.OnLoad(e);
+            if (this.c1PrintPreview1.Document == null) this.c1PrintPreview1.Document = this.c1Report1;
         }
 
         private void tMainClose_Click(object sender, System.EventArgs e)
