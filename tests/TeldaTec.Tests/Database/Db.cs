@@ -10,7 +10,25 @@ namespace TeldaTec.Tests.Database
     /// program's shared connections, so they run one after another in this collection.
     /// </summary>
     [CollectionDefinition("Database")]
-    public class DatabaseCollection { }
+    public class DatabaseCollection : ICollectionFixture<Datenbanken> { }
+
+    /// <summary>
+    /// Before the first test the stand-in builds the databases from the scripts, one after the other; a
+    /// program's login waiting behind that build on a busy machine fails, so they are opened first.
+    /// </summary>
+    public class Datenbanken
+    {
+        public Datenbanken()
+        {
+            foreach (string name in new[] { "TeldaTec", "rvs_user", "rvs_Master" })
+            {
+                var builder = new SqlConnectionStringBuilder(Db.Catalog(name));
+                builder.ConnectTimeout = 300;
+                using (var connection = new SqlConnection(builder.ConnectionString))
+                    connection.Open();
+            }
+        }
+    }
 
     /// <summary>Plain SqlClient access for arranging rows and checking them afterwards.</summary>
     static class Db

@@ -304,6 +304,8 @@ namespace TeldaTec.Tests.Win
                 main.Show();
                 string name = Database.Db.Unique("Eisen");
                 long lieferant = Database.Db.Insert("INSERT INTO Lieferanten (Name1) VALUES ('" + name + "')");
+                // A code of its own: the till's tests scan theirs.
+                long code = 4000000000000L + DateTime.Now.Ticks % 1000000000L;
                 Artikel neu = new Artikel(0);
                 neu.Show();
                 Application.DoEvents();
@@ -320,12 +322,12 @@ namespace TeldaTec.Tests.Win
                 Feld<DataGridView>(neu, typeof(Artikel), "gridLieferanten").Rows[0].Cells["colBestellnr"].Value = "ME-55";
                 using (Antwort("Form", f =>
                 {
-                    f.Controls.OfType<TextBox>().Single().Text = "9001234567890";
+                    f.Controls.OfType<TextBox>().Single().Text = code.ToString();
                     f.DialogResult = DialogResult.OK;
                 }))
                     Feld<Button>(neu, typeof(Artikel), "cmdEan").PerformClick();
                 Feld<Button>(neu, typeof(OkDialog), "cmdOK").PerformClick();
-                Assert.Equal(9001234567890L, Database.Db.Scalar("SELECT EAN FROM Artikel WHERE Text = '" + name + "'"));
+                Assert.Equal(code, Database.Db.Scalar("SELECT EAN FROM Artikel WHERE Text = '" + name + "'"));
 
                 // The supplier's editor shows the article.
                 Lieferant editor = new Lieferant(lieferant);
