@@ -15,7 +15,7 @@ namespace TeldaTec.Win
     {
         /// <summary>Column name and data field, as in GridArtikel.</summary>
         private static readonly string[,] spalten = {
-            { "colArtNr", "ArtikelId" }, { "colarti", "arti" }, { "colText", "Text" }, { "colMwSt", "MwStSatz" },
+            { "colArtNr", "ArtikelId" }, { "colarti", "arti" }, { "colText", "Text" }, { "colEinheit", "Einheit" }, { "colMwSt", "MwStSatz" },
             { "colEK", "Einkaufspreis" }, { "colEKBrutto", "EKBrutto" }, { "colDB", "DB" }, { "colDBBrutto", "DBBrutto" },
             { "colDBProz", "DBProz" }, { "colLP", "Listenpreis" }, { "colLPBrutto", "LPBrutto" }, { "colRabatt", "Rabatt" },
             { "colPreis", "Preis" }, { "colPreisBrutto", "PreisBrutto" }, { "colSumme", "Summe" }, { "colSummeBrutto", "SummeBrutto" } };

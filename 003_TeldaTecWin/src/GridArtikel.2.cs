@@ -18,6 +18,7 @@ namespace TeldaTec.Win
         public event EventHandler<SumtEventArgs> Newtex; // meldet Text und Artikelart der gewählten Position
 
         private int posnr = 0; // zuletzt vergebene Positionsnummer
+        private bool leerzeile = false; // Mono: die Positionen enden in einer leeren Zeile (Leerzeile)
         private readonly Dictionary<long, string> artikelart = new Dictionary<long, string>();
 
         public void Open(RvsTyp typ, long masterId, int net, long tierId, string ohr)
@@ -48,6 +49,7 @@ namespace TeldaTec.Win
             this.typ = typ;
             this.masterId = masterId;
             details = daten;
+            Leerzeile();
             details.ColumnChanged += new DataColumnChangeEventHandler(details_ColumnChanged);
             details.RowChanged += new DataRowChangeEventHandler(details_RowChanged);
             details.RowDeleted += new DataRowChangeEventHandler(details_RowDeleted);
@@ -101,7 +103,30 @@ namespace TeldaTec.Win
                     DBAccess.RechnungenDetailsUpdateTable(details);
                     break;
             }
+            Leerzeile();
             SetDirty(false);
+        }
+
+        /// <summary>
+        /// Mono's grid loses a position typed into its new row of a bound table: it adds the row
+        /// twice and keeps what was typed in the second one, which never reaches the table. There a
+        /// grid that takes new positions ends in an empty position of its own instead, and a new one
+        /// follows once the last has a quantity; saving drops it, as it drops every line without
+        /// quantity and price.
+        /// </summary>
+        private void Leerzeile()
+        {
+            if (Type.GetType("Mono.Runtime") == null || details == null) return;
+            if (gridDaten.AllowUserToAddRows)
+            {
+                leerzeile = true;
+                gridDaten.AllowUserToAddRows = false;
+            }
+            DataRow letzte = details.Rows.Cast<DataRow>().LastOrDefault(r => r.RowState != DataRowState.Deleted);
+            if (!leerzeile || (letzte != null && Convert.ToString(letzte["Menge"]) == "")) return;
+            DataRow row = details.NewRow();
+            row["Preis"] = 0; // the totals read every line's price
+            details.Rows.Add(row);
         }
 
         /// <summary>

@@ -183,7 +183,6 @@ namespace TeldaTec.Win
             this.colText.DividerWidth = 1;
             this.colText.HeaderText = "Text";
             this.colText.Name = "colText";
-            this.colText.ReadOnly = true;
             this.colText.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
             // colMwSt

@@ -342,6 +342,7 @@ namespace TeldaTec.Win
         private void gridDaten_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
             calcField(gridDaten.Columns[e.ColumnIndex].Name, e.RowIndex);
+            Leerzeile();
         }
 
         private void gridDaten_DataError(object sender, DataGridViewDataErrorEventArgs e)
@@ -819,17 +820,16 @@ namespace TeldaTec.Win
             // Otherwise each edit would add another copy, and the search would open several times.
             e.Control.KeyUp -= new KeyEventHandler(Control_KeyUp);
             string ctlName = "cmdEdit";
-            // Mono has no editing panel (EditingPanel throws): there F3 or Ctrl+F opens the search.
-            bool panel = Type.GetType("Mono.Runtime") == null;
+            // Mono has no editing panel (EditingPanel throws): there the button sits in the editing control.
+            Control panel = Type.GetType("Mono.Runtime") == null ? gridDaten.EditingPanel : e.Control;
             if (gridDaten.CurrentCell.OwningColumn.Name == "colText" || gridDaten.CurrentCell.OwningColumn.Name == "colArtNr")
             {
                 e.Control.KeyUp += new KeyEventHandler(Control_KeyUp);
-                if (!panel) return;
 
                 Button btn;
                 // The search button is created once in the editing panel and then reused; for
                 // other columns it is removed.
-                if (!gridDaten.EditingPanel.Controls.ContainsKey(ctlName))
+                if (!panel.Controls.ContainsKey(ctlName))
                 {
                     btn = new Button();
                     btn.Click += new EventHandler(btn_Click);
@@ -837,23 +837,23 @@ namespace TeldaTec.Win
                     btn.Name = ctlName;
                     
     
-                    gridDaten.EditingPanel.Controls.Add(btn);
+                    panel.Controls.Add(btn);
 
                 }
                 else
                 {
-                    btn = gridDaten.EditingPanel.Controls[ctlName] as Button;
+                    btn = panel.Controls[ctlName] as Button;
                 }
 
                 btn.Text = "...";
                 btn.Width = 25;
                 btn.BringToFront();
             }
-            else if (panel)
+            else
             {
-                if (gridDaten.EditingPanel.Controls.ContainsKey(ctlName))
+                if (panel.Controls.ContainsKey(ctlName))
                 {
-                    gridDaten.EditingPanel.Controls.RemoveByKey(ctlName);
+                    panel.Controls.RemoveByKey(ctlName);
                 }
             }
         }

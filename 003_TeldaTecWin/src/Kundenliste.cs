@@ -264,6 +264,17 @@ namespace TeldaTec.Win
             }
         }
 
+        /// <summary>Escape closes the picker without a choice.</summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (Modal && keyData == Keys.Escape)
+            {
+                DialogResult = DialogResult.Cancel;
+                return true;
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
+
         public void OpenRechnung(long id, int art)
         {
             Rechnungen neu = new Rechnungen(id, art);

@@ -177,6 +177,17 @@ namespace TeldaTec.Win
             AktualSuche();
         }
 
+        /// <summary>Escape closes a picker without a choice.</summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (Modal && keyData == Keys.Escape)
+            {
+                DialogResult = DialogResult.Cancel;
+                return true;
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
+
         private void gridDaten_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
         {
             // A double click on the column header (row -1) opens nothing.

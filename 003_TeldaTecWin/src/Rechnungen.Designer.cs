@@ -94,6 +94,20 @@ namespace TeldaTec.Win
             datum.DataBindings.CollectionChanged += (s, e) => { if (e.Element is Binding) ((Binding)e.Element).FormattingEnabled = true; };
         }
 
+        /// <summary>
+        /// Editing the positions marks the invoice changed; their gross total is shown below them
+        /// (and read by the payment tab).
+        /// </summary>
+        private void gridDetails_DirtyChanged(object sender, DirtyEventArgs e)
+        {
+            if (e.Dirty) SetDirty(true);
+        }
+
+        private void gridDetails_NewSum(object sender, SumEventArgs e)
+        {
+            txtSummeBrutto.Text = e.SumBrutto.ToString("n2");
+        }
+
         #region Vom Windows Form-Designer generierter Code
 
         private void InitializeComponent()
@@ -171,6 +185,18 @@ namespace TeldaTec.Win
             this.cboZb1 = new System.Windows.Forms.ComboBox();
             this.cboSb = new System.Windows.Forms.ComboBox();
             this.cboAn = new System.Windows.Forms.ComboBox();
+            this.lblNummer = new System.Windows.Forms.Label();
+            this.lblStatus = new System.Windows.Forms.Label();
+            this.lblDruck = new System.Windows.Forms.Label();
+            this.lblAngebot = new System.Windows.Forms.Label();
+            this.lblAuftrag = new System.Windows.Forms.Label();
+            this.lblLieferschein = new System.Windows.Forms.Label();
+            this.lblLb = new System.Windows.Forms.Label();
+            this.lblZb = new System.Windows.Forms.Label();
+            this.lblSb = new System.Windows.Forms.Label();
+            this.lblAn = new System.Windows.Forms.Label();
+            this.lblSummeBrutto = new System.Windows.Forms.Label();
+            this.pnlSumme = new System.Windows.Forms.Panel();
             this.tabControl1 = new System.Windows.Forms.TabControl();
             this.tabPage1 = new System.Windows.Forms.TabPage();
             this.tabPage2 = new System.Windows.Forms.TabPage();
@@ -463,12 +489,16 @@ namespace TeldaTec.Win
             // 
             // splitContainer6
             // 
+            // Sized as it fills the window before its controls are placed: the tab control is
+            // anchored by its distances to the panel's edges as they are at that time.
+            this.splitContainer6.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitContainer6.Size = new System.Drawing.Size(1080, 695);
+            this.splitContainer6.Panel1Collapsed = true;
+            this.splitContainer6.Name = "splitContainer6";
             this.splitContainer6.Panel2.Controls.Add(this.grpAnschrift);
             this.splitContainer6.Panel2.Controls.Add(this.grpDaten);
             this.splitContainer6.Panel2.Controls.Add(this.groupBox4);
             this.splitContainer6.Panel2.Controls.Add(this.tabControl1);
-            this.splitContainer6.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.splitContainer6.Name = "splitContainer6";
             // 
             // grpAnschrift
             // 
@@ -489,9 +519,8 @@ namespace TeldaTec.Win
             this.grpAnschrift.Controls.Add(this.txtPlz);
             this.grpAnschrift.Controls.Add(this.txtOrt);
             this.grpAnschrift.Location = new System.Drawing.Point(3, 3);
-            this.grpAnschrift.Size = new System.Drawing.Size(300, 195);
+            this.grpAnschrift.Size = new System.Drawing.Size(290, 195);
             this.grpAnschrift.Name = "grpAnschrift";
-            this.grpAnschrift.Text = "Rechnungsanschrift";
             this.grpAnschrift.Leave += new System.EventHandler(this.grpAnschrift_Leave);
             // 
             // lblAnrede
@@ -509,14 +538,14 @@ namespace TeldaTec.Win
             // 
             // lblTitel
             // 
-            this.lblTitel.Location = new System.Drawing.Point(155, 0);
+            this.lblTitel.Location = new System.Drawing.Point(150, 0);
             this.lblTitel.Size = new System.Drawing.Size(40, 13);
             this.lblTitel.Name = "lblTitel";
             this.lblTitel.Text = "Titel";
             // 
             // cboTitel
             // 
-            this.cboTitel.Location = new System.Drawing.Point(200, 3);
+            this.cboTitel.Location = new System.Drawing.Point(190, 3);
             this.cboTitel.Size = new System.Drawing.Size(90, 21);
             this.cboTitel.Name = "cboTitel";
             // 
@@ -552,7 +581,7 @@ namespace TeldaTec.Win
             // txtVorname
             // 
             this.txtVorname.Location = new System.Drawing.Point(80, 80);
-            this.txtVorname.Size = new System.Drawing.Size(210, 20);
+            this.txtVorname.Size = new System.Drawing.Size(200, 20);
             this.txtVorname.Name = "txtVorname";
             // 
             // lblName
@@ -565,7 +594,7 @@ namespace TeldaTec.Win
             // txtName
             // 
             this.txtName.Location = new System.Drawing.Point(80, 102);
-            this.txtName.Size = new System.Drawing.Size(210, 20);
+            this.txtName.Size = new System.Drawing.Size(200, 20);
             this.txtName.Name = "txtName";
             // 
             // lblName2
@@ -579,14 +608,14 @@ namespace TeldaTec.Win
             // txtName2
             // 
             this.txtName2.Location = new System.Drawing.Point(80, 124);
-            this.txtName2.Size = new System.Drawing.Size(210, 20);
+            this.txtName2.Size = new System.Drawing.Size(200, 20);
             this.txtName2.Name = "txtName2";
             this.txtName2.Visible = false;
             // 
             // txtStrasse
             // 
             this.txtStrasse.Location = new System.Drawing.Point(80, 146);
-            this.txtStrasse.Size = new System.Drawing.Size(210, 20);
+            this.txtStrasse.Size = new System.Drawing.Size(200, 20);
             this.txtStrasse.Name = "txtStrasse";
             // 
             // txtPlz
@@ -598,7 +627,7 @@ namespace TeldaTec.Win
             // txtOrt
             // 
             this.txtOrt.Location = new System.Drawing.Point(135, 168);
-            this.txtOrt.Size = new System.Drawing.Size(155, 20);
+            this.txtOrt.Size = new System.Drawing.Size(145, 20);
             this.txtOrt.Name = "txtOrt";
             this.txtOrt.TextChanged += new System.EventHandler(this.txtOrt_TextChanged);
             // 
@@ -622,132 +651,142 @@ namespace TeldaTec.Win
             this.grpDaten.Controls.Add(this.pickerDatumLi);
             this.grpDaten.Controls.Add(this.picStatusLi);
             this.grpDaten.Controls.Add(this.cboStatusLi);
-            this.grpDaten.Location = new System.Drawing.Point(308, 3);
-            this.grpDaten.Size = new System.Drawing.Size(430, 195);
+            this.grpDaten.Controls.Add(this.lblNummer);
+            this.grpDaten.Controls.Add(this.lblStatus);
+            this.grpDaten.Controls.Add(this.lblDruck);
+            this.grpDaten.Controls.Add(this.lblAngebot);
+            this.grpDaten.Controls.Add(this.lblAuftrag);
+            this.grpDaten.Controls.Add(this.lblLieferschein);
+            this.grpDaten.Location = new System.Drawing.Point(297, 3);
+            this.grpDaten.Size = new System.Drawing.Size(345, 195);
             this.grpDaten.Name = "grpDaten";
             this.grpDaten.Text = "Rechnungsdaten";
             // 
             // txtNummer
             // 
-            this.txtNummer.Location = new System.Drawing.Point(6, 20);
-            this.txtNummer.Size = new System.Drawing.Size(60, 20);
+            this.txtNummer.Location = new System.Drawing.Point(66, 20);
+            this.txtNummer.Size = new System.Drawing.Size(36, 20);
             this.txtNummer.Name = "txtNummer";
             // 
             // txtrNummer
             // 
-            this.txtrNummer.Location = new System.Drawing.Point(70, 20);
-            this.txtrNummer.Size = new System.Drawing.Size(100, 20);
+            this.txtrNummer.Location = new System.Drawing.Point(104, 20);
+            this.txtrNummer.Size = new System.Drawing.Size(68, 20);
             this.txtrNummer.Name = "txtrNummer";
             // 
             // pickerDatum
             // 
-            this.pickerDatum.Location = new System.Drawing.Point(175, 20);
-            this.pickerDatum.Size = new System.Drawing.Size(120, 20);
+            this.pickerDatum.Location = new System.Drawing.Point(174, 20);
+            this.pickerDatum.Size = new System.Drawing.Size(112, 20);
             this.pickerDatum.Name = "pickerDatum";
             // 
             // picStatus
             // 
-            this.picStatus.Location = new System.Drawing.Point(300, 20);
-            this.picStatus.Size = new System.Drawing.Size(20, 20);
+            this.picStatus.Location = new System.Drawing.Point(66, 46);
+            this.picStatus.Size = new System.Drawing.Size(16, 20);
             this.picStatus.Name = "picStatus";
             // 
             // cboStatus
             // 
-            this.cboStatus.Location = new System.Drawing.Point(325, 20);
-            this.cboStatus.Size = new System.Drawing.Size(100, 20);
+            this.cboStatus.Location = new System.Drawing.Point(84, 46);
+            this.cboStatus.Size = new System.Drawing.Size(86, 20);
             this.cboStatus.Name = "cboStatus";
             this.cboStatus.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboStatus.SelectedIndexChanged += new System.EventHandler(this.cboStatus_SelectedIndexChanged_1);
             // 
             // pickerddatum
             // 
-            this.pickerddatum.Location = new System.Drawing.Point(175, 46);
-            this.pickerddatum.Size = new System.Drawing.Size(120, 20);
+            this.pickerddatum.Location = new System.Drawing.Point(226, 46);
+            this.pickerddatum.Size = new System.Drawing.Size(112, 20);
             this.pickerddatum.Name = "pickerddatum";
             this.pickerddatum.TextChanged += new System.EventHandler(this.pickerddatum_TextChanged);
             foreach (TextBox datum in new[] { this.pickerDatum, this.pickerddatum, this.pickerDatumAn, this.pickerDatumAu, this.pickerDatumLi })
                 Datumsfeld(datum);
+            // A new invoice's customer ids are empty and are written back so: Mono validates every
+            // field when the window closes, and one it can't write back keeps the window open.
+            foreach (TextBox kunde in new[] { this.txtKundenId, this.txtLieferId })
+                kunde.DataBindings.CollectionChanged += (s, e) => { if (e.Element is Binding) ((Binding)e.Element).Parse += (b, p) => { if (Equals(p.Value, "")) p.Value = DBNull.Value; }; };
             // Save sets these and then ends the edit, which under Mono takes no value from the controls.
             foreach (TextBox nummer in new[] { this.txtNummer, this.txtrNummer })
                 nummer.DataBindings.CollectionChanged += (s, e) => { if (e.Element is Binding) ((Binding)e.Element).DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged; };
             // 
             // txtNummerAn
             // 
-            this.txtNummerAn.Location = new System.Drawing.Point(70, 72);
-            this.txtNummerAn.Size = new System.Drawing.Size(100, 20);
+            this.txtNummerAn.Location = new System.Drawing.Point(66, 72);
+            this.txtNummerAn.Size = new System.Drawing.Size(70, 20);
             this.txtNummerAn.Name = "txtNummerAn";
             this.txtNummerAn.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.txtNummerAn_MouseDoubleClick);
             // 
             // pickerDatumAn
             // 
-            this.pickerDatumAn.Location = new System.Drawing.Point(175, 72);
-            this.pickerDatumAn.Size = new System.Drawing.Size(120, 20);
+            this.pickerDatumAn.Location = new System.Drawing.Point(138, 72);
+            this.pickerDatumAn.Size = new System.Drawing.Size(112, 20);
             this.pickerDatumAn.Name = "pickerDatumAn";
             this.pickerDatumAn.TextChanged += new System.EventHandler(this.pickerDatumAn_TextChanged);
             // 
             // picStatusAn
             // 
-            this.picStatusAn.Location = new System.Drawing.Point(300, 72);
-            this.picStatusAn.Size = new System.Drawing.Size(20, 20);
+            this.picStatusAn.Location = new System.Drawing.Point(252, 72);
+            this.picStatusAn.Size = new System.Drawing.Size(16, 20);
             this.picStatusAn.Name = "picStatusAn";
             // 
             // cboStatusAn
             // 
-            this.cboStatusAn.Location = new System.Drawing.Point(325, 72);
-            this.cboStatusAn.Size = new System.Drawing.Size(100, 20);
+            this.cboStatusAn.Location = new System.Drawing.Point(270, 72);
+            this.cboStatusAn.Size = new System.Drawing.Size(70, 20);
             this.cboStatusAn.Name = "cboStatusAn";
             this.cboStatusAn.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             // 
             // txtNummerAu
             // 
-            this.txtNummerAu.Location = new System.Drawing.Point(70, 98);
-            this.txtNummerAu.Size = new System.Drawing.Size(100, 20);
+            this.txtNummerAu.Location = new System.Drawing.Point(66, 98);
+            this.txtNummerAu.Size = new System.Drawing.Size(70, 20);
             this.txtNummerAu.Name = "txtNummerAu";
             this.txtNummerAu.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.txtNummerAu_MouseDoubleClick);
             // 
             // pickerDatumAu
             // 
-            this.pickerDatumAu.Location = new System.Drawing.Point(175, 98);
-            this.pickerDatumAu.Size = new System.Drawing.Size(120, 20);
+            this.pickerDatumAu.Location = new System.Drawing.Point(138, 98);
+            this.pickerDatumAu.Size = new System.Drawing.Size(112, 20);
             this.pickerDatumAu.Name = "pickerDatumAu";
             this.pickerDatumAu.TextChanged += new System.EventHandler(this.pickerDatumAu_TextChanged);
             // 
             // picStatusAu
             // 
-            this.picStatusAu.Location = new System.Drawing.Point(300, 98);
-            this.picStatusAu.Size = new System.Drawing.Size(20, 20);
+            this.picStatusAu.Location = new System.Drawing.Point(252, 98);
+            this.picStatusAu.Size = new System.Drawing.Size(16, 20);
             this.picStatusAu.Name = "picStatusAu";
             // 
             // cboStatusAu
             // 
-            this.cboStatusAu.Location = new System.Drawing.Point(325, 98);
-            this.cboStatusAu.Size = new System.Drawing.Size(100, 20);
+            this.cboStatusAu.Location = new System.Drawing.Point(270, 98);
+            this.cboStatusAu.Size = new System.Drawing.Size(70, 20);
             this.cboStatusAu.Name = "cboStatusAu";
             this.cboStatusAu.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             // 
             // txtNummerLi
             // 
-            this.txtNummerLi.Location = new System.Drawing.Point(70, 124);
-            this.txtNummerLi.Size = new System.Drawing.Size(100, 20);
+            this.txtNummerLi.Location = new System.Drawing.Point(66, 124);
+            this.txtNummerLi.Size = new System.Drawing.Size(70, 20);
             this.txtNummerLi.Name = "txtNummerLi";
             this.txtNummerLi.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.txtNummerLi_MouseDoubleClick);
             // 
             // pickerDatumLi
             // 
-            this.pickerDatumLi.Location = new System.Drawing.Point(175, 124);
-            this.pickerDatumLi.Size = new System.Drawing.Size(120, 20);
+            this.pickerDatumLi.Location = new System.Drawing.Point(138, 124);
+            this.pickerDatumLi.Size = new System.Drawing.Size(112, 20);
             this.pickerDatumLi.Name = "pickerDatumLi";
             // 
             // picStatusLi
             // 
-            this.picStatusLi.Location = new System.Drawing.Point(300, 124);
-            this.picStatusLi.Size = new System.Drawing.Size(20, 20);
+            this.picStatusLi.Location = new System.Drawing.Point(252, 124);
+            this.picStatusLi.Size = new System.Drawing.Size(16, 20);
             this.picStatusLi.Name = "picStatusLi";
             // 
             // cboStatusLi
             // 
-            this.cboStatusLi.Location = new System.Drawing.Point(325, 124);
-            this.cboStatusLi.Size = new System.Drawing.Size(100, 20);
+            this.cboStatusLi.Location = new System.Drawing.Point(270, 124);
+            this.cboStatusLi.Size = new System.Drawing.Size(70, 20);
             this.cboStatusLi.Name = "cboStatusLi";
             this.cboStatusLi.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             // 
@@ -759,47 +798,128 @@ namespace TeldaTec.Win
             this.groupBox4.Controls.Add(this.cboZb1);
             this.groupBox4.Controls.Add(this.cboSb);
             this.groupBox4.Controls.Add(this.cboAn);
-            this.groupBox4.Location = new System.Drawing.Point(743, 3);
-            this.groupBox4.Size = new System.Drawing.Size(330, 195);
+            this.groupBox4.Controls.Add(this.lblLb);
+            this.groupBox4.Controls.Add(this.lblZb);
+            this.groupBox4.Controls.Add(this.lblSb);
+            this.groupBox4.Controls.Add(this.lblAn);
+            this.groupBox4.Location = new System.Drawing.Point(646, 3);
+            this.groupBox4.Size = new System.Drawing.Size(249, 195);
             this.groupBox4.Name = "groupBox4";
             this.groupBox4.Text = "Bedingungen";
             // 
             // cboLb
             // 
-            this.cboLb.Location = new System.Drawing.Point(6, 20);
-            this.cboLb.Size = new System.Drawing.Size(155, 21);
+            this.cboLb.Location = new System.Drawing.Point(70, 20);
+            this.cboLb.Size = new System.Drawing.Size(85, 21);
             this.cboLb.Name = "cboLb";
             // 
             // cboLb1
             // 
-            this.cboLb1.Location = new System.Drawing.Point(166, 20);
-            this.cboLb1.Size = new System.Drawing.Size(155, 21);
+            this.cboLb1.Location = new System.Drawing.Point(158, 20);
+            this.cboLb1.Size = new System.Drawing.Size(85, 21);
             this.cboLb1.Name = "cboLb1";
             // 
             // cboZb
             // 
-            this.cboZb.Location = new System.Drawing.Point(6, 46);
-            this.cboZb.Size = new System.Drawing.Size(155, 21);
+            this.cboZb.Location = new System.Drawing.Point(70, 46);
+            this.cboZb.Size = new System.Drawing.Size(85, 21);
             this.cboZb.Name = "cboZb";
             // 
             // cboZb1
             // 
-            this.cboZb1.Location = new System.Drawing.Point(166, 46);
-            this.cboZb1.Size = new System.Drawing.Size(155, 21);
+            this.cboZb1.Location = new System.Drawing.Point(158, 46);
+            this.cboZb1.Size = new System.Drawing.Size(85, 21);
             this.cboZb1.Name = "cboZb1";
             // 
             // cboSb
             // 
-            this.cboSb.Location = new System.Drawing.Point(6, 72);
-            this.cboSb.Size = new System.Drawing.Size(155, 21);
+            this.cboSb.Location = new System.Drawing.Point(70, 72);
+            this.cboSb.Size = new System.Drawing.Size(173, 21);
             this.cboSb.Name = "cboSb";
             this.cboSb.SelectedIndexChanged += new System.EventHandler(this.cboSb_SelectedIndexChanged);
             // 
             // cboAn
             // 
-            this.cboAn.Location = new System.Drawing.Point(6, 98);
-            this.cboAn.Size = new System.Drawing.Size(155, 21);
+            this.cboAn.Location = new System.Drawing.Point(70, 98);
+            this.cboAn.Size = new System.Drawing.Size(173, 21);
             this.cboAn.Name = "cboAn";
+            // 
+            // lblNummer
+            // 
+            this.lblNummer.AutoSize = true;
+            this.lblNummer.Location = new System.Drawing.Point(6, 23);
+            this.lblNummer.Name = "lblNummer";
+            this.lblNummer.Text = "Rechnung";
+            // 
+            // lblStatus
+            // 
+            this.lblStatus.AutoSize = true;
+            this.lblStatus.Location = new System.Drawing.Point(6, 49);
+            this.lblStatus.Name = "lblStatus";
+            this.lblStatus.Text = "Status";
+            // 
+            // lblDruck
+            // 
+            this.lblDruck.AutoSize = true;
+            this.lblDruck.Location = new System.Drawing.Point(174, 49);
+            this.lblDruck.Name = "lblDruck";
+            this.lblDruck.Text = "Druck";
+            // 
+            // lblAngebot
+            // 
+            this.lblAngebot.AutoSize = true;
+            this.lblAngebot.Location = new System.Drawing.Point(6, 75);
+            this.lblAngebot.Name = "lblAngebot";
+            this.lblAngebot.Text = "Angebot";
+            // 
+            // lblAuftrag
+            // 
+            this.lblAuftrag.AutoSize = true;
+            this.lblAuftrag.Location = new System.Drawing.Point(6, 101);
+            this.lblAuftrag.Name = "lblAuftrag";
+            this.lblAuftrag.Text = "Auftrag";
+            // 
+            // lblLieferschein
+            // 
+            this.lblLieferschein.AutoSize = true;
+            this.lblLieferschein.Location = new System.Drawing.Point(6, 127);
+            this.lblLieferschein.Name = "lblLieferschein";
+            this.lblLieferschein.Text = "Lieferschein";
+            // 
+            // lblLb
+            // 
+            this.lblLb.AutoSize = true;
+            this.lblLb.Location = new System.Drawing.Point(6, 23);
+            this.lblLb.Name = "lblLb";
+            this.lblLb.Text = "Lieferung";
+            // 
+            // lblZb
+            // 
+            this.lblZb.AutoSize = true;
+            this.lblZb.Location = new System.Drawing.Point(6, 49);
+            this.lblZb.Name = "lblZb";
+            this.lblZb.Text = "Zahlung";
+            // 
+            // lblSb
+            // 
+            this.lblSb.AutoSize = true;
+            this.lblSb.Location = new System.Drawing.Point(6, 75);
+            this.lblSb.Name = "lblSb";
+            this.lblSb.Text = "Bearbeiter";
+            // 
+            // lblAn
+            // 
+            this.lblAn.AutoSize = true;
+            this.lblAn.Location = new System.Drawing.Point(6, 101);
+            this.lblAn.Name = "lblAn";
+            this.lblAn.Text = "Ansprechp.";
+            // 
+            // lblSummeBrutto
+            // 
+            this.lblSummeBrutto.AutoSize = true;
+            this.lblSummeBrutto.Location = new System.Drawing.Point(6, 6);
+            this.lblSummeBrutto.Name = "lblSummeBrutto";
+            this.lblSummeBrutto.Text = "Summe Brutto";
             // 
             // tabControl1
             // 
@@ -813,7 +933,7 @@ namespace TeldaTec.Win
             this.tabControl1.Controls.Add(this.tabPage8);
             this.tabControl1.Controls.Add(this.tabPage9);
             this.tabControl1.Location = new System.Drawing.Point(3, 204);
-            this.tabControl1.Size = new System.Drawing.Size(1070, 480);
+            this.tabControl1.Size = new System.Drawing.Size(1074, 488);
             this.tabControl1.Name = "tabControl1";
             this.tabControl1.SelectedIndexChanged += new System.EventHandler(this.tabControl1_SelectedIndexChanged);
             this.tabControl1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
@@ -821,6 +941,7 @@ namespace TeldaTec.Win
             // tabPage1
             // 
             this.tabPage1.Controls.Add(this.gridDetails);
+            this.tabPage1.Controls.Add(this.pnlSumme);
             this.tabPage1.Location = new System.Drawing.Point(4, 22);
             this.tabPage1.Size = new System.Drawing.Size(1062, 454);
             this.tabPage1.Name = "tabPage1";
@@ -866,7 +987,6 @@ namespace TeldaTec.Win
             this.tabPage3.Controls.Add(this.textBox3);
             this.tabPage3.Controls.Add(this.txtbar);
             this.tabPage3.Controls.Add(this.txtdifferenz);
-            this.tabPage3.Controls.Add(this.txtSummeBrutto);
             this.tabPage3.Controls.Add(this.txtIstbetragskonto);
             this.tabPage3.Controls.Add(this.txtIstSumBrutto);
             this.tabPage3.Controls.Add(this.txtIstSkonto);
@@ -959,6 +1079,8 @@ namespace TeldaTec.Win
             this.gridDetails.ReadOnly = false;
             this.gridDetails.Load += new System.EventHandler(this.gridDetails_Load);
             this.gridDetails.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.gridDetails_KeyPress);
+            this.gridDetails.NewSum += new TeldaTec.Win.aNewSumHandler(this.gridDetails_NewSum);
+            this.gridDetails.DirtyChanged += new TeldaTec.Win.aDirtyChangedHandler(this.gridDetails_DirtyChanged);
             // 
             // toolStrip13
             // 
@@ -1272,11 +1394,21 @@ namespace TeldaTec.Win
             this.txtdifferenz.Size = new System.Drawing.Size(200, 20);
             this.txtdifferenz.Name = "txtdifferenz";
             // 
+            // pnlSumme
+            // 
+            this.pnlSumme.Controls.Add(this.lblSummeBrutto);
+            this.pnlSumme.Controls.Add(this.txtSummeBrutto);
+            this.pnlSumme.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.pnlSumme.Name = "pnlSumme";
+            this.pnlSumme.Size = new System.Drawing.Size(1062, 30);
+            // 
             // txtSummeBrutto
             // 
-            this.txtSummeBrutto.Location = new System.Drawing.Point(795, 264);
-            this.txtSummeBrutto.Size = new System.Drawing.Size(200, 20);
+            this.txtSummeBrutto.Location = new System.Drawing.Point(90, 4);
+            this.txtSummeBrutto.Size = new System.Drawing.Size(100, 20);
             this.txtSummeBrutto.Name = "txtSummeBrutto";
+            this.txtSummeBrutto.ReadOnly = true;
+            this.txtSummeBrutto.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             // 
             // txtIstbetragskonto
             // 
@@ -1525,6 +1657,7 @@ namespace TeldaTec.Win
             this.lblAnredeL.Location = new System.Drawing.Point(6, 0);
             this.lblAnredeL.Size = new System.Drawing.Size(50, 13);
             this.lblAnredeL.Name = "lblAnredeL";
+            this.lblAnredeL.AutoSize = true;
             this.lblAnredeL.Text = "Anrede";
             this.lblAnredeL.Click += new System.EventHandler(this.lblAnredeL_Click);
             // 
@@ -1539,6 +1672,7 @@ namespace TeldaTec.Win
             this.lblTitelL.Location = new System.Drawing.Point(155, 0);
             this.lblTitelL.Size = new System.Drawing.Size(40, 13);
             this.lblTitelL.Name = "lblTitelL";
+            this.lblTitelL.AutoSize = true;
             this.lblTitelL.Text = "Titel";
             // 
             // cboTitelL
@@ -1552,6 +1686,7 @@ namespace TeldaTec.Win
             this.linkLabel1.Location = new System.Drawing.Point(6, 34);
             this.linkLabel1.Size = new System.Drawing.Size(150, 13);
             this.linkLabel1.Name = "linkLabel1";
+            this.linkLabel1.AutoSize = true;
             this.linkLabel1.Text = "Lieferanschrift wählen";
             this.linkLabel1.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel1_LinkClicked_1);
             // 
@@ -1568,6 +1703,7 @@ namespace TeldaTec.Win
             this.lblVornameL.Location = new System.Drawing.Point(6, 80);
             this.lblVornameL.Size = new System.Drawing.Size(70, 13);
             this.lblVornameL.Name = "lblVornameL";
+            this.lblVornameL.AutoSize = true;
             this.lblVornameL.Text = "Vorname";
             // 
             // txtVornameL
@@ -1581,6 +1717,7 @@ namespace TeldaTec.Win
             this.lblNameL.Location = new System.Drawing.Point(6, 102);
             this.lblNameL.Size = new System.Drawing.Size(70, 13);
             this.lblNameL.Name = "lblNameL";
+            this.lblNameL.AutoSize = true;
             this.lblNameL.Text = "Name";
             // 
             // txtNameL
@@ -1594,6 +1731,7 @@ namespace TeldaTec.Win
             this.lblName2L.Location = new System.Drawing.Point(6, 124);
             this.lblName2L.Size = new System.Drawing.Size(70, 13);
             this.lblName2L.Name = "lblName2L";
+            this.lblName2L.AutoSize = true;
             this.lblName2L.Text = "Name2";
             this.lblName2L.Visible = false;
             // 
@@ -1859,6 +1997,18 @@ namespace TeldaTec.Win
         private System.Windows.Forms.ComboBox cboZb1;
         private System.Windows.Forms.ComboBox cboSb;
         private System.Windows.Forms.ComboBox cboAn;
+        private System.Windows.Forms.Label lblNummer;
+        private System.Windows.Forms.Label lblStatus;
+        private System.Windows.Forms.Label lblDruck;
+        private System.Windows.Forms.Label lblAngebot;
+        private System.Windows.Forms.Label lblAuftrag;
+        private System.Windows.Forms.Label lblLieferschein;
+        private System.Windows.Forms.Label lblLb;
+        private System.Windows.Forms.Label lblZb;
+        private System.Windows.Forms.Label lblSb;
+        private System.Windows.Forms.Label lblAn;
+        private System.Windows.Forms.Label lblSummeBrutto;
+        private System.Windows.Forms.Panel pnlSumme;
         private System.Windows.Forms.TabControl tabControl1;
         private System.Windows.Forms.TabPage tabPage1;
         private System.Windows.Forms.TabPage tabPage2;

@@ -31,6 +31,42 @@ namespace TeldaTec.Tests.Win
             Application.DoEvents();
         }
 
+        /// <summary>Types wert into a cell of the positions, as the user does.</summary>
+        static void Tippen(GridArtikel positionen, int zeile, string spalte, string wert)
+        {
+            DataGridView grid = Feld<DataGridView>(positionen, "gridDaten");
+            grid.CurrentCell = grid[spalte, zeile];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = wert;
+            grid.EndEdit();
+            Application.DoEvents();
+        }
+
+        /// <summary>Answers the modal window titled titel with the button text (Yes/No or Ja/Nein).</summary>
+        static Timer Antwort(string titel, params string[] knopf)
+        {
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form frage in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Text == titel).ToList())
+                    frage.Controls.OfType<Button>().First(b => knopf.Contains(b.Text)).PerformClick();
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>"Neu" of the invoice list, shown in the main window: the new invoice's window.</summary>
+        static Rechnungen NeueRechnung(Main main)
+        {
+            main.Show();
+            RechnungenListe liste = new RechnungenListe(false, 0, "");
+            liste.Show(main.dockPanel);
+            Application.DoEvents();
+            Feld<ToolStripButton>(liste, "toolStripButton2").PerformClick();
+            Application.DoEvents();
+            return main.dockPanel.Documents.OfType<Rechnungen>().Single();
+        }
+
         static int Zeile(DataGridView grid, long id)
         {
             return grid.Rows.Cast<DataGridViewRow>().First(z => !z.IsNewRow && Equals(((DataRowView)z.DataBoundItem)["Id"], id)).Index;
@@ -56,27 +92,19 @@ namespace TeldaTec.Tests.Win
             {
                 using (Main main = new Main(0))
                 {
-                    main.Show();
-                    RechnungenListe liste = new RechnungenListe(false, 0, "");
-                    liste.Show(main.dockPanel);
-                    Application.DoEvents();
-                    Feld<ToolStripButton>(liste, "toolStripButton2").PerformClick();
-                    Application.DoEvents();
-                    Rechnungen neu = main.dockPanel.Documents.OfType<Rechnungen>().Single();
+                    Rechnungen neu = NeueRechnung(main);
                     // "Lieferanschrift wählen" picks the customer of the new invoice.
                     Aufruf(neu, "linkLabel1_LinkClicked_1", null, null);
                     Application.DoEvents();
                     Assert.Equal(name, Feld<TextBox>(neu, "txtName").Text);
-                    // A position as the grid holds it: Mono's grid can't be typed into here.
-                    DataTable positionen = Feld<GridArtikel>(neu, "gridDetails").details;
-                    DataRow position = positionen.NewRow();
-                    position["Position"] = 1;
-                    position["Text"] = "Beratung";
-                    position["Menge"] = 2;
-                    position["Preis"] = 50;
-                    position["MwStSatz"] = 20;
-                    position["Summe"] = 100;
-                    positionen.Rows.Add(position);
+                    // A position typed into the positions: quantity, text, VAT and price; the total is shown.
+                    GridArtikel positionen = Feld<GridArtikel>(neu, "gridDetails");
+                    Tippen(positionen, 0, "colMenge", "2");
+                    Tippen(positionen, 0, "colText", "Beratung");
+                    Tippen(positionen, 0, "colMwSt", "20");
+                    Tippen(positionen, 0, "colPreis", "50");
+                    Assert.Equal("120,00", Feld<TextBox>(neu, "txtSummeBrutto").Text);
+                    Assert.EndsWith("*", neu.TabText);
                     Feld<ToolStripButton>(neu, "tMainSave").PerformClick();
                     Application.DoEvents();
 
@@ -106,6 +134,55 @@ namespace TeldaTec.Tests.Win
             finally
             {
                 waehlen.Stop();
+            }
+        }
+    
+        [Fact]
+        public void An_article_is_taken_into_a_position_with_F3_and_the_window_closes_on_No()
+        {
+            string text = Database.Db.Unique("Wartung");
+            Database.Db.Insert("INSERT INTO Artikel (ArtikelId, Text, Einheit, Einkaufspreis, Listenpreis, Preis, MwStSatz) VALUES ('W-1', '" + text + "', 'Std', 40, 60, 60, 20)");
+            // The article list opened by F3 shows the articles found for the typed text: the user double clicks the first.
+            var waehlen = new Timer { Interval = 200 };
+            waehlen.Tick += (s, e) =>
+            {
+                foreach (Artikelliste picker in Application.OpenForms.OfType<Artikelliste>().Where(f => f.Modal).ToList())
+                    typeof(Liste).GetMethod("gridDaten_CellMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(picker,
+                        new object[] { null, new DataGridViewCellMouseEventArgs(0, 0, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
+            };
+            waehlen.Start();
+            Timer nein = Antwort("Speichern?", "No", "Nein");
+            try
+            {
+                using (Main main = new Main(0))
+                {
+                    Rechnungen neu = NeueRechnung(main);
+                    GridArtikel positionen = Feld<GridArtikel>(neu, "gridDetails");
+                    DataGridView zeilen = Feld<DataGridView>(positionen, "gridDaten");
+                    zeilen.CurrentCell = zeilen["colText", 0];
+                    zeilen.BeginEdit(true);
+                    zeilen.EditingControl.Text = text.Substring(0, 10);
+                    Aufruf(positionen, "Control_KeyUp", zeilen.EditingControl, new KeyEventArgs(Keys.F3));
+                    Application.DoEvents();
+
+                    Assert.Equal(text, zeilen["colText", 0].Value);
+                    Assert.Equal("Std", zeilen["colEinheit", 0].Value);
+                    Assert.Equal(60, Convert.ToDouble(zeilen["colPreis", 0].Value), 3);
+                    Assert.Equal("72,00", Feld<TextBox>(neu, "txtSummeBrutto").Text);
+                    // A further, empty line follows for the next position.
+                    Assert.Equal(2, zeilen.Rows.Count);
+
+                    // "Schließen" asks whether to save; "No" closes the window without saving.
+                    Feld<ToolStripButton>(neu, "tMainClose").PerformClick();
+                    Application.DoEvents();
+                    Assert.True(neu.IsDisposed);
+                    Assert.Equal(0, Convert.ToInt32(Database.Db.Scalar("SELECT COUNT(*) FROM RechnungenDetails WHERE Text = '" + text + "'")));
+                }
+            }
+            finally
+            {
+                waehlen.Stop();
+                nein.Stop();
             }
         }
     }
