@@ -30,6 +30,16 @@ namespace SqlServerStub
         {
             string path = PathOf(db);
             if (File.Exists(path)) return;
+            // Every database without a schema folder of its own is built from the same scripts: the first
+            // one built is kept and copied for the others.
+            bool system = db.Equals("master", StringComparison.OrdinalIgnoreCase) || db.Equals("tempdb", StringComparison.OrdinalIgnoreCase);
+            bool gemeinsam = !system && !(SchemaDir != null && Directory.Exists(Path.Combine(SchemaDir, db)));
+            string vorlage = Path.Combine(DataDir, "__schema.sqlite");
+            if (gemeinsam && File.Exists(vorlage))
+            {
+                File.Copy(vorlage, path);
+                return;
+            }
             string tmp = path + ".building";
             if (File.Exists(tmp)) File.Delete(tmp);
             Program.Log("building database " + db);
@@ -39,7 +49,6 @@ namespace SqlServerStub
                 s.Exec("CREATE TABLE __procs (name TEXT PRIMARY KEY COLLATE NOCASE, def TEXT)");
                 string dir = SchemaDir;
                 if (dir != null && Directory.Exists(Path.Combine(dir, db))) dir = Path.Combine(dir, db);
-                bool system = db.Equals("master", StringComparison.OrdinalIgnoreCase) || db.Equals("tempdb", StringComparison.OrdinalIgnoreCase);
                 if (dir != null && !system && Directory.Exists(dir))
                     foreach (var f in Directory.GetFiles(dir, "*.sql").OrderBy(x => Path.GetFileName(x), StringComparer.Ordinal))
                     {
@@ -63,6 +72,7 @@ namespace SqlServerStub
             }
             SqliteConnection.ClearAllPools();
             File.Move(tmp, path);
+            if (gemeinsam && !File.Exists(vorlage)) File.Copy(path, vorlage);
             lock (MetaCache) MetaCache.Clear();
         }
 
