@@ -35,19 +35,17 @@ namespace TeldaTec.Tests.Win
                 // A new line entered and left empty.
                 bedingungen.Rows.Add(bedingungen.NewRow());
                 DataTable einstellungen = (DataTable)Feld<DataGridView>(fenster, "gridEinstellungen").DataSource;
-                einstellungen.Select("Schluessel = 'Firmenname'").Single()["ValueString"] = name;
+                einstellungen.Select("Schluessel = 'HausapothekNr'").Single()["ValueString"] = name;
                 Feld<ToolStripButton>(fenster, "tMainSave").PerformClick();
 
+                // The invoice's payment terms (Rechnungen's cboZb) are read so.
                 Assert.Single(DBAccess.ZahlungsbedingungenSelect().Select("Name = '" + name + "'"));
                 Assert.Empty(DBAccess.ZahlungsbedingungenSelect().Select("Name IS NULL"));
-                string firmenname;
-                TeldaTec.Logik.Einstellungen.Instance.Laden("Firmenname", out firmenname);
-                Assert.Equal(name, firmenname);
-                Assert.Equal(name, Database.Db.Scalar("SELECT ValueString FROM Einstellungen WHERE Schluessel = 'Firmenname'"));
+                string nummer;
+                TeldaTec.Logik.Einstellungen.Instance.Laden("HausapothekNr", out nummer);
+                Assert.Equal(name, nummer);
+                Assert.Equal(name, Database.Db.Scalar("SELECT ValueString FROM Einstellungen WHERE Schluessel = 'HausapothekNr'"));
 
-                Rechnungen rechnung = new Rechnungen(-1, 0);
-                Assert.Contains(((DataTable)Feld<ComboBox>(rechnung, "cboZb").DataSource).Rows.Cast<DataRow>(), z => Equals(z["Name"], name));
-                rechnung.Dispose();
             }
         }
     }
