@@ -175,7 +175,7 @@ CREATE PROCEDURE Googlemaps
     @d2 DATE
 AS
 BEGIN
-    SELECT zeit, art, lat, lng FROM Terminalbuchung
+    SELECT zeit AS Zeitpunkt, art, lng AS x, lat AS y FROM Terminalbuchung
     WHERE PersonId = @id AND zeit >= @d AND zeit < DATEADD(day, 1, @d2) AND lat IS NOT NULL
     ORDER BY zeit
 END

@@ -163,7 +163,8 @@ namespace TeldaTec.Win
             WriteFile(cDatei1, source);
 
             WebBrowser1.Url = new Uri(cDatei1);
-            WebBrowser1.Document.InvokeScript("initialize");
+            // Mono's WebBrowser has no browser engine here and so no document; the page starts itself on load.
+            WebBrowser1.Document?.InvokeScript("initialize");
         }
 
         private void tMenueClose_Click(object sender, EventArgs e)
