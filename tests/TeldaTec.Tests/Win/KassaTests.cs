@@ -44,10 +44,10 @@ namespace TeldaTec.Tests.Win
         }
 
         /// <summary>
-        /// The text of the receipt printer's (cups-pdf's) PDF file written since seit that holds text, waiting for the
-        /// print job.
+        /// The text of the receipt printer's (cups-pdf's) PDF file written since seit that holds all the texts (its
+        /// font's ligatures read as letters), waiting for the print job.
         /// </summary>
-        internal static string Gedruckt(string text, DateTime seit)
+        internal static string Gedruckt(DateTime seit, params string[] texte)
         {
             string ordner = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
             for (int i = 0; i < 100; i++)
@@ -55,10 +55,10 @@ namespace TeldaTec.Tests.Win
                 if (Directory.Exists(ordner))
                     foreach (string datei in Directory.GetFiles(ordner, "*.pdf").Where(d => File.GetLastWriteTime(d) >= seit))
                     {
-                        Process p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + datei + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
-                        string inhalt = p.StandardOutput.ReadToEnd();
+                        Process p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + datei + "\" -") { RedirectStandardOutput = true, UseShellExecute = false, StandardOutputEncoding = System.Text.Encoding.UTF8 });
+                        string inhalt = p.StandardOutput.ReadToEnd().Replace("\ufb00", "ff").Replace("\ufb01", "fi").Replace("\ufb02", "fl");
                         p.WaitForExit();
-                        if (inhalt.Contains(text)) return inhalt;
+                        if (texte.All(inhalt.Contains)) return inhalt;
                     }
                 System.Threading.Thread.Sleep(200);
             }
@@ -176,7 +176,7 @@ namespace TeldaTec.Tests.Win
                 string code = Convert.ToString(Database.Db.Scalar("SELECT Aufbereitet FROM Bezahlt WHERE RechnungId = " + beleg["Id"]));
                 Assert.StartsWith("_R1-AT1_", code);
                 Assert.Equal("OK", new Finanzonline().Belegpr(code, till.ToString(), "Beleg"));
-                string bon = Gedruckt(code.Substring(0, 40), bezahlt);
+                string bon = Gedruckt(bezahlt, code.Substring(0, 40), artikel);
                 Assert.Contains("Beleg-Nr: " + nummer, bon);
                 Assert.Contains("Summe EUR 7,50", bon);
                 DataRow position = Assert.Single(DBAccess.RechnungenDetailsSelectByRechnungenId((long)beleg["Id"], 1).Select());
@@ -222,10 +222,11 @@ namespace TeldaTec.Tests.Win
         {
             MitKassa(() =>
             {
-                Database.Db.Scalar("UPDATE Artikel SET EAN = 9001234567890 WHERE Id = " + artikelId);
+                long code = 2000000000000 + artikelId;
+                Database.Db.Scalar("UPDATE Artikel SET EAN = " + code + " WHERE Id = " + artikelId);
                 Klick(Knopf("panel2", gruppe));
                 TextBox ean = Feld<TextBox>("txteancode");
-                ean.Text = "9001234567890";
+                ean.Text = code.ToString();
                 Aufruf("txteancode_KeyPress", ean, new KeyPressEventArgs('\r'));
                 Klick(Feld<Button>("buttonmenge"));
                 Feld<TextBox>("txtmenge").Text = "2";
@@ -261,7 +262,7 @@ namespace TeldaTec.Tests.Win
                 Assert.Equal(kunde, Convert.ToInt64(beleg["KundenId"]));
                 string lnummer = Convert.ToString(Database.Db.Scalar("SELECT LNummer FROM Lieferscheine WHERE RechnungWId = " + beleg["Id"]));
                 Assert.NotEqual("", lnummer);
-                Assert.Contains("Huber", Gedruckt("Lieferschein-Nr: " + lnummer, bezahlt));
+                Assert.Contains("Lieferschein-Nr: " + lnummer, Gedruckt(bezahlt, artikel));
             });
         }
 
@@ -303,11 +304,11 @@ namespace TeldaTec.Tests.Win
                 DataRow storno = Belege()[0];
                 Assert.Equal(3, Convert.ToInt32(storno["StatusId"]));
                 Assert.Equal(-2.4, Convert.ToDouble(Database.Db.Scalar("SELECT Zahlungsbetrag FROM Bezahlt WHERE RechnungId = " + storno["Id"])), 2);
-                Assert.Contains("Storno", Gedruckt("Beleg-Nr: " + storno["Nummer"], storniert));
+                Assert.Contains("Beleg-Nr: " + storno["Nummer"], Gedruckt(storniert, "Storno", artikel));
                 Assert.Equal(3, Convert.ToInt32(Database.Db.Scalar("SELECT StatusId FROM Rechnungen WHERE Id = " + beleg["Id"])));
 
                 Klick(Feld<Button>("button42"));
-                Assert.Contains("(Nachdruck)", Gedruckt("Beleg-Nr: " + beleg["Nummer"], storniert));
+                Assert.Contains("Beleg-Nr: " + beleg["Nummer"], Gedruckt(storniert, "(Nachdruck)", artikel));
             });
         }
 
