@@ -44,5 +44,27 @@ namespace TeldaTec.Tests.Win
                 Assert.Equal("Wien", Feld<TextBox>(wieder, "txtOrt").Text);
             }
         }
+
+        [Fact]
+        public void A_contact_of_a_new_customer_is_saved_under_the_stored_customer()
+        {
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                Kunde neu = new Kunde(-1, 0);
+                neu.Show(main.dockPanel);
+                Application.DoEvents();
+                string name = Database.Db.Unique("Kontakt");
+                System.Data.DataTable kontakte = (System.Data.DataTable)Feld<DataGridView>(neu, "AnsprechpartnerGrid").DataSource;
+                System.Data.DataRow kontakt = kontakte.NewRow();
+                kontakt["Name"] = name;
+                kontakte.Rows.Add(kontakt);
+                Feld<ToolStripButton>(neu, "tKundeSave").PerformClick();
+
+                long kunde = (long)Feld<System.Data.DataTable>(neu, "kunden").Rows[0]["Id"];
+                Assert.True(kunde > 0);
+                Assert.Equal(kunde, System.Convert.ToInt64(Database.Db.Scalar("SELECT KundenId FROM Ansprechpartner WHERE Name = '" + name + "'")));
+            }
+        }
     }
 }
