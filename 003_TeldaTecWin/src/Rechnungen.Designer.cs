@@ -39,10 +39,15 @@ namespace TeldaTec.Win
             return !dirty;
         }
 
+        /// <summary>
+        /// The invoice's preview for "Drucken", after which the editor closes and with it its viewer: a
+        /// dialog that stays until the user closes it.
+        /// </summary>
         private void Print(bool m)
         {
-            viewer = Beleghilfe.Vorschau(viewer, DockPanel);
+            viewer = new Viewer();
             viewer.OpenRechnungen(id, m, Convert.ToInt32(cboStatus.SelectedValue));
+            viewer.ShowDialog(this);
         }
 
         /// <summary>
