@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using System.Security.Permissions;
 
@@ -59,6 +60,22 @@ namespace TeldaTec.Win
                 }
             }
             else return base.ProcessCmdKey(ref msg, keyData);
+        }
+
+        /// <summary>
+        /// Mono deletes the marked rows on Delete without raising UserDeletingRow, by which the time
+        /// sheet deletes its bookings; there it is raised first, and a cancel keeps the rows.
+        /// </summary>
+        protected override bool ProcessDataGridViewKey(KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Delete && Type.GetType("Mono.Runtime") != null && AllowUserToDeleteRows && !IsCurrentCellInEditMode)
+                foreach (DataGridViewRow zeile in SelectedRows)
+                {
+                    DataGridViewRowCancelEventArgs frage = new DataGridViewRowCancelEventArgs(zeile);
+                    if (!zeile.IsNewRow) OnUserDeletingRow(frage);
+                    if (frage.Cancel) return true;
+                }
+            return base.ProcessDataGridViewKey(e);
         }
 
         public MyDataGridView() : base()

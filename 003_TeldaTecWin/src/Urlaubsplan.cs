@@ -46,7 +46,6 @@ namespace TeldaTec.Win
             foreach (DataRow row in DBAccess.ZeitSelectfeier(jahr).Rows)
                 if (Convert.ToDateTime(row["datum"]).Month == monat) feiertage.Add(Convert.ToDateTime(row["datum"]).Day);
             gridDaten.DataSource = DBAccess.standortSelect(monat, (short)jahr, filiale, 0);
-            for (int i = 1; i < gridDaten.Columns.Count; i++) gridDaten.Columns[i].Width = 32;
             gridMitarbeiter.DataSource = DBAccess.Mitarbeiterover(0, filiale);
         }
 
@@ -79,16 +78,16 @@ namespace TeldaTec.Win
             // 
             // tMain: month, year, branch, "Anzeigen"
             // 
+            this.numJahr.Maximum = 2100;
+            this.numJahr.Minimum = 2000;
+            this.numJahr.Name = "numJahr";
+            this.numJahr.Width = 70;
             this.tMain.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
             this.tMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.cbmmonat, new System.Windows.Forms.ToolStripControlHost(this.numJahr), this.cbmfilialle, this.tMainAnzeigen });
             this.tMain.Name = "tMain";
             this.cbmmonat.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbmmonat.Name = "cbmmonat";
-            this.numJahr.Maximum = 2100;
-            this.numJahr.Minimum = 2000;
-            this.numJahr.Name = "numJahr";
-            this.numJahr.Width = 70;
             this.cbmfilialle.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbmfilialle.Name = "cbmfilialle";
             this.cbmfilialle.ToolTipText = "Filiale (leer: alle)";
@@ -99,6 +98,7 @@ namespace TeldaTec.Win
             // gridDaten, gridMitarbeiter
             // 
             this.gridDaten.AllowUserToAddRows = false;
+            this.gridDaten.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
             this.gridDaten.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gridDaten.Name = "gridDaten";
             this.gridDaten.ReadOnly = true;

@@ -193,7 +193,9 @@ namespace TeldaTec.Win.Reports
         public KundeprintDataTable Kundeprint { get; private set; }
         public class KundeprintDataTable : RepTabelle<KundeprintRow>
         {
-            public KundeprintDataTable() : base("Kundeprint", b => new KundeprintRow(b)) { }
+            // The columns of MitarbeiterprinttagStd, the time sheet's print.
+            public KundeprintDataTable() : base("Kundeprint", b => new KundeprintRow(b), "PersonId", "personalnr", "Name1", "Vorname",
+                "datum", "Wochentag", "von", "bis", "Pause", "Faktor", "Status", "soll", "ArbeitszeitMitFakt") { }
             public KundeprintRow NewKundeprintRow() { return NeueZeile(); }
         }
         public class KundeprintRow : DataRow { internal KundeprintRow(DataRowBuilder b) : base(b) { } }
