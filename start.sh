@@ -10,11 +10,14 @@ pid=$!
 # The mail server of the program's configuration: each mail it is sent is kept in data/mail.
 dotnet stubs/Smtp/bin/Debug/net10.0/SmtpStub.dll --port 2525 --mail data/mail &
 smtp=$!
+# The SMS gateway of the settings (SMSServer http://127.0.0.1:8025/): each message it is sent is kept in data/sms.
+dotnet stubs/Sms/bin/Debug/net10.0/SmsStub.dll --port 8025 --sms data/sms &
+sms=$!
 # The till's receipt printer (a PDF printer) and its signing and FinanzOnline services: stand-ins on this machine.
 cups=$(bash stubs/Bondrucker/bondrucker.sh data/cups)
 dotnet stubs/Rksv/bin/Debug/net10.0/RksvDienste.dll --port 8200 --data data/rksv &
 rksv=$!
-trap 'kill $pid $smtp $cups $rksv 2>/dev/null' EXIT
+trap 'kill $pid $smtp $sms $cups $rksv 2>/dev/null' EXIT
 for _ in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null && break; sleep 0.2; done
 # The program reads and writes German dates and numbers, as on the Austrian Windows it was made for.
 export MONO_IOMAP=all LANG=de_AT.UTF-8 CUPS_SERVER=127.0.0.1:631

@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Builds the solution, starts the SQL Server and SMTP stand-ins on 127.0.0.1 and runs the tests under Mono.
+# Builds the solution, starts the SQL Server, SMTP and SMS stand-ins on 127.0.0.1 and runs the tests under Mono.
 set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build TeldaTec.sln -nologo -v q
@@ -13,11 +13,15 @@ pid=$!
 export TELDATEC_MAIL="$data/mail"
 dotnet stubs/Smtp/bin/Debug/net10.0/SmtpStub.dll --port 2525 --mail "$TELDATEC_MAIL" &
 smtp=$!
+# The SMS gateway stand-in keeps each message in $TELDATEC_SMS.
+export TELDATEC_SMS="$data/sms"
+dotnet stubs/Sms/bin/Debug/net10.0/SmsStub.dll --port 8025 --sms "$TELDATEC_SMS" &
+sms=$!
 chmod 755 "$data"
 cups=$(bash stubs/Bondrucker/bondrucker.sh "$data/cups")
 dotnet stubs/Rksv/bin/Debug/net10.0/RksvDienste.dll --port 8200 --data "$data/rksv" &
 rksv=$!
-trap 'kill $pid $smtp $cups $rksv 2>/dev/null; rm -rf "$data"' EXIT
+trap 'kill $pid $smtp $sms $cups $rksv 2>/dev/null; rm -rf "$data"' EXIT
 for _ in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/"$port") 2>/dev/null && break; sleep 0.2; done
 runner=$(ls -d ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net4*/xunit.console.exe | tail -1)
 timeout 600 xvfb-run -a mono "$runner" tests/TeldaTec.Tests/bin/Debug/net48/TeldaTec.Tests.dll -parallel none "$@"

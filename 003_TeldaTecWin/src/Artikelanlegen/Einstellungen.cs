@@ -21,7 +21,7 @@ namespace TeldaTec.Win.Artikelanlegen
             "Firmenname", "artikelraster", "chkLiefer", "chkfaktor", "Kassatagesbeginn", "StandardLb", "StandardZbr",
             "Registrierkasse", "RegistrierkasseOnline", "SigOnlineBenutzer", "SigOnlinePW", "SerialNumber",
             "FinanzonlineUrl", "FinanzonlineTid", "FinanzonlineBenid", "FinanzonlinePin", "FinanzonlineHerstellerid",
-            "FTPSServer", "FTPSBenutzer", "FTPSPasswort", "Tel1s" + Properties.Settings.Default.Sa, "Tel2s" + Properties.Settings.Default.Sa,
+            "FTPSServer", "FTPSBenutzer", "FTPSPasswort", "SMSServer", "SMSBenutzer", "SMSPasswort", "Tel1s" + Properties.Settings.Default.Sa, "Tel2s" + Properties.Settings.Default.Sa,
             Properties.Settings.Default.Sa + "excangekontakte", "exchangedatum", "ReportRechnung", "HausapothekNr" };
 
         private ToolStrip tMain;
