@@ -96,17 +96,26 @@ namespace C1.Win.C1Preview
             Controls.Add(view);
         }
 
-        /// <summary>A C1Report or the PrintDocument of one; its pages are laid out when it is set (an error is shown in their place).</summary>
+        /// <summary>A C1Report or the PrintDocument of one; its pages are laid out when it is set and when the report renders (an error is shown in their place).</summary>
         public object Document
         {
             get { return document; }
             set
             {
+                if (document is C1.C1Report.C1Report alt) alt.Rendered -= ShowDocument;
                 document = value;
-                if (value is C1.C1Report.C1Report report)
-                    value = report.Defined ? report.Document : null;
-                view.Show(() => (value as PlainPrintDocument)?.Pages());
+                if (value is C1.C1Report.C1Report report) report.Rendered += ShowDocument;
+                ShowDocument();
             }
+        }
+
+        /// <summary>Lays out the pages of the document: a C1Report's as it was last rendered.</summary>
+        private void ShowDocument()
+        {
+            object value = document;
+            if (value is C1.C1Report.C1Report report)
+                value = report.Defined ? report.Document : null;
+            view.Show(() => (value as PlainPrintDocument)?.Pages());
         }
 
         public bool IntegrateExternalTools { get; set; }

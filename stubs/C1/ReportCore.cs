@@ -137,9 +137,13 @@ namespace PlainReports
         internal abstract IEnumerable<KeyValuePair<string, PlainReport<TSource>>> Lines();
 
         /// <summary>Lays out the report's pages, fetching its rows.</summary>
+        /// <summary>Raised after Render, so a preview given the report shows its new pages.</summary>
+        internal event Action Rendered;
+
         public void Render()
         {
             rendered = Compose();
+            Rendered?.Invoke();
         }
 
         internal PlainPages Pages() => rendered ?? Compose();

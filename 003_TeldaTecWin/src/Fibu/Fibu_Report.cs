@@ -2051,15 +2051,6 @@ namespace TeldaTec.Win.Fibu
             }
         }
 
-        /// <summary>
-        /// The preview shows the report that the Open method rendered before the window was shown.
-        /// </summary>
-        protected override void OnLoad(System.EventArgs e)
-        {
-            base.OnLoad(e);
-            if (this.c1PrintPreview1.Document == null) this.c1PrintPreview1.Document = this.c1Report1;
-        }
-
         private void tMainClose_Click(object sender, System.EventArgs e)
         {
             base.Close();
