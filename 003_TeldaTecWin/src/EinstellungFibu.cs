@@ -69,8 +69,12 @@ namespace TeldaTec.Win
             Einstellungen.Instance.Speichern("Beginn", Convert.ToDateTime(txtBeginn.Text).ToShortDateString());
             Einstellungen.Instance.Speichern("Ende", Convert.ToDateTime(txtEnde.Text).ToShortDateString());
             Einstellungen.Instance.Speichern("SollIst", cboSollIst.SelectedIndex.ToString());
+            // A field left empty is stored only once it has a setting: Fibu_Report reads a stored tax
+            // number by position.
+            string alt;
             for (int i = 0; i < txtFelder.Length; i++)
-                Einstellungen.Instance.Speichern(felder[i, 0], txtFelder[i].Text);
+                if (txtFelder[i].Text != "" || Einstellungen.Instance.Laden(felder[i, 0], out alt))
+                    Einstellungen.Instance.Speichern(felder[i, 0], txtFelder[i].Text);
             cboJahr.DataSource = DBAccess.FibuJahr();
             cboJahr.Text = jahr.ToString();
         }

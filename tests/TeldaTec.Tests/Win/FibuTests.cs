@@ -232,6 +232,7 @@ namespace TeldaTec.Tests.Win
                 liste.SelectedItem = "Summen- u. Saldenliste";
                 Aufruf(auswertung, "tMenueAnzeigen_Click", auswertung, EventArgs.Empty);
                 Fibu_Report report = main.dockPanel.Documents.OfType<Fibu_Report>().Last();
+                Assert.NotNull(Feld<C1.Win.C1Preview.C1PrintPreviewControl>(report, "c1PrintPreview1").Document);
                 var zeilen = (DataTable)Feld<C1.C1Report.C1Report>(report, "c1Report1").DataSource.Recordset;
                 Assert.Equal(100m, Convert.ToDecimal(zeilen.Rows.Cast<DataRow>().Single(z => Convert.ToInt64(z["Ktonr"]) == 4010)["haben"]));
             }
