@@ -11,3 +11,8 @@ INSERT INTO Einstellungen (Schluessel, ValueString) VALUES ('FinanzonlineTid', '
 INSERT INTO Einstellungen (Schluessel, ValueString) VALUES ('FinanzonlineBenid', 'kassa')
 INSERT INTO Einstellungen (Schluessel, ValueString) VALUES ('FinanzonlinePin', 'kassa')
 GO
+
+-- The till's receipt printer (BerichteD; the invoice window's "Kassadrucker" shows with it): the queue of the PDF
+-- printer that stands in for it on this machine (stubs/Bondrucker).
+INSERT INTO Einstellungen (Schluessel, ValueString) VALUES ('Standardkassadrucker', 'Bondrucker')
+GO

@@ -459,6 +459,7 @@ namespace TeldaTec.Win
             this.toolStripButton24.Name = "toolStripButton24";
             this.toolStripButton24.Text = "Kassadrucker";
             this.toolStripButton24.Visible = false;
+            this.toolStripButton24.Click += new System.EventHandler(this.toolStripButton24_Click);
             // 
             // buchhaltungLöschenToolStripMenuItem
             // 

@@ -625,6 +625,28 @@ namespace TeldaTec.Win
         {
             MessageBox.Show("linkLabel1_LinkClicked");
         }
+        /// <summary>
+        /// "Kassadrucker": the zero receipts the till owes first (Monatsbeleg), then the invoice as a receipt on the
+        /// till's printer with its payments summed, as the invoice list's "Bon drucken" prints it.
+        /// </summary>
+        private void toolStripButton24_Click(object sender, EventArgs e)
+        {
+            Monatsbeleg();
+            int kassa = Convert.ToInt32(DBAccess.Abfragezahl("Select isnull(kassanr,1) from sachbearbeiter where id =" + Properties.Settings.Default.Sa));
+            float kassiert = 0, heraus = 0, gutschein = 0, betrag = 0;
+            foreach (DataRow row in DBAccess.Bezahl(id).Rows)
+            {
+                kassiert += Convert.ToSingle(row["kassiert"]);
+                heraus += Convert.ToSingle(row["heraus"]);
+                gutschein += Convert.ToSingle(row["gutschein"]);
+                betrag += Convert.ToSingle(row["Rechnungsbetrag"]);
+            }
+            BerichteD bericht = new BerichteD();
+            bericht.printRechnung(id, kassiert.ToString(), heraus.ToString(), gutschein.ToString(), betrag.ToString(), false, kassa, "Beleg",
+                DBAccess.SQLExstring(" Select text from bezeichnungen where id = " + kassa));
+            bericht.Close();
+        }
+
         private void Monatsbeleg()
         {
            

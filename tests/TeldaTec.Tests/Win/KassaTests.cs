@@ -209,7 +209,7 @@ namespace TeldaTec.Tests.Win
                         f.DialogResult = DialogResult.OK;
                     }
                     Button ja = f.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).OfType<Button>()
-                        .FirstOrDefault(b => b.Text.Replace("&", "") == "Yes");
+                        .FirstOrDefault(b => b.Text.Replace("&", "") == "Yes" || b.Text == "OK" && f.Text == "");
                     if (ja != null) ja.PerformClick();
                 }
             };
@@ -332,6 +332,47 @@ namespace TeldaTec.Tests.Win
                 Assert.Equal(88, tag["Kassastand"], 2);
                 Assert.Equal(10.0, Convert.ToDouble(Database.Db.Scalar("SELECT d.soll FROM Fibu_Buchungsdetails d JOIN fibu_BUCH b ON b.Id = d.BuchungId WHERE b.Kassa = " + till + " AND d.Kontonr = 5400")), 2);
             });
+        }
+
+        [Fact]
+        public void The_till_printer_button_of_an_invoice_makes_the_owed_monthly_zero_receipt_first()
+        {
+            // A till whose start receipt is of last month, and one of its paid receipts opened in the invoice window.
+            till = Database.Db.Insert("INSERT INTO Bezeichnungen (Text, kurz) VALUES ('" + Database.Db.Unique("Kassa") + "', 'K')");
+            long clerk = Database.Db.Insert("INSERT INTO Sachbearbeiter (Name, kassanr) VALUES ('Kassa', " + till + ")");
+            long start = Database.Db.Insert("INSERT INTO Rechnungen (Nummer, RNummer, Datum, StatusId, kassa) VALUES (1, '1', DATEADD(month, -1, GETDATE()), 5, " + till + ")");
+            Database.Db.Insert("INSERT INTO Bezahlt (RechnungId, Datum, Zahlungsart, Zahlungsbetrag, Rechnungsbetrag) VALUES (" + start + ", DATEADD(month, -1, GETDATE()), 'Startbeleg', 0, 0)");
+            long rechnung = Database.Db.Insert("INSERT INTO Rechnungen (Nummer, RNummer, Datum, ZDatum, StatusId, kassa, Name1, geprüft, Firmenkunde, "
+                + "LFirmenkunde, MonatsRechnung, Bank, Bar, Nettore) VALUES (2, 'K2', GETDATE(), GETDATE(), 5, " + till + ", 'Bar', 0, 0, 0, 0, 0, 0, 0)");
+            string art = DateTime.Now.Month == 1 ? "Jahresbeleg" : "Monatsbeleg";
+            string sa = Settings.Default.Sa;
+            Settings.Default.Sa = clerk.ToString();
+            try
+            {
+                using (Main main = new Main(0))
+                using (Antworten())
+                {
+                    main.Show();
+                    Rechnungen re = new Rechnungen(rechnung, 0);
+                    re.Show(main.dockPanel);
+                    Application.DoEvents();
+                    DateTime gedruckt = DateTime.Now;
+                    ToolStripButton kassadrucker = (ToolStripButton)typeof(Rechnungen).GetField("toolStripButton24", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(re);
+                    Assert.True(kassadrucker.Visible);
+                    kassadrucker.PerformClick();
+                    Application.DoEvents();
+                    long nullbeleg = Convert.ToInt64(Database.Db.Scalar("SELECT MAX(RechnungId) FROM Bezahlt b JOIN Rechnungen r ON r.Id = b.RechnungId WHERE r.kassa = " + till + " AND Zahlungsart = '" + art + "'"));
+                    Assert.StartsWith("_R1-AT1_", Convert.ToString(Database.Db.Scalar("SELECT Aufbereitet FROM Bezahlt WHERE RechnungId = " + nullbeleg)));
+                    Assert.Contains("Summe EUR 0,00", Gedruckt(gedruckt, art, "Kassa " + till));
+                    Assert.Equal(0L, Convert.ToInt64(Database.Db.Scalar("EXEC KassaMonatJahr " + till)));
+                    re.Close();
+                }
+            }
+            finally
+            {
+                Settings.Default.Sa = sa;
+                Settings.Default.Save();
+            }
         }
 }
 }
