@@ -28,3 +28,14 @@ BEGIN
     FROM Bezahlt WHERE RechnungId = @Id
 END
 GO
+
+-- The customer of the customer card @id scanned at the till (its customer number): Id, name, the password the till
+-- asks for (Telefon1, with the setting chkfaktor) and the keypad code (fax2).
+CREATE PROCEDURE Kundenrf
+    @id NVARCHAR(50)
+AS
+BEGIN
+    SELECT Id, Name1 AS name, ISNULL(Telefon1, '') AS Telefon1, ISNULL(Fax2, '') AS fax2
+    FROM Kunden WHERE Kundennummer = @id
+END
+GO

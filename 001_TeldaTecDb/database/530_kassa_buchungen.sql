@@ -74,3 +74,15 @@ BEGIN
     SELECT DISTINCT Text FROM fibu_BUCH WHERE Buchungsart = 111 AND Text IS NOT NULL ORDER BY Text
 END
 GO
+
+-- The cash bookings of till @Kassa on day @Datum (dd.MM.yyyy) as the till's finance panel edits them (baraus).
+CREATE PROCEDURE KassaBuchungen
+    @Kassa INT,
+    @Datum NVARCHAR(30)
+AS
+BEGIN
+    DECLARE @von DATETIME
+    SET @von = CONVERT(DATETIME, LEFT(@Datum, 10), 104)
+    SELECT * FROM fibu_BUCH WHERE Kassa = @Kassa AND Bdat >= @von AND Bdat < DATEADD(day, 1, @von) ORDER BY Bdat, Id
+END
+GO

@@ -5,7 +5,8 @@ namespace TeldaTec.Win
 {
     /// <summary>
     /// Dialog of the till that shows one page after the other: art 0 ("Artikel erfassen") a new
-    /// article, 1 ("Lieferant") FormLieferantt, 2 ("Lieferung") FormLieferant. A page moves on
+    /// article, 1 ("Lieferant") FormLieferantt, 2 ("Lieferung") FormLieferant, 3 ("Abschluss") the
+    /// day's closing Abschlus2 with the cash in the till (betrag) of the day datum. A page moves on
     /// through bstart; the dialog ends with OK when the last page is done.
     /// </summary>
     public class FormContainer : Form
@@ -15,13 +16,20 @@ namespace TeldaTec.Win
 
         private Form seite;
         private int art;
+        private string betrag;
+        private string datum;
+        private long bedienerid;
+        private int kassanr;
 
         public FormContainer(int art, string betrag, string datum, long bedienerid, int kassanr)
         {
-            // Amount, date, clerk and till are for the closing page Abschlus2, which none of these
-            // arts opens.
+            // Amount, date, clerk and till are for the closing page Abschlus2 (art 3).
             InitializeComponent();
             this.art = art;
+            this.betrag = betrag;
+            this.datum = datum;
+            this.bedienerid = bedienerid;
+            this.kassanr = kassanr;
         }
 
         /// <summary>
@@ -34,6 +42,8 @@ namespace TeldaTec.Win
                 Zeigen(new FormLieferantt(this));
             else if (art == 2)
                 Zeigen(new FormLieferant(this));
+            else if (art == 3)
+                Zeigen(new Abschlus2(this, betrag, datum, bedienerid, kassanr));
             else
                 Zeigen(new Artikel(0));
         }

@@ -360,6 +360,9 @@ namespace TeldaTec.Win
             this.dataGridView5.Columns[1].DefaultCellStyle = dataGridViewCellStyle4;
 
             this.dataGridView5.DataSource = Kass;
+            // The day's cash bookings of the till, which "Speichern" (tMainSave_Click_1) writes back.
+            baraus = DBAccess.Abfragetable("[dbo].[KassaBuchungen] " + kassanr + ",'" + dateTimetages.Text + "'");
+            gridDatenn.DataSource = baraus;
             button15.Text = "Kassieren";
             button15.BackColor = System.Drawing.Color.LightGreen;
             groupBox6.Visible = false;

@@ -278,6 +278,21 @@ namespace TeldaTec.Win
             button30.BackColor = Color.LightGreen;
         }
 
+        /// <summary>
+        /// Day closing: FormContainer's closing page Abschlus2 gets the cash in the till of the overview's day and proposes
+        /// it less the change money for the bank; the overview shows the booking after it.
+        /// </summary>
+        private void buttonAbschluss_Click(object sender, EventArgs e)
+        {
+            string stand = "0";
+            foreach (DataRow row in DBAccess.Fibukassaab(kassanr, dateTimetages.Text, 0, Convert.ToInt32(bedienerid), 0).Rows)
+                if (Convert.ToString(row["Text"]) == "Kassastand")
+                    stand = Convert.ToString(row["Betrag"]);
+            FormContainer abschluss = new FormContainer(3, stand, dateTimetages.Text, bedienerid, kassanr);
+            if (abschluss.ShowDialog() == DialogResult.OK)
+                dateTimetages_ValueChanged(this, EventArgs.Empty);
+        }
+
         private void buttonEigenverbrauch_Click(object sender, EventArgs e)
         {
             tbezahlab(true, 5);
@@ -683,6 +698,8 @@ namespace TeldaTec.Win
             this.textBox27.Location = new System.Drawing.Point(6, 19);
             this.textBox27.Size = new System.Drawing.Size(200, 20);
             this.textBox27.Visible = false;
+            // the scanned customer card ends with Enter; textBox25_KeyPress looks the card up
+            this.textBox27.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox25_KeyPress);
             this.textBox26.Location = new System.Drawing.Point(212, 19);
             this.textBox26.Size = new System.Drawing.Size(208, 20);
             this.textBox26.Visible = false;
@@ -1011,6 +1028,13 @@ namespace TeldaTec.Win
             this.tableLayoutPanel4.Controls.Add(this.button35);
             this.tableLayoutPanel4.Controls.Add(this.button17);
             this.tableLayoutPanel4.Controls.Add(this.button37);
+            // the day's closing: the cash taken to the bank (Abschlus2 in FormContainer)
+            System.Windows.Forms.Button buttonAbschluss = new System.Windows.Forms.Button();
+            buttonAbschluss.Name = "buttonAbschluss";
+            buttonAbschluss.Size = new System.Drawing.Size(120, 60);
+            buttonAbschluss.Text = "Abschluss";
+            buttonAbschluss.Click += new System.EventHandler(this.buttonAbschluss_Click);
+            this.tableLayoutPanel4.Controls.Add(buttonAbschluss);
             this.tableLayoutPanel4.Controls.Add(this.checkBox2);
             this.tableLayoutPanel4.Controls.Add(this.checkBox3);
             this.button54.Size = new System.Drawing.Size(120, 60);

@@ -313,7 +313,7 @@ namespace TeldaTec.Tests.Win
         }
 
         [Fact]
-        public void Change_money_and_an_expense_are_booked_and_shown_in_the_day_overview()
+        public void Change_money_and_an_expense_are_booked_shown_in_the_day_overview_edited_and_the_rest_taken_to_the_bank()
         {
             MitKassa(() =>
             {
@@ -331,6 +331,29 @@ namespace TeldaTec.Tests.Win
                 Assert.Equal(-12, tag["Ausgabe Putzmittel"], 2);
                 Assert.Equal(88, tag["Kassastand"], 2);
                 Assert.Equal(10.0, Convert.ToDouble(Database.Db.Scalar("SELECT d.soll FROM Fibu_Buchungsdetails d JOIN fibu_BUCH b ON b.Id = d.BuchungId WHERE b.Kassa = " + till + " AND d.Kontonr = 5400")), 2);
+
+                // The finance panel lists the bookings; a changed text is saved.
+                Klick(Feld<Button>("button20"));
+                DataGridView buchungen = Feld<DataGridView>("gridDatenn");
+                Assert.Equal(2, buchungen.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+                ((DataTable)buchungen.DataSource).Select("Buchungsart = 111")[0]["Text"] = "Reinigung";
+                Klick(Feld<Button>("tMainSave"));
+                Assert.Equal(1L, Convert.ToInt64(Database.Db.Scalar("SELECT COUNT(*) FROM fibu_BUCH WHERE Kassa = " + till + " AND Text = 'Reinigung'")));
+
+                // The day's closing takes the cash less the change money to the bank: the change money stays.
+                Klick(Feld<Button>("button12"));
+                using (var abschluss = new Timer { Interval = 300 })
+                {
+                    abschluss.Tick += (s, e) =>
+                    {
+                        foreach (Abschlus2 seite in Application.OpenForms.OfType<Abschlus2>().ToList())
+                            ((Button)typeof(Abschlus2).GetField("button30", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(seite)).PerformClick();
+                    };
+                    abschluss.Start();
+                    Klick(Feld<TableLayoutPanel>("tableLayoutPanel4").Controls.OfType<Button>().Single(b => b.Text == "Abschluss"));
+                }
+                Assert.Equal(100, Feld<DataGridView>("dataGridView3").Rows.Cast<DataGridViewRow>()
+                    .Where(r => Convert.ToString(r.Cells[0].Value) == "Kassastand").Select(r => Convert.ToDouble(r.Cells[1].Value)).Single(), 2);
             });
         }
 
@@ -373,6 +396,25 @@ namespace TeldaTec.Tests.Win
                 Settings.Default.Sa = sa;
                 Settings.Default.Save();
             }
+        }
+
+        [Fact]
+        public void A_customer_logs_in_with_the_customer_card_and_buys_on_a_receipt_of_their_own()
+        {
+            string nummer = Database.Db.Unique("K");
+            long kunde = Database.Db.Insert("INSERT INTO Kunden (Kundennummer, Name1, Strasse) VALUES ('" + nummer + "', 'Gruber', 'Ring 1')");
+            MitKassa(() =>
+            {
+                Klick(Feld<Button>("button52"));
+                TextBox karte = Feld<TextBox>("textBox27");
+                Assert.True(karte.Visible);
+                karte.Text = nummer;
+                Aufruf("textBox25_KeyPress", karte, new KeyPressEventArgs('\r'));
+                Assert.Equal("Gruber", Feld<Label>("label52").Text);
+                Verkaufen(1);
+                DataRow beleg = DBAccess.RechnungenSelectOverview(" where Rechnungen.KundenId = " + kunde).Rows.Cast<DataRow>().Single();
+                Assert.Equal("Gruber", beleg["Name1"]);
+            });
         }
 }
 }
