@@ -346,5 +346,23 @@ namespace TeldaTec.Tests.Win
                 Assert.Equal("U", grafik.Rows[1][tag.ToString("dd.MM.yyyy")]);
             }
         }
+
+        [Fact]
+        public void The_survey_list_shows_the_open_and_current_surveys_with_their_customer()
+        {
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                string name = Database.Db.Unique("Kunde");
+                long kunde = Database.Db.Insert("INSERT INTO Kunden (Name1) VALUES ('" + name + "')");
+                foreach (int status in new[] { 1, 3 })
+                    Database.Db.Scalar("INSERT INTO Umfrage (KundenId, StatusId, Bezeichnung) VALUES (" + kunde + ", " + status + ", 'Zufriedenheit')");
+                UmfrageListe liste = new UmfrageListe();
+                liste.Show(main.dockPanel);
+                Application.DoEvents();
+                DataTable zeilen = (DataTable)((DataGridView)Feld(liste, "gridDaten")).DataSource;
+                Assert.Equal(1, Convert.ToInt32(Assert.Single(zeilen.Select("KName1 = '" + name + "'"))["StatusId"]));
+            }
+        }
     }
 }
