@@ -274,16 +274,26 @@ namespace TeldaTec.Win.Fibu
             this.PerformLayout();
         }
 
-        /// <summary>A text box with its label above it in the input panel.</summary>
         private TextBox Feld(string text, string name, int x, int breite)
         {
-            TextBox feld = new System.Windows.Forms.TextBox();
-            feld.Name = name;
-            Eingabe(text, feld, x, breite);
-            return feld;
+            return Feld(this.panelEingabe, text, name, x, breite);
         }
 
         private void Eingabe(string text, Control eingabe, int x, int breite)
+        {
+            Eingabe(this.panelEingabe, text, eingabe, x, breite);
+        }
+
+        /// <summary>A text box with its label above it in an input panel.</summary>
+        internal static TextBox Feld(Panel panel, string text, string name, int x, int breite)
+        {
+            TextBox feld = new System.Windows.Forms.TextBox();
+            feld.Name = name;
+            Eingabe(panel, text, feld, x, breite);
+            return feld;
+        }
+
+        internal static void Eingabe(Panel panel, string text, Control eingabe, int x, int breite)
         {
             Label label = new System.Windows.Forms.Label();
             label.AutoSize = true;
@@ -291,8 +301,8 @@ namespace TeldaTec.Win.Fibu
             label.Text = text;
             eingabe.Location = new System.Drawing.Point(x, 25);
             eingabe.Size = new System.Drawing.Size(breite, 22);
-            this.panelEingabe.Controls.Add(label);
-            this.panelEingabe.Controls.Add(eingabe);
+            panel.Controls.Add(label);
+            panel.Controls.Add(eingabe);
         }
     }
 }

@@ -237,5 +237,26 @@ namespace TeldaTec.Tests.Win
                 Assert.Equal(100m, Convert.ToDecimal(zeilen.Rows.Cast<DataRow>().Single(z => Convert.ToInt64(z["Ktonr"]) == 4010)["haben"]));
             }
         }
+            [Fact]
+        public void A_fixed_asset_is_entered_and_shows_its_depreciation_up_to_the_year()
+        {
+            string nummer = Database.Db.Unique("A");
+            using (var anlagen = new Fibu_Anlagenliste(Jahr.ToString(), Beginn, Ende, 0))
+            {
+                anlagen.Show();
+                Application.DoEvents();
+                Feld<TextBox>(anlagen, "txtAnlagennr").Text = nummer;
+                Feld<TextBox>(anlagen, "txtBezeichnung").Text = "Lieferwagen";
+                Feld<TextBox>(anlagen, "txtDatum").Text = new DateTime(Jahr - 1, 3, 1).ToShortDateString();
+                Feld<TextBox>(anlagen, "txtWert").Text = "1000,00";
+                Feld<TextBox>(anlagen, "txtJahre").Text = "4";
+                Aufruf(anlagen, "cmdSpeichern_Click", anlagen, EventArgs.Empty);
+                DataTable plan = (DataTable)Feld<DataGridView>(anlagen, "gridPlan").DataSource;
+                Assert.Equal(2, plan.Rows.Count);
+                Assert.Equal(250m, Convert.ToDecimal(plan.Rows[1]["AfA"]));
+                Assert.Equal(500m, Convert.ToDecimal(plan.Rows[1]["Buchwert_Ende"]));
+                Assert.Contains(Feld<DataGridView>(anlagen, "gridDaten").Rows.Cast<DataGridViewRow>(), z => z.Cells["Anlagennr"].Value.ToString() == nummer);
+            }
+        }
     }
 }
