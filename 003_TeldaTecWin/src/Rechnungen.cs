@@ -449,8 +449,18 @@ namespace TeldaTec.Win
             return false;
         }
 
+        /// <summary>
+        /// The list row the invoice was opened from (a new one's empty row) shows the invoice as
+        /// saved, so the list lists it and opens it again.
+        /// </summary>
         public void AktRowDaten()
         {
+            if (rowDaten == null || rowDaten.RowState == DataRowState.Deleted || rowDaten.RowState == DataRowState.Detached) return;
+            DataTable gespeichert = DBAccess.RechnungenSelectOverview(" where Rechnungen.Id = " + id);
+            if (gespeichert.Rows.Count == 0) return;
+            foreach (DataColumn spalte in rowDaten.Table.Columns)
+                if (gespeichert.Columns.Contains(spalte.ColumnName) && !spalte.ReadOnly)
+                    rowDaten[spalte] = gespeichert.Rows[0][spalte.ColumnName];
         }
         public System.Data.DataRow RowDaten
         {

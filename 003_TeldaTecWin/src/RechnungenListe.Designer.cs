@@ -108,6 +108,23 @@ namespace TeldaTec.Win
         }
 
         /// <summary>
+        /// A double click opens the invoice, as "Neu" opens a new one.
+        /// </summary>
+        private void gridDaten_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
+        {
+            if (e.RowIndex >= 0) OpenRechnungenw(((DataRowView)gridDaten.Rows[e.RowIndex].DataBoundItem).Row);
+        }
+
+        /// <summary>
+        /// The selected invoice's positions show below the list (printing and dunning read them).
+        /// </summary>
+        private void gridDaten_SelectionChanged(object sender, EventArgs e)
+        {
+            if (gridDaten.SelectedRows.Count == 1)
+                gridDetails.DataSource = DBAccess.RechnungenDetailsSelectByRechnungenId((long)((DataRowView)gridDaten.SelectedRows[0].DataBoundItem).Row["Id"], 0);
+        }
+
+        /// <summary>
         /// Releases an invoice a user has locked.
         /// </summary>
         private void frei(DataRow row)
@@ -332,12 +349,17 @@ namespace TeldaTec.Win
             this.gridDaten.ReadOnly = true;
             this.gridDaten.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.gridDaten.CellMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.gridDaten_CellMouseClick);
+            this.gridDaten.CellMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.gridDaten_CellMouseDoubleClick);
+            this.gridDaten.SelectionChanged += new System.EventHandler(this.gridDaten_SelectionChanged);
             this.gridDaten.MouseMove += new System.Windows.Forms.MouseEventHandler(this.gridDaten_MouseMove);
             // 
             // gridDetails (positions; a bank file dropped here is imported)
             // 
             this.gridDetails.AllowDrop = true;
             this.gridDetails.AllowUserToAddRows = false;
+            this.gridDetails.AutoGenerateColumns = false;
+            GridSpalten.Add(this.gridDetails, "colPosition=Position", "colMenge=Menge", "colEinheit=Einheit", "colText=Text",
+                "colMwSt=MwStSatz", "colPreis=Preis", "colSumme=Summe");
             this.gridDetails.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gridDetails.ReadOnly = true;
             this.gridDetails.DragDrop += new System.Windows.Forms.DragEventHandler(this.gridDetails_DragDrop);

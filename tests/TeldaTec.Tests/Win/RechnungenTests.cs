@@ -114,6 +114,19 @@ namespace TeldaTec.Tests.Win
                     Assert.Equal(100, Convert.ToDouble(rechnung["SummeNetto"]), 3);
                     Assert.Equal(120, Convert.ToDouble(rechnung["SummeBrutto"]), 3);
 
+                    // The invoice list shows the saved invoice; selecting it shows its positions, a double click opens it.
+                    RechnungenListe liste = main.dockPanel.Documents.OfType<RechnungenListe>().Single();
+                    DataGridView rechnungen = Feld<DataGridView>(liste, "gridDaten");
+                    int zeile = Zeile(rechnungen, (long)rechnung["Id"]);
+                    rechnungen.ClearSelection();
+                    rechnungen.Rows[zeile].Selected = true;
+                    Application.DoEvents();
+                    Assert.Equal("Beratung", Feld<DataGridView>(liste, "gridDetails")["colText", 0].Value);
+                    Doppelklick(liste, rechnungen, zeile);
+                    Rechnungen ausListe = main.dockPanel.Documents.OfType<Rechnungen>().Last();
+                    Assert.NotSame(neu, ausListe);
+                    Assert.Equal(rechnung["Nummer"].ToString(), Feld<TextBox>(ausListe, "txtNummer").Text);
+
                     Kundenliste kundenliste = new Kundenliste(0);
                     kundenliste.Show(main.dockPanel);
                     Application.DoEvents();
