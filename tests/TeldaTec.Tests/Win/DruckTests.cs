@@ -151,5 +151,77 @@ namespace TeldaTec.Tests.Win
                 Assert.Matches(@"\nSumme\s+\d", text);
             }
         }
+    
+        /// <summary>A PKCS#12 file with a self-signed certificate and its key, for the signing setting "cert".</summary>
+        static void Zertifikat(string datei, string passwort)
+        {
+            var schluessel = new Org.BouncyCastle.Crypto.Generators.RsaKeyPairGenerator();
+            schluessel.Init(new Org.BouncyCastle.Crypto.KeyGenerationParameters(new Org.BouncyCastle.Security.SecureRandom(), 2048));
+            var paar = schluessel.GenerateKeyPair();
+            var name = new Org.BouncyCastle.Asn1.X509.X509Name("CN=TeldaTec Test");
+            var erzeuger = new Org.BouncyCastle.X509.X509V3CertificateGenerator();
+            erzeuger.SetSerialNumber(Org.BouncyCastle.Math.BigInteger.One);
+            erzeuger.SetIssuerDN(name);
+            erzeuger.SetSubjectDN(name);
+            erzeuger.SetNotBefore(DateTime.UtcNow.AddDays(-1));
+            erzeuger.SetNotAfter(DateTime.UtcNow.AddDays(30));
+            erzeuger.SetPublicKey(paar.Public);
+            var zertifikat = erzeuger.Generate(new Org.BouncyCastle.Crypto.Operators.Asn1SignatureFactory("SHA256WITHRSA", paar.Private));
+            var store = new Org.BouncyCastle.Pkcs.Pkcs12StoreBuilder().Build();
+            store.SetKeyEntry("test", new Org.BouncyCastle.Pkcs.AsymmetricKeyEntry(paar.Private), new[] { new Org.BouncyCastle.Pkcs.X509CertificateEntry(zertifikat) });
+            using (var fs = File.Create(datei))
+                store.Save(fs, passwort.ToCharArray(), new Org.BouncyCastle.Security.SecureRandom());
+        }
+
+        [Fact]
+        public void A_credit_note_saved_from_its_preview_is_signed_with_the_certificate_the_settings_name()
+        {
+            string name = Database.Db.Unique("Huber");
+            long kunde = Database.Db.Insert("INSERT INTO Kunden (Name1, Ort, Firmenkunde, Nettorechnung) VALUES ('" + name + "', 'Wels', 0, 0)");
+            long gutschrift = Database.Db.Insert("INSERT INTO Gutschrift (KundenId, Name1, Ort, Nummer, GNummer, Datum, StatusId, Firmenkunde, LastUpdate) VALUES ("
+                + kunde + ", '" + name + "', 'Wels', 4, 'G-4', GETDATE(), 1, 0, 1)");
+            Database.Db.Insert("INSERT INTO GutschriftDetails (GutschriftId, Position, Text, Menge, Preis, MwStSatz, Summe, LastUpdate) VALUES (" + gutschrift + ", 1, 'Storno Fenster', 1, 100, 20, 100, 1)");
+            string datei = Path.Combine(Path.GetTempPath(), Database.Db.Unique("Gutschrift") + ".pdf");
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                Zertifikat(Path.Combine("c://Alrevan//Temp", "test.pfx"), "geheim");
+                Einstellungen.Instance.Speichern("cert", "test.pfx");
+                Einstellungen.Instance.Speichern("certpas", "geheim");
+                Einstellungen.Instance.Speichern("signGutschrift", true);
+                try
+                {
+                    Viewer vorschau = new Viewer();
+                    vorschau.Show(main.dockPanel);
+                    vorschau.OpenGutschrift(gutschrift, 1);
+                    // The user names the file in the save dialog (Mono's, found through its fields) and saves.
+                    SaveFileDialog dialog = Feld<SaveFileDialog>(vorschau, "dlgSave");
+                    var speichern = new Timer { Interval = 200 };
+                    speichern.Tick += (s, e) =>
+                    {
+                        Form form = (Form)typeof(FileDialog).GetField("form", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                        if (form == null || !form.Visible) return;
+                        speichern.Stop();
+                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = datei;
+                        ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+                    };
+                    speichern.Start();
+                    Feld<Button>(vorschau, "cmdSave").PerformClick();
+                    speichern.Stop();
+                }
+                finally
+                {
+                    Einstellungen.Instance.Speichern("signGutschrift", false);
+                }
+            }
+            var reader = new iTextSharp.text.pdf.PdfReader(datei);
+            var signaturen = reader.AcroFields.GetSignatureNames();
+            Assert.Single(signaturen);
+            Assert.True(reader.AcroFields.VerifySignature((string)signaturen[0]).Verify());
+            reader.Close();
+            Assert.Contains("Gutschrift G-4", PdfText(datei));
+            File.Delete(datei);
+            Assert.Equal(2, Convert.ToInt32(Database.Db.Scalar("SELECT StatusId FROM Gutschrift WHERE Id = " + gutschrift)));
+        }
     }
 }
