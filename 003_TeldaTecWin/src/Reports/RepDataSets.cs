@@ -54,6 +54,12 @@ namespace TeldaTec.Win.Reports
             "Rechnungsbetragsk", "MWST10", "MWST20", "Rechnungsbetrag", "MWST13", "Art", "RtfText", "RtfTextF"
         };
 
+        internal static readonly string[] KundendetailsSpalten =
+        {
+            "Id", "Kundennummer", "Firmenkunde", "Anrede", "Titel", "Vorname", "Name1", "Name2", "Strasse", "Plz", "Ort", "Land",
+            "Telefon1", "Telefon2", "Telefon3", "Fax1", "Email1", "Email2", "Website", "UId", "IBAN", "Swift", "Anmerkung", "RtfText"
+        };
+
         internal static readonly string[] GutschriftSpalten =
         {
             "Id", "KundenId", "Kundennummer", "Nummer", "rNummer", "Datum", "StatusId", "Anrede", "Titel", "Vorname",
@@ -169,7 +175,7 @@ namespace TeldaTec.Win.Reports
         public KundendetailsDataTable Kundendetails { get; private set; }
         public class KundendetailsDataTable : RepTabelle<KundendetailsRow>
         {
-            public KundendetailsDataTable() : base("Kundendetails", b => new KundendetailsRow(b)) { }
+            public KundendetailsDataTable() : base("Kundendetails", b => new KundendetailsRow(b), KundendetailsSpalten) { }
             public KundendetailsRow NewKundendetailsRow() { return NeueZeile(); }
         }
         public class KundendetailsRow : DataRow { internal KundendetailsRow(DataRowBuilder b) : base(b) { } }
