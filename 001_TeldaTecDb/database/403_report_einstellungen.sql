@@ -6,4 +6,6 @@ INSERT INTO Einstellungen (Schluessel, ValueString) VALUES ('ReportGutschrift', 
 INSERT INTO Einstellungen (Schluessel, ValueString) VALUES ('ReportAngebot', 'Angebot.rdlc')
 INSERT INTO Einstellungen (Schluessel, ValueString) VALUES ('ReportAuftrag', 'Auftrag.rdlc')
 INSERT INTO Einstellungen (Schluessel, ValueString) VALUES ('ReportLieferschein', 'Lieferschein.rdlc')
+INSERT INTO Einstellungen (Schluessel, ValueString) VALUES ('ReportMahnung', 'Mahnung.rdlc')
+INSERT INTO Einstellungen (Schluessel, ValueString) VALUES ('ReportTime', 'Zeit.rdlc')
 GO

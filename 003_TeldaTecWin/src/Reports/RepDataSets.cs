@@ -12,9 +12,6 @@ namespace TeldaTec.Win.Reports
     /// </summary>
     public class RepTabelle<TRow> : DataTable where TRow : DataRow
     {
-        internal static readonly string[] Anschrift =
-            { "Anrede", "Titel", "Vorname", "Name1", "Name2", "Ansprechpartner", "Strasse", "Plz", "Ort", "Land", "Liefer", "Firmenkunde", "Art" };
-
         internal static readonly string[] AngebotSpalten =
         {
             "Id", "KundenId", "Kundennummer", "Nummer", "anummer", "Datum", "StatusId", "Anrede", "Titel", "Vorname",
@@ -58,6 +55,12 @@ namespace TeldaTec.Win.Reports
         {
             "Id", "Kundennummer", "Firmenkunde", "Anrede", "Titel", "Vorname", "Name1", "Name2", "Strasse", "Plz", "Ort", "Land",
             "Telefon1", "Telefon2", "Telefon3", "Fax1", "Email1", "Email2", "Website", "UId", "IBAN", "Swift", "Anmerkung", "RtfText"
+        };
+
+        internal static readonly string[] MahnungSpalten =
+        {
+            "Id", "KundenId", "Kundennummer", "rNummer", "Datum", "ZDatum", "Stufe", "Anrede", "Titel", "Vorname", "Name1", "Name2",
+            "Ansprechpartner", "Strasse", "Plz", "Ort", "Land", "Firmenkunde", "Mahnstufe", "SBVN", "Summe", "Zahlung", "nach", "Liefer", "Art", "RtfText", "RtfTextF"
         };
 
         internal static readonly string[] GutschriftSpalten =
@@ -151,7 +154,7 @@ namespace TeldaTec.Win.Reports
         public MahnungDataTable Mahnung { get; private set; }
         public class MahnungDataTable : RepTabelle<MahnungRow>
         {
-            public MahnungDataTable() : base("Mahnung", b => new MahnungRow(b), Anschrift) { }
+            public MahnungDataTable() : base("Mahnung", b => new MahnungRow(b), MahnungSpalten) { }
             public MahnungRow NewMahnungRow() { return NeueZeile(); }
         }
         public class MahnungRow : DataRow { internal MahnungRow(DataRowBuilder b) : base(b) { } }
