@@ -258,5 +258,23 @@ namespace TeldaTec.Tests.Win
                 Assert.Contains(Feld<DataGridView>(anlagen, "gridDaten").Rows.Cast<DataGridViewRow>(), z => z.Cells["Anlagennr"].Value.ToString() == nummer);
             }
         }
+            [Fact]
+        public void An_imported_ELBA_payment_is_booked_to_the_invoice_its_text_names()
+        {
+            string nummer = Database.Db.Unique("R");
+            long rechnung = Database.Db.Insert("INSERT INTO Rechnungen (RNummer, Name1, StatusId, Rechnungsbetragsk) VALUES ('" + nummer + "', 'Elba', 2, 120)");
+            DBAccess.StatusSp(" [dbo].[Elba_import]  '15.12." + Jahr + "','120.00','Zahlung " + nummer + "'");
+            using (var elba = new Elba_Verbuchen())
+            {
+                elba.Show();
+                Application.DoEvents();
+                var grid = Feld<DataGridView>(elba, "gridDaten");
+                Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), z => z.Cells["RNummer"].Value.ToString() == nummer);
+                Aufruf(elba, "tMenueVerbuchen_Click", elba, EventArgs.Empty);
+                Assert.DoesNotContain(grid.Rows.Cast<DataGridViewRow>(), z => z.Cells["RNummer"].Value.ToString() == nummer);
+            }
+            Assert.Equal(5L, Convert.ToInt64(Database.Db.Scalar("SELECT StatusId FROM Rechnungen WHERE Id = " + rechnung)));
+            Assert.Equal(new DateTime(Jahr, 12, 15), Convert.ToDateTime(Database.Db.Scalar("SELECT ZDatum FROM Rechnungen WHERE Id = " + rechnung)));
+        }
     }
 }
