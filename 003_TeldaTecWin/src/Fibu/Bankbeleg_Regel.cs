@@ -32,7 +32,7 @@ namespace TeldaTec.Win.Fibu
         private void cmdOK_Click(object sender, EventArgs e)
         {
             if (txtSuchtext.Text.Trim() == "" || cboKonto.SelectedValue == null) return;
-            DataTable regel = new DataTable();
+            DataTable regel = new DataTable("Fibu_Regel");
             regel.Columns.Add("Id", typeof(long));
             regel.Columns.Add("LastUpdate", typeof(long));
             regel.Columns.Add("Suchtext", typeof(string));

@@ -130,26 +130,32 @@ namespace TeldaTec.Tests.Win
         }
 
         [Fact]
-        public void A_dropped_bank_export_is_imported_its_lines_get_accounts_by_rule_and_by_hand_and_are_booked()
+        public void A_dropped_bank_export_is_imported_its_lines_get_accounts_by_a_rule_made_from_a_line_and_by_hand_and_are_booked()
         {
             string regel = Database.Db.Unique("Papier"), anderer = Database.Db.Unique("Strom");
             string datei = Path.GetTempFileName();
             File.WriteAllText(datei,
                 "AT;;;;;15.12." + Jahr + ";-60,00;-60,00;;;" + regel + ";Rechnung;;;;" + regel + ";;AT61;RZ;;;940,00\n" +
                 "AT;;;;;16.12." + Jahr + ";-30,00;-30,00;;;" + anderer + ";Strom;;;;" + anderer + ";;AT62;RZ;;;910,00\n");
-            Database.Db.Insert("INSERT INTO Fibu_Regel (Suchtext, Kontonr) VALUES ('" + regel + "', 7600)");
-            using (Antworten())
+            // The rule made from the line: its name goes to account 7600.
+            using (Antworten(f =>
+            {
+                Feld<ComboBox>(f, "cboKonto").SelectedValue = 7600L;
+                Aufruf(f, "cmdOK_Click", f, EventArgs.Empty);
+            }))
             using (var bank = new Bankbeleg())
             {
                 bank.Show();
                 Application.DoEvents();
                 var daten = new DataObject(DataFormats.FileDrop, new[] { datei });
                 Aufruf(bank, "gridDaten_DragDrop", bank, new DragEventArgs(daten, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                var grid = Feld<DataGridView>(bank, "gridDaten");
+                grid.Rows.Cast<DataGridViewRow>().Single(z => !z.IsNewRow && ((DataRowView)z.DataBoundItem).Row["Kundenname"].ToString() == regel).Selected = true;
+                Aufruf(bank, "cListeBearbeiten_Click", bank, EventArgs.Empty);
                 long zeile = Convert.ToInt64(Database.Db.Scalar("SELECT Id FROM Fibu_Kontoauszug_Raiba WHERE Kundenname = '" + regel + "'"));
                 Assert.Equal(7600L, Convert.ToInt64(Database.Db.Scalar("SELECT Fibukonto_R FROM Fibu_Kontoauszug_Raiba WHERE Id = " + zeile)));
 
                 // The other line's account chosen in its combo box and kept when the tab changes.
-                var grid = Feld<DataGridView>(bank, "gridDaten");
                 var row = grid.Rows.Cast<DataGridViewRow>().Single(z => !z.IsNewRow && ((DataRowView)z.DataBoundItem).Row["Kundenname"].ToString() == anderer);
                 grid.CurrentCell = row.Cells["colKonto"];
                 grid.BeginEdit(false);
