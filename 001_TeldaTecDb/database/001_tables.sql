@@ -399,7 +399,11 @@ CREATE TABLE AngeboteDetails (
     Preis REAL NULL,
     Rabatt REAL NULL,
     MwStSatz REAL NULL,
-    Summe REAL NULL
+    Summe REAL NULL,
+    Listenpreis REAL NULL,
+    Einheit NVARCHAR(50) NULL,
+    SetId BIGINT NULL,
+    SetIdd BIGINT NULL
 )
 GO
 
@@ -415,7 +419,11 @@ CREATE TABLE AuftraegeDetails (
     Preis REAL NULL,
     Rabatt REAL NULL,
     MwStSatz REAL NULL,
-    Summe REAL NULL
+    Summe REAL NULL,
+    Listenpreis REAL NULL,
+    Einheit NVARCHAR(50) NULL,
+    SetId BIGINT NULL,
+    SetIdd BIGINT NULL
 )
 GO
 
@@ -431,7 +439,12 @@ CREATE TABLE LieferscheineDetails (
     Preis REAL NULL,
     Rabatt REAL NULL,
     MwStSatz REAL NULL,
-    Summe REAL NULL
+    Summe REAL NULL,
+    Listenpreis REAL NULL,
+    Einheit NVARCHAR(50) NULL,
+    SetId BIGINT NULL,
+    SetIdd BIGINT NULL,
+    AuftragId BIGINT NULL
 )
 GO
 
@@ -468,7 +481,10 @@ CREATE TABLE GutschriftDetails (
     Rabatt REAL NULL,
     MwStSatz REAL NULL,
     Summe REAL NULL,
-    SetId BIGINT NULL
+    Listenpreis REAL NULL,
+    Einheit NVARCHAR(50) NULL,
+    SetId BIGINT NULL,
+    SetIdd BIGINT NULL
 )
 GO
 

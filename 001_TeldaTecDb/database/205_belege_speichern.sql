@@ -4,8 +4,9 @@
 -- Insert and Update take one parameter per column of *SelectById, as BaseDataTable.Insert/Update send them
 -- (Insert: all but Id, gesperrt, DDatum, CreateDate and the hidden columns; Update: the same plus Id and
 -- LastUpdateOld). Update returns INT 1 when the row was changed, 0 when @LastUpdateOld is stale; Delete returns
--- INT 0 when the row was deleted, -1 when Id and LastUpdate match no row. SelectMaxNr gives the highest number of
--- the number range: all documents (Gesamt), those of the year @NummernZeit (Jahr, yyyy) or of the month (Monat, yyyyMM).
+-- INT 0 when the row was deleted (with its positions), -1 when Id and LastUpdate match no row. SelectMaxNr gives
+-- the highest number of the number range: all documents (Gesamt), those of the year @NummernZeit (Jahr, yyyy) or
+-- of the month (Monat, yyyyMM).
 
 -- Angebote
 CREATE PROCEDURE AngeboteSelectMaxNr
@@ -131,7 +132,10 @@ BEGIN
     IF @@ROWCOUNT = 0
         SELECT CAST(-1 AS INT)
     ELSE
+    BEGIN
+        DELETE FROM AngeboteDetails WHERE AngebotId = @Id
         SELECT CAST(0 AS INT)
+    END
 END
 GO
 
@@ -262,7 +266,10 @@ BEGIN
     IF @@ROWCOUNT = 0
         SELECT CAST(-1 AS INT)
     ELSE
+    BEGIN
+        DELETE FROM AuftraegeDetails WHERE AuftragId = @Id
         SELECT CAST(0 AS INT)
+    END
 END
 GO
 
@@ -387,7 +394,10 @@ BEGIN
     IF @@ROWCOUNT = 0
         SELECT CAST(-1 AS INT)
     ELSE
+    BEGIN
+        DELETE FROM LieferscheineDetails WHERE LieferscheinId = @Id
         SELECT CAST(0 AS INT)
+    END
 END
 GO
 

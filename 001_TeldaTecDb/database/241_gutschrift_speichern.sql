@@ -212,7 +212,7 @@ END
 GO
 
 
--- One parameter per column of GutschriftDetailsSelectByRechnungenId; UpdateDate is added by DBAccess, not stored.
+-- One parameter per column of GutschriftDetailsSelectByRechnungenId.
 CREATE PROCEDURE GutschriftDetailsInsert
     @LastUpdate BIGINT = NULL,
     @GutschriftId BIGINT = NULL,
@@ -225,12 +225,16 @@ CREATE PROCEDURE GutschriftDetailsInsert
     @Rabatt REAL = NULL,
     @MwStSatz REAL = NULL,
     @Summe REAL = NULL,
+    @Listenpreis REAL = NULL,
+    @Einheit NVARCHAR(50) = NULL,
     @SetId BIGINT = NULL,
-    @UpdateDate DATETIME = NULL
+    @SetIdd BIGINT = NULL
 AS
 BEGIN
-    INSERT INTO GutschriftDetails (LastUpdate, GutschriftId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, SetId)
-    VALUES (@LastUpdate, @GutschriftId, @Position, @ArtikelId, @Text, @Menge, @Einkaufspreis, @Preis, @Rabatt, @MwStSatz, @Summe, @SetId)
+    INSERT INTO GutschriftDetails (LastUpdate, GutschriftId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt,
+        MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd)
+    VALUES (@LastUpdate, @GutschriftId, @Position, @ArtikelId, @Text, @Menge, @Einkaufspreis, @Preis,
+        @Rabatt, @MwStSatz, @Summe, @Listenpreis, @Einheit, @SetId, @SetIdd)
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END
 GO
@@ -249,8 +253,10 @@ CREATE PROCEDURE GutschriftDetailsUpdate
     @Rabatt REAL = NULL,
     @MwStSatz REAL = NULL,
     @Summe REAL = NULL,
+    @Listenpreis REAL = NULL,
+    @Einheit NVARCHAR(50) = NULL,
     @SetId BIGINT = NULL,
-    @UpdateDate DATETIME = NULL
+    @SetIdd BIGINT = NULL
 AS
 BEGIN
     UPDATE GutschriftDetails SET
@@ -265,7 +271,11 @@ BEGIN
         Preis = @Preis,
         Rabatt = @Rabatt,
         MwStSatz = @MwStSatz,
-        Summe = @Summe
+        Summe = @Summe,
+        Listenpreis = @Listenpreis,
+        Einheit = @Einheit,
+        SetId = @SetId,
+        SetIdd = @SetIdd
     WHERE Id = @Id AND LastUpdate = @LastUpdateOld
     IF @@ROWCOUNT = 1
         SELECT CAST(1 AS INT)

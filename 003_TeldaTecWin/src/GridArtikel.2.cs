@@ -9,9 +9,9 @@ using TeldaTec.Logik;
 namespace TeldaTec.Win
 {
     /// <summary>
-    /// Positionen der Belege (Kassa, Rechnung, Gutschrift, Auftrag): die Methoden, die Kassa_system,
-    /// Rechnungen, Gutschrift und Kunde an ihrem Positionsgrid aufrufen. Die Kassa bucht ihre Bons
-    /// als Rechnungen, ihre Positionen stehen daher in RechnungenDetails.
+    /// Positionen der Belege (Kassa, Rechnung, Gutschrift, Angebot, Auftrag, Lieferschein): die Methoden, die
+    /// Kassa_system, Rechnungen, Gutschrift, Belegeditor und Kunde an ihrem Positionsgrid aufrufen. Die Kassa
+    /// bucht ihre Bons als Rechnungen, ihre Positionen stehen daher in RechnungenDetails.
     /// </summary>
     public partial class GridArtikel
     {
@@ -30,8 +30,12 @@ namespace TeldaTec.Win
         {
             switch (typ)
             {
+                case RvsTyp.Angebot:
+                    return DBAccess.AngeboteDetailsSelectByAngebotId(masterId, net);
                 case RvsTyp.Auftrag:
                     return DBAccess.AuftraegeDetailsSelectByAuftraegeId(masterId, net, tierId, ohr);
+                case RvsTyp.Lieferschein:
+                    return DBAccess.LieferscheinDetailsSelectByAngebotId(masterId, net);
                 case RvsTyp.Gutschrift:
                     return DBAccess.GutschriftDetailsSelectByRechnungenId(masterId, net);
                 default:
@@ -65,7 +69,9 @@ namespace TeldaTec.Win
 
         private string Schluessel()
         {
+            if (typ == RvsTyp.Angebot) return "AngebotId";
             if (typ == RvsTyp.Auftrag) return "AuftragId";
+            if (typ == RvsTyp.Lieferschein) return "LieferscheinId";
             if (typ == RvsTyp.Gutschrift) return "GutschriftId";
             return "RechnungId";
         }
@@ -93,8 +99,14 @@ namespace TeldaTec.Win
 
             switch (typ)
             {
+                case RvsTyp.Angebot:
+                    DBAccess.AngeboteDetailsUpdateTable(details);
+                    break;
                 case RvsTyp.Auftrag:
                     DBAccess.AuftraegeDetailsUpdateTable(details);
+                    break;
+                case RvsTyp.Lieferschein:
+                    DBAccess.LieferscheinDetailsUpdateTable(details);
                     break;
                 case RvsTyp.Gutschrift:
                     DBAccess.GutschriftDetailsUpdateTable(details);

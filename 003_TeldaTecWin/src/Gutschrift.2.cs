@@ -77,9 +77,9 @@ namespace TeldaTec.Win
 
             DataTable ktemp;
 
-            // id > -1 means an existing record, and Rows[0] requires the select to have returned a
-            // row. Otherwise a new row is added further down.
-            if (id > -1)
+            // A credit note the select found; otherwise (a new one, or one made from an invoice that was
+            // never saved) a new row is added further down.
+            if (gutschrift.Rows.Count > 0)
             {
                 DataRow row = gutschrift.Rows[0];
 
@@ -101,7 +101,7 @@ namespace TeldaTec.Win
 
             
 
-            if (!(id > -1))
+            if (gutschrift.Rows.Count == 0)
             {
 
                 // AddNew puts a new row into gutschrift and makes it Current. The values set below

@@ -906,6 +906,7 @@ namespace TeldaTec.Win
             // 
             this.gridDetails.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gridDetails.Name = "gridDetails";
+            this.gridDetails.ReadOnly = false;
             this.gridDetails.Load += new System.EventHandler(this.gridDetails_Load);
             // 
             // toolStrip13
