@@ -7,7 +7,7 @@ CREATE PROCEDURE AngeboteSelectOverview
 AS
 BEGIN
     DECLARE @stmt NVARCHAR(MAX)
-    SET @stmt = 'SELECT Angebote.Id, Angebote.KundenId, Angebote.ANummer AS Nummer, Angebote.Datum, Kunden.Kundennummer,
+    SET @stmt = 'SELECT Angebote.Id, Angebote.LastUpdate, Angebote.KundenId, Angebote.ANummer AS Nummer, Angebote.Datum, Kunden.Kundennummer,
         Angebote.Name1, Angebote.Vorname, Angebote.Ort, AngeboteStatus.Text AS Status, Angebote.StatusId, Angebote.DDatum,
         Sachbearbeiter.Name AS Sachbearbeiter, Summen.SummeNetto, Summen.SummeBrutto
     FROM Angebote

@@ -2,9 +2,10 @@
 -- Lieferschein, through DBAccess.AngeboteDetails*, AuftraegeDetails*, LieferscheinDetails*), the positions to pick
 -- from when a document is turned into another one (tab "weiterverarbeiten"), a new article made from a position
 -- (*Artikelnrneu), the copy of a document (*Kopie) and the status texts of these documents and of credit notes.
--- Insert and Update take one parameter per column of the positions' select, as BaseDataTable.Insert/Update send
--- them; Update returns INT 1 when the row was changed, 0 when @LastUpdateOld is stale; Delete returns INT 0 when the
--- row was deleted, -1 when Id and LastUpdate match no row.
+-- The positions' select gives every amount (0 for none), as the grid needs them; Insert and Update take one
+-- parameter per column of it, as BaseDataTable.Insert/Update send them; Update returns INT 1 when the row was
+-- changed, 0 when @LastUpdateOld is stale; Delete returns INT 0 when the row was deleted, -1 when Id and LastUpdate
+-- match no row.
 
 INSERT INTO AngeboteStatus (Id, Text) VALUES (1, 'Offen')
 INSERT INTO AngeboteStatus (Id, Text) VALUES (2, 'Gedruckt')
@@ -30,7 +31,10 @@ CREATE PROCEDURE AngeboteDetailsSelectByAngebotId
     @AngebotId BIGINT
 AS
 BEGIN
-    SELECT * FROM AngeboteDetails WHERE AngebotId = @AngebotId ORDER BY Position, Id
+    SELECT Id, LastUpdate, AngebotId, Position, ArtikelId, Text, Menge, ISNULL(Einkaufspreis, 0) AS Einkaufspreis,
+        ISNULL(Preis, 0) AS Preis, ISNULL(Rabatt, 0) AS Rabatt, ISNULL(MwStSatz, 0) AS MwStSatz, ISNULL(Summe, 0) AS Summe,
+        ISNULL(Listenpreis, 0) AS Listenpreis, ISNULL(Einheit, '') AS Einheit, SetId, SetIdd
+    FROM AngeboteDetails WHERE AngebotId = @AngebotId ORDER BY Position, Id
 END
 GO
 
@@ -41,7 +45,10 @@ CREATE PROCEDURE AuftraegeDetailsSelectByAuftragId
     @ohr NVARCHAR(50) = '0'
 AS
 BEGIN
-    SELECT * FROM AuftraegeDetails WHERE AuftragId = @AuftragId ORDER BY Position, Id
+    SELECT Id, LastUpdate, AuftragId, Position, ArtikelId, Text, Menge, ISNULL(Einkaufspreis, 0) AS Einkaufspreis,
+        ISNULL(Preis, 0) AS Preis, ISNULL(Rabatt, 0) AS Rabatt, ISNULL(MwStSatz, 0) AS MwStSatz, ISNULL(Summe, 0) AS Summe,
+        ISNULL(Listenpreis, 0) AS Listenpreis, ISNULL(Einheit, '') AS Einheit, SetId, SetIdd
+    FROM AuftraegeDetails WHERE AuftragId = @AuftragId ORDER BY Position, Id
 END
 GO
 
@@ -50,7 +57,10 @@ CREATE PROCEDURE LieferscheinDetailsSelectByAngebotId
     @LieferscheinId BIGINT
 AS
 BEGIN
-    SELECT * FROM LieferscheineDetails WHERE LieferscheinId = @LieferscheinId ORDER BY Position, Id
+    SELECT Id, LastUpdate, LieferscheinId, Position, ArtikelId, Text, Menge, ISNULL(Einkaufspreis, 0) AS Einkaufspreis,
+        ISNULL(Preis, 0) AS Preis, ISNULL(Rabatt, 0) AS Rabatt, ISNULL(MwStSatz, 0) AS MwStSatz, ISNULL(Summe, 0) AS Summe,
+        ISNULL(Listenpreis, 0) AS Listenpreis, ISNULL(Einheit, '') AS Einheit, SetId, SetIdd, ISNULL(AuftragId, 0) AS AuftragId
+    FROM LieferscheineDetails WHERE LieferscheinId = @LieferscheinId ORDER BY Position, Id
 END
 GO
 

@@ -97,7 +97,7 @@ BEGIN
         Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort)
     SELECT @LastUpdate, @nr, '', CAST(CONVERT(NVARCHAR(8), GETDATE(), 112) AS DATETIME), 1, CAST('1900-01-01' AS DATETIME), 0, 0, 0, 0,
         0, 0, 0, 0, KundenId, AnsprechpartnerId, ISNULL(@sb, SachbearbeiterId), ZahlungsbedingungId, LieferbedingungId,
-        Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort
+        ISNULL(Firmenkunde, 0), Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort
     FROM Angebote WHERE Id = @Id
     SET @neu = SCOPE_IDENTITY()
     UPDATE Angebote SET RechnungWId = @neu WHERE Id = @Id
@@ -246,7 +246,7 @@ BEGIN
         Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort)
     SELECT @LastUpdate, @nr, '', CAST(CONVERT(NVARCHAR(8), GETDATE(), 112) AS DATETIME), 1, CAST('1900-01-01' AS DATETIME), 0, 0, 0, 0,
         0, 0, 0, 0, KundenId, AnsprechpartnerId, ISNULL(@sb, SachbearbeiterId), ZahlungsbedingungId, LieferbedingungId,
-        Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort
+        ISNULL(Firmenkunde, 0), Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort
     FROM Auftraege WHERE Id = @Id
     SET @neu = SCOPE_IDENTITY()
     UPDATE Auftraege SET RechnungWId = @neu WHERE Id = @Id
@@ -417,7 +417,7 @@ BEGIN
         Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort)
     SELECT @LastUpdate, @nr, '', CAST(CONVERT(NVARCHAR(8), GETDATE(), 112) AS DATETIME), 1, CAST('1900-01-01' AS DATETIME), 0, 0, 0, 0,
         0, 0, 0, 0, KundenId, AnsprechpartnerId, ISNULL(@sb, SachbearbeiterId), ZahlungsbedingungId, LieferbedingungId,
-        Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort
+        ISNULL(Firmenkunde, 0), Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort
     FROM Lieferscheine WHERE Id = @Id
     SET @neu = SCOPE_IDENTITY()
     UPDATE Lieferscheine SET RechnungWId = @neu WHERE Id = @Id

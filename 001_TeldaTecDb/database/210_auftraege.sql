@@ -7,7 +7,7 @@ CREATE PROCEDURE AuftraegeSelectOverview
 AS
 BEGIN
     DECLARE @stmt NVARCHAR(MAX)
-    SET @stmt = 'SELECT Auftraege.Id, Auftraege.KundenId, Auftraege.AuNummer AS Nummer, Auftraege.Datum, Kunden.Kundennummer,
+    SET @stmt = 'SELECT Auftraege.Id, Auftraege.LastUpdate, Auftraege.KundenId, Auftraege.AuNummer AS Nummer, Auftraege.Datum, Kunden.Kundennummer,
         Auftraege.Name1, Auftraege.Vorname, Auftraege.Ort, AuftraegeStatus.Text AS Status, Auftraege.StatusId, Auftraege.DDatum,
         Sachbearbeiter.Name AS Sachbearbeiter, Summen.SummeNetto, Summen.SummeBrutto
     FROM Auftraege

@@ -7,7 +7,7 @@ CREATE PROCEDURE LieferscheinSelectOverview
 AS
 BEGIN
     DECLARE @stmt NVARCHAR(MAX)
-    SET @stmt = 'SELECT Lieferscheine.Id, Lieferscheine.KundenId, Lieferscheine.LNummer AS Nummer, Lieferscheine.Datum,
+    SET @stmt = 'SELECT Lieferscheine.Id, Lieferscheine.LastUpdate, Lieferscheine.KundenId, Lieferscheine.LNummer AS Nummer, Lieferscheine.Datum,
         Kunden.Kundennummer, Lieferscheine.Name1, Lieferscheine.Vorname, Lieferscheine.Ort, LieferscheinStatus.Text AS Status,
         Lieferscheine.StatusId, Lieferscheine.DDatum, Sachbearbeiter.Name AS Sachbearbeiter, Summen.SummeNetto, Summen.SummeBrutto
     FROM Lieferscheine

@@ -6,7 +6,7 @@ CREATE PROCEDURE GutschriftSelectOverview
 AS
 BEGIN
     DECLARE @stmt NVARCHAR(MAX)
-    SET @stmt = 'SELECT Gutschrift.Id, Gutschrift.KundenId, Gutschrift.GNummer AS Nummer, Gutschrift.Datum, Kunden.Kundennummer,
+    SET @stmt = 'SELECT Gutschrift.Id, Gutschrift.LastUpdate, Gutschrift.KundenId, Gutschrift.GNummer AS Nummer, Gutschrift.Datum, Kunden.Kundennummer,
         Gutschrift.Name1, Gutschrift.Vorname, Gutschrift.Ort, GutschriftStatus.Text AS Status, Gutschrift.StatusId,
         Gutschrift.DDatum, Gutschrift.ZDatum, Rechnungen.RNummer, Sachbearbeiter.Name AS Sachbearbeiter, Summen.SummeNetto,
         Summen.SummeBrutto

@@ -61,7 +61,10 @@ CREATE PROCEDURE GutschriftDetailsSelectByRechnungenId
     @GutschriftId BIGINT
 AS
 BEGIN
-    SELECT * FROM GutschriftDetails WHERE GutschriftId = @GutschriftId ORDER BY Position, Id
+    SELECT Id, LastUpdate, GutschriftId, Position, ArtikelId, Text, Menge, ISNULL(Einkaufspreis, 0) AS Einkaufspreis,
+        ISNULL(Preis, 0) AS Preis, ISNULL(Rabatt, 0) AS Rabatt, ISNULL(MwStSatz, 0) AS MwStSatz, ISNULL(Summe, 0) AS Summe,
+        ISNULL(Listenpreis, 0) AS Listenpreis, ISNULL(Einheit, '') AS Einheit, SetId, SetIdd
+    FROM GutschriftDetails WHERE GutschriftId = @GutschriftId ORDER BY Position, Id
 END
 GO
 
@@ -198,6 +201,7 @@ BEGIN
 END
 GO
 
+-- Deletes the credit note with its positions: INT 0, or -1 when Id and LastUpdate match no row.
 CREATE PROCEDURE GutschriftDelete
     @Id BIGINT,
     @LastUpdate BIGINT
@@ -207,12 +211,15 @@ BEGIN
     IF @@ROWCOUNT = 0
         SELECT CAST(-1 AS INT)
     ELSE
+    BEGIN
+        DELETE FROM GutschriftDetails WHERE GutschriftId = @Id
         SELECT CAST(0 AS INT)
+    END
 END
 GO
 
 
--- One parameter per column of GutschriftDetailsSelectByRechnungenId.
+-- One parameter per column of GutschriftDetailsSelectByRechnungenId, which gives every amount (0 for none).
 CREATE PROCEDURE GutschriftDetailsInsert
     @LastUpdate BIGINT = NULL,
     @GutschriftId BIGINT = NULL,

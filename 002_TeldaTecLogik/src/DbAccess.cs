@@ -1209,7 +1209,8 @@ namespace TeldaTec.Logik
                     if (dr["SetIdd"] != DBNull.Value)
                         ChangeValues(table, (long)dr["SetIdd"], (long)dr["Id"]);
                     
-                    DateTime d = new DateTime(Convert.ToInt64(dr["LastUpdate"]));
+                    // As in RechnungenDetailsUpdateTable: the grid's row being added has no LastUpdate yet.
+                    DateTime d = dr["LastUpdate"] != DBNull.Value ? new DateTime(Convert.ToInt64(dr["LastUpdate"])) : DateTime.Now;
                     dr["UpdateDate"] = d;
                 }
             }
@@ -1370,7 +1371,8 @@ namespace TeldaTec.Logik
                     if (dr["SetIdd"] != DBNull.Value)
                         ChangeValues(table, (long)dr["SetIdd"], (long)dr["Id"]);
                    
-                    DateTime d = new DateTime(Convert.ToInt64(dr["LastUpdate"]));
+                    // As in RechnungenDetailsUpdateTable: the grid's row being added has no LastUpdate yet.
+                    DateTime d = dr["LastUpdate"] != DBNull.Value ? new DateTime(Convert.ToInt64(dr["LastUpdate"])) : DateTime.Now;
                     dr["UpdateDate"] = d;
                 }
             }
@@ -3432,7 +3434,8 @@ namespace TeldaTec.Logik
                     if (dr["SetIdd"] != DBNull.Value)
                         ChangeValues(table, (long)dr["SetIdd"], (long)dr["Id"]);
                   
-                    DateTime d = new DateTime(Convert.ToInt64(dr["LastUpdate"]));
+                    // As in RechnungenDetailsUpdateTable: the grid's row being added has no LastUpdate yet.
+                    DateTime d = dr["LastUpdate"] != DBNull.Value ? new DateTime(Convert.ToInt64(dr["LastUpdate"])) : DateTime.Now;
                     dr["UpdateDate"] = d;
                 }
             }

@@ -101,9 +101,22 @@ namespace TeldaTec.Win
         /// <summary>Opens a document made from this one; an offer, order or note is numbered at once.</summary>
         protected void Oeffnen(DockContent beleg)
         {
-            beleg.Show(DockPanel);
             if (beleg is Belegeditor)
-                ((Belegeditor)beleg).Speichern();
+                ((Belegeditor)beleg).Zeigen(DockPanel, null, true);
+            else
+                beleg.Show(DockPanel);
+        }
+
+        /// <summary>
+        /// Shows the editor in the panel; zeile is the list row that shows what it saves, and speichern
+        /// saves (and so numbers) a document made by a copy or conversion at once.
+        /// </summary>
+        public void Zeigen(DockPanel panel, DataRow zeile, bool speichern)
+        {
+            rowDaten = zeile;
+            Show(panel);
+            if (speichern)
+                Speichern();
         }
 
         private void Umwandeln(Func<long, long> kopf, Action<long, long, long, float> position, Action<long> oeffnen)
@@ -123,14 +136,15 @@ namespace TeldaTec.Win
             // An unknown id opens an empty document; saving inserts it.
             if (daten.Rows.Count == 0)
             {
-                DataRow row = daten.NewRow();
-                row["Datum"] = DateTime.Now.Date;
-                row["StatusId"] = 1;
-                daten.Rows.Add(row);
+                daten.Rows.Add(daten.NewRow());
+                daten.Rows[0]["StatusId"] = 1;
             }
+            // Mono's date picker takes a date with a time of day only as Value, and no null.
+            if (daten.Rows[0]["Datum"] == DBNull.Value)
+                daten.Rows[0]["Datum"] = DateTime.Now.Date;
             bsrcDaten.DataSource = daten;
             txtNummer.DataBindings.Add("Text", bsrcDaten, nummerFeld);
-            pickerDatum.DataBindings.Add("Text", bsrcDaten, "Datum");
+            pickerDatum.DataBindings.Add("Value", bsrcDaten, "Datum");
             txtName.DataBindings.Add("Text", bsrcDaten, "Name1");
             txtVorname.DataBindings.Add("Text", bsrcDaten, "Vorname");
             txtStrasse.DataBindings.Add("Text", bsrcDaten, "Strasse");
@@ -138,12 +152,15 @@ namespace TeldaTec.Win
             txtOrt.DataBindings.Add("Text", bsrcDaten, "Ort");
             txtVorwort.DataBindings.Add("Text", bsrcDaten, "Vorwort");
             txtNachwort.DataBindings.Add("Text", bsrcDaten, "Nachwort");
-            cboStatus.DataBindings.Add("SelectedValue", bsrcDaten, "StatusId");
-            cboSb.DataBindings.Add("SelectedValue", bsrcDaten, "SachbearbeiterId");
-            cboZb.DataBindings.Add("SelectedValue", bsrcDaten, "ZahlungsbedingungId");
-            cboLb.DataBindings.Add("SelectedValue", bsrcDaten, "LieferbedingungId");
+            // A choice writes its value when it is made, not when the field is left: Mono writes back an id
+            // missing from the list (a clerk of another database) as empty then.
+            cboStatus.DataBindings.Add("SelectedValue", bsrcDaten, "StatusId", true, DataSourceUpdateMode.OnPropertyChanged);
+            cboSb.DataBindings.Add("SelectedValue", bsrcDaten, "SachbearbeiterId", true, DataSourceUpdateMode.OnPropertyChanged);
+            cboZb.DataBindings.Add("SelectedValue", bsrcDaten, "ZahlungsbedingungId", true, DataSourceUpdateMode.OnPropertyChanged);
+            cboLb.DataBindings.Add("SelectedValue", bsrcDaten, "LieferbedingungId", true, DataSourceUpdateMode.OnPropertyChanged);
             daten.ColumnChanging += daten_ColumnChanging;
             gridDetails.Open(typ, id, 1, 0, "0");
+            dirty = false;
             TabText = art + " " + daten.Rows[0][nummerFeld];
         }
 
@@ -188,8 +205,6 @@ namespace TeldaTec.Win
             DataRow row = daten.Rows[0];
             // As with invoices, a new document gets the next number of its number range, and the
             // document number is built once from Nummer and Datum and never rebuilt.
-            if (row["Datum"] == DBNull.Value)
-                row["Datum"] = DateTime.Now.Date;
             if (row["Nummer"] == DBNull.Value)
                 row["Nummer"] = SelectMaxNr(Convert.ToDateTime(row["Datum"])) + 1;
             if (Convert.ToString(row[nummerFeld]) == "")
@@ -201,6 +216,8 @@ namespace TeldaTec.Win
             TabText = art + " " + row[nummerFeld];
             ToolTipText = Convert.ToString(id);
             AktRowDaten(row);
+            // The fields show the number and what else saving wrote, so they don't write back what they showed.
+            bsrcDaten.ResetBindings(false);
         }
 
         /// <summary>The list row handed in shows the saved document; its Nummer is the document number.</summary>
@@ -262,8 +279,9 @@ namespace TeldaTec.Win
             InputBoxResult nr = InputBox.Show("Artikelnummer", "Artikel anlegen", "", 300, 300);
             if (nr.ReturnCode != DialogResult.OK || nr.Text == "") return;
             Speichern();
-            position["ArtikelId"] = Artikelneu(nr.Text, (long)position["Id"]);
-            position.AcceptChanges();
+            Artikelneu(nr.Text, (long)position["Id"]);
+            gridDetails.Open(typ, id, 1, 0, "0");
+            SetDirty(false);
         }
 
         private void tMainClose_Click(object sender, EventArgs e)

@@ -296,7 +296,7 @@ namespace TeldaTec.Win
         private void OpenRechnungen(string re)
         {
             int integer = DBAccess.lieferint(" select id from rechnungen where rnummer = '" + re.Replace("'", "''") + "'");
-            int gesp = DBAccess.Rechnunggesperrt(Convert.ToInt64(rowDaten["Id"]));
+            int gesp = DBAccess.Rechnunggesperrt(integer);
             int i = 0;
             bool erg = false;
 
@@ -398,7 +398,7 @@ namespace TeldaTec.Win
             for (i = 0; i < DockPanel.Contents.Count; i++)
             {
                 if (DockPanel.Contents[i].DockHandler.TabText.Substring(0, 4) == "Lief")
-                    if (Convert.ToInt64(DockPanel.Contents[i].DockHandler.ToolTipText) == Convert.ToInt64(rowDaten["Id"]))
+                    if (Convert.ToInt64(DockPanel.Contents[i].DockHandler.ToolTipText) == integer)
                     {
                         erg = true;
                         DockPanel.ActivePane.Contents[i - 1].DockHandler.Activate();
@@ -419,7 +419,7 @@ namespace TeldaTec.Win
                     }
                     else
                     {
-                        Lieferschein le = new Lieferschein(Convert.ToInt64(rowDaten["Id"]), 0);
+                        Lieferschein le = new Lieferschein(integer, 0);
                         le.RowDaten = rowDaten;
                         le.Show(DockPanel);
                     }

@@ -787,7 +787,7 @@ namespace TeldaTec.Win
         {
             try
             {
-                int g = DBAccess.Rechnunggesperrt((long)rowDaten["Id"]);
+                int g = DBAccess.Rechnunggesperrt((long)rowdaten["Id"]);
 
                 FTPS p = new FTPS();
                 if (fort == null || (fort != null && fort.IsDisposed))

@@ -149,6 +149,15 @@ namespace TeldaTec.Win
             return (long)((DataRowView)zeile.DataBoundItem).Row["Id"];
         }
 
+        /// <summary>A new row of the list, which the editor of a new record fills in when it saves it.</summary>
+        protected DataRow NeueZeile()
+        {
+            DataTable daten = (DataTable)gridDaten.DataSource;
+            DataRow row = daten.NewRow();
+            daten.Rows.Add(row);
+            return row;
+        }
+
         private void Liste_Load(object sender, EventArgs e)
         {
             Laden();

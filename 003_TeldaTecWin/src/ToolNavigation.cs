@@ -65,6 +65,7 @@ namespace TeldaTec.Win
         RechnungenListe rechnungen;
         ChefRechnungenListe chefrechnungen;
         Lieferscheinliste lieferschein;
+        Lieferscheinliste lieferschein1;
         Artikelliste artikelliste;
         ArtikelSuchen artikelsuchen;
         Provisionliste provisionliste;
@@ -885,17 +886,15 @@ namespace TeldaTec.Win
         }
         void OpenLieferschein1()
         {
-            if (lieferschein == null || lieferschein.IsDisposed)
+            if (lieferschein1 == null || lieferschein1.IsDisposed)
             {
                 long sachbearbeiterId;
                 long.TryParse(Convert.ToString(TeldaTec.Win.Properties.Settings.Default.Sa), out sachbearbeiterId);
-                // Shares the lieferschein field with OpenLieferschein, so whichever of the two
-                // opens the list first decides its filter. The other entry then shows that same
-                // window until it is closed. The id is appended as a number, so only digits reach
-                // the filter text, and an unparsable Sa setting leaves it at 0.
-                lieferschein = new Lieferscheinliste(0," where   Lieferscheine.SachbearbeiterId = " + sachbearbeiterId);
+                // The clerk's own list, apart from OpenLieferschein's. The id is appended as a number, so
+                // only digits reach the filter text, and an unparsable Sa setting leaves it at 0.
+                lieferschein1 = new Lieferscheinliste(0," where   Lieferscheine.SachbearbeiterId = " + sachbearbeiterId);
             }
-            lieferschein.Show(DockPanel);
+            lieferschein1.Show(DockPanel);
         }
         void OpenAuftraege()
         {

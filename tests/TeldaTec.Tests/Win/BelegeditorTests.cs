@@ -9,7 +9,7 @@ using Xunit;
 
 namespace TeldaTec.Tests.Win
 {
-    /// <summary>The offer, order and delivery note windows (Belegeditor), against the database stand-in.</summary>
+    /// <summary>The offer, order and delivery note windows (Belegeditor) and their lists, against the database stand-in.</summary>
     [Collection("Database")]
     public class BelegeditorTests
     {
@@ -23,87 +23,207 @@ namespace TeldaTec.Tests.Win
             throw new MissingFieldException(name);
         }
 
-        /// <summary>Types a value into the document's cell as a user does, and saves.</summary>
-        static void Eingeben(Belegeditor beleg, string spalte, string wert)
+        static void Aufruf(object form, Type typ, string name, params object[] args)
         {
-            DataGridView grid = Feld<DataGridView>(beleg, "gridDaten");
-            grid.CurrentCell = grid[spalte, 0];
-            grid.BeginEdit(true);
-            grid.EditingControl.Text = wert;
-            grid.EndEdit();
-            Feld<ToolStripButton>(beleg, "tMainSave").PerformClick();
+            typ.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
             Application.DoEvents();
         }
 
-        [Fact]
-        public void An_invoice_turned_into_an_offer_is_numbered_when_saved_and_opens_again_from_the_offer_list()
+        static void Klick(object form, string name)
         {
-            string name = Database.Db.Unique("Maier");
-            long rechnung = Database.Db.Insert("INSERT INTO Rechnungen (Nummer, RNummer, Datum, ZDatum, StatusId, Name1, Ort, geprüft, Firmenkunde, "
-                + "LFirmenkunde, MonatsRechnung, Bank, Bar, Nettore) VALUES (1, 'R-1', GETDATE(), GETDATE(), 1, '" + name + "', 'Graz', 0, 0, 0, 0, 0, 0, 0)");
-            Database.Db.Insert("INSERT INTO RechnungenDetails (RechnungId, Position, Text, Menge, Preis, Summe, MwStSatz) VALUES ("
-                + rechnung + ", 1, 'Beratung', 2, 50, 100, 20)");
-            // Closing the invoice asks whether to save it (Mono's bindings write the unchanged fields back): "No".
-            var nein = new Timer { Interval = 200 };
-            nein.Tick += (s, e) =>
+            Feld<ToolStripButton>(form, name).PerformClick();
+            Application.DoEvents();
+        }
+
+        static DataRow Zeile(Liste liste, long id)
+        {
+            return ((DataTable)Feld<DataGridView>(liste, "gridDaten").DataSource).Rows.Cast<DataRow>()
+                .SingleOrDefault(r => r.RowState != DataRowState.Deleted && Equals(r["Id"], id));
+        }
+
+        static long Kunde(string name)
+        {
+            return Database.Db.Insert("INSERT INTO Kunden (Name1, Vorname, Ort, Firmenkunde, Nettorechnung) VALUES ('" + name + "', 'Franz', 'Graz', 0, 0)");
+        }
+
+        static long Angebot(long kunde, string name)
+        {
+            long angebot = Database.Db.Insert("INSERT INTO Angebote (KundenId, Name1, Ort, Datum, StatusId, LastUpdate) VALUES ("
+                + kunde + ", '" + name + "', 'Graz', GETDATE(), 1, 1)");
+            Database.Db.Insert("INSERT INTO AngeboteDetails (AngebotId, Position, Text, Menge, Preis, MwStSatz, Summe) VALUES (" + angebot + ", 1, 'Beratung', 2, 50, 20, 100)");
+            Database.Db.Insert("INSERT INTO AngeboteDetails (AngebotId, Position, Text, Menge, Preis, MwStSatz, Summe) VALUES (" + angebot + ", 2, 'Montage', 1, 80, 20, 80)");
+            return angebot;
+        }
+
+        static DataRow Position(DataTable positionen, string text, double menge, double preis)
+        {
+            DataRow position = positionen.NewRow();
+            position["Position"] = positionen.Rows.Count + 1;
+            position["Text"] = text;
+            position["Menge"] = menge;
+            position["Preis"] = preis;
+            position["MwStSatz"] = 20;
+            position["Summe"] = menge * preis;
+            positionen.Rows.Add(position);
+            return position;
+        }
+
+        [Fact]
+        public void A_new_offer_for_a_chosen_customer_is_saved_numbered_with_its_positions_and_shown_in_its_list()
+        {
+            string name = Database.Db.Unique("Huber");
+            long kunde = Kunde(name);
+            // The customer list opened as picker: the user double clicks the customer.
+            var waehlen = new Timer { Interval = 200 };
+            waehlen.Tick += (s, e) =>
             {
-                foreach (Form frage in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Text == "Speichern?").ToList())
-                    frage.Controls.OfType<Button>().First(b => b.Text == "No" || b.Text == "Nein").PerformClick();
+                foreach (Kundenliste picker in Application.OpenForms.OfType<Kundenliste>().Where(f => f.Modal).ToList())
+                {
+                    DataGridView kunden = Feld<DataGridView>(picker, "gridDaten");
+                    int zeile = kunden.Rows.Cast<DataGridViewRow>().First(z => !z.IsNewRow && Equals(((DataRowView)z.DataBoundItem)["Id"], kunde)).Index;
+                    kunden.Rows[zeile].Selected = true;
+                    Aufruf(picker, typeof(Kundenliste), "gridDaten_CellMouseDoubleClick", kunden,
+                        new DataGridViewCellMouseEventArgs(0, zeile, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)));
+                }
             };
-            nein.Start();
+            waehlen.Start();
+            try
+            {
+                using (Main main = new Main(0))
+                {
+                    main.Show();
+                    Angebotsliste liste = new Angebotsliste(0);
+                    liste.Show(main.dockPanel);
+                    Application.DoEvents();
+                    Klick(liste, "tMenueNeu");
+                    Angebot angebot = main.dockPanel.Documents.OfType<Angebot>().Single();
+                    Aufruf(angebot, typeof(Belegeditor), "linkKunde_LinkClicked", null, null);
+                    Assert.Equal(name, Feld<TextBox>(angebot, "txtName").Text);
+                    GridArtikel grid = Feld<GridArtikel>(angebot, "gridDetails");
+                    Position(grid.details, "Beratung", 2, 50);
+                    DataRow montage = Position(grid.details, "Montage", 1, 80);
+                    // "Artikel anlegen" on the chosen position saves the offer and makes the article of the position.
+                    ((DataGridView)grid.Controls.Find("gridDaten", true)[0]).Rows.Cast<DataGridViewRow>()
+                        .Single(z => z.DataBoundItem != null && ((DataRowView)z.DataBoundItem).Row == montage).Selected = true;
+                    var nummer = new Timer { Interval = 200 };
+                    nummer.Tick += (s, e) =>
+                    {
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Text == "Artikel anlegen").ToList())
+                        {
+                            nummer.Stop();
+                            f.Controls.OfType<TextBox>().Single().Text = "M-" + name;
+                            f.DialogResult = DialogResult.OK;
+                        }
+                    };
+                    nummer.Start();
+                    Klick(angebot, "tMainArtikel");
+
+                    long id = Convert.ToInt64(angebot.ToolTipText);
+                    DataRow beleg = DBAccess.AngeboteSelectById(id).Rows[0];
+                    Assert.Equal(kunde, beleg["KundenId"]);
+                    Assert.Equal(Utils.CreateANummer(DBAccess.AngeboteSelectMaxNr(DateTime.Now), DateTime.Now.Date), beleg["ANummer"]);
+                    Assert.Equal("Angebot " + beleg["ANummer"], angebot.TabText);
+                    Assert.Equal(new[] { "Beratung", "Montage" },
+                        DBAccess.AngeboteDetailsSelectByAngebotId(id, 1).Rows.Cast<DataRow>().Select(r => (string)r["Text"]));
+                    DataRow zeile = Zeile(liste, id);
+                    Assert.Equal(beleg["ANummer"], zeile["Nummer"]);
+                    Assert.Equal(name, zeile["Name1"]);
+                    DataRow artikel = DBAccess.Abfragetable("select * from Artikel where ArtikelId = 'M-" + name + "'").Rows[0];
+                    Assert.Equal(artikel["Id"], DBAccess.AngeboteDetailsSelectByAngebotId(id, 1).Rows[1]["ArtikelId"]);
+                    Assert.Equal("M-" + name, artikel["ArtikelId"]);
+                    Assert.Equal("Montage", artikel["Text"]);
+                    Assert.Equal(80.0, Convert.ToDouble(artikel["Preis"]), 3);
+                }
+            }
+            finally
+            {
+                waehlen.Stop();
+            }
+        }
+
+        [Fact]
+        public void An_offer_turns_into_an_order_a_delivery_note_and_an_invoice_each_with_the_customer_and_positions()
+        {
+            string name = Database.Db.Unique("Berger");
+            long kunde = Kunde(name);
+            long angebot = Angebot(kunde, name);
             using (Main main = new Main(0))
             {
                 main.Show();
-                Rechnungen re = new Rechnungen(rechnung, 0);
-                re.Show(main.dockPanel);
+                Belegeditor beleg = new Angebot(angebot, 0);
+                beleg.Show(main.dockPanel);
                 Application.DoEvents();
-                // Tab "Rechnung weiterverarbeiten": all positions are picked; "Angebot" makes the offer.
-                Feld<TabControl>(re, "tabControl1").SelectedTab = Feld<TabPage>(re, "tabPage7");
-                Application.DoEvents();
-                Feld<ToolStripButton>(re, "toolStripButton3").PerformClick();
-                Application.DoEvents();
-                Angebot angebot = main.dockPanel.Documents.OfType<Angebot>().Single();
-                Eingeben(angebot, "Ort", "Wien");
+                foreach (string ziel in new[] { "Auftrag", "Lieferschein", "Rechnung" })
+                {
+                    // Tab "weiterverarbeiten": all positions are picked.
+                    Feld<TabControl>(beleg, "tabControl1").SelectedIndex = 1;
+                    Application.DoEvents();
+                    Feld<ToolStrip>(beleg, "toolStrip2").Items["tZiel" + ziel].PerformClick();
+                    Application.DoEvents();
+                    Assert.True(beleg.IsDisposed);
+                    DockContent(main, ziel, out beleg);
+                }
+                Assert.Single(main.dockPanel.Documents.OfType<Rechnungen>());
+                long id = (long)DBAccess.RechnungenSelectOverview(" where Rechnungen.KundenId = " + kunde).Rows[0]["Id"];
+                DataRow kopf = DBAccess.RechnungenSelectById(id).Rows[0];
+                Assert.Equal(kunde, kopf["KundenId"]);
+                Assert.NotEqual(DBNull.Value, kopf["Nummer"]);
+                Assert.NotEqual("", kopf["LiNummer"]);
+                Assert.Equal(new[] { "Beratung", "Montage" },
+                    DBAccess.RechnungenDetailsSelectByRechnungenId(id, 1).Rows.Cast<DataRow>().Select(r => (string)r["Text"]));
+                DataRow auftrag = DBAccess.AuftraegeSelectOverview(" where Auftraege.KundenId = " + kunde).Rows[0];
+                Assert.Equal(1, DBAccess.AuftragLieferscheinanzahl((long)auftrag["Id"]).Rows[0]["Anzahl"]);
+            }
+        }
 
-                DataRow row = DBAccess.AngeboteSelectOverview(" where Angebote.Name1 = '" + name + "'").Rows.Cast<DataRow>().Single();
-                long nummer = DBAccess.AngeboteSelectMaxNr(DateTime.Now);
-                Assert.Equal(Utils.CreateANummer(nummer, DateTime.Now.Date), row["Nummer"]);
-                Assert.Equal("Angebot " + row["Nummer"], angebot.TabText);
-                Assert.Equal(100, Convert.ToDouble(row["SummeNetto"]), 3);
+        /// <summary>The window the last conversion opened: numbered, with the customer and the two positions.</summary>
+        static void DockContent(Main main, string art, out Belegeditor beleg)
+        {
+            beleg = main.dockPanel.Documents.OfType<Belegeditor>().SingleOrDefault();
+            if (beleg == null) return;
+            Assert.StartsWith(art + " ", beleg.TabText);
+            Assert.NotEqual(art + " ", beleg.TabText);
+            Assert.Equal("Graz", Feld<TextBox>(beleg, "txtOrt").Text);
+            Assert.Equal(new[] { "Beratung", "Montage" },
+                Feld<GridArtikel>(beleg, "gridDetails").details.Rows.Cast<DataRow>().Select(r => (string)r["Text"]));
+        }
 
+        [Fact]
+        public void The_offer_list_copies_an_offer_numbered_with_its_positions_and_deletes_it_with_them()
+        {
+            string name = Database.Db.Unique("Wagner");
+            long angebot = Angebot(Kunde(name), name);
+            using (Main main = new Main(0))
+            {
+                main.Show();
                 Angebotsliste liste = new Angebotsliste(0);
                 liste.Show(main.dockPanel);
                 Application.DoEvents();
                 DataGridView grid = Feld<DataGridView>(liste, "gridDaten");
-                int zeile = grid.Rows.Cast<DataGridViewRow>().First(z => Equals(((DataRowView)z.DataBoundItem)["Id"], row["Id"])).Index;
-                typeof(Liste).GetMethod("gridDaten_CellMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(liste,
-                    new object[] { grid, new DataGridViewCellMouseEventArgs(0, zeile, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
-                Application.DoEvents();
-                Angebot wieder = main.dockPanel.Documents.OfType<Angebot>().Last();
-                Assert.NotSame(angebot, wieder);
-                Assert.Equal("Wien", Feld<DataGridView>(wieder, "gridDaten")["Ort", 0].Value);
-                Assert.Equal(angebot.TabText, wieder.TabText);
-            }
-            nein.Stop();
-        }
+                grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(z => Equals(((DataRowView)z.DataBoundItem)["Id"], angebot)).Cells[1];
+                Klick(liste, "tMenueKopieren");
+                Angebot kopie = main.dockPanel.Documents.OfType<Angebot>().Single();
+                long id = Convert.ToInt64(kopie.ToolTipText);
+                Assert.Equal(2, DBAccess.AngeboteDetailsSelectByAngebotId(id, 1).Rows.Count);
+                Assert.Equal(DBAccess.AngeboteSelectById(id).Rows[0]["ANummer"], Zeile(liste, id)["Nummer"]);
+                kopie.Close();
 
-        [Fact]
-        public void A_new_order_gets_the_next_number_and_keeps_it_when_saved_again()
-        {
-            using (Main main = new Main(0))
-            {
-                main.Show();
-                long vorher = DBAccess.AuftraegeSelectMaxNr(DateTime.Now);
-                Auftrag auftrag = new Auftrag(0, 0, 0);
-                auftrag.Show(main.dockPanel);
-                Application.DoEvents();
-                Eingeben(auftrag, "Name1", "Huber");
-                Eingeben(auftrag, "Ort", "Linz");
-
-                Assert.Equal(vorher + 1, DBAccess.AuftraegeSelectMaxNr(DateTime.Now));
-                DataRow row = DBAccess.AuftraegeSelectById(Convert.ToInt64(auftrag.ToolTipText)).Rows[0];
-                Assert.Equal(Utils.CreateAuNummer(vorher + 1, DateTime.Now.Date), row["AuNummer"]);
-                Assert.Equal("Linz", row["Ort"]);
+                grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(z => Equals(((DataRowView)z.DataBoundItem)["Id"], id)).Cells[1];
+                var ja = new Timer { Interval = 200 };
+                ja.Tick += (s, e) =>
+                {
+                    foreach (Form frage in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Text == "Löschen?").ToList())
+                    {
+                        ja.Stop();
+                        frage.Controls.OfType<Button>().First(b => b.Text == "Yes" || b.Text == "Ja").PerformClick();
+                    }
+                };
+                ja.Start();
+                Klick(liste, "tMenueLoeschen");
+                Assert.Null(Zeile(liste, id));
+                Assert.Equal(0, DBAccess.AngeboteSelectById(id).Rows.Count);
+                Assert.Equal(0, DBAccess.AngeboteDetailsSelectByAngebotId(id, 1).Rows.Count);
+                Assert.NotNull(Zeile(liste, angebot));
             }
         }
     }
