@@ -323,7 +323,7 @@ CREATE PROCEDURE AngeboteDetailsSelectByAngebotIdU
 AS
 BEGIN
     SELECT AngeboteDetails.Id, AngeboteDetails.AngebotId, AngeboteDetails.Position, Artikel.ArtikelId AS artikelnr, AngeboteDetails.Text,
-        AngeboteDetails.Menge, AngeboteDetails.Preis,
+        ISNULL(AngeboteDetails.Menge, 0) AS Menge, AngeboteDetails.Preis,
         CAST(AngeboteDetails.Summe * (1 + ISNULL(AngeboteDetails.MwStSatz, 0) / 100) AS REAL) AS Bruttosumme, CAST(1 AS BIT) AS Auswahl
     FROM AngeboteDetails
         LEFT OUTER JOIN Artikel ON Artikel.Id = AngeboteDetails.ArtikelId
@@ -337,7 +337,7 @@ CREATE PROCEDURE AuftragDetailsSelectByAuftragIdU
 AS
 BEGIN
     SELECT AuftraegeDetails.Id, AuftraegeDetails.AuftragId, AuftraegeDetails.Position, Artikel.ArtikelId AS artikelnr, AuftraegeDetails.Text,
-        AuftraegeDetails.Menge, AuftraegeDetails.Preis,
+        ISNULL(AuftraegeDetails.Menge, 0) AS Menge, AuftraegeDetails.Preis,
         CAST(AuftraegeDetails.Summe * (1 + ISNULL(AuftraegeDetails.MwStSatz, 0) / 100) AS REAL) AS Bruttosumme, CAST(1 AS BIT) AS Auswahl
     FROM AuftraegeDetails
         LEFT OUTER JOIN Artikel ON Artikel.Id = AuftraegeDetails.ArtikelId
@@ -351,7 +351,7 @@ CREATE PROCEDURE LieferscheinSelectByIdU
 AS
 BEGIN
     SELECT LieferscheineDetails.Id, LieferscheineDetails.LieferscheinId, LieferscheineDetails.Position, Artikel.ArtikelId AS artikelnr, LieferscheineDetails.Text,
-        LieferscheineDetails.Menge, LieferscheineDetails.Preis,
+        ISNULL(LieferscheineDetails.Menge, 0) AS Menge, LieferscheineDetails.Preis,
         CAST(LieferscheineDetails.Summe * (1 + ISNULL(LieferscheineDetails.MwStSatz, 0) / 100) AS REAL) AS Bruttosumme, CAST(1 AS BIT) AS Auswahl
     FROM LieferscheineDetails
         LEFT OUTER JOIN Artikel ON Artikel.Id = LieferscheineDetails.ArtikelId

@@ -25,12 +25,3 @@ BEGIN
     SELECT @neu
 END
 GO
-
--- The positions of delivery note @LieferscheinId (the till's delivery note print; the name is the caller's).
-CREATE PROCEDURE LieferscheinDetailsSelectByAngebotId
-    @LieferscheinId BIGINT
-AS
-BEGIN
-    SELECT * FROM LieferscheineDetails WHERE LieferscheinId = @LieferscheinId ORDER BY Position, Id
-END
-GO

@@ -235,8 +235,9 @@ namespace TeldaTec.Win
         private void linkKunde_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             DataRow kunde = Beleghilfe.KundeAuswahl();
-            if (kunde != null)
-                Beleghilfe.Anschrift(((DataRowView)bsrcDaten.Current).Row, kunde, "");
+            if (kunde == null) return;
+            Beleghilfe.Anschrift(((DataRowView)bsrcDaten.Current).Row, kunde, "");
+            bsrcDaten.ResetBindings(false);
         }
 
         private void tMainPrint_Click(object sender, EventArgs e)

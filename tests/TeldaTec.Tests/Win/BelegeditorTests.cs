@@ -184,8 +184,9 @@ namespace TeldaTec.Tests.Win
             Assert.StartsWith(art + " ", beleg.TabText);
             Assert.NotEqual(art + " ", beleg.TabText);
             Assert.Equal("Graz", Feld<TextBox>(beleg, "txtOrt").Text);
-            Assert.Equal(new[] { "Beratung", "Montage" },
-                Feld<GridArtikel>(beleg, "gridDetails").details.Rows.Cast<DataRow>().Select(r => (string)r["Text"]));
+            // Under Mono the positions end in an empty line of the grid's own.
+            Assert.Equal(new[] { "Beratung", "Montage" }, Feld<GridArtikel>(beleg, "gridDetails").details.Rows.Cast<DataRow>()
+                .Where(r => r["Text"] != DBNull.Value).Select(r => (string)r["Text"]));
         }
 
         [Fact]
