@@ -177,6 +177,19 @@ namespace SqlServerStub
 
         public void InvalidateMeta() { lock (server.MetaCache) server.MetaCache.Clear(); }
 
+        // A synonym of the current database (CREATE SYNONYM, kept in __synonyms): its database and table, or null.
+        public string[] Synonym(string name)
+        {
+            string key = CurDb + ".synonym." + name;
+            lock (server.MetaCache) if (server.MetaCache.TryGetValue(key, out var m)) return m?.Cols.ToArray();
+            List<object[]> rows;
+            try { rows = Query("SELECT db, tbl FROM __synonyms WHERE name = @n", new Dictionary<string, object> { ["@n"] = name }, out _, out _); }
+            catch (TsqlError) { rows = new List<object[]>(); }
+            TableMeta syn = rows.Count == 0 ? null : new TableMeta { Name = name, Cols = { (string)rows[0][0], (string)rows[0][1] } };
+            lock (server.MetaCache) server.MetaCache[key] = syn;
+            return syn?.Cols.ToArray();
+        }
+
         public void Exec(string sql, Dictionary<string, object> pars = null) => Query(sql, pars, out _, out _);
 
         public long Changes => raw.sqlite3_changes(conn.Handle);

@@ -282,6 +282,12 @@ namespace SqlServerStub
                         Exec("CREATE VIEW " + Tr.Q(cv.SchemaObjectName.BaseIdentifier.Value) + cols + " AS " + Inline(q, tr.Pars));
                         break;
                     }
+                case CreateSynonymStatement cs:
+                    Exec("CREATE TABLE IF NOT EXISTS __synonyms (name TEXT PRIMARY KEY COLLATE NOCASE, db TEXT, tbl TEXT)");
+                    Exec("INSERT INTO __synonyms VALUES (@n, @d, @t)", new Dictionary<string, object> { ["@n"] = cs.Name.BaseIdentifier.Value,
+                        ["@d"] = cs.ForName.DatabaseIdentifier?.Value ?? CurDb, ["@t"] = cs.ForName.BaseIdentifier.Value });
+                    InvalidateMeta();
+                    break;
                 case DropViewStatement dv: foreach (var o in dv.Objects) Exec("DROP VIEW " + (dv.IsIfExists ? "IF EXISTS " : "") + Tr.Q(o.BaseIdentifier.Value)); break;
                 case CreateIndexStatement ci:
                     {

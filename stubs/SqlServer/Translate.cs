@@ -557,6 +557,8 @@ namespace SqlServerStub
         public string TableName(SchemaObjectName so, out TableMeta meta)
         {
             string db = so.DatabaseIdentifier?.Value, tbl = so.BaseIdentifier.Value;
+            var syn = db == null && !tbl.StartsWith("#") ? S.Synonym(tbl) : null;
+            if (syn != null) { db = syn[0]; tbl = syn[1]; }
             string schema = S.SchemaFor(db);
             meta = S.Meta(db ?? S.CurDb, tbl);
             return (schema != null ? Q(schema) + "." : "") + Q(tbl);
@@ -586,6 +588,7 @@ namespace SqlServerStub
                         }
                         var name = TableName(nt.SchemaObject, out var meta);
                         AddSrc(alias, tbl, meta);
+                        if (alias == null && nt.SchemaObject.DatabaseIdentifier == null && name != Q(tbl)) alias = tbl; // a synonym keeps its name
                         return name + (alias != null ? " AS " + Q(alias) : "");
                     }
                 case QualifiedJoin qj:
