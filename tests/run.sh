@@ -21,7 +21,9 @@ chmod 755 "$data"
 cups=$(bash stubs/Bondrucker/bondrucker.sh "$data/cups")
 dotnet stubs/Rksv/bin/Debug/net10.0/RksvDienste.dll --port 8200 --data "$data/rksv" &
 rksv=$!
-trap 'kill $pid $smtp $sms $cups $rksv 2>/dev/null; rm -rf "$data"' EXIT
+# The tests run in their output folder, where the program's ini points at the Weldator database.
+firebird=$(bash stubs/Weldator/firebird.sh "$data/firebird" tests/TeldaTec.Tests/bin/Debug/net48)
+trap 'kill $pid $smtp $sms $cups $rksv $firebird 2>/dev/null; rm -rf "$data"' EXIT
 for _ in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/"$port") 2>/dev/null && break; sleep 0.2; done
 runner=$(ls -d ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net4*/xunit.console.exe | tail -1)
 timeout 600 xvfb-run -a mono "$runner" tests/TeldaTec.Tests/bin/Debug/net48/TeldaTec.Tests.dll -parallel none "$@"

@@ -536,7 +536,8 @@ CREATE TABLE GutschriftStatus (
 GO
 
 -- Emailbcc, EmailBenutzer, EmailPasswort: the clerk's own mail address and the login of the mail
--- account the viewers send with (Positionsdaten.SaRowId).
+-- account the viewers send with (Positionsdaten.SaRowId). A vet's Emailbcc is his name in Weldator's treatments,
+-- which Weldator_Abgleich lists with his Nachname.
 CREATE TABLE Sachbearbeiter (
     Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
     LastUpdate BIGINT NOT NULL DEFAULT 0,
@@ -546,6 +547,7 @@ CREATE TABLE Sachbearbeiter (
     EmailDomain NVARCHAR(255) NULL,
     EmailBenutzer NVARCHAR(255) NULL,
     EmailPasswort NVARCHAR(255) NULL,
+    Nachname NVARCHAR(255) NULL,
     aktiv BIT NULL DEFAULT 1
 )
 GO

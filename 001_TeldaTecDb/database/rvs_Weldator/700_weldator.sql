@@ -1,0 +1,66 @@
+-- The database rvs_Weldator: the treatments (BEHANDLUNG), their positions (POSBEH) and receipts (KASSIER) that
+-- Weldator_Abgleich copies from the Weldator program's Firebird database, column for column as it reads them
+-- (select *; POSBEH's MWST already as a rate in percent). The company database reaches them through its synonyms
+-- behandlung, POSBEH and KASSIER (700_weldator.sql). RechnungId/AuftragId: the invoice or order a treatment
+-- became (bovibehaneinspein).
+
+CREATE TABLE BEHANDLUNG (
+    NR BIGINT NOT NULL PRIMARY KEY,
+    DATUM DATETIME NULL,
+    ZEIT TIME NULL,
+    LFBIS NVARCHAR(20) NULL,
+    OHR NVARCHAR(20) NULL,
+    TNAME NVARCHAR(60) NULL,
+    DIAGNOSE NVARCHAR(200) NULL,
+    ZAHLUNGSART NVARCHAR(20) NULL,
+    PREIS DECIMAL(12,2) NULL,
+    BEZAHLT DECIMAL(12,2) NULL,
+    TIERARZT NVARCHAR(100) NULL,
+    WELDATOR SMALLINT NULL,
+    RechnungId BIGINT NULL,
+    AuftragId BIGINT NULL
+)
+GO
+
+CREATE TABLE POSBEH (
+    NR BIGINT NOT NULL PRIMARY KEY,
+    BE BIGINT NULL,
+    MEDI BIGINT NULL,
+    DOSIS NVARCHAR(40) NULL,
+    MENG DECIMAL(10,2) NULL,
+    PREIS DECIMAL(12,2) NULL,
+    PRE DECIMAL(12,2) NULL,
+    DI NVARCHAR(20) NULL,
+    MTEXT NVARCHAR(200) NULL,
+    ART NVARCHAR(20) NULL,
+    mwst INT NULL,
+    CARGE NVARCHAR(30) NULL,
+    FW INT NULL,
+    MW INT NULL,
+    EINHEIT NVARCHAR(20) NULL,
+    ANLEITUNG NVARCHAR(200) NULL,
+    RE BIGINT NULL,
+    VERABREICHUNG NVARCHAR(100) NULL,
+    BEH NVARCHAR(60) NULL,
+    MDAUER NVARCHAR(20) NULL
+)
+GO
+
+CREATE TABLE KASSIER (
+    NR BIGINT NOT NULL PRIMARY KEY,
+    B BIGINT NULL,
+    DATUM DATETIME NULL,
+    TIM TIME NULL,
+    MIT SMALLINT NULL,
+    M1 DECIMAL(12,2) NULL,
+    M2 DECIMAL(12,2) NULL,
+    M3 DECIMAL(12,2) NULL,
+    M4 DECIMAL(12,2) NULL,
+    M6 DECIMAL(12,2) NULL,
+    M7 DECIMAL(12,2) NULL,
+    BETRAG DECIMAL(12,2) NULL,
+    TIERARZT NVARCHAR(100) NULL,
+    VERBUCHTK SMALLINT NULL,
+    WELDATOR SMALLINT NULL
+)
+GO

@@ -1,0 +1,61 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FirebirdSql.Data.FirebirdClient;
+using TeldaTec.Win.Tierarzt;
+using Xunit;
+
+namespace TeldaTec.Tests.Win
+{
+    /// <summary>Weldator_Abgleich against the Weldator database on the Firebird server of tests/run.sh.</summary>
+    [Collection("Database")]
+    public class WeldatorTests
+    {
+        static void Firebird(string sql)
+        {
+            Ini.IniFile ini = new Ini.IniFile("c://Alrevan//RVS//Datei.ini");
+            using (FbConnection verbindung = new FbConnection("Server=127.0.0.1;User=SYSDBA;Password=masterkey;Database=" + ini.IniReadValue("Weldator", "Pfad")))
+            {
+                verbindung.Open();
+                new FbCommand(sql, verbindung).ExecuteNonQuery();
+            }
+        }
+
+        static void Klick(Weldator_Abgleich fenster, string knopf)
+        {
+            typeof(Weldator_Abgleich).GetMethod(knopf, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(fenster, new object[] { null, EventArgs.Empty });
+        }
+
+        [Fact]
+        public void Farms_medicines_cattle_and_treatments_are_taken_over_from_Weldator()
+        {
+            int nr = new Random().Next(100000, 999999);
+            string hof = Database.Db.Unique("Hof");
+            Firebird("insert into BETRIEB values ('" + nr + "', '1', '" + hof + "', 'Dorf 1', '3910', 'Zwettl', '02822', '0664', 'Ja', 'Einzug', 'Nein', 'Ja', '', 'hof@example.at', 1, 'RZOOAT2L', 'AT611904300234573201', '1')");
+            Firebird("insert into MEDIKAMENTE values (" + nr + ", 'Penicillin " + nr + "', 3, 2, 'Einzel Artikel', 'Nein', '', 'i.m.', '', '', 'Nein', 7, 5, 0, 0, 0, '', '', 12.5, 11, 0, 'ml', 1, 'Ja', '', 'Nein', 1)");
+            Firebird("insert into RINDER values ('AT" + nr + "123', '" + nr + "', '2019-03-01', 'Berta', 2, 'W', 11, '', '')");
+            Firebird("insert into BEHANDLUNG values (" + nr + ", current_date, '10:30:00', '" + nr + "', 'AT" + nr + "123', 'Berta', 'Mastitis', 'BAR', 25, 25, '', null)");
+            Firebird("insert into POSBEH values (" + nr + ", " + nr + ", " + nr + ", '', 2, 12.5, 0, '', 'Penicillin', 'Einzel Artikel', 3, '', 7, 5, 'ml', '', 0, '', '', '')");
+            Firebird("insert into BEHANDLUNG values (" + (nr + 1) + ", current_date, '11:00:00', '" + nr + "', 'AT" + nr + "123', 'Berta', 'Kontrolle', 'Rechnung', 40, 0, '', null)");
+
+            using (Weldator_Abgleich fenster = new Weldator_Abgleich())
+            {
+                Klick(fenster, "toolStripButton1_Click");
+                Klick(fenster, "toolStripButton2_Click");
+                Klick(fenster, "toolStripButton3_Click");
+                Klick(fenster, "toolStripButton7_Click");
+                Klick(fenster, "toolStripButton4_Click");
+                Assert.Equal("Weldator_Abgleich", fenster.Text);
+                DataGridView offen = (DataGridView)typeof(Weldator_Abgleich).GetField("dataGridView2", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fenster);
+                Assert.Contains(((DataTable)offen.DataSource).Rows.Cast<DataRow>(), z => Convert.ToInt64(z["NR"]) == nr + 1 && (string)z["name1"] == hof);
+            }
+            long kunde = Convert.ToInt64(Database.Db.Scalar("SELECT Id FROM Kunden WHERE Kundennummer = '" + nr + "' AND Name1 = '" + hof + "' AND ZahlungsbedingungId = 68 AND ama = 1"));
+            Assert.Equal(20f, Convert.ToSingle(Database.Db.Scalar("SELECT MwStSatz FROM Artikel WHERE ArtikelId = '" + nr + "'")));
+            Assert.Equal("Berta", Database.Db.Scalar("SELECT Name FROM TierStamm WHERE KundenId = " + kunde + " AND kurz = '" + (nr % 10) + "123' AND Ohrmarkennummer = 'AT" + nr + "123'"));
+            Assert.Equal(25f, Convert.ToSingle(Database.Db.Scalar("SELECT Zahlungsbetrag FROM Bezahlt b JOIN Rechnungen r ON r.Id = b.RechnungId JOIN RechnungenDetails d ON d.RechnungId = r.Id WHERE r.KundenId = " + kunde + " AND r.StatusId = 5 AND d.Menge = 2")));
+            Assert.Equal((long)(nr + 1), Convert.ToInt64(Database.Db.Scalar("SELECT ExterneNr FROM Auftraege WHERE KundenId = " + kunde)));
+        }
+    }
+}
