@@ -38,6 +38,9 @@ namespace TeldaTec.Win
                     return DBAccess.LieferscheinDetailsSelectByAngebotId(masterId, net);
                 case RvsTyp.Gutschrift:
                     return DBAccess.GutschriftDetailsSelectByRechnungenId(masterId, net);
+                case RvsTyp.Preisanfrage:
+                case RvsTyp.Bestellung:
+                    return DBAccess.LieferungenDetailsSelectByLieferungenId(masterId);
                 default:
                     return DBAccess.RechnungenDetailsSelectByRechnungenId(masterId, net);
             }
@@ -73,6 +76,7 @@ namespace TeldaTec.Win
             if (typ == RvsTyp.Auftrag) return "AuftragId";
             if (typ == RvsTyp.Lieferschein) return "LieferscheinId";
             if (typ == RvsTyp.Gutschrift) return "GutschriftId";
+            if (typ == RvsTyp.Preisanfrage || typ == RvsTyp.Bestellung) return "LieferungId";
             return "RechnungId";
         }
 
@@ -110,6 +114,10 @@ namespace TeldaTec.Win
                     break;
                 case RvsTyp.Gutschrift:
                     DBAccess.GutschriftDetailsUpdateTable(details);
+                    break;
+                case RvsTyp.Preisanfrage:
+                case RvsTyp.Bestellung:
+                    DBAccess.LieferungenDetailsUpdateTable(details);
                     break;
                 default:
                     DBAccess.RechnungenDetailsUpdateTable(details);
