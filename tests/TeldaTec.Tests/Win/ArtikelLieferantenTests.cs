@@ -202,17 +202,25 @@ namespace TeldaTec.Tests.Win
         }
 
         [Fact]
-        public void The_purchase_list_deletes_a_price_request_and_an_order()
+        public void The_purchase_list_copies_and_deletes_a_price_request_and_an_order()
         {
             using (Main main = new Main(0))
             {
                 main.Show();
                 foreach (int art in new[] { 1, 2 })
                 {
-                    long id = Database.Db.Insert("INSERT INTO Lieferungen (LNummer, Art, LastUpdate) VALUES ('E-1', " + art + ", 5)");
+                    string name = Database.Db.Unique("Eisen");
+                    long id = Database.Db.Insert("INSERT INTO Lieferungen (LNummer, Art, Name1, LastUpdate) VALUES ('E-1', " + art + ", '" + name + "', 5)");
+                    Database.Db.Insert("INSERT INTO LieferungenDetails (LieferungId, Text, Menge) VALUES (" + id + ", 'Brett', 2)");
                     Einkaufliste liste = new Einkaufliste(0, art);
                     liste.Show(main.dockPanel);
                     Application.DoEvents();
+                    Markieren(liste, id);
+                    Befehl(liste, "tMenueKopieren");
+                    // The copy is numbered in its kind and has the positions.
+                    DataRow kopie = Assert.Single(Zeilen(liste), r => r["Name1"] as string == name && (long)r["Id"] != id);
+                    Assert.NotEqual("E-1", kopie["Nummer"]);
+                    Assert.Single(TeldaTec.Logik.DBAccess.LieferungenDetailsSelectByLieferungenId((long)kopie["Id"]).Select());
                     Markieren(liste, id);
                     using (Antwort("MessageBoxForm", f => f.DialogResult = DialogResult.Yes))
                         Befehl(liste, "tMenueLoeschen");
