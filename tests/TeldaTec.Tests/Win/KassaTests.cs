@@ -191,15 +191,22 @@ namespace TeldaTec.Tests.Win
                 Klick(Feld<Button>("button15"));
                 Klick(Feld<Button>("button30"));
                 Assert.Equal(2, Belege().Length);
-                // Logging in again the same day asks no more for the change money.
-                Klick(Feld<Button>("button52"));
-                Feld<TextBox>("textBox25").Text = "4711";
-                Application.DoEvents();
-                Assert.Equal(1, anfang);
 
                 Klick(Feld<Button>("button12"));
                 Assert.Contains(Feld<DataGridView>("dataGridView3").Rows.Cast<DataGridViewRow>(),
                     r => Convert.ToString(r.Cells[0].Value) == "Beleg " + nummer + " Bar" && Convert.ToDouble(r.Cells[1].Value) == 7.5);
+                // A receipt left open is taken up again at the next login, which the same day asks no more for the
+                // change money.
+                Verkaufen(1);
+                Klick(Feld<Button>("button52"));
+                Feld<TextBox>("textBox25").Text = "4711";
+                Application.DoEvents();
+                Assert.Equal(1, anfang);
+                Assert.Equal("2,40 €", Feld<TextBox>("txtbrutt").Text);
+                // The menu offers to delete the parked receipts.
+                using (Antworten())
+                    Klick(Feld<Button>("button12"));
+                Assert.Equal(2, Belege().Length);
             });
         }
     
