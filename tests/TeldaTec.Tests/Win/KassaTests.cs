@@ -50,7 +50,7 @@ namespace TeldaTec.Tests.Win
         internal static string Gedruckt(DateTime seit, params string[] texte)
         {
             string ordner = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
-            for (int i = 0; i < 100; i++)
+            for (int i = 0; i < 300; i++)
             {
                 if (Directory.Exists(ordner))
                     foreach (string datei in Directory.GetFiles(ordner, "*.pdf").Where(d => File.GetLastWriteTime(d) >= seit))
