@@ -127,7 +127,7 @@ CREATE TABLE SerieRechnungen (
     Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
     LastUpdate BIGINT NOT NULL DEFAULT 0,
     KundenId BIGINT NULL,
-    gesperrt BIT NULL,
+    gesperrt INT NULL,
     UpdateDate DATETIME NULL,
     Datum DATETIME NULL,
     DDatum DATETIME NULL,
@@ -158,7 +158,8 @@ CREATE TABLE SerieRechnungen (
     ExterneNr NVARCHAR(50) NULL,
     Vorwort NVARCHAR(MAX) NULL,
     Nachwort NVARCHAR(MAX) NULL,
-    Provision REAL NULL
+    Provision REAL NULL,
+    MonatsRechnung BIT NULL
 )
 GO
 
@@ -347,8 +348,7 @@ CREATE TABLE Rechnungen (
 )
 GO
 
--- RechnungId: the invoice the credit note refers to; Buchhaltung its bookkeeping mark, Nettogu its net (no VAT) flag;
--- Lieferant marks a supplier's credit note (Einkauf ▸ Gutschriftl), whose KundenId is then the supplier's.
+-- RechnungId: the invoice the credit note refers to.
 CREATE TABLE Gutschrift (
     Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
     LastUpdate BIGINT NOT NULL DEFAULT 0,
@@ -382,9 +382,6 @@ CREATE TABLE Gutschrift (
     Bar BIT NULL,
     Druckart NVARCHAR(50) NULL,
     RechnungId BIGINT NULL,
-    Buchhaltung NVARCHAR(50) NULL,
-    Nettogu BIT NULL,
-    Lieferant BIT NULL,
     gesperrt INT NULL,
     CreateDate DATETIME NULL DEFAULT GETDATE()
 )
@@ -504,7 +501,11 @@ CREATE TABLE SerieRechnungDetails (
     Preis REAL NULL,
     Rabatt REAL NULL,
     MwStSatz REAL NULL,
-    Summe REAL NULL
+    Summe REAL NULL,
+    Listenpreis REAL NULL,
+    Einheit NVARCHAR(50) NULL,
+    SetId BIGINT NULL,
+    SetIdd BIGINT NULL
 )
 GO
 

@@ -9,7 +9,7 @@ CREATE PROCEDURE RechnungenSelectOverviewSerie
 AS
 BEGIN
     DECLARE @stmt NVARCHAR(MAX)
-    SET @stmt = 'SELECT SerieRechnungen.Id, SerieRechnungen.KundenId, Kunden.Kundennummer, SerieRechnungen.Name1,
+    SET @stmt = 'SELECT SerieRechnungen.Id, SerieRechnungen.LastUpdate, SerieRechnungen.KundenId, Kunden.Kundennummer, SerieRechnungen.Name1,
         SerieRechnungen.Vorname, SerieRechnungen.Ort, Serie.Aktiv, Serie.Datum, Serie.Endedatum, Serie.Druckart, Serie.Email,
         CAST(ISNULL(Serie.Janner, 0) AS INT) + CAST(ISNULL(Serie.Feb, 0) AS INT) + CAST(ISNULL(Serie.Marz, 0) AS INT)
             + CAST(ISNULL(Serie.April, 0) AS INT) + CAST(ISNULL(Serie.Mai, 0) AS INT) + CAST(ISNULL(Serie.Juni, 0) AS INT)
@@ -37,7 +37,7 @@ BEGIN
         StatusId, LieferId, AnsprechpartnerId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId,
         ISNULL(Firmenkunde, 0) AS Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort,
         ISNULL(LFirmenkunde, 0) AS LFirmenkunde, LAnrede, LTitel, LVorname, LName1, LName2, LStrasse, LPlz, LOrt,
-        ExterneNr, Vorwort, Nachwort, Provision
+        ExterneNr, Vorwort, Nachwort, Provision, MonatsRechnung
     FROM SerieRechnungen WHERE Id = @Id
 END
 GO

@@ -45,11 +45,12 @@ CREATE PROCEDURE SerieRechnungInsert
     @ExterneNr NVARCHAR(50) = NULL,
     @Vorwort NVARCHAR(MAX) = NULL,
     @Nachwort NVARCHAR(MAX) = NULL,
-    @Provision REAL = NULL
+    @Provision REAL = NULL,
+    @MonatsRechnung BIT = NULL
 AS
 BEGIN
-    INSERT INTO SerieRechnungen (LastUpdate, KundenId, UpdateDate, Datum, StatusId, LieferId, AnsprechpartnerId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, LFirmenkunde, LAnrede, LTitel, LVorname, LName1, LName2, LStrasse, LPlz, LOrt, ExterneNr, Vorwort, Nachwort, Provision)
-    VALUES (@LastUpdate, @KundenId, @UpdateDate, @Datum, @StatusId, @LieferId, @AnsprechpartnerId, @SachbearbeiterId, @ZahlungsbedingungId, @LieferbedingungId, @Firmenkunde, @Anrede, @Titel, @Vorname, @Name1, @Name2, @Strasse, @Plz, @Ort, @LFirmenkunde, @LAnrede, @LTitel, @LVorname, @LName1, @LName2, @LStrasse, @LPlz, @LOrt, @ExterneNr, @Vorwort, @Nachwort, @Provision)
+    INSERT INTO SerieRechnungen (LastUpdate, KundenId, UpdateDate, Datum, StatusId, LieferId, AnsprechpartnerId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, LFirmenkunde, LAnrede, LTitel, LVorname, LName1, LName2, LStrasse, LPlz, LOrt, ExterneNr, Vorwort, Nachwort, Provision, MonatsRechnung)
+    VALUES (@LastUpdate, @KundenId, @UpdateDate, @Datum, @StatusId, @LieferId, @AnsprechpartnerId, @SachbearbeiterId, @ZahlungsbedingungId, @LieferbedingungId, @Firmenkunde, @Anrede, @Titel, @Vorname, @Name1, @Name2, @Strasse, @Plz, @Ort, @LFirmenkunde, @LAnrede, @LTitel, @LVorname, @LName1, @LName2, @LStrasse, @LPlz, @LOrt, @ExterneNr, @Vorwort, @Nachwort, @Provision, @MonatsRechnung)
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END
 GO
@@ -88,7 +89,8 @@ CREATE PROCEDURE SerieRechnungUpdate
     @ExterneNr NVARCHAR(50) = NULL,
     @Vorwort NVARCHAR(MAX) = NULL,
     @Nachwort NVARCHAR(MAX) = NULL,
-    @Provision REAL = NULL
+    @Provision REAL = NULL,
+    @MonatsRechnung BIT = NULL
 AS
 BEGIN
     UPDATE SerieRechnungen SET
@@ -123,7 +125,8 @@ BEGIN
         ExterneNr = @ExterneNr,
         Vorwort = @Vorwort,
         Nachwort = @Nachwort,
-        Provision = @Provision
+        Provision = @Provision,
+        MonatsRechnung = @MonatsRechnung
     WHERE Id = @Id AND LastUpdate = @LastUpdateOld
     IF @@ROWCOUNT = 1
         SELECT CAST(1 AS INT)

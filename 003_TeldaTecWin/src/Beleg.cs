@@ -127,8 +127,7 @@ namespace TeldaTec.Win
             {
                 cmd.Parameters.AddWithValue("@sig", jws);
                 cmd.Parameters.AddWithValue("@code", code);
-                // As updateBezahlt and the till's day start (Kassatagesbeginn) keep it: the number of the till.
-                cmd.Parameters.AddWithValue("@kid", Kassaid ?? "");
+                cmd.Parameters.AddWithValue("@kid", Kassen_Id ?? "");
                 cmd.Parameters.AddWithValue("@id", IDDB);
                 con.Open();
                 cmd.ExecuteNonQuery();

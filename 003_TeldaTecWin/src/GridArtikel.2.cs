@@ -26,6 +26,15 @@ namespace TeldaTec.Win
             Binden(typ, masterId, Laden(typ, masterId, net, tierId, ohr));
         }
 
+        private bool serie = false; // die Positionen einer Serienrechnung (SerieRechnungDetails)
+
+        /// <summary>Die Positionen der Serienrechnung masterId (SerieRechnung), wie die einer Rechnung.</summary>
+        public void OpenSerie(long masterId, int net)
+        {
+            serie = true;
+            Binden(RvsTyp.Rechnung, masterId, DBAccess.SerieRechnungenDetailsSelectByRechnungenId(masterId, net));
+        }
+
         private static DataTable Laden(RvsTyp typ, long masterId, int net, long tierId, string ohr)
         {
             switch (typ)
@@ -38,9 +47,6 @@ namespace TeldaTec.Win
                     return DBAccess.LieferscheinDetailsSelectByAngebotId(masterId, net);
                 case RvsTyp.Gutschrift:
                     return DBAccess.GutschriftDetailsSelectByRechnungenId(masterId, net);
-                case RvsTyp.Preisanfrage:
-                case RvsTyp.Bestellung:
-                    return DBAccess.LieferungenDetailsSelectByLieferungenId(masterId);
                 default:
                     return DBAccess.RechnungenDetailsSelectByRechnungenId(masterId, net);
             }
@@ -76,7 +82,6 @@ namespace TeldaTec.Win
             if (typ == RvsTyp.Auftrag) return "AuftragId";
             if (typ == RvsTyp.Lieferschein) return "LieferscheinId";
             if (typ == RvsTyp.Gutschrift) return "GutschriftId";
-            if (typ == RvsTyp.Preisanfrage || typ == RvsTyp.Bestellung) return "LieferungId";
             return "RechnungId";
         }
 
@@ -115,12 +120,9 @@ namespace TeldaTec.Win
                 case RvsTyp.Gutschrift:
                     DBAccess.GutschriftDetailsUpdateTable(details);
                     break;
-                case RvsTyp.Preisanfrage:
-                case RvsTyp.Bestellung:
-                    DBAccess.LieferungenDetailsUpdateTable(details);
-                    break;
                 default:
-                    DBAccess.RechnungenDetailsUpdateTable(details);
+                    if (serie) DBAccess.SerieRechnungenDetailsUpdateTable(details);
+                    else DBAccess.RechnungenDetailsUpdateTable(details);
                     break;
             }
             Leerzeile();

@@ -1,4 +1,3 @@
-using System;
 using System.Data;
 using System.Windows.Forms;
 using TeldaTec.Logik;
@@ -6,11 +5,8 @@ using TeldaTec.Logik;
 namespace TeldaTec.Win
 {
     /// <summary>
-    /// Credit note list: the customers' credit notes of GutschriftSelectOverview, or the suppliers' ones while
-    /// the gutschriftl setting is on (the entry Einkauf ▸ Gutschriftl sets it, Verkauf ▸ Gutschrift clears it;
-    /// both show this one window, which reads its notes again when the setting is set). The list is also read
-    /// again whenever it is shown, so it shows what the credit note window saved. A double click opens a credit note unless a user locked it;
-    /// "Neu" opens a new one, "Löschen" deletes it with its positions, "Freischalten" releases a user's lock.
+    /// Credit note list: every credit note of GutschriftSelectOverview. A double click opens it unless a user
+    /// locked it; "Neu" opens a new credit note, "Löschen" deletes the credit note with its positions.
     /// </summary>
     public class GutschriftListe : Liste
     {
@@ -18,24 +14,11 @@ namespace TeldaTec.Win
             : base("Gutschriftliste")
         {
             Befehle(true, false, true);
-            ToolStripButton freischalten = new ToolStripButton("Freischalten");
-            freischalten.Name = "tMenueFreischalten";
-            freischalten.Click += new EventHandler(tMenueFreischalten_Click);
-            tMenue.Items.Add(freischalten);
-            VisibleChanged += delegate { if (Visible) AktualSuche(); };
-            Properties.Settings.Default.PropertyChanged += Einstellung_PropertyChanged;
-            FormClosed += delegate { Properties.Settings.Default.PropertyChanged -= Einstellung_PropertyChanged; };
-        }
-
-        private void Einstellung_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
-        {
-            if (e.PropertyName == "gutschriftl") AktualSuche();
         }
 
         protected override DataTable Lesen()
         {
-            return DBAccess.GutschriftSelectOverview(Properties.Settings.Default.gutschriftl
-                ? " where Gutschrift.Lieferant = 1" : " where ISNULL(Gutschrift.Lieferant, 0) = 0");
+            return DBAccess.GutschriftSelectOverview("");
         }
 
         protected override void Auswahl(DataGridViewRow zeile)
@@ -58,12 +41,6 @@ namespace TeldaTec.Win
         protected override bool Loeschen(DataGridViewRow zeile)
         {
             return DBAccess.GutschriftDeleteById(Id(zeile), LastUpdate(zeile));
-        }
-
-        private void tMenueFreischalten_Click(object sender, EventArgs e)
-        {
-            if (gridDaten.CurrentRow != null)
-                DBAccess.Gutschriftsperrenloschen(Id(gridDaten.CurrentRow));
         }
     }
 }

@@ -32,6 +32,28 @@ namespace TeldaTec.Win
             InitializeComponent();
             this.id = id;
             Beleghilfe.Bedingungen(cboLb, cboZb, cboSb);
+            gridDetails.OpenSerie(id, 1);
+        }
+
+        private void gridDetails_DirtyChanged(object sender, DirtyEventArgs e)
+        {
+            if (e.Dirty) SetDirty(true);
+        }
+
+        /// <summary>
+        /// "Kunde wählen": the customer chosen in the customer list becomes the invoice and delivery
+        /// address of the serial invoice; his contacts and e-mail addresses are offered.
+        /// </summary>
+        private void linkKunde_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            DataRow kunde = Beleghilfe.KundeAuswahl();
+            if (kunde == null) return;
+            Beleghilfe.Anschrift(((DataRowView)bsrcrechnung.Current).Row, kunde, "");
+            Beleghilfe.Anschrift(((DataRowView)bsrcrechnung.Current).Row, kunde, "L");
+            bsrcrechnung.ResetBindings(false);
+            Beleghilfe.Auswahl(cboAn, "Name", DBAccess.AnsprechpartnerSelectInfo((long)kunde["Id"], 1));
+            cboemail.DataSource = DBAccess.EmailSelect((long)kunde["Id"]);
+            SetDirty(true);
         }
 
         private void Rechnungen_ColumnChanged(object sender, DataColumnChangeEventArgs e)
@@ -61,13 +83,29 @@ namespace TeldaTec.Win
         /// </summary>
         private void Save()
         {
+            // Mono's EndEdit does not take the fields' values into the record as .NET's does.
+            foreach (BindingSource quelle in new[] { bsrcrechnung, bindingserie })
+                foreach (Binding feld in quelle.CurrencyManager.Bindings) feld.WriteValue();
             bsrcrechnung.EndEdit();
             bindingserie.EndEdit();
             DBAccess.SerieRechnungenUpdateTable(rechnung);
             id = (long)rechnung.Rows[0]["Id"];
+            gridDetails.Save(id);
+            foreach (DataRow row in Seriet.Rows)
+                if (row.RowState != DataRowState.Deleted) row["SerieId"] = id;
             DBAccess.SerieUpdateTable(Seriet);
             newData = false;
             SetDirty(false);
+        }
+
+        /// <summary>The caption of a box, on its left in the same row.</summary>
+        private static void Beschriften(Control feld, string text)
+        {
+            Label label = new Label();
+            label.AutoSize = true;
+            label.Location = new System.Drawing.Point(feld.Left - 74, feld.Top + 3);
+            label.Text = text;
+            feld.Parent.Controls.Add(label);
         }
 
         #region Vom Windows Form-Designer generierter Code
@@ -90,6 +128,7 @@ namespace TeldaTec.Win
             this.optFirmenkunde = new System.Windows.Forms.CheckBox();
             this.txtKundenId = new System.Windows.Forms.TextBox();
             this.txtLieferId = new System.Windows.Forms.TextBox();
+            this.linkKunde = new System.Windows.Forms.LinkLabel();
             this.cboAnrede = new System.Windows.Forms.ComboBox();
             this.cboTitel = new System.Windows.Forms.ComboBox();
             this.txtVorname = new System.Windows.Forms.TextBox();
@@ -233,6 +272,7 @@ namespace TeldaTec.Win
             this.grpAnschrift.Controls.Add(this.optFirmenkunde);
             this.grpAnschrift.Controls.Add(this.txtKundenId);
             this.grpAnschrift.Controls.Add(this.txtLieferId);
+            this.grpAnschrift.Controls.Add(this.linkKunde);
             this.grpAnschrift.Controls.Add(this.cboAnrede);
             this.grpAnschrift.Controls.Add(this.cboTitel);
             this.grpAnschrift.Controls.Add(this.txtVorname);
@@ -242,77 +282,89 @@ namespace TeldaTec.Win
             this.grpAnschrift.Controls.Add(this.txtPlz);
             this.grpAnschrift.Controls.Add(this.txtOrt);
             this.grpAnschrift.Location = new System.Drawing.Point(3, 28);
-            this.grpAnschrift.Size = new System.Drawing.Size(300, 195);
+            this.grpAnschrift.Size = new System.Drawing.Size(290, 265);
             this.grpAnschrift.Name = "grpAnschrift";
             this.grpAnschrift.Text = "Anschrift";
             // 
             // optFirmenkunde
             // 
-            this.optFirmenkunde.Location = new System.Drawing.Point(6, 20);
+            this.optFirmenkunde.Location = new System.Drawing.Point(78, 18);
             this.optFirmenkunde.Size = new System.Drawing.Size(135, 20);
             this.optFirmenkunde.Name = "optFirmenkunde";
             this.optFirmenkunde.Text = "Firmenkunde";
             // 
             // txtKundenId
             // 
-            this.txtKundenId.Location = new System.Drawing.Point(6, 46);
-            this.txtKundenId.Size = new System.Drawing.Size(135, 20);
+            this.txtKundenId.Location = new System.Drawing.Point(78, 42);
+            this.txtKundenId.Size = new System.Drawing.Size(92, 20);
             this.txtKundenId.Name = "txtKundenId";
             this.txtKundenId.ReadOnly = true;
             // 
+            // linkKunde
+            // 
+            this.linkKunde.Location = new System.Drawing.Point(175, 45);
+            this.linkKunde.Size = new System.Drawing.Size(110, 17);
+            this.linkKunde.Name = "linkKunde";
+            this.linkKunde.Text = "Kunde wählen";
+            this.linkKunde.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkKunde_LinkClicked);
+            // 
             // txtLieferId
             // 
-            this.txtLieferId.Location = new System.Drawing.Point(6, 72);
-            this.txtLieferId.Size = new System.Drawing.Size(135, 20);
+            // A new serial invoice's ids are empty and are written back so: Mono validates every field
+            // when the window closes, and one it can't write back keeps the window open.
+            foreach (TextBox nummer in new[] { this.txtKundenId, this.txtLieferId, this.txtid, this.txtserieid })
+                nummer.DataBindings.CollectionChanged += (s, e) => { if (e.Element is Binding) ((Binding)e.Element).Parse += (b, p) => { if (Equals(p.Value, "")) p.Value = DBNull.Value; }; };
+            this.txtLieferId.Location = new System.Drawing.Point(78, 66);
+            this.txtLieferId.Size = new System.Drawing.Size(92, 20);
             this.txtLieferId.Name = "txtLieferId";
             this.txtLieferId.ReadOnly = true;
             // 
             // cboAnrede
             // 
-            this.cboAnrede.Location = new System.Drawing.Point(6, 98);
-            this.cboAnrede.Size = new System.Drawing.Size(135, 20);
+            this.cboAnrede.Location = new System.Drawing.Point(78, 90);
+            this.cboAnrede.Size = new System.Drawing.Size(202, 21);
             this.cboAnrede.Name = "cboAnrede";
             // 
             // cboTitel
             // 
-            this.cboTitel.Location = new System.Drawing.Point(6, 124);
-            this.cboTitel.Size = new System.Drawing.Size(135, 20);
+            this.cboTitel.Location = new System.Drawing.Point(78, 114);
+            this.cboTitel.Size = new System.Drawing.Size(202, 21);
             this.cboTitel.Name = "cboTitel";
             // 
             // txtVorname
             // 
-            this.txtVorname.Location = new System.Drawing.Point(6, 150);
-            this.txtVorname.Size = new System.Drawing.Size(135, 20);
+            this.txtVorname.Location = new System.Drawing.Point(78, 138);
+            this.txtVorname.Size = new System.Drawing.Size(202, 20);
             this.txtVorname.Name = "txtVorname";
             // 
             // txtName
             // 
-            this.txtName.Location = new System.Drawing.Point(6, 176);
-            this.txtName.Size = new System.Drawing.Size(135, 20);
+            this.txtName.Location = new System.Drawing.Point(78, 162);
+            this.txtName.Size = new System.Drawing.Size(202, 20);
             this.txtName.Name = "txtName";
             // 
             // txtName2
             // 
-            this.txtName2.Location = new System.Drawing.Point(151, 20);
-            this.txtName2.Size = new System.Drawing.Size(135, 20);
+            this.txtName2.Location = new System.Drawing.Point(78, 186);
+            this.txtName2.Size = new System.Drawing.Size(202, 20);
             this.txtName2.Name = "txtName2";
             // 
             // txtStrasse
             // 
-            this.txtStrasse.Location = new System.Drawing.Point(151, 46);
-            this.txtStrasse.Size = new System.Drawing.Size(135, 20);
+            this.txtStrasse.Location = new System.Drawing.Point(78, 210);
+            this.txtStrasse.Size = new System.Drawing.Size(202, 20);
             this.txtStrasse.Name = "txtStrasse";
             // 
             // txtPlz
             // 
-            this.txtPlz.Location = new System.Drawing.Point(151, 72);
-            this.txtPlz.Size = new System.Drawing.Size(135, 20);
+            this.txtPlz.Location = new System.Drawing.Point(78, 234);
+            this.txtPlz.Size = new System.Drawing.Size(45, 20);
             this.txtPlz.Name = "txtPlz";
             // 
             // txtOrt
             // 
-            this.txtOrt.Location = new System.Drawing.Point(151, 98);
-            this.txtOrt.Size = new System.Drawing.Size(135, 20);
+            this.txtOrt.Location = new System.Drawing.Point(128, 234);
+            this.txtOrt.Size = new System.Drawing.Size(152, 20);
             this.txtOrt.Name = "txtOrt";
             // 
             // grpDaten
@@ -339,159 +391,164 @@ namespace TeldaTec.Win
             this.grpDaten.Controls.Add(this.cb10);
             this.grpDaten.Controls.Add(this.cb11);
             this.grpDaten.Controls.Add(this.cb12);
-            this.grpDaten.Location = new System.Drawing.Point(308, 28);
-            this.grpDaten.Size = new System.Drawing.Size(470, 195);
+            this.grpDaten.Location = new System.Drawing.Point(296, 28);
+            this.grpDaten.Size = new System.Drawing.Size(352, 265);
             this.grpDaten.Name = "grpDaten";
             this.grpDaten.Text = "Serie";
             // 
             // txtid
             // 
-            this.txtid.Location = new System.Drawing.Point(6, 20);
-            this.txtid.Size = new System.Drawing.Size(130, 20);
+            this.txtid.Location = new System.Drawing.Point(78, 18);
+            this.txtid.Size = new System.Drawing.Size(100, 20);
             this.txtid.Name = "txtid";
             this.txtid.ReadOnly = true;
             // 
             // txtserieid
             // 
-            this.txtserieid.Location = new System.Drawing.Point(6, 46);
-            this.txtserieid.Size = new System.Drawing.Size(130, 20);
+            this.txtserieid.Location = new System.Drawing.Point(78, 42);
+            this.txtserieid.Size = new System.Drawing.Size(100, 20);
             this.txtserieid.Name = "txtserieid";
             this.txtserieid.ReadOnly = true;
             // 
             // dpStart
             // 
-            this.dpStart.Location = new System.Drawing.Point(6, 72);
-            this.dpStart.Size = new System.Drawing.Size(130, 20);
+            this.dpStart.Location = new System.Drawing.Point(78, 66);
+            this.dpStart.Size = new System.Drawing.Size(100, 20);
             this.dpStart.Name = "dpStart";
+            this.dpStart.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             this.dpStart.ValueChanged += new System.EventHandler(this.dpStart_ValueChanged);
             this.dpStart.Enter += new System.EventHandler(this.dpStart_Enter);
             this.dpStart.Leave += new System.EventHandler(this.dpStart_Leave);
             // 
             // dpEnd
             // 
-            this.dpEnd.Location = new System.Drawing.Point(6, 98);
-            this.dpEnd.Size = new System.Drawing.Size(130, 20);
+            this.dpEnd.Location = new System.Drawing.Point(78, 90);
+            this.dpEnd.Size = new System.Drawing.Size(100, 20);
             this.dpEnd.Name = "dpEnd";
+            this.dpEnd.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             // 
             // cbdruckart
             // 
-            this.cbdruckart.Location = new System.Drawing.Point(6, 124);
-            this.cbdruckart.Size = new System.Drawing.Size(130, 20);
+            this.cbdruckart.Location = new System.Drawing.Point(78, 114);
+            this.cbdruckart.Size = new System.Drawing.Size(100, 21);
             this.cbdruckart.Name = "cbdruckart";
+            this.cbdruckart.Items.AddRange(new object[] { "Drucken", "Mail" });
             // 
             // cboemail
             // 
-            this.cboemail.Location = new System.Drawing.Point(6, 150);
-            this.cboemail.Size = new System.Drawing.Size(130, 20);
+            this.cboemail.Location = new System.Drawing.Point(78, 138);
+            this.cboemail.Size = new System.Drawing.Size(100, 21);
             this.cboemail.Name = "cboemail";
+            this.cboemail.ValueMember = "Name";
+            this.cboemail.DisplayMember = "Name";
             // 
             // pickerddatum
             // 
-            this.pickerddatum.Location = new System.Drawing.Point(6, 176);
-            this.pickerddatum.Size = new System.Drawing.Size(130, 20);
+            this.pickerddatum.Location = new System.Drawing.Point(78, 162);
+            this.pickerddatum.Size = new System.Drawing.Size(100, 20);
             this.pickerddatum.Name = "pickerddatum";
             // 
             // txtDBNetto
             // 
-            this.txtDBNetto.Location = new System.Drawing.Point(146, 20);
-            this.txtDBNetto.Size = new System.Drawing.Size(130, 20);
+            this.txtDBNetto.Location = new System.Drawing.Point(78, 186);
+            this.txtDBNetto.Size = new System.Drawing.Size(100, 20);
             this.txtDBNetto.Name = "txtDBNetto";
             // 
             // cbaktiv
             // 
-            this.cbaktiv.Location = new System.Drawing.Point(146, 46);
-            this.cbaktiv.Size = new System.Drawing.Size(130, 20);
+            this.cbaktiv.Location = new System.Drawing.Point(185, 162);
+            this.cbaktiv.Size = new System.Drawing.Size(80, 20);
             this.cbaktiv.Name = "cbaktiv";
             this.cbaktiv.Text = "aktiv";
             // 
             // balle
             // 
-            this.balle.Location = new System.Drawing.Point(146, 72);
-            this.balle.Size = new System.Drawing.Size(130, 20);
+            this.balle.Location = new System.Drawing.Point(185, 186);
+            this.balle.Size = new System.Drawing.Size(160, 23);
             this.balle.Name = "balle";
             this.balle.Text = "Monate umkehren";
             this.balle.Click += new System.EventHandler(this.balle_Click);
             // 
             // cb1
             // 
-            this.cb1.Location = new System.Drawing.Point(290, 20);
+            this.cb1.Location = new System.Drawing.Point(185, 18);
             this.cb1.Size = new System.Drawing.Size(80, 17);
             this.cb1.Name = "cb1";
             this.cb1.Text = "Jänner";
             // 
             // cb2
             // 
-            this.cb2.Location = new System.Drawing.Point(290, 46);
+            this.cb2.Location = new System.Drawing.Point(185, 42);
             this.cb2.Size = new System.Drawing.Size(80, 17);
             this.cb2.Name = "cb2";
             this.cb2.Text = "Februar";
             // 
             // cb3
             // 
-            this.cb3.Location = new System.Drawing.Point(290, 72);
+            this.cb3.Location = new System.Drawing.Point(185, 66);
             this.cb3.Size = new System.Drawing.Size(80, 17);
             this.cb3.Name = "cb3";
             this.cb3.Text = "März";
             // 
             // cb4
             // 
-            this.cb4.Location = new System.Drawing.Point(290, 98);
+            this.cb4.Location = new System.Drawing.Point(185, 90);
             this.cb4.Size = new System.Drawing.Size(80, 17);
             this.cb4.Name = "cb4";
             this.cb4.Text = "April";
             // 
             // cb5
             // 
-            this.cb5.Location = new System.Drawing.Point(290, 124);
+            this.cb5.Location = new System.Drawing.Point(185, 114);
             this.cb5.Size = new System.Drawing.Size(80, 17);
             this.cb5.Name = "cb5";
             this.cb5.Text = "Mai";
             // 
             // cb6
             // 
-            this.cb6.Location = new System.Drawing.Point(290, 150);
+            this.cb6.Location = new System.Drawing.Point(185, 138);
             this.cb6.Size = new System.Drawing.Size(80, 17);
             this.cb6.Name = "cb6";
             this.cb6.Text = "Juni";
             // 
             // cb7
             // 
-            this.cb7.Location = new System.Drawing.Point(375, 20);
+            this.cb7.Location = new System.Drawing.Point(268, 18);
             this.cb7.Size = new System.Drawing.Size(80, 17);
             this.cb7.Name = "cb7";
             this.cb7.Text = "Juli";
             // 
             // cb8
             // 
-            this.cb8.Location = new System.Drawing.Point(375, 46);
+            this.cb8.Location = new System.Drawing.Point(268, 42);
             this.cb8.Size = new System.Drawing.Size(80, 17);
             this.cb8.Name = "cb8";
             this.cb8.Text = "August";
             // 
             // cb9
             // 
-            this.cb9.Location = new System.Drawing.Point(375, 72);
+            this.cb9.Location = new System.Drawing.Point(268, 66);
             this.cb9.Size = new System.Drawing.Size(80, 17);
             this.cb9.Name = "cb9";
             this.cb9.Text = "September";
             // 
             // cb10
             // 
-            this.cb10.Location = new System.Drawing.Point(375, 98);
+            this.cb10.Location = new System.Drawing.Point(268, 90);
             this.cb10.Size = new System.Drawing.Size(80, 17);
             this.cb10.Name = "cb10";
             this.cb10.Text = "Oktober";
             // 
             // cb11
             // 
-            this.cb11.Location = new System.Drawing.Point(375, 124);
+            this.cb11.Location = new System.Drawing.Point(268, 114);
             this.cb11.Size = new System.Drawing.Size(80, 17);
             this.cb11.Name = "cb11";
             this.cb11.Text = "November";
             // 
             // cb12
             // 
-            this.cb12.Location = new System.Drawing.Point(375, 150);
+            this.cb12.Location = new System.Drawing.Point(268, 138);
             this.cb12.Size = new System.Drawing.Size(80, 17);
             this.cb12.Name = "cb12";
             this.cb12.Text = "Dezember";
@@ -502,33 +559,33 @@ namespace TeldaTec.Win
             this.groupBox4.Controls.Add(this.cboZb);
             this.groupBox4.Controls.Add(this.cboSb);
             this.groupBox4.Controls.Add(this.cboAn);
-            this.groupBox4.Location = new System.Drawing.Point(783, 28);
-            this.groupBox4.Size = new System.Drawing.Size(290, 195);
+            this.groupBox4.Location = new System.Drawing.Point(651, 28);
+            this.groupBox4.Size = new System.Drawing.Size(205, 265);
             this.groupBox4.Name = "groupBox4";
             this.groupBox4.Text = "Bedingungen";
             // 
             // cboLb
             // 
-            this.cboLb.Location = new System.Drawing.Point(6, 22);
-            this.cboLb.Size = new System.Drawing.Size(270, 21);
+            this.cboLb.Location = new System.Drawing.Point(78, 18);
+            this.cboLb.Size = new System.Drawing.Size(120, 21);
             this.cboLb.Name = "cboLb";
             // 
             // cboZb
             // 
-            this.cboZb.Location = new System.Drawing.Point(6, 48);
-            this.cboZb.Size = new System.Drawing.Size(270, 21);
+            this.cboZb.Location = new System.Drawing.Point(78, 42);
+            this.cboZb.Size = new System.Drawing.Size(120, 21);
             this.cboZb.Name = "cboZb";
             // 
             // cboSb
             // 
-            this.cboSb.Location = new System.Drawing.Point(6, 74);
-            this.cboSb.Size = new System.Drawing.Size(270, 21);
+            this.cboSb.Location = new System.Drawing.Point(78, 66);
+            this.cboSb.Size = new System.Drawing.Size(120, 21);
             this.cboSb.Name = "cboSb";
             // 
             // cboAn
             // 
-            this.cboAn.Location = new System.Drawing.Point(6, 100);
-            this.cboAn.Size = new System.Drawing.Size(270, 21);
+            this.cboAn.Location = new System.Drawing.Point(78, 90);
+            this.cboAn.Size = new System.Drawing.Size(120, 21);
             this.cboAn.Name = "cboAn";
             // 
             // tabControl1
@@ -539,8 +596,8 @@ namespace TeldaTec.Win
             this.tabControl1.Controls.Add(this.tabPage4);
             this.tabControl1.Controls.Add(this.tabPage5);
             this.tabControl1.Controls.Add(this.tabPage6);
-            this.tabControl1.Location = new System.Drawing.Point(3, 229);
-            this.tabControl1.Size = new System.Drawing.Size(1070, 480);
+            this.tabControl1.Location = new System.Drawing.Point(3, 298);
+            this.tabControl1.Size = new System.Drawing.Size(853, 417);
             this.tabControl1.Name = "tabControl1";
             this.tabControl1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             // 
@@ -621,40 +678,42 @@ namespace TeldaTec.Win
             // 
             this.gridDetails.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gridDetails.Name = "gridDetails";
+            this.gridDetails.ReadOnly = false;
             this.gridDetails.Load += new System.EventHandler(this.gridDetails_Load);
+            this.gridDetails.DirtyChanged += new TeldaTec.Win.aDirtyChangedHandler(this.gridDetails_DirtyChanged);
             // 
             // txtVorwort
             // 
-            this.txtVorwort.Location = new System.Drawing.Point(3, 6);
-            this.txtVorwort.Size = new System.Drawing.Size(520, 140);
+            this.txtVorwort.Location = new System.Drawing.Point(80, 6);
+            this.txtVorwort.Size = new System.Drawing.Size(440, 140);
             this.txtVorwort.Name = "txtVorwort";
             this.txtVorwort.Multiline = true;
             this.txtVorwort.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // txtNachwort
             // 
-            this.txtNachwort.Location = new System.Drawing.Point(3, 156);
-            this.txtNachwort.Size = new System.Drawing.Size(520, 140);
+            this.txtNachwort.Location = new System.Drawing.Point(80, 156);
+            this.txtNachwort.Size = new System.Drawing.Size(440, 140);
             this.txtNachwort.Name = "txtNachwort";
             this.txtNachwort.Multiline = true;
             this.txtNachwort.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // txtexterne
             // 
-            this.txtexterne.Location = new System.Drawing.Point(540, 6);
+            this.txtexterne.Location = new System.Drawing.Point(620, 6);
             this.txtexterne.Size = new System.Drawing.Size(200, 20);
             this.txtexterne.Name = "txtexterne";
             // 
             // txtprovision
             // 
-            this.txtprovision.Location = new System.Drawing.Point(540, 32);
+            this.txtprovision.Location = new System.Drawing.Point(620, 32);
             this.txtprovision.Size = new System.Drawing.Size(200, 20);
             this.txtprovision.Name = "txtprovision";
             // 
             // button13
             // 
-            this.button13.Location = new System.Drawing.Point(540, 58);
-            this.button13.Size = new System.Drawing.Size(110, 23);
+            this.button13.Location = new System.Drawing.Point(620, 58);
+            this.button13.Size = new System.Drawing.Size(130, 23);
             this.button13.Name = "button13";
             this.button13.Text = "Serienrechnungen";
             this.button13.Click += new System.EventHandler(this.button13_Click);
@@ -747,7 +806,7 @@ namespace TeldaTec.Win
             // 
             // txtiban
             // 
-            this.txtiban.Location = new System.Drawing.Point(221, 48);
+            this.txtiban.Location = new System.Drawing.Point(300, 74);
             this.txtiban.Size = new System.Drawing.Size(200, 20);
             this.txtiban.Name = "txtiban";
             this.txtiban.Leave += new System.EventHandler(this.txtiban_Leave);
@@ -775,56 +834,56 @@ namespace TeldaTec.Win
             // 
             // optFirmenkundeL
             // 
-            this.optFirmenkundeL.Location = new System.Drawing.Point(6, 22);
+            this.optFirmenkundeL.Location = new System.Drawing.Point(80, 10);
             this.optFirmenkundeL.Size = new System.Drawing.Size(200, 17);
             this.optFirmenkundeL.Name = "optFirmenkundeL";
             this.optFirmenkundeL.Text = "Firmenkunde";
             // 
             // cboAnredeL
             // 
-            this.cboAnredeL.Location = new System.Drawing.Point(6, 48);
+            this.cboAnredeL.Location = new System.Drawing.Point(80, 34);
             this.cboAnredeL.Size = new System.Drawing.Size(200, 21);
             this.cboAnredeL.Name = "cboAnredeL";
             // 
             // cboTitelL
             // 
-            this.cboTitelL.Location = new System.Drawing.Point(6, 74);
+            this.cboTitelL.Location = new System.Drawing.Point(80, 58);
             this.cboTitelL.Size = new System.Drawing.Size(200, 21);
             this.cboTitelL.Name = "cboTitelL";
             // 
             // txtVornameL
             // 
-            this.txtVornameL.Location = new System.Drawing.Point(6, 100);
+            this.txtVornameL.Location = new System.Drawing.Point(80, 82);
             this.txtVornameL.Size = new System.Drawing.Size(200, 20);
             this.txtVornameL.Name = "txtVornameL";
             // 
             // txtNameL
             // 
-            this.txtNameL.Location = new System.Drawing.Point(6, 126);
+            this.txtNameL.Location = new System.Drawing.Point(80, 106);
             this.txtNameL.Size = new System.Drawing.Size(200, 20);
             this.txtNameL.Name = "txtNameL";
             // 
             // txtName2L
             // 
-            this.txtName2L.Location = new System.Drawing.Point(6, 152);
+            this.txtName2L.Location = new System.Drawing.Point(80, 130);
             this.txtName2L.Size = new System.Drawing.Size(200, 20);
             this.txtName2L.Name = "txtName2L";
             // 
             // txtStrasseL
             // 
-            this.txtStrasseL.Location = new System.Drawing.Point(6, 178);
+            this.txtStrasseL.Location = new System.Drawing.Point(80, 154);
             this.txtStrasseL.Size = new System.Drawing.Size(200, 20);
             this.txtStrasseL.Name = "txtStrasseL";
             // 
             // txtPlzL
             // 
-            this.txtPlzL.Location = new System.Drawing.Point(6, 204);
+            this.txtPlzL.Location = new System.Drawing.Point(80, 178);
             this.txtPlzL.Size = new System.Drawing.Size(200, 20);
             this.txtPlzL.Name = "txtPlzL";
             // 
             // txtOrtL
             // 
-            this.txtOrtL.Location = new System.Drawing.Point(221, 22);
+            this.txtOrtL.Location = new System.Drawing.Point(80, 202);
             this.txtOrtL.Size = new System.Drawing.Size(200, 20);
             this.txtOrtL.Name = "txtOrtL";
             // 
@@ -868,7 +927,7 @@ namespace TeldaTec.Win
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(1080, 720);
+            this.ClientSize = new System.Drawing.Size(860, 720);
             this.Name = "SerieRechnung";
             this.TabText = "Serienrechnung";
             this.Text = "Serienrechnung";
@@ -881,6 +940,44 @@ namespace TeldaTec.Win
             // Mono raises no Activated for a window docked in the DockPanel; Load loads the serial invoice there.
             this.Load += new System.EventHandler(this.Rechnungen_Activated);
             this.Leave += new System.EventHandler(this.Rechnungen_Leave);
+            // Nor does it raise Leave when the user goes to another window: the serial invoice is stored when
+            // its window closes, and its lock is released then, as the invoice's is.
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Rechnungen_Leave);
+            this.FormClosed += delegate { DBAccess.serieRechnungsperrenloschen(id); };
+            Beschriften(this.txtKundenId, "Kunde");
+            Beschriften(this.txtLieferId, "Lieferung an");
+            Beschriften(this.cboAnrede, "Anrede");
+            Beschriften(this.cboTitel, "Titel");
+            Beschriften(this.txtVorname, "Vorname");
+            Beschriften(this.txtName, "Name");
+            Beschriften(this.txtName2, "Name 2");
+            Beschriften(this.txtStrasse, "Straße");
+            Beschriften(this.txtPlz, "PLZ / Ort");
+            Beschriften(this.txtid, "Nr.");
+            Beschriften(this.txtserieid, "Vorlage");
+            Beschriften(this.dpStart, "Beginn");
+            Beschriften(this.dpEnd, "Ende");
+            Beschriften(this.cbdruckart, "Druckart");
+            Beschriften(this.cboemail, "E-Mail");
+            Beschriften(this.pickerddatum, "Druckdatum");
+            Beschriften(this.txtDBNetto, "DB netto");
+            Beschriften(this.cboLb, "Lieferung");
+            Beschriften(this.cboZb, "Zahlung");
+            Beschriften(this.cboSb, "Bearbeiter");
+            Beschriften(this.cboAn, "Ansprechp.");
+            Beschriften(this.cboAnredeL, "Anrede");
+            Beschriften(this.cboTitelL, "Titel");
+            Beschriften(this.txtVornameL, "Vorname");
+            Beschriften(this.txtNameL, "Name");
+            Beschriften(this.txtName2L, "Name 2");
+            Beschriften(this.txtStrasseL, "Straße");
+            Beschriften(this.txtPlzL, "PLZ");
+            Beschriften(this.txtOrtL, "Ort");
+            Beschriften(this.txtVorwort, "Vorwort");
+            Beschriften(this.txtNachwort, "Nachwort");
+            Beschriften(this.txtexterne, "Externe Nr.");
+            Beschriften(this.txtprovision, "Provision");
+            Beschriften(this.txtiban, "IBAN");
             this.ResumeLayout(false);
             this.PerformLayout();
         }
@@ -902,6 +999,7 @@ namespace TeldaTec.Win
         private System.Windows.Forms.CheckBox optFirmenkunde;
         private System.Windows.Forms.TextBox txtKundenId;
         private System.Windows.Forms.TextBox txtLieferId;
+        private System.Windows.Forms.LinkLabel linkKunde;
         private System.Windows.Forms.ComboBox cboAnrede;
         private System.Windows.Forms.ComboBox cboTitel;
         private System.Windows.Forms.TextBox txtVorname;

@@ -127,6 +127,10 @@ namespace TeldaTec.Win
             // object is replaced.
             Seriet.ColumnChanged += serie_ColumnChanged;
             bindingserie.DataSource = Seriet;
+            // A serial invoice without a schedule gets a new one, from today.
+            Seriet.Columns["Datum"].DefaultValue = DateTime.Now.Date;
+            Seriet.Columns["Endedatum"].DefaultValue = DateTime.Now.Date;
+            if (Seriet.Rows.Count == 0) bindingserie.AddNew();
             rechnung = DBAccess.SerieRechnungenSelectById(id);
             rechnung.Columns["LieferbedingungId"].DefaultValue = 0;
             rechnung.Columns["ZahlungsbedingungId"].DefaultValue = 0;
@@ -209,9 +213,10 @@ namespace TeldaTec.Win
                 cb11.DataBindings.Add("Checked", bindingserie, "Nov");
                 cb12.DataBindings.Add("Checked", bindingserie, "Dez");
                 cbaktiv.DataBindings.Add("Checked", bindingserie, "Aktiv");
-                dpStart.DataBindings.Add("Text", bindingserie, "Datum");
+                // The pickers are bound by Value: Mono's picker takes as Text only its own display format.
+                dpStart.DataBindings.Add("Value", bindingserie, "Datum");
                 cbdruckart.DataBindings.Add("Text", bindingserie, "Druckart");
-                dpEnd.DataBindings.Add("Text", bindingserie, "Endedatum");
+                dpEnd.DataBindings.Add("Value", bindingserie, "Endedatum");
                 txtserieid.DataBindings.Add("Text", bindingserie, "SerieId");
                 // The contact and email lists load only when a customer id is present. The text
                 // must parse as Int32.

@@ -6,13 +6,15 @@ namespace TeldaTec.Win
 {
     /// <summary>
     /// Recurring invoice list: every template of SerieRechnungenSelectOverview. A double click opens
-    /// the template in SerieRechnung.
+    /// the template in SerieRechnung, "Neu" a new one (the list is read again when its window closes),
+    /// "Löschen" deletes the selected one.
     /// </summary>
     public class SerieRechnungenListe : Liste
     {
         public SerieRechnungenListe()
             : base("Serienrechnungen")
         {
+            Befehle(true, false, true);
         }
 
         protected override DataTable Lesen()
@@ -22,8 +24,23 @@ namespace TeldaTec.Win
 
         protected override void Auswahl(DataGridViewRow zeile)
         {
-            SerieRechnung neu = new SerieRechnung(Id(zeile), 0);
-            neu.Show(DockPanel);
+            Oeffnen(new SerieRechnung(Id(zeile), 0));
+        }
+
+        protected override void Neu()
+        {
+            Oeffnen(new SerieRechnung(-1, 0));
+        }
+
+        protected override bool Loeschen(DataGridViewRow zeile)
+        {
+            return DBAccess.SerieRechnungenDeleteById(Id(zeile), LastUpdate(zeile));
+        }
+
+        private void Oeffnen(SerieRechnung fenster)
+        {
+            fenster.FormClosed += delegate { if (!IsDisposed) AktualSuche(); };
+            fenster.Show(DockPanel);
         }
     }
 }

@@ -240,7 +240,7 @@ namespace TeldaTec.Win
             if (monatsRechnungListe == null || monatsRechnungListe.IsDisposed)
 
             {
-
+                monatsRechnungListe = new MonatsRechnungListe();
             }
 
             monatsRechnungListe.Show(this.DockPanel);

@@ -32,7 +32,7 @@ namespace TeldaTec.Tests.Win
         }
 
         /// <summary>Types wert into a cell of the positions, as the user does.</summary>
-        static void Tippen(GridArtikel positionen, int zeile, string spalte, string wert)
+        internal static void Tippen(GridArtikel positionen, int zeile, string spalte, string wert)
         {
             DataGridView grid = Feld<DataGridView>(positionen, "gridDaten");
             grid.CurrentCell = grid[spalte, zeile];
