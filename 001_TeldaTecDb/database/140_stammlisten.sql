@@ -201,11 +201,12 @@ CREATE PROCEDURE SachbearbeiterInsert
     @EmailDomain NVARCHAR(255) = NULL,
     @EmailBenutzer NVARCHAR(255) = NULL,
     @EmailPasswort NVARCHAR(255) = NULL,
+    @Nachname NVARCHAR(255) = NULL,
     @aktiv BIT = NULL
 AS
 BEGIN
-    INSERT INTO Sachbearbeiter (LastUpdate, Name, kassanr, Emailbcc, EmailDomain, EmailBenutzer, EmailPasswort, aktiv)
-    VALUES (@LastUpdate, @Name, @kassanr, @Emailbcc, @EmailDomain, @EmailBenutzer, @EmailPasswort, ISNULL(@aktiv, 1))
+    INSERT INTO Sachbearbeiter (LastUpdate, Name, kassanr, Emailbcc, EmailDomain, EmailBenutzer, EmailPasswort, Nachname, aktiv)
+    VALUES (@LastUpdate, @Name, @kassanr, @Emailbcc, @EmailDomain, @EmailBenutzer, @EmailPasswort, @Nachname, ISNULL(@aktiv, 1))
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END
 GO
@@ -220,11 +221,13 @@ CREATE PROCEDURE SachbearbeiterUpdate
     @EmailDomain NVARCHAR(255) = NULL,
     @EmailBenutzer NVARCHAR(255) = NULL,
     @EmailPasswort NVARCHAR(255) = NULL,
+    @Nachname NVARCHAR(255) = NULL,
     @aktiv BIT = NULL
 AS
 BEGIN
     UPDATE Sachbearbeiter SET LastUpdate = @LastUpdate, Name = @Name, kassanr = @kassanr, Emailbcc = @Emailbcc,
-        EmailDomain = @EmailDomain, EmailBenutzer = @EmailBenutzer, EmailPasswort = @EmailPasswort, aktiv = ISNULL(@aktiv, 1)
+        EmailDomain = @EmailDomain, EmailBenutzer = @EmailBenutzer, EmailPasswort = @EmailPasswort, Nachname = @Nachname,
+        aktiv = ISNULL(@aktiv, 1)
     WHERE Id = @Id AND LastUpdate = @LastUpdateOld
     IF @@ROWCOUNT = 1 SELECT CAST(1 AS INT) ELSE SELECT CAST(0 AS INT)
 END

@@ -32,7 +32,8 @@ GO
 
 -- "Kunden": farm @Betriebsnummer (its customer number) as a customer, new or updated: farm name, address,
 -- phone and mobile, GMON, TGD and AMA membership, payment term (3 cash, 68 direct debit, 10 else), VAT id,
--- invoice mail address (mailed invoices when given), elba, BIC and IBAN. @Mandant and @ver (the farm's client
+-- invoice mail address (mailed invoices when given), elba, BIC and IBAN; a new one without newsletter, Christmas
+-- mail and SMS, as the customer window makes it. @Mandant and @ver (the farm's client
 -- and record version in Weldator) are not kept.
 CREATE PROCEDURE bovikundeneinsp
     @Betriebsnummer NVARCHAR(20),
@@ -56,8 +57,8 @@ CREATE PROCEDURE bovikundeneinsp
 AS
 BEGIN
     IF NOT EXISTS (SELECT Id FROM Kunden WHERE Kundennummer = @Betriebsnummer)
-        INSERT INTO Kunden (Kundennummer, KNr, Firmenkunde, Nettorechnung)
-        SELECT @Betriebsnummer, ISNULL(MAX(KNr), 0) + 1, 1, 0 FROM Kunden
+        INSERT INTO Kunden (Kundennummer, KNr, Firmenkunde, Nettorechnung, news, weihn, sms)
+        SELECT @Betriebsnummer, ISNULL(MAX(KNr), 0) + 1, 1, 0, 0, 0, 0 FROM Kunden
     UPDATE Kunden SET Name1 = @Hofname, Strasse = @Strasse, Plz = @Plz, Ort = @Ort, Telefon1 = @Tel, Telefon2 = @Handy,
         gmon = @gmon, ZahlungsbedingungId = @Zahlungsbedingung, tgd = @tgd, ama = @ama, UId = @Atu, Email1 = @Email,
         emaile = CASE WHEN ISNULL(@Email, '') = '' THEN 0 ELSE 1 END, elba = @elba, Swift = @Bic, IBAN = @Iban
@@ -177,33 +178,38 @@ BEGIN
 END
 GO
 
--- "IM": the paid treatments copied from @Nr on, each taken over as a paid invoice (bovibehaneinspein).
+-- "IM": the paid treatments copied from the day of treatment @Nr on (the first one the window copied, in order of
+-- their day), each taken over as a paid invoice (bovibehaneinspein).
 CREATE PROCEDURE bovibehaneinsp
     @Nr BIGINT
 AS
 BEGIN
     DECLARE @b BIGINT
-    SET @b = (SELECT MIN(NR) FROM behandlung WHERE NR >= @Nr AND PREIS = BEZAHLT AND RechnungId IS NULL AND AuftragId IS NULL)
+    DECLARE @ab DATETIME
+    SET @ab = (SELECT DATUM FROM behandlung WHERE NR = @Nr)
+    SET @b = (SELECT MIN(NR) FROM behandlung WHERE DATUM >= @ab AND PREIS = BEZAHLT AND RechnungId IS NULL AND AuftragId IS NULL)
     WHILE @b IS NOT NULL
     BEGIN
         EXEC bovibehaneinspein @b
-        SET @b = (SELECT MIN(NR) FROM behandlung WHERE NR > @b AND PREIS = BEZAHLT AND RechnungId IS NULL AND AuftragId IS NULL)
+        SET @b = (SELECT MIN(NR) FROM behandlung WHERE NR > @b AND DATUM >= @ab AND PREIS = BEZAHLT AND RechnungId IS NULL AND AuftragId IS NULL)
     END
 END
 GO
 
--- "Übernehmen" and "ea" of the open treatments: the treatments copied from @Nr on that are not paid in full, each
--- taken over as an order (bovibehaneinspein).
+-- "Übernehmen" and "ea" of the open treatments: the treatments copied from the day of treatment @Nr on that are not
+-- paid in full, each taken over as an order (bovibehaneinspein).
 CREATE PROCEDURE bovibehaneinspauftrag
     @Nr BIGINT
 AS
 BEGIN
     DECLARE @b BIGINT
-    SET @b = (SELECT MIN(NR) FROM behandlung WHERE NR >= @Nr AND PREIS <> BEZAHLT AND RechnungId IS NULL AND AuftragId IS NULL)
+    DECLARE @ab DATETIME
+    SET @ab = (SELECT DATUM FROM behandlung WHERE NR = @Nr)
+    SET @b = (SELECT MIN(NR) FROM behandlung WHERE DATUM >= @ab AND PREIS <> BEZAHLT AND RechnungId IS NULL AND AuftragId IS NULL)
     WHILE @b IS NOT NULL
     BEGIN
         EXEC bovibehaneinspein @b
-        SET @b = (SELECT MIN(NR) FROM behandlung WHERE NR > @b AND PREIS <> BEZAHLT AND RechnungId IS NULL AND AuftragId IS NULL)
+        SET @b = (SELECT MIN(NR) FROM behandlung WHERE NR > @b AND DATUM >= @ab AND PREIS <> BEZAHLT AND RechnungId IS NULL AND AuftragId IS NULL)
     END
 END
 GO

@@ -24,6 +24,19 @@ namespace TeldaTec.Db
             }
             return SelectToDatabase(cmd);
         }
+        /// <summary>
+        /// Sales of the invoices from von to bis, summed per customer (art 0) or per article (art 1), at most anzahl rows.
+        /// </summary>
+        public DataTable Auswertung(int art, int anzahl, DateTime von, DateTime bis)
+        {
+            SqlCommand cmd = new SqlCommand();
+            cmd.CommandText = "Auswertung";
+            cmd.Parameters.Add("@art", SqlDbType.Int); cmd.Parameters["@art"].Value = art;
+            cmd.Parameters.Add("@anzahl", SqlDbType.Int); cmd.Parameters["@anzahl"].Value = anzahl;
+            cmd.Parameters.Add("@d1", SqlDbType.DateTime); cmd.Parameters["@d1"].Value = von;
+            cmd.Parameters.Add("@d2", SqlDbType.DateTime); cmd.Parameters["@d2"].Value = bis;
+            return SelectToDatabase(cmd);
+        }
         public DataTable SelectOverviewSerie(string sql)
         {
             SqlCommand cmd = new SqlCommand();

@@ -1930,6 +1930,10 @@ namespace TeldaTec.Logik
         {
             return dbm.Warmepreis.Select();
         }
+        public static DataTable Umsatzstatistik(int art, DateTime von, DateTime bis)
+        {
+            return dbm.Rechnungen.Auswertung(art, 20, von, bis);
+        }
         public static DataTable Auswahlrinder(int lfbis)
         {
             DataTable daten = dbm.Rechnungen.Auswahlrinder(lfbis);

@@ -144,7 +144,8 @@ namespace TeldaTec.Win
                 txtkucheneuro.DataBindings.Add("Text", bsrcKunden, "anteile2");
                 groupBox3.Visible = true;
             }
-            if (panel1.Visible)
+            // panel1 is made visible above with the Heizwerk setting; its Visible reads false until the window shows.
+            if (Properties.Settings.Default.Heizwerk)
             {
                 groupBox9.Text = "Wärmedaten";
                 txtruck1.DataBindings.Add("Text", bsrcKunden, "rucktemp");

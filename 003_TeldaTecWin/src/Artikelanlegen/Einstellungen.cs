@@ -154,8 +154,12 @@ namespace TeldaTec.Win.Artikelanlegen
             this.Validate();
             // Under Mono a grid's new line is a row as soon as it is entered; one left empty is not stored.
             foreach (DataTable liste in new[] { zahlungsbedingungen, lieferbedingungen, einheiten, bezeichnungen, sachbearbeiter })
+            {
+                // The line still being edited is a row of its table only once its edit is ended.
+                this.BindingContext[liste].EndCurrentEdit();
                 foreach (DataRow row in liste.Select("", "", DataViewRowState.Added))
                     if (liste.Columns.Cast<DataColumn>().All(c => c.ColumnName == "Id" || row[c] == DBNull.Value)) row.Delete();
+            }
             DBAccess.ZahlungsbedingungenUpdateTable(zahlungsbedingungen);
             DBAccess.LieferbedingungenUpdateTable(lieferbedingungen);
             DBAccess.EinheitenUpdateTable(einheiten);

@@ -38,6 +38,7 @@ namespace TeldaTec.Tests.Win
             Firebird("insert into RINDER values ('AT" + nr + "123', '" + nr + "', '2019-03-01', 'Berta', 2, 'W', 11, '', '')");
             Firebird("insert into BEHANDLUNG values (" + nr + ", current_date, '10:30:00', '" + nr + "', 'AT" + nr + "123', 'Berta', 'Mastitis', 'BAR', 25, 25, '', null)");
             Firebird("insert into POSBEH values (" + nr + ", " + nr + ", " + nr + ", '', 2, 12.5, 0, '', 'Penicillin', 'Einzel Artikel', 3, '', 7, 5, 'ml', '', 0, '', '', '')");
+            Firebird("insert into BEHANDLUNG values (" + (nr - 1) + ", current_date, '09:00:00', '" + nr + "', 'AT" + nr + "123', 'Berta', 'Impfung', 'BAR', 8, 8, '', null)");
             Firebird("insert into BEHANDLUNG values (" + (nr + 1) + ", current_date, '11:00:00', '" + nr + "', 'AT" + nr + "123', 'Berta', 'Kontrolle', 'Rechnung', 40, 0, '', null)");
 
             using (Weldator_Abgleich fenster = new Weldator_Abgleich())
@@ -55,6 +56,7 @@ namespace TeldaTec.Tests.Win
             Assert.Equal(20f, Convert.ToSingle(Database.Db.Scalar("SELECT MwStSatz FROM Artikel WHERE ArtikelId = '" + nr + "'")));
             Assert.Equal("Berta", Database.Db.Scalar("SELECT Name FROM TierStamm WHERE KundenId = " + kunde + " AND kurz = '" + (nr % 10) + "123' AND Ohrmarkennummer = 'AT" + nr + "123'"));
             Assert.Equal(25f, Convert.ToSingle(Database.Db.Scalar("SELECT Zahlungsbetrag FROM Bezahlt b JOIN Rechnungen r ON r.Id = b.RechnungId JOIN RechnungenDetails d ON d.RechnungId = r.Id WHERE r.KundenId = " + kunde + " AND r.StatusId = 5 AND d.Menge = 2")));
+            Assert.Equal(2, Convert.ToInt32(Database.Db.Scalar("SELECT COUNT(*) FROM Rechnungen WHERE StatusId = 5 AND KundenId = " + kunde)));
             Assert.Equal((long)(nr + 1), Convert.ToInt64(Database.Db.Scalar("SELECT ExterneNr FROM Auftraege WHERE KundenId = " + kunde)));
         }
     }

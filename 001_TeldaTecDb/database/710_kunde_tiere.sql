@@ -1,0 +1,61 @@
+-- The vet and heating parts of the customer window (Kunde): its patients (tab "Patienten", Patient), the history of
+-- its treatments (tab "Historie") and the heat price and heating plant of a heat customer (Heizwerk setting).
+
+-- DBAccess.PatientSelectById: the animals of customer @Id.
+CREATE PROCEDURE TierStammSelectById
+    @Id BIGINT
+AS
+BEGIN
+    SELECT Id, Ohrmarkennummer, kurz, Name, Geburtsdatum, Geschlecht, Rasse, Laktationen, Mutter, Vater
+    FROM TierStamm WHERE KundenId = @Id ORDER BY Name, Ohrmarkennummer
+END
+GO
+
+-- DBAccess.TierestammSelect: the history of the customer with the number @KundenId (KNr), newest first: his
+-- invoices (@art 23, a = 1) or, with "Aufträge" checked, his orders (@art 22, a = 0), or only the document
+-- @Auftragid when given; ExterneNr is the treatment they were made from. The positions carry no animal, so TierId
+-- is 0 and @Tierid selects nothing.
+CREATE PROCEDURE TierStammSelectOverview
+    @KundenId BIGINT,
+    @art INT,
+    @Tierid BIGINT = 0,
+    @Auftragid BIGINT = 0
+AS
+BEGIN
+    SELECT r.Id, 1 AS a, CAST(0 AS BIGINT) AS TierId, r.Datum, r.RNummer AS Nummer, r.ExterneNr,
+        CAST((SELECT SUM(Summe) FROM RechnungenDetails WHERE RechnungId = r.Id) AS REAL) AS Betrag
+    FROM Rechnungen r JOIN Kunden k ON k.Id = r.KundenId
+    WHERE @art = 23 AND k.KNr = @KundenId AND (@Auftragid = 0 OR r.Id = @Auftragid)
+    UNION ALL
+    SELECT o.Id, 0, CAST(0 AS BIGINT), o.Datum, o.AuNummer, o.ExterneNr,
+        CAST((SELECT SUM(Summe) FROM AuftraegeDetails WHERE AuftragId = o.Id) AS REAL)
+    FROM Auftraege o JOIN Kunden k ON k.Id = o.KundenId
+    WHERE @art = 22 AND k.KNr = @KundenId AND (@Auftragid = 0 OR o.Id = @Auftragid)
+    ORDER BY Datum DESC, Id DESC
+END
+GO
+
+-- Heat prices (DBAccess.WarmepreisSelect through BaseSelect) and heating plants of the heat customers
+-- (Kunden.WarmePreisId, Kunden.HeizwerkName).
+CREATE TABLE Warmepreis (
+    Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LastUpdate BIGINT NOT NULL DEFAULT 0,
+    Text NVARCHAR(255) NULL,
+    Preis REAL NULL
+)
+GO
+
+CREATE TABLE Heizwerk (
+    Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LastUpdate BIGINT NOT NULL DEFAULT 0,
+    Name NVARCHAR(255) NULL
+)
+GO
+
+-- DBAccess.HeizwerkSelect: the heating plants.
+CREATE PROCEDURE HeizwerkSelect
+AS
+BEGIN
+    SELECT Id, Name FROM Heizwerk ORDER BY Name
+END
+GO

@@ -1,0 +1,81 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TeldaTec.Win;
+using Properties = TeldaTec.Win.Properties;
+using Xunit;
+
+namespace TeldaTec.Tests.Win
+{
+    /// <summary>The customer window's vet tabs: a farm's treatments in "Historie", its animals in "Patienten".</summary>
+    [Collection("Database")]
+    public class TierKundeTests
+    {
+        static T Feld<T>(object form, Type typ, string name)
+        {
+            return (T)typ.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        [Fact]
+        public void The_history_lists_the_invoices_or_orders_and_the_patients_the_animals_of_the_customer()
+        {
+            long knr = new Random().Next(100000, 999999);
+            long kunde = Database.Db.Insert("INSERT INTO Kunden (Name1, KNr, Firmenkunde, Nettorechnung, news, weihn, sms) VALUES ('" + Database.Db.Unique("Hof") + "', " + knr + ", 1, 0, 0, 0, 0)");
+            long rechnung = Database.Db.Insert("INSERT INTO Rechnungen (KundenId, Datum, RNummer, ExterneNr) VALUES (" + kunde + ", GETDATE(), 'R1', '7001')");
+            Database.Db.Insert("INSERT INTO RechnungenDetails (RechnungId, Menge, Preis, Summe, MwStSatz) VALUES (" + rechnung + ", 2, 12.5, 25, 20)");
+            Database.Db.Insert("INSERT INTO Auftraege (KundenId, Datum, AuNummer, ExterneNr) VALUES (" + kunde + ", GETDATE(), 'A1', '7002')");
+            Database.Db.Insert("INSERT INTO TierStamm (KundenId, Ohrmarkennummer, kurz, Name) VALUES (" + kunde + ", 'AT1234', '1234', 'Berta')");
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                Kunde karte = new Kunde(kunde, 0);
+                karte.Show(main.dockPanel);
+                Application.DoEvents();
+                TabControl reiter = Feld<TabControl>(karte, typeof(Kunde), "tabControl1");
+                reiter.SelectedTab = reiter.TabPages.Cast<TabPage>().Single(t => t.Text == "Historie");
+                Application.DoEvents();
+                DataGridView historie = Feld<DataGridView>(karte, typeof(Kunde), "dataGridView4");
+                DataRow beleg = ((DataTable)historie.DataSource).Rows.Cast<DataRow>().Single();
+                Assert.Equal(rechnung, Convert.ToInt64(beleg["Id"]));
+                Assert.Equal(25f, Convert.ToSingle(beleg["Betrag"]));
+
+                Feld<ToolStripButton>(karte, typeof(Kunde), "toolStripButton10").Checked = true;
+                reiter.SelectedIndex = 0;
+                reiter.SelectedTab = reiter.TabPages.Cast<TabPage>().Single(t => t.Text == "Historie");
+                Assert.Equal("7002", ((DataTable)historie.DataSource).Rows.Cast<DataRow>().Single()["ExterneNr"]);
+            }
+            Patient patienten = new Patient();
+            patienten.Open(TeldaTec.Logik.RvsTyp.Kleintiere, 0, kunde);
+            DataGridView tiere = Feld<DataGridView>(patienten, typeof(Patient), "gridDaten");
+            Assert.Equal("Berta", ((DataTable)tiere.DataSource).Rows.Cast<DataRow>().Single()["Name"]);
+        }
+
+        [Fact]
+        public void A_heat_customer_shows_his_heat_price_and_heating_plant()
+        {
+            long preis = Database.Db.Insert("INSERT INTO Warmepreis (Text, Preis) VALUES ('" + Database.Db.Unique("Tarif") + "', 0.12)");
+            long werk = Database.Db.Insert("INSERT INTO Heizwerk (Name) VALUES ('" + Database.Db.Unique("Werk") + "')");
+            long kunde = Database.Db.Insert("INSERT INTO Kunden (Name1, Firmenkunde, Nettorechnung, news, weihn, sms, WarmePreisId, HeizwerkName, kw) VALUES ('" + Database.Db.Unique("Wärme") + "', 0, 0, 0, 0, 0, " + preis + ", " + werk + ", 15)");
+            Properties.Settings.Default.Heizwerk = true;
+            try
+            {
+                using (Main main = new Main(0))
+                {
+                    main.Show();
+                    Kunde karte = new Kunde(kunde, 0);
+                    karte.Show(main.dockPanel);
+                    Application.DoEvents();
+                    Assert.Equal(preis, Convert.ToInt64(Feld<ComboBox>(karte, typeof(Kunde), "cboWa").SelectedValue));
+                    Assert.Equal(werk, Convert.ToInt64(Feld<ComboBox>(karte, typeof(Kunde), "cboHe").SelectedValue));
+                    Assert.Equal("15", Feld<TextBox>(karte, typeof(Kunde), "txtkw1").Text);
+                }
+            }
+            finally
+            {
+                Properties.Settings.Default.Heizwerk = false;
+            }
+        }
+    }
+}
