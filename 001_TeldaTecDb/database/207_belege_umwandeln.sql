@@ -6,8 +6,9 @@
 -- returns the new position's Id (@rest: the quantity to take over, all of it when null). Offers, orders and delivery
 -- notes get their number when their editor saves them; invoices, credit notes and production orders are numbered
 -- here (the next number of the invoice's number range of today, of all credit notes and of all production orders).
--- The source remembers the invoice (RechnungWId) and delivery note (LieferscheinWId) it was turned into, and a
--- delivery note's position the order it was delivered from (AuftragId).
+-- The source remembers the invoice (RechnungWId) and delivery note (LieferscheinWId) it was turned into (a delivery
+-- note also when only its positions go into an invoice, as the month's notes of a customer do), and a delivery note's
+-- position the order it was delivered from (AuftragId).
 
 -- Offer to offer, order, delivery note and invoice
 CREATE PROCEDURE AngebotUmwandelnAn
@@ -468,7 +469,10 @@ BEGIN
     INSERT INTO RechnungenDetails (LastUpdate, RechnungId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit)
     SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit
     FROM LieferscheineDetails WHERE Id = @Id
-    SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
+    DECLARE @neu BIGINT
+    SET @neu = SCOPE_IDENTITY()
+    UPDATE Lieferscheine SET RechnungWId = @n WHERE Id = @nr
+    SELECT @neu
 END
 GO
 

@@ -1,16 +1,14 @@
-using WeifenLuo.WinFormsUI.Docking;
-
 namespace TeldaTec.Win
 {
     /// <summary>
-    /// Opened from the navigation entry "Grossrinder" and with Return under Grosstiere.
-    /// The window has no content yet.
+    /// Opened from the navigation entry "Grossrinder" and with Return under Grosstiere (without Weldator.ini):
+    /// the order list (see AuftraegeListe) under the entry's name.
     /// </summary>
-    public class AuftraegerListe : DockContent
+    public class AuftraegerListe : AuftraegeListe
     {
         public AuftraegerListe(int art)
+            : base(art, "")
         {
-            this.Name = "AuftraegerListe";
             this.TabText = "Großrinder";
             this.Text = "Großrinder";
         }

@@ -50,8 +50,8 @@ namespace TeldaTec.Tests.Win
         {
             long angebot = Database.Db.Insert("INSERT INTO Angebote (KundenId, Name1, Ort, Datum, StatusId, LastUpdate) VALUES ("
                 + kunde + ", '" + name + "', 'Graz', GETDATE(), 1, 1)");
-            Database.Db.Insert("INSERT INTO AngeboteDetails (AngebotId, Position, Text, Menge, Preis, MwStSatz, Summe) VALUES (" + angebot + ", 1, 'Beratung', 2, 50, 20, 100)");
-            Database.Db.Insert("INSERT INTO AngeboteDetails (AngebotId, Position, Text, Menge, Preis, MwStSatz, Summe) VALUES (" + angebot + ", 2, 'Montage', 1, 80, 20, 80)");
+            Database.Db.Insert("INSERT INTO AngeboteDetails (AngebotId, Position, Text, Menge, Preis, MwStSatz, Summe, Einkaufspreis, Rabatt, Listenpreis) VALUES (" + angebot + ", 1, 'Beratung', 2, 50, 20, 100, 0, 0, 0)");
+            Database.Db.Insert("INSERT INTO AngeboteDetails (AngebotId, Position, Text, Menge, Preis, MwStSatz, Summe, Einkaufspreis, Rabatt, Listenpreis) VALUES (" + angebot + ", 2, 'Montage', 1, 80, 20, 80, 0, 0, 0)");
             return angebot;
         }
 
@@ -77,7 +77,7 @@ namespace TeldaTec.Tests.Win
             var waehlen = new Timer { Interval = 200 };
             waehlen.Tick += (s, e) =>
             {
-                foreach (Kundenliste picker in Application.OpenForms.OfType<Kundenliste>().Where(f => f.Modal).ToList())
+                foreach (Kundenliste picker in Application.OpenForms.OfType<Kundenliste>().Where(f => !f.IsDisposed && f.Modal && f.Visible).ToList())
                 {
                     DataGridView kunden = Feld<DataGridView>(picker, "gridDaten");
                     int zeile = kunden.Rows.Cast<DataGridViewRow>().First(z => !z.IsNewRow && Equals(((DataRowView)z.DataBoundItem)["Id"], kunde)).Index;
@@ -108,7 +108,7 @@ namespace TeldaTec.Tests.Win
                     var nummer = new Timer { Interval = 200 };
                     nummer.Tick += (s, e) =>
                     {
-                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Text == "Artikel anlegen").ToList())
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.Text == "Artikel anlegen").ToList())
                         {
                             nummer.Stop();
                             f.Controls.OfType<TextBox>().Single().Text = "M-" + name;
@@ -213,7 +213,7 @@ namespace TeldaTec.Tests.Win
                 var ja = new Timer { Interval = 200 };
                 ja.Tick += (s, e) =>
                 {
-                    foreach (Form frage in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Text == "Löschen?").ToList())
+                    foreach (Form frage in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.Text == "Löschen?").ToList())
                     {
                         ja.Stop();
                         frage.Controls.OfType<Button>().First(b => b.Text == "Yes" || b.Text == "Ja").PerformClick();
@@ -225,6 +225,66 @@ namespace TeldaTec.Tests.Win
                 Assert.Equal(0, DBAccess.AngeboteSelectById(id).Rows.Count);
                 Assert.Equal(0, DBAccess.AngeboteDetailsSelectByAngebotId(id, 1).Rows.Count);
                 Assert.NotNull(Zeile(liste, angebot));
+            }
+        }
+
+        [Fact]
+        public void The_month_s_delivery_notes_become_one_invoice_per_customer_with_all_their_positions()
+        {
+            string name = Database.Db.Unique("Moser");
+            long kunde = Kunde(name);
+            long[] scheine = new long[2];
+            for (int i = 0; i < 2; i++)
+            {
+                scheine[i] = Database.Db.Insert("INSERT INTO Lieferscheine (KundenId, Name1, Ort, Datum, StatusId, LastUpdate) VALUES ("
+                    + kunde + ", '" + name + "', 'Graz', GETDATE(), 1, 1)");
+                Database.Db.Insert("INSERT INTO LieferscheineDetails (LieferscheinId, Position, Text, Menge, Preis, MwStSatz, Summe, Einkaufspreis, Rabatt, Listenpreis) VALUES ("
+                    + scheine[i] + ", 1, 'Lieferung " + i + "', 1, 10, 20, 10, 0, 0, 0)");
+            }
+            var antworten = new Timer { Interval = 200 };
+            antworten.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.Text == "Monatsrechnungen").ToList())
+                    f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
+            };
+            antworten.Start();
+            try
+            {
+                using (Main main = new Main(0))
+                {
+                    main.Show();
+                    Lieferscheinliste liste = new Lieferscheinliste(0, "");
+                    liste.Show(main.dockPanel);
+                    Application.DoEvents();
+                    Feld<ToolStrip>(liste, "tMenue").Items["tMenueMonat"].PerformClick();
+                    Application.DoEvents();
+                }
+            }
+            finally
+            {
+                antworten.Stop();
+            }
+            DataRow rechnung = DBAccess.RechnungenSelectOverview(" where Rechnungen.KundenId = " + kunde).Rows.Cast<DataRow>().Single();
+            Assert.Equal(new[] { "Lieferung 0", "Lieferung 1" }, DBAccess.RechnungenDetailsSelectByRechnungenId((long)rechnung["Id"], 1).Rows
+                .Cast<DataRow>().Select(r => (string)r["Text"]).OrderBy(t => t));
+            Assert.All(scheine, l => Assert.Equal(rechnung["Id"], DBAccess.LieferscheinSelectById(l).Rows[0]["RechnungWId"]));
+        }
+
+        [Fact]
+        public void The_position_picker_finds_earlier_invoice_positions_by_text_with_their_invoice()
+        {
+            string text = Database.Db.Unique("Wartung");
+            long rechnung = Database.Db.Insert("INSERT INTO Rechnungen (RNummer, Datum, StatusId) VALUES ('R-" + text + "', GETDATE(), 1)");
+            Database.Db.Insert("INSERT INTO RechnungenDetails (RechnungId, Position, Text, Menge, Einkaufspreis, Preis, MwStSatz, Summe) VALUES ("
+                + rechnung + ", 1, '" + text + "', 2, 30, 50, 20, 100)");
+            using (PostionsAuswahl auswahl = new PostionsAuswahl(0))
+            {
+                auswahl.SucheText = text.Substring(3);
+                auswahl.SucheStart();
+                DataGridViewRow zeile = Feld<DataGridView>(auswahl, "gridDaten").Rows.Cast<DataGridViewRow>().Single();
+                Assert.Equal("R-" + text, zeile.Cells["Column1"].Value);
+                Assert.Equal(120.0, Convert.ToDouble(zeile.Cells["colSummeBrutto"].Value), 3);
+                Assert.Equal(40.0, Convert.ToDouble(zeile.Cells["colDB"].Value), 3);
             }
         }
     }

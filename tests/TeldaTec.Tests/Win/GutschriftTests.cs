@@ -13,13 +13,20 @@ namespace TeldaTec.Tests.Win
     [Collection("Database")]
     public class GutschriftTests
     {
-        static T Feld<T>(object form, string name)
+        static T Feld<T>(object form, string name, Type typ = null)
         {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            return (T)(typ ?? form.GetType()).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        static void Aufruf(object form, string name, params object[] args)
+        {
+            form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
         }
 
         static Gutschrift AusListe(Main main, long id)
         {
+            // The customers' credit notes (Verkauf ▸ Gutschrift).
+            Properties().gutschriftl = false;
             GutschriftListe liste = new GutschriftListe(0);
             liste.Show(main.dockPanel);
             Application.DoEvents();
@@ -67,6 +74,151 @@ namespace TeldaTec.Tests.Win
                 Assert.Equal("Wels", Feld<TextBox>(wieder, "txtOrt").Text);
                 Assert.Equal("Wartung storniert", Feld<GridArtikel>(wieder, "gridDetails").details.Rows[0]["Text"]);
                 Assert.Equal(rechnung, Convert.ToInt64(DBAccess.GutschriftSelectById(id).Rows[0]["RechnungId"]));
+            }
+        }
+
+        static long Gutschrift(string name)
+        {
+            long kunde = Database.Db.Insert("INSERT INTO Kunden (Name1, Ort, Firmenkunde, Nettorechnung) VALUES ('" + name + "', 'Linz', 0, 0)");
+            long rechnung = Database.Db.Insert("INSERT INTO Rechnungen (KundenId, Name1, Ort, Nummer, RNummer, Datum, StatusId, Firmenkunde, LFirmenkunde, Bank, Bar, geprüft, DDatum, ZDatum, Nettore, MonatsRechnung, kassa, Provision, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, AnsprechpartnerId, LastUpdate) VALUES ("
+                + kunde + ", '" + name + "', 'Linz', 1, '" + name + "', GETDATE(), 1, 0, 0, 0, 0, 0, '19000101', '19000101', 0, 0, 0, 0, 0, 0, 0, 0, 1)");
+            long id = Database.Db.Insert("INSERT INTO Gutschrift (KundenId, Name1, Ort, Nummer, GNummer, Datum, StatusId, RechnungId, Firmenkunde, LastUpdate) VALUES ("
+                + kunde + ", '" + name + "', 'Linz', 1, 'G-" + name + "', GETDATE(), 1, " + rechnung + ", 0, 1)");
+            Database.Db.Insert("INSERT INTO GutschriftDetails (GutschriftId, Position, Text, Menge, Preis, MwStSatz, Summe, Einkaufspreis, Rabatt, Listenpreis, LastUpdate) VALUES (" + id + ", 1, 'Wartung', 1, 100, 20, 100, 0, 0, 0, 1)");
+            Database.Db.Insert("INSERT INTO GutschriftDetails (GutschriftId, Position, Text, Menge, Preis, MwStSatz, Summe, Einkaufspreis, Rabatt, Listenpreis, LastUpdate) VALUES (" + id + ", 2, 'Porto', 1, 10, 20, 10, 0, 0, 0, 1)");
+            return id;
+        }
+
+        static void Klick(object form, string name)
+        {
+            Feld<ToolStripButton>(form, name).PerformClick();
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void A_new_credit_note_is_numbered_when_saved_shown_among_the_customers_not_the_suppliers_and_deleted()
+        {
+            string name = Database.Db.Unique("Berger");
+            long kunde = Database.Db.Insert("INSERT INTO Kunden (Name1, Ort, Firmenkunde, Nettorechnung) VALUES ('" + name + "', 'Wels', 0, 0)");
+            var waehlen = new Timer { Interval = 200 };
+            waehlen.Tick += (s, e) =>
+            {
+                foreach (Kundenliste picker in Application.OpenForms.OfType<Kundenliste>().Where(f => !f.IsDisposed && f.Modal && f.Visible).ToList())
+                {
+                    DataGridView kunden = Feld<DataGridView>(picker, "gridDaten");
+                    int zeile = kunden.Rows.Cast<DataGridViewRow>().First(z => Equals(((DataRowView)z.DataBoundItem)["Id"], kunde)).Index;
+                    picker.GetType().GetMethod("gridDaten_CellMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(picker,
+                        new object[] { kunden, new DataGridViewCellMouseEventArgs(0, zeile, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
+                }
+                foreach (Form frage in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.Text == "Löschen?").ToList())
+                    frage.Controls.OfType<Button>().First(b => b.Text == "Yes" || b.Text == "Ja").PerformClick();
+            };
+            waehlen.Start();
+            try
+            {
+                using (Main main = new Main(0))
+                {
+                    main.Show();
+                    Properties().gutschriftl = false;
+                    GutschriftListe liste = new GutschriftListe(0);
+                    liste.Show(main.dockPanel);
+                    Application.DoEvents();
+                    Feld<ToolStripButton>(liste, "tMenueNeu", typeof(Liste)).PerformClick();
+                    Application.DoEvents();
+                    Gutschrift gutschrift = main.dockPanel.Documents.OfType<Gutschrift>().Single();
+                    // "Kunde wählen" opens the customer list at once while no name is filled in.
+                    Feld<LinkLabel>(gutschrift, "cmdKundenAuswählen").GetType().GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(Feld<LinkLabel>(gutschrift, "cmdKundenAuswählen"), new object[] { new LinkLabelLinkClickedEventArgs(null) });
+                    Application.DoEvents();
+                    Assert.Equal(name, Feld<TextBox>(gutschrift, "txtName").Text);
+                    DataTable positionen = Feld<GridArtikel>(gutschrift, "gridDetails").details;
+                    DataRow position = positionen.NewRow();
+                    position["Text"] = "Retoure";
+                    position["Menge"] = 1;
+                    position["Preis"] = 50;
+                    position["Summe"] = 50;
+                    position["MwStSatz"] = 20;
+                    positionen.Rows.Add(position);
+                    Klick(gutschrift, "tMainSave");
+
+                    DataRow beleg = DBAccess.GutschriftSelectOverview(" where Gutschrift.KundenId = " + kunde).Rows.Cast<DataRow>().Single();
+                    Assert.Equal(Utils.CreateGNummer(DBAccess.GutschriftSelectMaxNr(DateTime.Now), DateTime.Now), beleg["Nummer"]);
+                    Assert.Equal(Convert.ToString(beleg["Nummer"]), Feld<TextBox>(gutschrift, "txtNummerAn").Text);
+                    Assert.Equal("Retoure", DBAccess.GutschriftDetailsSelectByRechnungenId((long)beleg["Id"], 1).Rows[0]["Text"]);
+                    Func<bool> gelistet = () => ((DataTable)Feld<DataGridView>(liste, "gridDaten", typeof(Liste)).DataSource).Rows.Cast<DataRow>().Any(r => Equals(r["Id"], beleg["Id"]));
+                    // Einkauf ▸ Gutschriftl: the suppliers' credit notes; Verkauf ▸ Gutschrift: the customers'.
+                    Properties().gutschriftl = true;
+                    Assert.False(gelistet());
+                    Properties().gutschriftl = false;
+                    Assert.True(gelistet());
+
+                    gutschrift.Close();
+                    DataGridView grid = Feld<DataGridView>(liste, "gridDaten", typeof(Liste));
+                    grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(z => Equals(((DataRowView)z.DataBoundItem)["Id"], beleg["Id"])).Cells[1];
+                    Feld<ToolStripButton>(liste, "tMenueLoeschen", typeof(Liste)).PerformClick();
+                    Application.DoEvents();
+                    Assert.False(gelistet());
+                    Assert.Equal(0, DBAccess.GutschriftDetailsSelectByRechnungenId((long)beleg["Id"], 1).Rows.Count);
+                }
+            }
+            finally
+            {
+                waehlen.Stop();
+            }
+        }
+
+        static TeldaTec.Win.Properties.Settings Properties()
+        {
+            return TeldaTec.Win.Properties.Settings.Default;
+        }
+
+        [Fact]
+        public void A_credit_note_is_paid_out_and_its_invoice_opens_by_double_click()
+        {
+            string name = Database.Db.Unique("Auer");
+            long id = Gutschrift(name);
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                Gutschrift gutschrift = AusListe(main, id);
+                Feld<TabControl>(gutschrift, "tabControl1").SelectedTab = Feld<TabPage>(gutschrift, "tabPage3");
+                Application.DoEvents();
+                Feld<RadioButton>(gutschrift, "optBank").Checked = true;
+                Feld<Button>(gutschrift, "btnErzeugen").PerformClick();
+                Application.DoEvents();
+                DataRow auszahlung = DBAccess.Auszahl(id).Rows.Cast<DataRow>().Single();
+                Assert.Equal("Bank", auszahlung["Zahlungsart"]);
+                Assert.Equal(132.0, Convert.ToDouble(auszahlung["Zahlungsbetrag"]), 3);
+                Assert.Equal(0.0, Convert.ToDouble(DBAccess.AuszahlungZa(id).Rows[0]["s"]), 3);
+                Assert.Equal(5, DBAccess.GutschriftSelectById(id).Rows[0]["StatusId"]);
+
+                Aufruf(gutschrift, "txtrNummer_MouseDoubleClick", null, null);
+                Application.DoEvents();
+                Assert.Single(main.dockPanel.Documents.OfType<Rechnungen>());
+            }
+        }
+
+        [Fact]
+        public void A_credit_note_is_made_from_the_picked_positions_of_another()
+        {
+            string name = Database.Db.Unique("Lang");
+            long id = Gutschrift(name);
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                Gutschrift gutschrift = AusListe(main, id);
+                Feld<TabControl>(gutschrift, "tabControl1").SelectedTab = Feld<TabPage>(gutschrift, "tabPage7");
+                Application.DoEvents();
+                DataTable auswahl = (DataTable)Feld<DataGridView>(gutschrift, "gridDaten").DataSource;
+                auswahl.Rows.Cast<DataRow>().Single(r => (string)r["Text"] == "Porto")["Auswahl"] = false;
+                Feld<ToolStripButton>(gutschrift, "toolStripButton9").PerformClick();
+                Application.DoEvents();
+                Gutschrift neu = main.dockPanel.Documents.OfType<Gutschrift>().Last();
+                Assert.NotSame(gutschrift, neu);
+                Assert.True(gutschrift.IsDisposed);
+                DataRow kopie = DBAccess.GutschriftSelectOverview(" where Gutschrift.Name1 = '" + name + "' and Gutschrift.Id <> " + id).Rows.Cast<DataRow>().Single();
+                Assert.Equal(new[] { "Wartung" }, DBAccess.GutschriftDetailsSelectByRechnungenId((long)kopie["Id"], 1).Rows.Cast<DataRow>().Select(r => (string)r["Text"]));
+                Assert.Equal(name, Feld<TextBox>(neu, "txtName").Text);
             }
         }
     }
