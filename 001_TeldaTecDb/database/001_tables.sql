@@ -348,7 +348,8 @@ CREATE TABLE Rechnungen (
 )
 GO
 
--- RechnungId: the invoice the credit note refers to.
+-- RechnungId: the invoice the credit note refers to; Buchhaltung its bookkeeping mark, Nettogu its net (no VAT) flag;
+-- Lieferant marks a supplier's credit note (Einkauf ▸ Gutschriftl), whose KundenId is then the supplier's.
 CREATE TABLE Gutschrift (
     Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
     LastUpdate BIGINT NOT NULL DEFAULT 0,
@@ -382,6 +383,9 @@ CREATE TABLE Gutschrift (
     Bar BIT NULL,
     Druckart NVARCHAR(50) NULL,
     RechnungId BIGINT NULL,
+    Buchhaltung NVARCHAR(50) NULL,
+    Nettogu BIT NULL,
+    Lieferant BIT NULL,
     gesperrt INT NULL,
     CreateDate DATETIME NULL DEFAULT GETDATE()
 )

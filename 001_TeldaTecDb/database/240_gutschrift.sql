@@ -1,17 +1,21 @@
 -- Credit notes (TabGutschrift, through DBAccess): the list (GutschriftListe) and the credit note window (Gutschrift).
 
--- Credit note list; @Sql is the WHERE fragment the caller builds. DBAccess hides SummeNetto, SummeBrutto and Sachbearbeiter.
+-- Credit note list; @Sql is the WHERE fragment the caller builds (the customers' or the suppliers' credit notes:
+-- Gutschrift.Lieferant). DBAccess hides SummeNetto, SummeBrutto and Sachbearbeiter. A supplier's credit note shows the
+-- supplier's number, and the suppliers' search names the table Lieferanten.
 CREATE PROCEDURE GutschriftSelectOverview
     @Sql NVARCHAR(MAX) = NULL
 AS
 BEGIN
     DECLARE @stmt NVARCHAR(MAX)
-    SET @stmt = 'SELECT Gutschrift.Id, Gutschrift.LastUpdate, Gutschrift.KundenId, Gutschrift.GNummer AS Nummer, Gutschrift.Datum, Kunden.Kundennummer,
+    SET @stmt = 'SELECT Gutschrift.Id, Gutschrift.LastUpdate, Gutschrift.KundenId, Gutschrift.GNummer AS Nummer, Gutschrift.Datum,
+        ISNULL(Kunden.Kundennummer, Lieferanten.Kundennummer) AS Kundennummer,
         Gutschrift.Name1, Gutschrift.Vorname, Gutschrift.Ort, GutschriftStatus.Text AS Status, Gutschrift.StatusId,
         Gutschrift.DDatum, Gutschrift.ZDatum, Rechnungen.RNummer, Sachbearbeiter.Name AS Sachbearbeiter, Summen.SummeNetto,
         Summen.SummeBrutto
     FROM Gutschrift
-        LEFT OUTER JOIN Kunden ON Kunden.Id = Gutschrift.KundenId
+        LEFT OUTER JOIN Kunden ON Kunden.Id = Gutschrift.KundenId AND ISNULL(Gutschrift.Lieferant, 0) = 0
+        LEFT OUTER JOIN Lieferanten ON Lieferanten.Id = Gutschrift.KundenId AND Gutschrift.Lieferant = 1
         LEFT OUTER JOIN GutschriftStatus ON GutschriftStatus.Id = Gutschrift.StatusId
         LEFT OUTER JOIN Rechnungen ON Rechnungen.Id = Gutschrift.RechnungId
         LEFT OUTER JOIN Sachbearbeiter ON Sachbearbeiter.Id = Gutschrift.SachbearbeiterId
@@ -37,7 +41,8 @@ BEGIN
         Gutschrift.Vorname, Gutschrift.Name1, Gutschrift.Name2, Gutschrift.Strasse, Gutschrift.Plz, Gutschrift.Ort,
         Gutschrift.ExterneNr, Gutschrift.Vorwort, Gutschrift.Nachwort, Gutschrift.Provision,
         ISNULL(Gutschrift.ZDatum, @keins) AS ZDatum, ISNULL(Gutschrift.Bank, 0) AS Bank, ISNULL(Gutschrift.Bar, 0) AS Bar,
-        Gutschrift.Druckart, Gutschrift.RechnungId, Gutschrift.gesperrt, Gutschrift.CreateDate,
+        Gutschrift.Druckart, Gutschrift.RechnungId, ISNULL(Gutschrift.Lieferant, 0) AS Lieferant, Gutschrift.gesperrt,
+        Gutschrift.CreateDate,
         ISNULL(Rechnungen.RNummer, '0') AS RNummer, ISNULL(Rechnungen.Datum, @keins) AS rDatum,
         ISNULL(Rechnungen.StatusId, 0) AS RStatusId,
         ISNULL((SELECT MAX(AuNummer) FROM Auftraege WHERE RechnungWId = Gutschrift.RechnungId), '0') AS AuNummer,

@@ -101,6 +101,7 @@ CREATE PROCEDURE GutschriftInsert
     @Bar BIT = NULL,
     @Druckart NVARCHAR(50) = NULL,
     @RechnungId BIGINT = NULL,
+    @Lieferant BIT = NULL,
     @RNummer NVARCHAR(50) = NULL,
     @rDatum DATETIME = NULL,
     @RStatusId INT = NULL,
@@ -112,8 +113,8 @@ CREATE PROCEDURE GutschriftInsert
     @LiStatusId INT = NULL
 AS
 BEGIN
-    INSERT INTO Gutschrift (LastUpdate, UpdateDate, Nummer, GNummer, Datum, StatusId, LieferId, KundenId, AnsprechpartnerId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, Provision, ZDatum, Bank, Bar, Druckart, RechnungId)
-    VALUES (@LastUpdate, @UpdateDate, @Nummer, @GNummer, @Datum, @StatusId, @LieferId, @KundenId, @AnsprechpartnerId, @SachbearbeiterId, @ZahlungsbedingungId, @LieferbedingungId, @Firmenkunde, @Anrede, @Titel, @Vorname, @Name1, @Name2, @Strasse, @Plz, @Ort, @ExterneNr, @Vorwort, @Nachwort, @Provision, @ZDatum, @Bank, @Bar, @Druckart, @RechnungId)
+    INSERT INTO Gutschrift (LastUpdate, UpdateDate, Nummer, GNummer, Datum, StatusId, LieferId, KundenId, AnsprechpartnerId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, Provision, ZDatum, Bank, Bar, Druckart, RechnungId, Lieferant)
+    VALUES (@LastUpdate, @UpdateDate, @Nummer, @GNummer, @Datum, @StatusId, @LieferId, @KundenId, @AnsprechpartnerId, @SachbearbeiterId, @ZahlungsbedingungId, @LieferbedingungId, @Firmenkunde, @Anrede, @Titel, @Vorname, @Name1, @Name2, @Strasse, @Plz, @Ort, @ExterneNr, @Vorwort, @Nachwort, @Provision, @ZDatum, @Bank, @Bar, @Druckart, @RechnungId, @Lieferant)
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END
 GO
@@ -151,6 +152,7 @@ CREATE PROCEDURE GutschriftUpdate
     @Bar BIT = NULL,
     @Druckart NVARCHAR(50) = NULL,
     @RechnungId BIGINT = NULL,
+    @Lieferant BIT = NULL,
     @RNummer NVARCHAR(50) = NULL,
     @rDatum DATETIME = NULL,
     @RStatusId INT = NULL,
@@ -192,7 +194,8 @@ BEGIN
         Bank = @Bank,
         Bar = @Bar,
         Druckart = @Druckart,
-        RechnungId = @RechnungId
+        RechnungId = @RechnungId,
+        Lieferant = @Lieferant
     WHERE Id = @Id AND LastUpdate = @LastUpdateOld
     IF @@ROWCOUNT = 1
         SELECT CAST(1 AS INT)

@@ -14,7 +14,7 @@ namespace TeldaTec.Win
         private System.Windows.Forms.TabPage tabPage1;
         private System.Windows.Forms.TabPage tabPage2;
         private System.Windows.Forms.Panel panelKopf;
-        private System.Windows.Forms.LinkLabel linkKunde;
+        protected System.Windows.Forms.LinkLabel linkKunde;
         private System.Windows.Forms.Label lblName;
         private System.Windows.Forms.TextBox txtName;
         private System.Windows.Forms.TextBox txtVorname;

@@ -48,6 +48,12 @@ namespace TeldaTec.Win
             set { rowDaten = value; }
         }
 
+        /// <summary>The kind of the document, as its positions are opened.</summary>
+        protected RvsTyp Typ
+        {
+            get { return typ; }
+        }
+
         /// <summary>The id of the document, negative while it is not saved.</summary>
         protected long Id
         {
@@ -234,10 +240,17 @@ namespace TeldaTec.Win
 
         private void linkKunde_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
+            if (AnschriftWaehlen(((DataRowView)bsrcDaten.Current).Row))
+                bsrcDaten.ResetBindings(false);
+        }
+
+        /// <summary>The address of the document: a customer picked in the customer list; false if none was picked.</summary>
+        protected virtual bool AnschriftWaehlen(DataRow row)
+        {
             DataRow kunde = Beleghilfe.KundeAuswahl();
-            if (kunde == null) return;
-            Beleghilfe.Anschrift(((DataRowView)bsrcDaten.Current).Row, kunde, "");
-            bsrcDaten.ResetBindings(false);
+            if (kunde == null) return false;
+            Beleghilfe.Anschrift(row, kunde, "");
+            return true;
         }
 
         private void tMainPrint_Click(object sender, EventArgs e)

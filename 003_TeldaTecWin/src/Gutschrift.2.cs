@@ -721,8 +721,9 @@ namespace TeldaTec.Win
         }
 
         /// <summary>
-        /// The question is asked only when a name is already filled in. The gutschriftl setting
-        /// decides between the supplier picker and the customer picker.
+        /// The question is asked only when a name is already filled in; without one the picker opens
+        /// at once, as in the invoice. The gutschriftl setting decides between the supplier picker and
+        /// the customer picker.
         /// </summary>
         private void cmdKundenAuswählen_LinkClicked_1(object sender, LinkLabelLinkClickedEventArgs e)
         {
@@ -736,7 +737,10 @@ namespace TeldaTec.Win
                     else
                         OpenKundenAuswahl();
                 }
-            
+                else if (Properties.Settings.Default.gutschriftl == true)
+                    OpenLieferantAuswahl();
+                else
+                    OpenKundenAuswahl();
 
         }
 
@@ -856,7 +860,7 @@ namespace TeldaTec.Win
             }
             else
             {
-                txtsql = "update Rechnungen set bar = NULL,bank = NULL,ZDatum = NULL,StatusId = 2 where Id = " + id;
+                txtsql = "update Gutschrift set bar = NULL,bank = NULL,ZDatum = NULL,StatusId = 2 where Id = " + id;
                 cboStatusAn.SelectedIndex = 1;
             }
             if (DBAccess.RechnungenBezahlung(txtsql) == false) System.Windows.Forms.MessageBox.Show("Speichern fehlgeschlagen ");

@@ -60,6 +60,31 @@ namespace TeldaTec.Win
             // Wired after the lists are bound: under Mono binding them makes the empty contact grid
             // leave its cell before the contacts are loaded.
             this.AnsprechpartnerGrid.CellLeave += new System.Windows.Forms.DataGridViewCellEventHandler(this.AnsprechpartnerGrid_CellLeave);
+            Formatiert(this);
+        }
+
+        /// <summary>
+        /// An empty field (bound when the credit note is loaded) writes null into its column, or keeps the
+        /// column's value where it allows no null: Mono validates every field when the window closes, and a
+        /// binding that can't write "" back into its id, number or date column keeps the window open.
+        /// </summary>
+        private static void Formatiert(Control feld)
+        {
+            feld.DataBindings.CollectionChanged += (s, e) =>
+            {
+                if (e.Element is Binding) ((Binding)e.Element).Parse += Leer;
+            };
+            foreach (Control c in feld.Controls)
+                Formatiert(c);
+        }
+
+        private static void Leer(object sender, ConvertEventArgs e)
+        {
+            if (!Equals(e.Value, "")) return;
+            Binding binding = (Binding)sender;
+            DataRowView row = ((BindingSource)binding.DataSource).Current as DataRowView;
+            DataColumn spalte = row == null ? null : row.Row.Table.Columns[binding.BindingMemberInfo.BindingField];
+            e.Value = spalte == null || spalte.AllowDBNull ? DBNull.Value : row[spalte.ColumnName];
         }
 
         private void gutschrift_ColumnChanged(object sender, DataColumnChangeEventArgs e)
@@ -93,12 +118,35 @@ namespace TeldaTec.Win
                 DBAccess.KundenUpdateTable(kunden);
                 ander = false;
             }
+            // A new credit note gets the next number of its number range, built once from Nummer and Datum.
+            DataRow row = gutschrift.Rows[0];
+            if (row["Nummer"] == DBNull.Value)
+            {
+                row["Nummer"] = DBAccess.GutschriftSelectMaxNr(Convert.ToDateTime(row["Datum"])) + 1;
+                row["GNummer"] = Utils.CreateGNummer(Convert.ToInt64(row["Nummer"]), Convert.ToDateTime(row["Datum"]));
+            }
             DBAccess.GutschriftUpdateTable(gutschrift);
             id = (long)gutschrift.Rows[0]["Id"];
+            bsrcgutschrift.ResetBindings(false);
             gridDetails.Save(id);
             newData = false;
             SetDirty(false);
             return true;
+        }
+
+        private void tMainSave_Click(object sender, EventArgs e)
+        {
+            Save();
+        }
+
+        private void btnKombipreis_Click(object sender, EventArgs e)
+        {
+            gridDetails.KombipreisCreate();
+        }
+
+        private void btnKombipreisDel_Click(object sender, EventArgs e)
+        {
+            gridDetails.KombipreisDelete();
         }
 
         private bool IsSaved()
@@ -157,8 +205,10 @@ namespace TeldaTec.Win
         private void OpenKundenAuswahl()
         {
             DataRow kunde = Beleghilfe.KundeAuswahl();
-            if (kunde != null)
-                Beleghilfe.Anschrift(((DataRowView)bsrcgutschrift.Current).Row, kunde, "");
+            if (kunde == null) return;
+            Beleghilfe.Anschrift(((DataRowView)bsrcgutschrift.Current).Row, kunde, "");
+            // The fields show the chosen address at once (Mono shows them only after a reload otherwise).
+            bsrcgutschrift.ResetBindings(false);
         }
 
         private void OpenLieferantAuswahl()
@@ -171,14 +221,16 @@ namespace TeldaTec.Win
         }
 
         /// <summary>
-        /// Puts the chosen supplier and the named address columns into the credit note.
+        /// Puts the chosen supplier and the named address columns into the credit note, a supplier's one.
         /// </summary>
         private void SetAnschrift(DataRow quelle, params string[] spalten)
         {
             DataRow row = ((DataRowView)bsrcgutschrift.Current).Row;
             row["KundenId"] = quelle["Id"];
+            row["Lieferant"] = true;
             foreach (string spalte in spalten)
                 row[spalte] = quelle[spalte];
+            bsrcgutschrift.ResetBindings(false);
         }
 
         /// <summary>
@@ -411,6 +463,7 @@ namespace TeldaTec.Win
             // 
             this.tMainSave.Name = "tMainSave";
             this.tMainSave.Text = "Speichern";
+            this.tMainSave.Click += new System.EventHandler(this.tMainSave_Click);
             // 
             // toolStripButton3
             // 
@@ -460,11 +513,13 @@ namespace TeldaTec.Win
             // 
             this.btnKombipreis.Name = "btnKombipreis";
             this.btnKombipreis.Text = "Kombipreis";
+            this.btnKombipreis.Click += new System.EventHandler(this.btnKombipreis_Click);
             // 
             // btnKombipreisDel
             // 
             this.btnKombipreisDel.Name = "btnKombipreisDel";
             this.btnKombipreisDel.Text = "Kombipreis löschen";
+            this.btnKombipreisDel.Click += new System.EventHandler(this.btnKombipreisDel_Click);
             // 
             // buchhaltungLöschenToolStripMenuItem
             // 

@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.Windows.Forms;
 using TeldaTec.Logik;
@@ -5,8 +6,11 @@ using TeldaTec.Logik;
 namespace TeldaTec.Win
 {
     /// <summary>
-    /// Credit note list: every credit note of GutschriftSelectOverview. A double click opens it unless a user
-    /// locked it; "Neu" opens a new credit note, "Löschen" deletes the credit note with its positions.
+    /// Credit note list: the customers' credit notes of GutschriftSelectOverview, or the suppliers' ones while
+    /// the gutschriftl setting is on (the entry Einkauf ▸ Gutschriftl sets it, Verkauf ▸ Gutschrift clears it;
+    /// both show this one window, which reads its notes again when the setting is set). The list is also read
+    /// again whenever it is shown, so it shows what the credit note window saved. A double click opens a credit note unless a user locked it;
+    /// "Neu" opens a new one, "Löschen" deletes it with its positions, "Freischalten" releases a user's lock.
     /// </summary>
     public class GutschriftListe : Liste
     {
@@ -14,11 +18,24 @@ namespace TeldaTec.Win
             : base("Gutschriftliste")
         {
             Befehle(true, false, true);
+            ToolStripButton freischalten = new ToolStripButton("Freischalten");
+            freischalten.Name = "tMenueFreischalten";
+            freischalten.Click += new EventHandler(tMenueFreischalten_Click);
+            tMenue.Items.Add(freischalten);
+            VisibleChanged += delegate { if (Visible) AktualSuche(); };
+            Properties.Settings.Default.PropertyChanged += Einstellung_PropertyChanged;
+            FormClosed += delegate { Properties.Settings.Default.PropertyChanged -= Einstellung_PropertyChanged; };
+        }
+
+        private void Einstellung_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == "gutschriftl") AktualSuche();
         }
 
         protected override DataTable Lesen()
         {
-            return DBAccess.GutschriftSelectOverview("");
+            return DBAccess.GutschriftSelectOverview(Properties.Settings.Default.gutschriftl
+                ? " where Gutschrift.Lieferant = 1" : " where ISNULL(Gutschrift.Lieferant, 0) = 0");
         }
 
         protected override void Auswahl(DataGridViewRow zeile)
@@ -41,6 +58,12 @@ namespace TeldaTec.Win
         protected override bool Loeschen(DataGridViewRow zeile)
         {
             return DBAccess.GutschriftDeleteById(Id(zeile), LastUpdate(zeile));
+        }
+
+        private void tMenueFreischalten_Click(object sender, EventArgs e)
+        {
+            if (gridDaten.CurrentRow != null)
+                DBAccess.Gutschriftsperrenloschen(Id(gridDaten.CurrentRow));
         }
     }
 }

@@ -582,6 +582,7 @@ namespace SqlServerStub
                             var a = new Arg { Name = p.Variable?.Name };
                             if (p.ParameterValue is DefaultLiteral) a.IsDefault = true;
                             else if (p.ParameterValue is ColumnReferenceExpression cr && cr.MultiPartIdentifier?.Count == 1) { a.Value = cr.MultiPartIdentifier.Identifiers[0].Value; a.Type = new SqlT(K.NVarChar, 128); }
+                            else if (p.ParameterValue is IdentifierLiteral il) { a.Value = il.Value; a.Type = new SqlT(K.NVarChar, 128); }
                             else { a.Value = Eval(p.ParameterValue, f, out var t); a.Type = t; }
                             args.Add(a);
                         }
