@@ -4,7 +4,8 @@
 -- Invoice list; @SQL is the WHERE fragment the caller builds (e.g. " where kassa = 1 and Rechnungen.zdatum between ...",
 -- " where CONVERT(CHAR(10), Datum,104 ) = '01.02.2024' and Sachbearbeiterid = 12"). Sums are those of the positions:
 -- SummeDB is the margin over the purchase prices, SummeDBs the net sales it is a share of (DBAccess.AddRpro);
--- SummeBruttosk is the amount to pay after discount, Bezahlt the sum of the payments.
+-- SummeBruttosk is the amount to pay after discount, Bezahlt the sum of the payments. Benutzername and benutzerid:
+-- who a till receipt is for (the till reopens the open ones): its cashier, or the customer of a customer-card login.
 CREATE PROCEDURE RechnungenSelectOverview
     @SQL NVARCHAR(MAX) = NULL
 AS
@@ -17,9 +18,13 @@ BEGIN
         Sachbearbeiter.Name AS Sachbearbeiter, Rechnungen.SachbearbeiterId, Rechnungen.Benutzer, Rechnungen.kassa,
         Rechnungen.geprüft, Summen.SummeNetto, Summen.SummeBrutto, Summen.SummeBrutto - Summen.SummeNetto AS MwSt,
         Zahlungen.Bezahlt, Summen.SummeBrutto - ISNULL(Zahlungen.Bezahlt, 0) AS Offen, Rechnungen.Rechnungsbetragsk,
-        Rechnungen.Rechnungsbetragsk AS SummeBruttosk, Kunden.IBAN, Kunden.Email1, Summen.SummeDB, Summen.SummeNetto AS SummeDBs
+        Rechnungen.Rechnungsbetragsk AS SummeBruttosk, Kunden.IBAN, Kunden.Email1, Summen.SummeDB, Summen.SummeNetto AS SummeDBs,
+        CASE WHEN Rechnungen.KundenId = Rechnungen.Benutzer THEN Kunden.Name1
+            ELSE LTRIM(ISNULL(Mitarbeiter.Vorname, '''') + '' '' + ISNULL(Mitarbeiter.Name1, '''')) END AS Benutzername,
+        CASE WHEN Rechnungen.KundenId = Rechnungen.Benutzer THEN Rechnungen.KundenId ELSE 0 END AS benutzerid
     FROM Rechnungen
         LEFT OUTER JOIN Kunden ON Kunden.Id = Rechnungen.KundenId
+        LEFT OUTER JOIN Mitarbeiter ON Mitarbeiter.Id = Rechnungen.Benutzer
         LEFT OUTER JOIN RechnungenStatus ON RechnungenStatus.Id = Rechnungen.StatusId
         LEFT OUTER JOIN Zahlungsbedingungen ON Zahlungsbedingungen.Id = Rechnungen.ZahlungsbedingungId
         LEFT OUTER JOIN Sachbearbeiter ON Sachbearbeiter.Id = Rechnungen.SachbearbeiterId

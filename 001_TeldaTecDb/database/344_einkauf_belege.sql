@@ -245,8 +245,8 @@ BEGIN
 END
 GO
 
--- Document @Id of kind @Art as a new document of kind @Artneu (numbered when the editor saves it); the source
--- is set to its last state. Returns the new Id.
+-- Document @Id of kind @Art as a new document of kind @Artneu (numbered when the editor saves it; the same
+-- kind makes a copy); a source of another kind is set to its last state. Returns the new Id.
 CREATE PROCEDURE BEUmwandlungByIdPR
     @Id BIGINT,
     @LastUpdate BIGINT = 0,
@@ -261,7 +261,8 @@ BEGIN
     FROM Lieferungen WHERE Id = @Id
     DECLARE @neu BIGINT
     SET @neu = CAST(SCOPE_IDENTITY() AS BIGINT)
-    UPDATE Lieferungen SET StatusId = 3 WHERE Id = @Id
+    IF @Art <> @Artneu
+        UPDATE Lieferungen SET StatusId = 3 WHERE Id = @Id
     SELECT @neu
 END
 GO
@@ -310,5 +311,21 @@ BEGIN
         Listenpreis, Preis, Rabatt, MwStSatz, Summe
     FROM LieferungenDetails WHERE Id = @Id
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
+END
+GO
+
+-- A new article numbered @artikelnr from position @Id of a price request or order (Belegeditor "Artikel
+-- anlegen"); the position refers to it. Returns the article's Id.
+CREATE PROCEDURE LieferungenArtikelnrneu
+    @artikelnr NVARCHAR(50),
+    @Id BIGINT
+AS
+BEGIN
+    DECLARE @neu BIGINT
+    INSERT INTO Artikel (LastUpdate, ArtikelId, Text, Einheit, MwStSatz, Einkaufspreis, Listenpreis, Rabatt, Preis)
+    SELECT 0, @artikelnr, Text, Einheit, MwStSatz, Einkaufspreis, Listenpreis, 0, Preis FROM LieferungenDetails WHERE Id = @Id
+    SET @neu = SCOPE_IDENTITY()
+    UPDATE LieferungenDetails SET ArtikelId = @neu WHERE Id = @Id
+    SELECT @neu
 END
 GO

@@ -8,4 +8,6 @@ INSERT INTO Einstellungen (Schluessel, ValueString) VALUES ('ReportAuftrag', 'Au
 INSERT INTO Einstellungen (Schluessel, ValueString) VALUES ('ReportLieferschein', 'Lieferschein.rdlc')
 INSERT INTO Einstellungen (Schluessel, ValueString) VALUES ('ReportMahnung', 'Mahnung.rdlc')
 INSERT INTO Einstellungen (Schluessel, ValueString) VALUES ('ReportTime', 'Zeit.rdlc')
+INSERT INTO Einstellungen (Schluessel, ValueString) VALUES ('ReportPreisAn', 'Preisanfrage.rdlc')
+INSERT INTO Einstellungen (Schluessel, ValueString) VALUES ('ReportBestell', 'Bestellung.rdlc')
 GO

@@ -124,5 +124,32 @@ namespace TeldaTec.Db
                 Connection.Close();
             }
         }
+
+        /// <summary>
+        /// A new article numbered nr from position id of a price request or order; the article's id.
+        /// </summary>
+        public long Artikelneu(string nr, long id)
+        {
+            try
+            {
+                SqlCommand com = new SqlCommand();
+                com.CommandText = "LieferungenArtikelnrneu";
+                com.Connection = Connection;
+                com.CommandType = CommandType.StoredProcedure;
+                com.Parameters.AddWithValue("@artikelnr", nr);
+                com.Parameters.AddWithValue("@Id", id);
+                Connection.Open();
+                long? i = com.ExecuteScalar() as long?;
+                return Convert.ToInt64(i);
+            }
+            catch (SqlException)
+            {
+                return 0;
+            }
+            finally
+            {
+                Connection.Close();
+            }
+        }
     }
 }

@@ -2763,6 +2763,10 @@ namespace TeldaTec.Logik
             long z = dbm.Auftraege.Artikelneu(n, id);
             return z;
         }
+        public static long LieferungenArtikelneu(string n, long id)
+        {
+            return dbm.LieferungenDetails.Artikelneu(n, id);
+        }
         public static long LieferscheineArtikelneu(string n, long id)
         {
             long z = dbm.Lieferschein.Artikelneu(n, id);

@@ -127,7 +127,8 @@ namespace TeldaTec.Win
             {
                 cmd.Parameters.AddWithValue("@sig", jws);
                 cmd.Parameters.AddWithValue("@code", code);
-                cmd.Parameters.AddWithValue("@kid", Kassen_Id ?? "");
+                // As updateBezahlt and the till's day start (Kassatagesbeginn) keep it: the number of the till.
+                cmd.Parameters.AddWithValue("@kid", Kassaid ?? "");
                 cmd.Parameters.AddWithValue("@id", IDDB);
                 con.Open();
                 cmd.ExecuteNonQuery();

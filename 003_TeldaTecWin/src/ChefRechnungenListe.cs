@@ -6,13 +6,26 @@ namespace TeldaTec.Win
 {
     /// <summary>
     /// Management invoice overview: every invoice of RechnungenSelectOverviews. A double click opens
-    /// the invoice unless a user has locked it, as in RechnungenListe.
+    /// the invoice unless a user has locked it, as in RechnungenListe; Export opens the list in Export.
     /// </summary>
     public class ChefRechnungenListe : Liste
     {
         public ChefRechnungenListe(bool chef)
             : base("Chefübersicht")
         {
+            ToolStripButton export = new ToolStripButton("Export");
+            export.Click += new System.EventHandler(export_Click);
+            tMenue.Items.Add(export);
+            tMenue.Visible = true;
+        }
+
+        /// <summary>
+        /// The list in the export window, which keeps this list's column settings (chefliste...) and
+        /// writes it as CSV.
+        /// </summary>
+        private void export_Click(object sender, System.EventArgs e)
+        {
+            new Export((DataTable)gridDaten.DataSource).Show();
         }
 
         protected override DataTable Lesen()

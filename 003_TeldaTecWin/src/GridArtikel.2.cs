@@ -47,6 +47,9 @@ namespace TeldaTec.Win
                     return DBAccess.LieferscheinDetailsSelectByAngebotId(masterId, net);
                 case RvsTyp.Gutschrift:
                     return DBAccess.GutschriftDetailsSelectByRechnungenId(masterId, net);
+                case RvsTyp.Preisanfrage:
+                case RvsTyp.Bestellung:
+                    return DBAccess.LieferungenDetailsSelectByLieferungenId(masterId);
                 default:
                     return DBAccess.RechnungenDetailsSelectByRechnungenId(masterId, net);
             }
@@ -82,6 +85,7 @@ namespace TeldaTec.Win
             if (typ == RvsTyp.Auftrag) return "AuftragId";
             if (typ == RvsTyp.Lieferschein) return "LieferscheinId";
             if (typ == RvsTyp.Gutschrift) return "GutschriftId";
+            if (typ == RvsTyp.Preisanfrage || typ == RvsTyp.Bestellung) return "LieferungId";
             return "RechnungId";
         }
 
@@ -119,6 +123,10 @@ namespace TeldaTec.Win
                     break;
                 case RvsTyp.Gutschrift:
                     DBAccess.GutschriftDetailsUpdateTable(details);
+                    break;
+                case RvsTyp.Preisanfrage:
+                case RvsTyp.Bestellung:
+                    DBAccess.LieferungenDetailsUpdateTable(details);
                     break;
                 default:
                     if (serie) DBAccess.SerieRechnungenDetailsUpdateTable(details);

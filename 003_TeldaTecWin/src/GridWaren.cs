@@ -34,11 +34,16 @@ namespace TeldaTec.Win
         }
 
         /// <summary>
-        /// Überträgt Lieferung, Nummer und Datum in alle Positionen; geschrieben wird mit Save1.
+        /// Überträgt Lieferung, Nummer und Datum in alle Positionen; geschrieben wird mit Save1. Die leere
+        /// Zeile am Ende (ohne Artikel und Text) ist keine Position.
         /// </summary>
         public void Save(long id, string nr, string datum)
         {
             ((CurrencyManager)BindingContext[details]).EndCurrentEdit();
+            for (int i = details.Rows.Count - 1; i >= 0; i--)
+                if (details.Rows[i].RowState != DataRowState.Deleted && details.Rows[i]["ArtikelId"] == DBNull.Value
+                    && Convert.ToString(details.Rows[i]["Text"]) == "")
+                    details.Rows[i].Delete();
             foreach (DataRow row in details.Rows)
             {
                 if (row.RowState == DataRowState.Deleted) continue;

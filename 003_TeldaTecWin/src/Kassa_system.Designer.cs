@@ -101,6 +101,8 @@ namespace TeldaTec.Win
                 row["Benutzer"] = bedienerid;
                 newData = true;
             }
+            // Mono's bound fields keep the previous receipt's values when the table behind them changes.
+            bsrcrechnung.ResetBindings(false);
             if (erste == 1)
             {
                 // The till sets the receipt number in code and saves at once: the field writes it into the receipt as it changes.
@@ -254,6 +256,7 @@ namespace TeldaTec.Win
         /// </summary>
         private void Rabattandern()
         {
+            gridDetails.gridDatenselect();
             if (gridDetails.SelectedRows.Count != 1) return;
             betrag = Convert.ToSingle(gridDetails.SelectedRows[0].Cells["colPreisBrutto"].Value);
             txtmenge.Text = Convert.ToString(gridDetails.SelectedRows[0].Cells["colMenge"].Value);

@@ -45,7 +45,7 @@ namespace TeldaTec.Win
                 txtStrasse, "Strasse", txtPlz, "Plz", txtOrt, "Ort", txtLand, "Land", txtTelefon1, "Telefon1",
                 txtTelefon2, "Telefon2", txtTelefon3, "Telefon3", txtEmail1, "Email1", txtEmail2, "Email2",
                 txtWebsite, "Website", txtblz, "BLZ", txtkonto, "Konto", txtiban, "IBAN", txtswift, "Swift",
-                txtmitarbeiter, "mitarbeiter", txtfamilie, "familie", txtallein, "allein", txtUrlaubsanspruch, "Urlaubsanspruch" };
+                txtmitarbeiter, "mitarbeiter", txtfamilie, "familie", txtallein, "allein", txtUrlaubsanspruch, "Urlaubsanspruch", txtKassierpas, "kassierpas" };
             for (int i = 0; i < felder.Length; i += 2)
                 if (kunden.Columns.Contains((string)felder[i + 1]))
                     // An emptied field stores NULL: a number column would refuse "", and Mono's grid keeps the window open then.
@@ -56,6 +56,8 @@ namespace TeldaTec.Win
             cboModell.ValueMember = "Id";
             cboModell.DataSource = DBAccess.SelectAZeit();
             cboModell.DataBindings.Add("SelectedValue", bsrcKunden, "AzModellId");
+            // A cashier (Kassier) logs in at the till with the password kassierpas.
+            chkKassier.DataBindings.Add("Checked", bsrcKunden, "Kassier", true, DataSourceUpdateMode.OnPropertyChanged, false);
             if (id <= 0)
             {
                 bsrcKunden.AddNew();
@@ -180,6 +182,8 @@ namespace TeldaTec.Win
             this.button9 = new System.Windows.Forms.Button();
             this.cboModell = new System.Windows.Forms.ComboBox();
             this.txtUrlaubsanspruch = new System.Windows.Forms.TextBox();
+            this.chkKassier = new System.Windows.Forms.CheckBox();
+            this.txtKassierpas = new System.Windows.Forms.TextBox();
             this.lblModell = new System.Windows.Forms.Label();
             this.toolStrip1 = new System.Windows.Forms.ToolStrip();
             this.toolStripButton10 = new System.Windows.Forms.ToolStripButton();
@@ -296,7 +300,7 @@ namespace TeldaTec.Win
             this.grpAnschrift, this.txtKundennummer, this.txtKNr, this.txtTelefon1, this.button1, this.txtTelefon2, this.button2,
             this.txtTelefon3, this.button3, this.txtEmail1, this.button4, this.txtEmail2, this.button6, this.txtWebsite, this.button5,
             this.txtblz, this.txtkonto, this.txtiban, this.txtswift, this.button7, this.checkedListBoxm, this.checkedListBoxf,
-            this.checkedListBoxa, this.txtmitarbeiter, this.txtfamilie, this.txtallein, this.radioListBox1 });
+            this.checkedListBoxa, this.txtmitarbeiter, this.txtfamilie, this.txtallein, this.radioListBox1, this.chkKassier, this.txtKassierpas });
             this.tabPage1.Text = "Mitarbeiter";
             this.grpAnschrift.Controls.AddRange(new System.Windows.Forms.Control[] {
             this.txtVorname, this.txtName, this.txtStrasse, this.txtPlz, this.txtOrt, this.txtLand });
@@ -354,6 +358,13 @@ namespace TeldaTec.Win
             this.txtfamilie.Visible = false;
             this.txtallein.Visible = false;
             this.radioListBox1.Location = new System.Drawing.Point(432, 254);
+            this.chkKassier.Location = new System.Drawing.Point(432, 318);
+            this.chkKassier.Name = "chkKassier";
+            this.chkKassier.Size = new System.Drawing.Size(140, 20);
+            this.chkKassier.Text = "Kassier, Passwort";
+            this.txtKassierpas.Location = new System.Drawing.Point(578, 318);
+            this.txtKassierpas.Name = "txtKassierpas";
+            this.txtKassierpas.Size = new System.Drawing.Size(80, 20);
             this.radioListBox1.Size = new System.Drawing.Size(150, 56);
             this.radioListBox1.SelectedIndexChanged += new System.EventHandler(this.radioListBox1_SelectedIndexChanged);
             // 
@@ -573,6 +584,8 @@ namespace TeldaTec.Win
         private System.Windows.Forms.Button button9;
         private System.Windows.Forms.ComboBox cboModell;
         private System.Windows.Forms.TextBox txtUrlaubsanspruch;
+        private System.Windows.Forms.CheckBox chkKassier;
+        private System.Windows.Forms.TextBox txtKassierpas;
         private System.Windows.Forms.Label lblModell;
         private System.Windows.Forms.ToolStrip toolStrip1;
         private System.Windows.Forms.ToolStripButton toolStripButton10;

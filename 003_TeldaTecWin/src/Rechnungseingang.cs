@@ -87,7 +87,7 @@ public class Rechnungseingang : System.Windows.Forms.Form
         data = DBAccess.RechnungseingangSelectById(id);
         // The handler is attached before AddNew, so setting the defaults below already marks a new
         // record as changed.
-        data.ColumnChanged += new System.Data.DataColumnChangeEventHandler(angebot_ColumnChanged);
+        data.ColumnChanging += new System.Data.DataColumnChangeEventHandler(angebot_ColumnChanged);
 
         bsrcAngebot.DataSource = data;
 
@@ -240,7 +240,10 @@ public class Rechnungseingang : System.Windows.Forms.Form
     #region DataTableEvents
     private void angebot_ColumnChanged(object sender, DataColumnChangeEventArgs e)
     {
-        SetDirty(true);
+        // Mono's bindings write their fields back unchanged when the focus leaves them: only a new
+        // value marks the record as changed.
+        if (Convert.ToString(e.Row[e.Column]) != Convert.ToString(e.ProposedValue))
+            SetDirty(true);
     }
     #endregion
 

@@ -202,17 +202,25 @@ namespace TeldaTec.Tests.Win
         }
 
         [Fact]
-        public void The_purchase_list_deletes_a_price_request_and_an_order()
+        public void The_purchase_list_copies_and_deletes_a_price_request_and_an_order()
         {
             using (Main main = new Main(0))
             {
                 main.Show();
                 foreach (int art in new[] { 1, 2 })
                 {
-                    long id = Database.Db.Insert("INSERT INTO Lieferungen (LNummer, Art, LastUpdate) VALUES ('E-1', " + art + ", 5)");
+                    string name = Database.Db.Unique("Eisen");
+                    long id = Database.Db.Insert("INSERT INTO Lieferungen (LNummer, Art, Name1, LastUpdate) VALUES ('E-1', " + art + ", '" + name + "', 5)");
+                    Database.Db.Insert("INSERT INTO LieferungenDetails (LieferungId, Text, Menge) VALUES (" + id + ", 'Brett', 2)");
                     Einkaufliste liste = new Einkaufliste(0, art);
                     liste.Show(main.dockPanel);
                     Application.DoEvents();
+                    Markieren(liste, id);
+                    Befehl(liste, "tMenueKopieren");
+                    // The copy is numbered in its kind and has the positions.
+                    DataRow kopie = Assert.Single(Zeilen(liste), r => r["Name1"] as string == name && (long)r["Id"] != id);
+                    Assert.NotEqual("E-1", kopie["Nummer"]);
+                    Assert.Single(TeldaTec.Logik.DBAccess.LieferungenDetailsSelectByLieferungenId((long)kopie["Id"]).Select());
                     Markieren(liste, id);
                     using (Antwort("MessageBoxForm", f => f.DialogResult = DialogResult.Yes))
                         Befehl(liste, "tMenueLoeschen");
@@ -367,8 +375,7 @@ namespace TeldaTec.Tests.Win
                     Feld<TextBox>(f, typeof(Lieferung), "txtNr").Text = "LS-9";
                     Feld<ToolStripButton>(f, typeof(Lieferung), "tMainSave").PerformClick();
                 }))
-                    typeof(Liste).GetMethod("gridDaten_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(liste, new object[] { null, new KeyEventArgs(Keys.Return) });
+                    Feld<ToolStripButton>(liste, typeof(Einkaufliste), "tMenueLieferung").PerformClick();
                 Assert.Equal("LS-9", Database.Db.Scalar("SELECT liefernr FROM LieferungenDetails1 WHERE LieferungId = " + bestellung));
                 Assert.Equal(4f, Convert.ToSingle(Assert.Single(TeldaTec.Logik.DBAccess.ArtikelInventureSuche(text, 0, 0, -1).Select())["Lager"]));
             }
@@ -395,6 +402,56 @@ namespace TeldaTec.Tests.Win
                 Assert.Equal("Fertigungsauftrag F-7", fenster.TabText);
                 DataGridViewRow position = Assert.Single(Feld<DataGridView>(fenster, typeof(Fertigungsauftrag), "gridDetails").Rows.Cast<DataGridViewRow>());
                 Assert.Equal(text, position.Cells["Text"].Value);
+            }
+        }
+
+        [Fact]
+        public void A_price_request_for_a_supplier_becomes_an_order_whose_goods_arrive_and_raise_the_stock()
+        {
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                string text = Database.Db.Unique("Brett");
+                long lieferant = Database.Db.Insert("INSERT INTO Lieferanten (Name1, Ort) VALUES ('" + text + "', 'Graz')");
+                long artikel = Database.Db.Insert("INSERT INTO Artikel (Text) VALUES ('" + text + "')");
+                Einkaufliste liste = new Einkaufliste(0, 1);
+                liste.Show(main.dockPanel);
+                Application.DoEvents();
+                Befehl(liste, "tMenueNeu");
+                Bestellung anfrage = main.dockPanel.Contents.OfType<Bestellung>().Single();
+                using (Antwort("LieferantAuswahl", f =>
+                {
+                    DataGridView auswahl = Feld<DataGridView>(f, typeof(LieferantAuswahl), "gridDaten");
+                    auswahl.CurrentCell = auswahl.Rows.Cast<DataGridViewRow>().Single(z => z.Cells["Id"].Value.Equals(lieferant)).Cells[0];
+                    Feld<Button>(f, typeof(OkDialog), "cmdOK").PerformClick();
+                }))
+                    typeof(Belegeditor).GetMethod("linkKunde_LinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(anfrage, new object[] { null, null });
+                DataTable positionen = Feld<GridArtikel>(anfrage, typeof(Belegeditor), "gridDetails").details;
+                foreach (float menge in new[] { 3f, 5f })
+                {
+                    DataRow position = positionen.NewRow();
+                    position["ArtikelId"] = artikel;
+                    position["Text"] = text;
+                    position["Menge"] = menge;
+                    position["Preis"] = 2f;
+                    positionen.Rows.Add(position);
+                }
+                Feld<ToolStripButton>(anfrage, typeof(Belegeditor), "tMainSave").PerformClick();
+                DataRow zeile = Assert.Single(Zeilen(liste), r => r["Name1"] as string == text);
+                Assert.Equal(anfrage.TabText, "Preisanfrage " + zeile["Nummer"]);
+
+                // weiterverarbeiten: the price request becomes an order, and the order's goods arrive.
+                TabControl reiter = Feld<TabControl>(anfrage, typeof(Belegeditor), "tabControl1");
+                reiter.SelectedIndex = 1;
+                Application.DoEvents();
+                Feld<ToolStrip>(anfrage, typeof(Belegeditor), "toolStrip2").Items["tZielBestellung"].PerformClick();
+                Application.DoEvents();
+                Bestellung bestellung = main.dockPanel.Contents.OfType<Bestellung>().Single(b => b.TabText.StartsWith("Bestellung"));
+                Feld<TabControl>(bestellung, typeof(Belegeditor), "tabControl1").SelectedIndex = 1;
+                Application.DoEvents();
+                using (Antwort("Lieferung", f => Feld<ToolStripButton>(f, typeof(Lieferung), "tMainSave").PerformClick()))
+                    Feld<ToolStrip>(bestellung, typeof(Belegeditor), "toolStrip2").Items["tZielLieferung"].PerformClick();
+                Assert.Equal(8f, Convert.ToSingle(Assert.Single(TeldaTec.Logik.DBAccess.ArtikelInventureSuche(text, 0, 0, -1).Select())["Lager"]));
             }
         }
     }

@@ -222,6 +222,7 @@ namespace TeldaTec.Tests.Win
             Assert.Contains("Gutschrift G-4", PdfText(datei));
             File.Delete(datei);
             Assert.Equal(2, Convert.ToInt32(Database.Db.Scalar("SELECT StatusId FROM Gutschrift WHERE Id = " + gutschrift)));
+            Assert.Equal(datei, Database.Db.Scalar("SELECT Export FROM EmailSp WHERE Druckart = 'Speichern' AND art = 5 AND ArtId = " + gutschrift));
         }
     }
 }

@@ -50,7 +50,7 @@ namespace TeldaTec.Tests.Win
         internal static string Gedruckt(DateTime seit, params string[] texte)
         {
             string ordner = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
-            for (int i = 0; i < 100; i++)
+            for (int i = 0; i < 300; i++)
             {
                 if (Directory.Exists(ordner))
                     foreach (string datei in Directory.GetFiles(ordner, "*.pdf").Where(d => File.GetLastWriteTime(d) >= seit))
@@ -66,6 +66,7 @@ namespace TeldaTec.Tests.Win
         }
 
         long till, bediener, artikelId;
+        int anfang;
         string gruppe, artikel;
 
         /// <summary>
@@ -88,7 +89,7 @@ namespace TeldaTec.Tests.Win
             Settings.Default.Rechte = "111111111111111111111111111111111111111111111100000";
             Settings.Default.Sa = clerk.ToString();
             var bestaetigen = new Timer { Interval = 200 };
-            bestaetigen.Tick += (s, e) => { foreach (Kassa_Anfang f in Application.OpenForms.OfType<Kassa_Anfang>().ToList()) ((Button)f.AcceptButton).PerformClick(); };
+            bestaetigen.Tick += (s, e) => { foreach (Kassa_Anfang f in Application.OpenForms.OfType<Kassa_Anfang>().ToList()) { anfang++; ((Button)f.AcceptButton).PerformClick(); } };
             bestaetigen.Start();
             try
             {
@@ -109,6 +110,8 @@ namespace TeldaTec.Tests.Win
                     Application.DoEvents();
                     Assert.False(Feld<Panel>("panel2").Enabled);
                     passwort.Text = "4711";
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(300);
                     Application.DoEvents();
                     job();
                 }
@@ -183,9 +186,27 @@ namespace TeldaTec.Tests.Win
                 Assert.Equal(artikel, position["Text"]);
                 Assert.Equal(3.0, Convert.ToDouble(position["Menge"]), 2);
 
+                // The next sale is a receipt of its own with the next number.
+                Verkaufen(1);
+                Klick(Feld<Button>("button15"));
+                Klick(Feld<Button>("button30"));
+                Assert.Equal(2, Belege().Length);
+
                 Klick(Feld<Button>("button12"));
                 Assert.Contains(Feld<DataGridView>("dataGridView3").Rows.Cast<DataGridViewRow>(),
                     r => Convert.ToString(r.Cells[0].Value) == "Beleg " + nummer + " Bar" && Convert.ToDouble(r.Cells[1].Value) == 7.5);
+                // A receipt left open is taken up again at the next login, which the same day asks no more for the
+                // change money.
+                Verkaufen(1);
+                Klick(Feld<Button>("button52"));
+                Feld<TextBox>("textBox25").Text = "4711";
+                Application.DoEvents();
+                Assert.Equal(1, anfang);
+                Assert.Equal("2,40 €", Feld<TextBox>("txtbrutt").Text);
+                // The menu offers to delete the parked receipts.
+                using (Antworten())
+                    Klick(Feld<Button>("button12"));
+                Assert.Equal(2, Belege().Length);
             });
         }
     
