@@ -1,13 +1,68 @@
 -- The vet and heating parts of the customer window (Kunde): its patients (tab "Patienten", Patient), the history of
 -- its treatments (tab "Historie") and the heat price and heating plant of a heat customer (Heizwerk setting).
 
--- DBAccess.PatientSelectById: the animals of customer @Id.
+-- DBAccess.PatientSelectById: the animals of customer @Id (Patienten, and the tab "Tierstamm" that edits them).
 CREATE PROCEDURE TierStammSelectById
     @Id BIGINT
 AS
 BEGIN
-    SELECT Id, Ohrmarkennummer, kurz, Name, Geburtsdatum, Geschlecht, Rasse, Laktationen, Mutter, Vater
+    SELECT Id, LastUpdate, KundenId, Ohrmarkennummer, kurz, Name, Geburtsdatum, Geschlecht, Rasse, Laktationen, Mutter, Vater
     FROM TierStamm WHERE KundenId = @Id ORDER BY Name, Ohrmarkennummer
+END
+GO
+
+-- The animals of the tab "Tierstamm" saved by toolStripButton14 (DBAccess.FibuUpdateTable with "TierStamm").
+CREATE PROCEDURE TierStammInsert
+    @LastUpdate BIGINT = NULL,
+    @KundenId BIGINT = NULL,
+    @Ohrmarkennummer NVARCHAR(20) = NULL,
+    @kurz NVARCHAR(10) = NULL,
+    @Name NVARCHAR(100) = NULL,
+    @Geburtsdatum DATETIME = NULL,
+    @Geschlecht NVARCHAR(10) = NULL,
+    @Rasse NVARCHAR(10) = NULL,
+    @Laktationen INT = NULL,
+    @Mutter NVARCHAR(20) = NULL,
+    @Vater NVARCHAR(20) = NULL
+AS
+BEGIN
+    INSERT INTO TierStamm (LastUpdate, KundenId, Ohrmarkennummer, kurz, Name, Geburtsdatum, Geschlecht, Rasse, Laktationen, Mutter, Vater)
+    VALUES (ISNULL(@LastUpdate, 0), @KundenId, @Ohrmarkennummer, ISNULL(@kurz, RIGHT(@Ohrmarkennummer, 4)), @Name, @Geburtsdatum,
+        @Geschlecht, @Rasse, @Laktationen, @Mutter, @Vater)
+    SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
+END
+GO
+
+CREATE PROCEDURE TierStammUpdate
+    @Id BIGINT,
+    @LastUpdate BIGINT = NULL,
+    @KundenId BIGINT = NULL,
+    @Ohrmarkennummer NVARCHAR(20) = NULL,
+    @kurz NVARCHAR(10) = NULL,
+    @Name NVARCHAR(100) = NULL,
+    @Geburtsdatum DATETIME = NULL,
+    @Geschlecht NVARCHAR(10) = NULL,
+    @Rasse NVARCHAR(10) = NULL,
+    @Laktationen INT = NULL,
+    @Mutter NVARCHAR(20) = NULL,
+    @Vater NVARCHAR(20) = NULL
+AS
+BEGIN
+    UPDATE TierStamm SET LastUpdate = ISNULL(@LastUpdate, 0), KundenId = @KundenId, Ohrmarkennummer = @Ohrmarkennummer, kurz = @kurz,
+        Name = @Name, Geburtsdatum = @Geburtsdatum, Geschlecht = @Geschlecht, Rasse = @Rasse, Laktationen = @Laktationen,
+        Mutter = @Mutter, Vater = @Vater
+    WHERE Id = @Id
+    IF @@ROWCOUNT = 1 SELECT CAST(1 AS INT) ELSE SELECT CAST(0 AS INT)
+END
+GO
+
+CREATE PROCEDURE TierStammDelete
+    @Id BIGINT,
+    @LastUpdate BIGINT = NULL
+AS
+BEGIN
+    DELETE FROM TierStamm WHERE Id = @Id
+    IF @@ROWCOUNT = 0 SELECT CAST(-1 AS INT) ELSE SELECT CAST(0 AS INT)
 END
 GO
 

@@ -244,6 +244,14 @@ namespace TeldaTec.Win
                 dataGridView1.AutoGenerateColumns = false;
                 dataGridView1.DataSource = auftra;
             }
+            if (tabControl1.SelectedTab.Text == "Tierstamm")
+            {
+                // The animals of the customer, entered and changed here and stored by toolStripButton14.
+                details11 = DBAccess.PatientSelectById(Id);
+                details11.Columns["KundenId"].DefaultValue = Id;
+                details11.Columns["LastUpdate"].DefaultValue = 0L;
+                dataGridView2.DataSource = details11;
+            }
             if (tabControl1.SelectedTab.Text == "Patienten")
             {
 

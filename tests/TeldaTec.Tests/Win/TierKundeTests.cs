@@ -77,5 +77,39 @@ namespace TeldaTec.Tests.Win
                 Properties.Settings.Default.Heizwerk = false;
             }
         }
+
+        [Fact]
+        public void Devices_and_animals_entered_in_the_customer_tabs_are_stored()
+        {
+            long kunde = Database.Db.Insert("INSERT INTO Kunden (Name1, Firmenkunde, Nettorechnung, news, weihn, sms) VALUES ('" + Database.Db.Unique("Gerät") + "', 0, 0, 0, 0, 0)");
+            using (TeldaTec.Win.Tierarzt.Geräter geraete = new TeldaTec.Win.Tierarzt.Geräter(kunde))
+            {
+                DataTable liste = (DataTable)Feld<DataGridView>(geraete, typeof(TeldaTec.Win.Tierarzt.Geräter), "gridDaten").DataSource;
+                DataRow neu = liste.NewRow();
+                neu["Bezeichnung"] = "Melkroboter";
+                neu["Servicedatum"] = new DateTime(2026, 3, 1);
+                neu["Intervall"] = 6;
+                liste.Rows.Add(neu);
+                Feld<ToolStripButton>(geraete, typeof(TeldaTec.Win.Tierarzt.Geräter), "tMenueSpeichern").PerformClick();
+                liste = (DataTable)Feld<DataGridView>(geraete, typeof(TeldaTec.Win.Tierarzt.Geräter), "gridDaten").DataSource;
+                Assert.Equal(new DateTime(2026, 9, 1), Convert.ToDateTime(liste.Rows.Cast<DataRow>().Single()["Naechster"]));
+            }
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                Kunde karte = new Kunde(kunde, 0);
+                karte.Show(main.dockPanel);
+                Application.DoEvents();
+                TabControl reiter = Feld<TabControl>(karte, typeof(Kunde), "tabControl1");
+                reiter.SelectedTab = reiter.TabPages.Cast<TabPage>().Single(t => t.Text == "Tierstamm");
+                DataTable tiere = (DataTable)Feld<DataGridView>(karte, typeof(Kunde), "dataGridView2").DataSource;
+                DataRow tier = tiere.NewRow();
+                tier["Ohrmarkennummer"] = "AT555566667";
+                tier["Name"] = "Resi";
+                tiere.Rows.Add(tier);
+                Feld<ToolStripButton>(karte, typeof(Kunde), "toolStripButton14").PerformClick();
+            }
+            Assert.Equal("6667", Database.Db.Scalar("SELECT kurz FROM TierStamm WHERE Name = 'Resi' AND KundenId = " + kunde));
+        }
     }
 }
