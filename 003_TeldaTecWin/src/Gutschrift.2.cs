@@ -306,7 +306,7 @@ namespace TeldaTec.Win
                     if (Convert.ToInt64(DockPanel.Contents[i].DockHandler.ToolTipText) == integer)
                     {
                         erg = true;
-                        DockPanel.ActivePane.Contents[i - 1].DockHandler.Activate();
+                        DockPanel.Contents[i].DockHandler.Activate();
                     }
                 string t = DockPanel.ActiveDocument.DockHandler.ToolTipText;
 
@@ -354,7 +354,7 @@ namespace TeldaTec.Win
                     if (Convert.ToInt64(DockPanel.Contents[i].DockHandler.ToolTipText) == integer)
                     {
                         erg = true;
-                        DockPanel.ActivePane.Contents[i - 1].DockHandler.Activate();
+                        DockPanel.Contents[i].DockHandler.Activate();
                     }
                 string t = DockPanel.ActiveDocument.DockHandler.ToolTipText;
 
@@ -401,7 +401,7 @@ namespace TeldaTec.Win
                     if (Convert.ToInt64(DockPanel.Contents[i].DockHandler.ToolTipText) == integer)
                     {
                         erg = true;
-                        DockPanel.ActivePane.Contents[i - 1].DockHandler.Activate();
+                        DockPanel.Contents[i].DockHandler.Activate();
                     }
                 string t = DockPanel.ActiveDocument.DockHandler.ToolTipText;
 

@@ -78,6 +78,16 @@ namespace TeldaTec.Win
                 Formatiert(c);
         }
 
+        /// <summary>The label of a field of the box, left of it.</summary>
+        private static void Beschriftung(Control box, string text, int x, int y, int breite)
+        {
+            Label label = new Label();
+            label.Text = text;
+            label.Location = new System.Drawing.Point(x, y + 3);
+            label.Size = new System.Drawing.Size(breite, 16);
+            box.Controls.Add(label);
+        }
+
         private static void Leer(object sender, ConvertEventArgs e)
         {
             if (!Equals(e.Value, "")) return;
@@ -563,82 +573,89 @@ namespace TeldaTec.Win
             this.grpAnschrift.Size = new System.Drawing.Size(300, 195);
             this.grpAnschrift.Name = "grpAnschrift";
             this.grpAnschrift.Text = "Anschrift";
+            Beschriftung(this.grpAnschrift, "Anrede", 6, 44, 54);
+            Beschriftung(this.grpAnschrift, "Titel", 150, 44, 40);
+            Beschriftung(this.grpAnschrift, "Vorname", 6, 68, 74);
+            Beschriftung(this.grpAnschrift, "Name", 6, 92, 74);
+            Beschriftung(this.grpAnschrift, "Name 2", 6, 116, 74);
+            Beschriftung(this.grpAnschrift, "Straße", 6, 140, 74);
+            Beschriftung(this.grpAnschrift, "PLZ / Ort", 6, 164, 74);
             // 
             // cmdKundenAuswählen
             // 
             this.cmdKundenAuswählen.Location = new System.Drawing.Point(6, 20);
-            this.cmdKundenAuswählen.Size = new System.Drawing.Size(135, 20);
+            this.cmdKundenAuswählen.Size = new System.Drawing.Size(100, 20);
             this.cmdKundenAuswählen.Name = "cmdKundenAuswählen";
             this.cmdKundenAuswählen.Text = "Kunde wählen";
             this.cmdKundenAuswählen.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.cmdKundenAuswählen_LinkClicked_1);
             // 
             // optFirmenkunde
             // 
-            this.optFirmenkunde.Location = new System.Drawing.Point(6, 46);
-            this.optFirmenkunde.Size = new System.Drawing.Size(135, 20);
+            this.optFirmenkunde.Location = new System.Drawing.Point(110, 20);
+            this.optFirmenkunde.Size = new System.Drawing.Size(95, 20);
             this.optFirmenkunde.Name = "optFirmenkunde";
             this.optFirmenkunde.Text = "Firmenkunde";
             // 
             // txtKundenId
             // 
-            this.txtKundenId.Location = new System.Drawing.Point(6, 72);
-            this.txtKundenId.Size = new System.Drawing.Size(135, 20);
+            this.txtKundenId.Location = new System.Drawing.Point(205, 20);
+            this.txtKundenId.Size = new System.Drawing.Size(42, 20);
             this.txtKundenId.Name = "txtKundenId";
             this.txtKundenId.ReadOnly = true;
             // 
             // txtLieferId
             // 
-            this.txtLieferId.Location = new System.Drawing.Point(6, 98);
-            this.txtLieferId.Size = new System.Drawing.Size(135, 20);
+            this.txtLieferId.Location = new System.Drawing.Point(250, 20);
+            this.txtLieferId.Size = new System.Drawing.Size(42, 20);
             this.txtLieferId.Name = "txtLieferId";
             this.txtLieferId.ReadOnly = true;
             // 
             // cboAnrede
             // 
-            this.cboAnrede.Location = new System.Drawing.Point(6, 124);
-            this.cboAnrede.Size = new System.Drawing.Size(135, 20);
+            this.cboAnrede.Location = new System.Drawing.Point(60, 44);
+            this.cboAnrede.Size = new System.Drawing.Size(85, 20);
             this.cboAnrede.Name = "cboAnrede";
             // 
             // cboTitel
             // 
-            this.cboTitel.Location = new System.Drawing.Point(6, 150);
-            this.cboTitel.Size = new System.Drawing.Size(135, 20);
+            this.cboTitel.Location = new System.Drawing.Point(190, 44);
+            this.cboTitel.Size = new System.Drawing.Size(100, 20);
             this.cboTitel.Name = "cboTitel";
             // 
             // txtVorname
             // 
-            this.txtVorname.Location = new System.Drawing.Point(151, 20);
-            this.txtVorname.Size = new System.Drawing.Size(135, 20);
+            this.txtVorname.Location = new System.Drawing.Point(80, 68);
+            this.txtVorname.Size = new System.Drawing.Size(210, 20);
             this.txtVorname.Name = "txtVorname";
             // 
             // txtName
             // 
-            this.txtName.Location = new System.Drawing.Point(151, 46);
-            this.txtName.Size = new System.Drawing.Size(135, 20);
+            this.txtName.Location = new System.Drawing.Point(80, 92);
+            this.txtName.Size = new System.Drawing.Size(210, 20);
             this.txtName.Name = "txtName";
             // 
             // txtName2
             // 
-            this.txtName2.Location = new System.Drawing.Point(151, 72);
-            this.txtName2.Size = new System.Drawing.Size(135, 20);
+            this.txtName2.Location = new System.Drawing.Point(80, 116);
+            this.txtName2.Size = new System.Drawing.Size(210, 20);
             this.txtName2.Name = "txtName2";
             // 
             // txtStrasse
             // 
-            this.txtStrasse.Location = new System.Drawing.Point(151, 98);
-            this.txtStrasse.Size = new System.Drawing.Size(135, 20);
+            this.txtStrasse.Location = new System.Drawing.Point(80, 140);
+            this.txtStrasse.Size = new System.Drawing.Size(210, 20);
             this.txtStrasse.Name = "txtStrasse";
             // 
             // txtPlz
             // 
-            this.txtPlz.Location = new System.Drawing.Point(151, 124);
-            this.txtPlz.Size = new System.Drawing.Size(135, 20);
+            this.txtPlz.Location = new System.Drawing.Point(80, 164);
+            this.txtPlz.Size = new System.Drawing.Size(50, 20);
             this.txtPlz.Name = "txtPlz";
             // 
             // txtOrt
             // 
-            this.txtOrt.Location = new System.Drawing.Point(151, 150);
-            this.txtOrt.Size = new System.Drawing.Size(135, 20);
+            this.txtOrt.Location = new System.Drawing.Point(135, 164);
+            this.txtOrt.Size = new System.Drawing.Size(155, 20);
             this.txtOrt.Name = "txtOrt";
             this.txtOrt.TextChanged += new System.EventHandler(this.txtOrt_TextChanged);
             // 
@@ -665,11 +682,17 @@ namespace TeldaTec.Win
             this.grpDaten.Size = new System.Drawing.Size(430, 195);
             this.grpDaten.Name = "grpDaten";
             this.grpDaten.Text = "Gutschriftsdaten";
+            Beschriftung(this.grpDaten, "Gutschrift", 6, 20, 62);
+            Beschriftung(this.grpDaten, "Rechnung", 6, 46, 62);
+            Beschriftung(this.grpDaten, "Druck", 6, 72, 62);
+            Beschriftung(this.grpDaten, "Auftrag", 6, 98, 62);
+            Beschriftung(this.grpDaten, "Lieferschein", 6, 124, 62);
+            Beschriftung(this.grpDaten, "Nummer", 6, 150, 62);
             // 
             // txtNummer
             // 
-            this.txtNummer.Location = new System.Drawing.Point(6, 20);
-            this.txtNummer.Size = new System.Drawing.Size(60, 20);
+            this.txtNummer.Location = new System.Drawing.Point(70, 150);
+            this.txtNummer.Size = new System.Drawing.Size(100, 20);
             this.txtNummer.Name = "txtNummer";
             // 
             // txtNummerAn
@@ -792,32 +815,36 @@ namespace TeldaTec.Win
             this.groupBox4.Controls.Add(this.cboSb);
             this.groupBox4.Controls.Add(this.cboAn);
             this.groupBox4.Location = new System.Drawing.Point(743, 28);
-            this.groupBox4.Size = new System.Drawing.Size(330, 195);
+            this.groupBox4.Size = new System.Drawing.Size(250, 195);
             this.groupBox4.Name = "groupBox4";
             this.groupBox4.Text = "Bedingungen";
+            Beschriftung(this.groupBox4, "Lieferung", 6, 22, 72);
+            Beschriftung(this.groupBox4, "Zahlung", 6, 48, 72);
+            Beschriftung(this.groupBox4, "Bearbeiter", 6, 74, 72);
+            Beschriftung(this.groupBox4, "Ansprechp.", 6, 100, 72);
             // 
             // cboLb
             // 
-            this.cboLb.Location = new System.Drawing.Point(6, 22);
-            this.cboLb.Size = new System.Drawing.Size(300, 21);
+            this.cboLb.Location = new System.Drawing.Point(80, 22);
+            this.cboLb.Size = new System.Drawing.Size(160, 21);
             this.cboLb.Name = "cboLb";
             // 
             // cboZb
             // 
-            this.cboZb.Location = new System.Drawing.Point(6, 48);
-            this.cboZb.Size = new System.Drawing.Size(300, 21);
+            this.cboZb.Location = new System.Drawing.Point(80, 48);
+            this.cboZb.Size = new System.Drawing.Size(160, 21);
             this.cboZb.Name = "cboZb";
             // 
             // cboSb
             // 
-            this.cboSb.Location = new System.Drawing.Point(6, 74);
-            this.cboSb.Size = new System.Drawing.Size(300, 21);
+            this.cboSb.Location = new System.Drawing.Point(80, 74);
+            this.cboSb.Size = new System.Drawing.Size(160, 21);
             this.cboSb.Name = "cboSb";
             // 
             // cboAn
             // 
-            this.cboAn.Location = new System.Drawing.Point(6, 100);
-            this.cboAn.Size = new System.Drawing.Size(300, 21);
+            this.cboAn.Location = new System.Drawing.Point(80, 100);
+            this.cboAn.Size = new System.Drawing.Size(160, 21);
             this.cboAn.Name = "cboAn";
             // 
             // tabControl1
