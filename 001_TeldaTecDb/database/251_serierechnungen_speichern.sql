@@ -1,13 +1,19 @@
 -- Saving a serial invoice in its window (SerieRechnung.Save: DBAccess.SerieRechnungenUpdateTable, then
 -- DBAccess.SerieUpdateTable for its schedule).
 
--- The schedule of the serial invoice @Id (@r is not used by the window's call).
+-- Of the serial invoice @Id: with @r 1 its schedule (SerieRechnung), with @r 0 the invoices made from it
+-- (SerienRechnungen).
 CREATE PROCEDURE SerieSelectById
     @Id BIGINT,
-    @r INT = NULL
+    @r INT = 1
 AS
 BEGIN
-    SELECT * FROM Serie WHERE SerieId = @Id
+    IF @r = 0
+        SELECT r.Id, r.RNummer, r.Nummer, r.Datum, r.Name1, r.Vorname, r.Ort, r.Termindatum AS Monat,
+            (SELECT SUM(Summe * (1 + ISNULL(MwStSatz, 0) / 100)) FROM RechnungenDetails WHERE RechnungId = r.Id) AS SummeBrutto
+        FROM Rechnungen r WHERE r.MonatsrechnungId = @Id ORDER BY r.Datum, r.Id
+    ELSE
+        SELECT * FROM Serie WHERE SerieId = @Id
 END
 GO
 

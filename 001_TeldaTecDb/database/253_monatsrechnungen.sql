@@ -88,6 +88,19 @@ BEGIN
 END
 GO
 
+-- An invoice of the serial invoice @Id made at once (SerienRechnungen, TabRechnungen.UmwandlungSerieById), dated
+-- today; returns its Id (@LastUpdate is not needed for it).
+CREATE PROCEDURE RechnungKopieSerie
+    @Id BIGINT,
+    @LastUpdate BIGINT = 0
+AS
+BEGIN
+    DECLARE @heute DATETIME
+    SET @heute = CAST(CONVERT(NVARCHAR(8), GETDATE(), 112) AS DATETIME)
+    EXEC RechnungKopieM @Id, @heute, NULL
+END
+GO
+
 -- The invoice of the order @Id, dated @Datum, with its positions, made in the monthly run for the month of
 -- @datumalt; the order points to it (RechnungWId). Returns its Id.
 CREATE PROCEDURE AuftragKopieM
@@ -154,5 +167,25 @@ BEGIN
         INNER JOIN Kunden k ON k.Id = r.KundenId
         LEFT OUTER JOIN Serie ON Serie.SerieId = r.MonatsrechnungId
     WHERE r.Id = @Id
+END
+GO
+
+-- The invoices dated from @d1 to @d2 to be printed together (Rechnungendrucken, TabKunden.AuswahlSelect): @r 1 only
+-- those not yet printed, 0 all; @kassa 0 without the till's receipts, 1 with them (@Jahr is not needed for it).
+CREATE PROCEDURE MonatsDruckR
+    @Jahr VARCHAR(10) = NULL,
+    @d1 DATETIME,
+    @d2 DATETIME,
+    @r INT = 0,
+    @kassa INT = 0
+AS
+BEGIN
+    SELECT r.Id, r.RNummer, r.Datum, r.KundenId, k.Kundennummer, r.Name1, r.Vorname, r.Ort, r.DDatum AS Druckdatum,
+        (SELECT SUM(Summe * (1 + ISNULL(MwStSatz, 0) / 100)) FROM RechnungenDetails WHERE RechnungId = r.Id) AS SummeBrutto
+    FROM Rechnungen r LEFT OUTER JOIN Kunden k ON k.Id = r.KundenId
+    WHERE r.Datum >= @d1 AND r.Datum < DATEADD(DAY, 1, @d2)
+        AND (@r = 0 OR r.DDatum IS NULL OR r.DDatum < '19000103')
+        AND (@kassa = 1 OR ISNULL(r.kassa, 0) = 0)
+    ORDER BY r.Datum, r.Nummer
 END
 GO

@@ -1,17 +1,23 @@
-using WeifenLuo.WinFormsUI.Docking;
+using System;
+using System.Data;
+using TeldaTec.Logik;
 
 namespace TeldaTec.Win
 {
     /// <summary>
-    /// Opened from the navigation entry "Errinnerung". The window has no content yet.
+    /// Opened from the navigation entry "Errinnerung": the reminders of the calendar, every
+    /// appointment from today on (KalenderSelectByIdd).
     /// </summary>
-    public class Errinnerungen : DockContent
+    public class Errinnerungen : Liste
     {
         public Errinnerungen()
+            : base("Erinnerungen")
         {
-            this.Name = "Errinnerungen";
-            this.TabText = "Erinnerungen";
-            this.Text = "Erinnerungen";
+        }
+
+        protected override DataTable Lesen()
+        {
+            return DBAccess.KalenderSelectByIdd(0, 0, "", DateTime.Now.ToString("dd.MM.yyyy"));
         }
     }
 }

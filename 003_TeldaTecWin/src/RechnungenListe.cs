@@ -610,9 +610,12 @@ namespace TeldaTec.Win
 
 
 
+        /// <summary>
+        /// "Mahnwesen" opens the dunning list; its items print the invoice's reminders.
+        /// </summary>
         private void mahnwesenToolStripMenuItem_Click(object sender, EventArgs e)
         {
-
+            new MahnungenListe(10).Show(DockPanel);
         }
 
         private void toolStripButton6_Click(object sender, EventArgs e)

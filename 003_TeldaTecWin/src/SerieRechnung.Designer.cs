@@ -98,6 +98,37 @@ namespace TeldaTec.Win
             SetDirty(false);
         }
 
+        /// <summary>
+        /// The customer's record (Kundendetails), his contacts (Ansprechpartner) and the record of the
+        /// customer delivered to (Lieferanschrift) are read when their tab is chosen, as in Gutschrift;
+        /// their "... speichern" stores them. The customer's fields write what is typed at once: a
+        /// toolbar button takes no focus, so no field would be validated before it saves.
+        /// </summary>
+        private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (txtKundenId.Text == "") return;
+            if (tabControl1.SelectedTab == tabPage3 && kunden == null)
+            {
+                kunden = DBAccess.KundenSelectById(Convert.ToInt64(txtKundenId.Text), 0);
+                bsrcKunden.DataSource = kunden;
+                optFirmenkundek.DataBindings.Add("Checked", bsrcKunden, "Firmenkunde", false, DataSourceUpdateMode.OnPropertyChanged, false);
+                object[] felder = { cboAnredek, "Anrede", cbotitelk, "Titel", txtVornamek, "Vorname", txtName2k, "Name2", txtiban, "IBAN" };
+                for (int i = 0; i < felder.Length; i += 2)
+                    ((Control)felder[i]).DataBindings.Add("Text", bsrcKunden, (string)felder[i + 1], false, DataSourceUpdateMode.OnPropertyChanged);
+            }
+            if (tabControl1.SelectedTab == tabPage4)
+            {
+                Ansprechkunde = DBAccess.AnsprechpartnerSelectById(Convert.ToInt64(txtKundenId.Text), 1);
+                AnsprechpartnerGrid.AutoGenerateColumns = false;
+                AnsprechpartnerGrid.DataSource = Ansprechkunde;
+            }
+            if (tabControl1.SelectedTab == tabPage5 && txtLieferId.Text != "")
+            {
+                kundenl = DBAccess.KundenSelectById(Convert.ToInt64(txtLieferId.Text), 0);
+                bsrcKundenl.DataSource = kundenl;
+            }
+        }
+
         /// <summary>The caption of a box, on its left in the same row.</summary>
         private static void Beschriften(Control feld, string text)
         {
@@ -191,7 +222,7 @@ namespace TeldaTec.Win
             this.lblName2k = new System.Windows.Forms.Label();
             this.txtName2k = new System.Windows.Forms.TextBox();
             this.txtiban = new System.Windows.Forms.TextBox();
-            this.AnsprechpartnerGrid = new System.Windows.Forms.DataGridView();
+            this.AnsprechpartnerGrid = new TeldaTec.Win.EnterDataGridView();
             this.optFirmenkundeL = new System.Windows.Forms.CheckBox();
             this.cboAnredeL = new System.Windows.Forms.ComboBox();
             this.cboTitelL = new System.Windows.Forms.ComboBox();
@@ -599,6 +630,7 @@ namespace TeldaTec.Win
             this.tabControl1.Location = new System.Drawing.Point(3, 298);
             this.tabControl1.Size = new System.Drawing.Size(853, 417);
             this.tabControl1.Name = "tabControl1";
+            this.tabControl1.SelectedIndexChanged += new System.EventHandler(this.tabControl1_SelectedIndexChanged);
             this.tabControl1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             // 
             // tabPage1
@@ -800,7 +832,7 @@ namespace TeldaTec.Win
             // 
             // txtName2k
             // 
-            this.txtName2k.Location = new System.Drawing.Point(221, 22);
+            this.txtName2k.Location = new System.Drawing.Point(6, 230);
             this.txtName2k.Size = new System.Drawing.Size(200, 20);
             this.txtName2k.Name = "txtName2k";
             // 
@@ -1062,7 +1094,7 @@ namespace TeldaTec.Win
         private System.Windows.Forms.Label lblName2k;
         private System.Windows.Forms.TextBox txtName2k;
         private System.Windows.Forms.TextBox txtiban;
-        private System.Windows.Forms.DataGridView AnsprechpartnerGrid;
+        private TeldaTec.Win.EnterDataGridView AnsprechpartnerGrid;
         private System.Windows.Forms.CheckBox optFirmenkundeL;
         private System.Windows.Forms.ComboBox cboAnredeL;
         private System.Windows.Forms.ComboBox cboTitelL;
