@@ -127,7 +127,8 @@ BEGIN
 END
 GO
 
--- Returns INT 1 when the row was changed; 0 (nothing changed) when @LastUpdateOld is stale.
+-- Returns INT 1 when the row was changed; 0 (nothing changed) when @LastUpdateOld is stale. Excange, the id of the
+-- customer's Exchange contact, is kept: Excange.findex writes it after the window read the record.
 CREATE PROCEDURE KundenUpdate
     @Id BIGINT,
     @LastUpdateOld BIGINT,
@@ -254,8 +255,7 @@ BEGIN
         weihn = @weihn,
         weihnemail = @weihnemail,
         sms = @sms,
-        smsemail = @smsemail,
-        Excange = @Excange
+        smsemail = @smsemail
     WHERE Id = @Id AND LastUpdate = @LastUpdateOld
     IF @@ROWCOUNT = 1
         SELECT CAST(1 AS INT)

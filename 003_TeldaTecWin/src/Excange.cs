@@ -660,7 +660,7 @@ namespace TeldaTec.Win
                     contact.EmailAddresses[EmailAddressKey.EmailAddress2] = email2;
                     contact.Save();
                     findex(row["Id"].ToString());
-                    Registry.SetValue(@"HKEY_CURRENT_USER\RegistrySetValueExample", "Excange", 0, RegistryValueKind.ExpandString);
+                    Registry.SetValue(@"HKEY_CURRENT_USER\RegistrySetValueExample", "Excange", "0", RegistryValueKind.ExpandString);
                 }
 
             }
@@ -1258,7 +1258,7 @@ namespace TeldaTec.Win
                         contact.Update(ConflictResolutionMode.AlwaysOverwrite);
                     }
                     catch (System.Exception) { }
-                    Registry.SetValue(@"HKEY_CURRENT_USER\RegistrySetValueExample", "Excange", 0, RegistryValueKind.ExpandString);
+                    Registry.SetValue(@"HKEY_CURRENT_USER\RegistrySetValueExample", "Excange", "0", RegistryValueKind.ExpandString);
                 }
             }
 

@@ -379,7 +379,10 @@ namespace TeldaTec.Win
             else
             {
                 // Commits the pending edit on the current row so KundenUpdateTable writes the
-                // latest values.
+                // latest values; Mono's EndEdit takes no value from the boxes, so the box being
+                // edited gives its own first.
+                foreach (Binding feld in bsrcKunden.CurrencyManager.Bindings)
+                    if (feld.Control.Focused) feld.WriteValue();
                 bsrcKunden.EndEdit();
                 TeldaTec.Logik.DBAccess.KundenUpdateTable(kunden);
                 // The list row handed in through RowKunde shows the customer as stored.
@@ -495,9 +498,10 @@ namespace TeldaTec.Win
         }
         private void tKundeCancel_Click(object sender, EventArgs e)
         {
-            // Clearing the dirty flag first keeps FormClosing from asking again about the
-            // discarded record.
+            // Clearing the dirty flag keeps FormClosing from asking again about the discarded
+            // record; Mono's validation writes the fields back on closing, which may no longer mark it.
             if (newKunde) Verwerfen();
+            kunden.ColumnChanged -= kunden_ColumnChanged;
             SetDirty(false);
             this.Close();
         }

@@ -152,6 +152,12 @@ namespace TeldaTec.Win.Artikelanlegen
         private void tMainSave_Click(object sender, EventArgs e)
         {
             this.Validate();
+            // Mono's Validate does nothing: the cell and the line still being edited in a grid are ended here.
+            foreach (DataGridView grid in new[] { gridZahlungsbedingungen, gridLieferbedingungen, gridEinheiten, gridBezeichnungen, gridSachbearbeiter, gridEinstellungen })
+            {
+                grid.EndEdit();
+                BindingContext[grid.DataSource].EndCurrentEdit();
+            }
             // Under Mono a grid's new line is a row as soon as it is entered; one left empty is not stored.
             foreach (DataTable liste in new[] { zahlungsbedingungen, lieferbedingungen, einheiten, bezeichnungen, sachbearbeiter })
             {

@@ -1,5 +1,9 @@
+using System;
+using System.Data;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Microsoft.Exchange.WebServices.Data;
 using TeldaTec.Logik;
 using TeldaTec.Win;
 using Xunit;
@@ -10,9 +14,9 @@ namespace TeldaTec.Tests.Win
     [Collection("Database")]
     public class KundeTests
     {
-        static T Feld<T>(Kunde kunde, string name)
+        static T Feld<T>(object form, string name)
         {
-            return (T)typeof(Kunde).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(kunde);
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
         [Fact]
@@ -64,6 +68,142 @@ namespace TeldaTec.Tests.Win
                 long kunde = (long)Feld<System.Data.DataTable>(neu, "kunden").Rows[0]["Id"];
                 Assert.True(kunde > 0);
                 Assert.Equal(kunde, System.Convert.ToInt64(Database.Db.Scalar("SELECT KundenId FROM Ansprechpartner WHERE Name = '" + name + "'")));
+            }
+        }
+
+        [Fact]
+        public void A_note_changed_in_the_Exchange_contact_of_a_saved_customer_shows_in_Anmerkung()
+        {
+            DataRow sachbearbeiter = Positionsdaten.Instance.SaRowId;
+            DataTable konto = new DataTable();
+            foreach (string spalte in new[] { "EmailDomain", "EmailBenutzer", "EmailPasswort" }) konto.Columns.Add(spalte);
+            string benutzer = Database.Db.Unique("kontakte");
+            string schluessel = TeldaTec.Win.Properties.Settings.Default.Sa + "excangekontakte";
+            try
+            {
+                using (Main main = new Main(0))
+                {
+                    main.Show();
+                    // The clerk's mail account, which the start loads from his row, and the setting that keeps the
+                    // customers in his Exchange contacts.
+                    Positionsdaten.Instance.SaRowId = konto.Rows.Add("firma", benutzer, "geheim");
+                    TeldaTec.Logik.Einstellungen.Instance.Speichern(schluessel, true);
+                    Kunde neu = new Kunde(0, 0);
+                    neu.Show(main.dockPanel);
+                    Application.DoEvents();
+                    TextBox feld = Feld<TextBox>(neu, "txtName");
+                    feld.Focus();
+                    feld.Text = Database.Db.Unique("Kontakt");
+                    Feld<TextBox>(neu, "txtStrasse").Focus();
+                    Feld<ToolStripButton>(neu, "tKundeSave").PerformClick();
+                    long id = (long)Feld<DataTable>(neu, "kunden").Rows[0]["Id"];
+                    string kontakt = Convert.ToString(Database.Db.Scalar("SELECT Excange FROM Kunden WHERE Id = " + id));
+                    Assert.NotEqual("", kontakt);
+
+                    // In Outlook the contact gets a note.
+                    ExchangeService service = new ExchangeService(ExchangeVersion.Exchange2010_SP2);
+                    service.Credentials = new WebCredentials(benutzer, "geheim", "firma");
+                    service.Url = new Uri("https://exchange.example/EWS/Exchange.asmx");
+                    Contact contact = Contact.Bind(service, new ItemId(kontakt));
+                    contact.Body = "Stall 2";
+                    contact.Update(ConflictResolutionMode.AlwaysOverwrite);
+
+                    TabControl register = Feld<TabControl>(neu, "tabControl1");
+                    register.SelectedTab = Feld<TabPage>(neu, "tabPage7");
+                    Application.DoEvents();
+                    Assert.Equal("Stall 2", Feld<TextBox>(neu, "txtAnmerkung").Text);
+                    Assert.Equal("Stall 2", Database.Db.Scalar("SELECT Anmerkung FROM Kunden WHERE Id = " + id));
+                }
+            }
+            finally
+            {
+                Positionsdaten.Instance.SaRowId = sachbearbeiter;
+                TeldaTec.Logik.Einstellungen.Instance.Speichern(schluessel, false);
+            }
+        }
+
+        [Fact]
+        public void The_orders_tab_of_rvs_jaltaro_keeps_an_order_of_the_customer()
+        {
+            string installation = TeldaTec.Win.Properties.Settings.Default.rvs1;
+            try
+            {
+                TeldaTec.Win.Properties.Settings.Default.rvs1 = "rvs_jaltaro";
+                using (Main main = new Main(0))
+                {
+                    main.Show();
+                    Kunde neu = new Kunde(0, 0);
+                    neu.Show(main.dockPanel);
+                    Application.DoEvents();
+                    // The tab opens first for this installation.
+                    DataTable auftraege = (DataTable)Feld<DataGridView>(neu, "dataGridView1").DataSource;
+                    string text = Database.Db.Unique("Auftrag");
+                    DataRow auftrag = auftraege.NewRow();
+                    auftrag["Datum"] = DateTime.Today;
+                    auftrag["Text"] = text;
+                    auftraege.Rows.Add(auftrag);
+                    Feld<ToolStripButton>(neu, "toolStripButton12").PerformClick();
+
+                    long id = (long)Feld<DataTable>(neu, "kunden").Rows[0]["Id"];
+                    Assert.Equal(id, Convert.ToInt64(Database.Db.Scalar("SELECT Kundennr FROM [1Aufträge1] WHERE Text = '" + text + "'")));
+                    Assert.Single(((DataTable)Feld<DataGridView>(neu, "dataGridView1").DataSource).Select("Text = '" + text + "'"));
+                }
+            }
+            finally
+            {
+                TeldaTec.Win.Properties.Settings.Default.rvs1 = installation;
+            }
+        }
+
+        [Fact]
+        public void Betriebszustand_shows_the_declaration_of_consent_of_the_customer()
+        {
+            bool grosstiere = TeldaTec.Win.Properties.Settings.Default.Grosstiere;
+            try
+            {
+                TeldaTec.Win.Properties.Settings.Default.Grosstiere = true;
+                using (Main main = new Main(0))
+                {
+                    main.Show();
+                    Kunde neu = new Kunde(0, 0);
+                    neu.Show(main.dockPanel);
+                    Application.DoEvents();
+                    string name = Database.Db.Unique("Hof");
+                    TextBox feld = Feld<TextBox>(neu, "txtName");
+                    feld.Focus();
+                    feld.Text = name;
+                    Feld<TextBox>(neu, "txtStrasse").Focus();
+                    Feld<ToolStripButton>(neu, "tKundeSave").PerformClick();
+                    Feld<ToolStripButton>(neu, "toolStripButton13").PerformClick();
+
+                    TeldaTec.Win.Fibu.Fibu_Report report = Application.OpenForms.OfType<TeldaTec.Win.Fibu.Fibu_Report>().Last();
+                    C1.C1Report.C1Report erklaerung = Feld<C1.C1Report.C1Report>(report, "c1Report1");
+                    Assert.Equal("Zustimmungserklärung", erklaerung.ReportName);
+                    Assert.Equal(name, ((DataTable)erklaerung.DataSource.Recordset).Rows[0]["name1"]);
+                    report.Close();
+                }
+            }
+            finally
+            {
+                TeldaTec.Win.Properties.Settings.Default.Grosstiere = grosstiere;
+            }
+        }
+
+        [Fact]
+        public void F11_in_the_delivery_terms_gives_each_customer_with_an_account_his_IBAN_and_BIC()
+        {
+            string blz = new Random().Next(10000, 99999).ToString();
+            Database.Db.Insert("INSERT INTO Banken (blz, bic, Name) VALUES ('" + blz + "', 'TESTATWW', 'Testbank')");
+            long id = Database.Db.Insert("INSERT INTO Kunden (Name1, BLZ, Konto, Firmenkunde, Nettorechnung, news, weihn, sms) VALUES ('Konto', '" + blz + "', '28012345678', 0, 0, 0, 0, 0)");
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                Kunde kunde = new Kunde(id, 0);
+                kunde.Show(main.dockPanel);
+                Application.DoEvents();
+                typeof(Kunde).GetMethod("cboLb_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(kunde, new object[] { null, new KeyEventArgs(Keys.F11) });
+                Assert.Equal("TESTATWW", Database.Db.Scalar("SELECT Swift FROM Kunden WHERE Id = " + id));
+                Assert.Equal("AT", Convert.ToString(Database.Db.Scalar("SELECT IBAN FROM Kunden WHERE Id = " + id)).Substring(0, 2));
             }
         }
     }
