@@ -309,23 +309,33 @@ namespace TeldaTec.Win
             this.grpAnschrift.Text = "Anschrift";
             this.grpAnschrift.Enter += new System.EventHandler(this.grpAnschrift_Enter);
             this.grpAnschrift.Leave += new System.EventHandler(this.grpAnschrift_Leave);
-            this.txtVorname.Location = new System.Drawing.Point(6, 18);
-            this.txtVorname.Size = new System.Drawing.Size(200, 20);
-            this.txtName.Location = new System.Drawing.Point(212, 18);
-            this.txtName.Size = new System.Drawing.Size(200, 20);
-            this.txtStrasse.Location = new System.Drawing.Point(6, 44);
-            this.txtStrasse.Size = new System.Drawing.Size(406, 20);
-            this.txtPlz.Location = new System.Drawing.Point(6, 70);
+            // The captions of the fields: left of them, in the address and in the column below it.
+            Beschriftungen.Add(
+                new object[] { this.grpAnschrift, "Vorname / Name", 6, 21 }, new object[] { this.grpAnschrift, "Straße", 6, 47 },
+                new object[] { this.grpAnschrift, "PLZ / Ort", 6, 73 }, new object[] { this.grpAnschrift, "Land", 6, 99 },
+                new object[] { this.tabPage1, "Kennung / Nr.", 644, 14 }, new object[] { this.tabPage1, "Telefon 1", 6, 165 },
+                new object[] { this.tabPage1, "Telefon 2", 6, 191 }, new object[] { this.tabPage1, "Telefon 3", 6, 217 },
+                new object[] { this.tabPage1, "E-Mail 1", 6, 243 }, new object[] { this.tabPage1, "E-Mail 2", 6, 269 },
+                new object[] { this.tabPage1, "Website", 6, 295 }, new object[] { this.tabPage1, "BLZ", 6, 321 },
+                new object[] { this.tabPage1, "Konto", 6, 347 }, new object[] { this.tabPage1, "IBAN", 6, 373 },
+                new object[] { this.tabPage1, "BIC", 6, 399 });
+            this.txtVorname.Location = new System.Drawing.Point(100, 18);
+            this.txtVorname.Size = new System.Drawing.Size(150, 20);
+            this.txtName.Location = new System.Drawing.Point(256, 18);
+            this.txtName.Size = new System.Drawing.Size(156, 20);
+            this.txtStrasse.Location = new System.Drawing.Point(100, 44);
+            this.txtStrasse.Size = new System.Drawing.Size(312, 20);
+            this.txtPlz.Location = new System.Drawing.Point(100, 70);
             this.txtPlz.Size = new System.Drawing.Size(44, 20);
             this.txtPlz.Enter += new System.EventHandler(this.txtPlz_Enter);
             this.txtPlz.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtPlz_KeyDown);
             this.txtPlz.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtPlz_KeyUp);
             this.txtPlz.Leave += new System.EventHandler(this.txtPlz_Leave);
             this.txtPlz.TextChanged += new System.EventHandler(this.txtPlz_TextChanged);
-            this.txtOrt.Location = new System.Drawing.Point(56, 70);
-            this.txtOrt.Size = new System.Drawing.Size(356, 20);
+            this.txtOrt.Location = new System.Drawing.Point(150, 70);
+            this.txtOrt.Size = new System.Drawing.Size(262, 20);
             this.txtOrt.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtOrt_KeyDown);
-            this.txtLand.Location = new System.Drawing.Point(6, 96);
+            this.txtLand.Location = new System.Drawing.Point(100, 96);
             this.txtLand.Size = new System.Drawing.Size(200, 21);
             this.txtLand.SelectedIndexChanged += new System.EventHandler(this.txtLand_SelectedIndexChanged);
             this.txtKundennummer.Location = new System.Drawing.Point(432, 12);
@@ -339,12 +349,12 @@ namespace TeldaTec.Win
             Zeile(this.txtEmail2, this.button6, "E-Mail", 266, this.button6_Click);
             Zeile(this.txtWebsite, this.button5, "Website", 292, this.button5_Click);
             Zeile(this.txtblz, this.button7, "IBAN", 318, this.button7_Click);
-            this.txtkonto.Location = new System.Drawing.Point(6, 344);
-            this.txtkonto.Size = new System.Drawing.Size(300, 20);
-            this.txtiban.Location = new System.Drawing.Point(6, 370);
-            this.txtiban.Size = new System.Drawing.Size(300, 20);
-            this.txtswift.Location = new System.Drawing.Point(6, 396);
-            this.txtswift.Size = new System.Drawing.Size(300, 20);
+            this.txtkonto.Location = new System.Drawing.Point(90, 344);
+            this.txtkonto.Size = new System.Drawing.Size(216, 20);
+            this.txtiban.Location = new System.Drawing.Point(90, 370);
+            this.txtiban.Size = new System.Drawing.Size(216, 20);
+            this.txtswift.Location = new System.Drawing.Point(90, 396);
+            this.txtswift.Size = new System.Drawing.Size(216, 20);
             this.checkedListBoxm.Items.AddRange(new object[] { "Angestellter", "Arbeiter", "Lehrling" });
             this.checkedListBoxm.Location = new System.Drawing.Point(432, 44);
             this.checkedListBoxm.Size = new System.Drawing.Size(150, 64);
@@ -506,8 +516,8 @@ namespace TeldaTec.Win
         /// <summary>A field with its button beside it, in the communication and bank column.</summary>
         private static void Zeile(TextBox feld, Button knopf, string text, int y, EventHandler click)
         {
-            feld.Location = new Point(6, y);
-            feld.Size = new Size(300, 20);
+            feld.Location = new Point(90, y);
+            feld.Size = new Size(216, 20);
             knopf.Location = new Point(312, y - 1);
             knopf.Size = new Size(90, 22);
             knopf.Text = text;
