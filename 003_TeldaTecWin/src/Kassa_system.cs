@@ -548,6 +548,8 @@ namespace TeldaTec.Win
             textBox3.Text = "";
 
             button30.BackColor = SystemColors.Control;
+            // The payment hid the position's box (button15_Click); its buttons are shown again here.
+            groupBox2.Visible = true;
             buttonrabatt.Visible = true;
             buttonmenge.Visible = true;
             buttonpreis.Visible = true;

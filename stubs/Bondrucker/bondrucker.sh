@@ -13,6 +13,9 @@ printf '%s\n' 'Listen 127.0.0.1:631' 'Browsing No' 'WebInterface No' 'DefaultAut
   '<Policy default>' '<Limit All>' 'Order allow,deny' 'Allow all' '</Limit>' '</Policy>' > "$d/cupsd.conf"
 printf '%s\n' "ServerRoot $d" "RequestRoot $d/spool" "CacheDir $d/cache" "StateDir $d/state" "TempDir $d/tmp" \
   "ErrorLog $d/error_log" "AccessLog $d/access_log" "PageLog $d/page_log" > "$d/cups-files.conf"
+# The PDF printer names its files by job number: each server starts at a number of its own, so that the files of
+# several servers on this machine (all writing to ~/PDF) don't overwrite each other.
+[ -e "$d/cache/job.cache" ] || printf 'NextJobId %s\n' "$(( $$ * 1000 + RANDOM % 1000 ))" > "$d/cache/job.cache"
 cupsd -f -c "$d/cupsd.conf" -s "$d/cups-files.conf" >/dev/null 2>&1 &
 echo $!
 for _ in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/631) 2>/dev/null && break; sleep 0.2; done

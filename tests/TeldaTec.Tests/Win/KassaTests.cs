@@ -188,6 +188,7 @@ namespace TeldaTec.Tests.Win
 
                 // The next sale is a receipt of its own with the next number.
                 Verkaufen(1);
+                Assert.True(Feld<GroupBox>("groupBox2").Visible);
                 Klick(Feld<Button>("button15"));
                 Klick(Feld<Button>("button30"));
                 Assert.Equal(2, Belege().Length);
