@@ -155,7 +155,7 @@ namespace TeldaTec.Win
         private void SetAnschrift(DataRow kunde, string l)
         {
             Beleghilfe.Anschrift(rechnung.Rows[0], kunde, l);
-            bsrcrechnung.ResetCurrentItem();
+            bsrcrechnung.ResetBindings(false);
             SetDirty(true);
         }
 
@@ -1239,6 +1239,8 @@ namespace TeldaTec.Win
             this.dateTimePicker2.Location = new System.Drawing.Point(210, 5);
             this.dateTimePicker2.Size = new System.Drawing.Size(200, 20);
             this.dateTimePicker2.ValueChanged += new System.EventHandler(this.dateTimePicker2_ValueChanged);
+            // the day the list is read for: "Storno" sets it to today, which loads the day's receipts
+            this.dateTimetages1.ValueChanged += new System.EventHandler(this.dateTimePicker2_ValueChanged);
             this.rcolStatus.Name = "rcolStatus";
             this.rcolStatus.HeaderText = "";
             this.rcolStatus.Width = 30;

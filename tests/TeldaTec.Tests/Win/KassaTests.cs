@@ -295,6 +295,7 @@ namespace TeldaTec.Tests.Win
             MitKassa(() =>
             {
                 VerkaufenAn(kunde, 1);
+                Assert.Equal("Hauptstrasse 1", Feld<TextBox>("txtStrasse").Text);
                 long id = (long)Assert.Single(Belege())["Id"];
                 Klick(Feld<Button>("button15"));
                 Klick(Feld<Button>("button53"));
@@ -316,7 +317,6 @@ namespace TeldaTec.Tests.Win
                 DataRow beleg = Assert.Single(Belege());
 
                 Klick(Feld<Button>("button41"));
-                Feld<DateTimePicker>("dateTimePicker2").Value = DateTime.Now.AddMinutes(1);
                 DataGridView liste = Feld<DataGridView>("dataGridView4");
                 liste.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells["rcolRNummer"].Value) == Convert.ToString(beleg["Nummer"])).Selected = true;
                 Application.DoEvents();
