@@ -9,10 +9,11 @@ BEGIN
     DECLARE @neu BIGINT
     INSERT INTO Rechnungen (Datum, ZDatum, StatusId, Nummer, RNummer, kassa, Benutzer, KundenId, SachbearbeiterId,
         ZahlungsbedingungId, LieferbedingungId, Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort,
-        Rechnungsbetrag)
+        Rechnungsbetrag, geprüft, LFirmenkunde, MonatsRechnung, Bank, Bar, Nettore)
     SELECT GETDATE(), GETDATE(), 3, (SELECT ISNULL(MAX(r2.Nummer), 0) + 1 FROM Rechnungen r2 WHERE r2.kassa = r.kassa),
         'S' + ISNULL(RNummer, ''), kassa, Benutzer, KundenId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId,
-        Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, -ISNULL(Rechnungsbetrag, 0)
+        Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, -ISNULL(Rechnungsbetrag, 0), geprüft,
+        LFirmenkunde, MonatsRechnung, Bank, Bar, Nettore
     FROM Rechnungen r WHERE Id = @Id
     SET @neu = CAST(SCOPE_IDENTITY() AS BIGINT)
     INSERT INTO RechnungenDetails (RechnungId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz,
@@ -60,8 +61,9 @@ BEGIN
     IF NOT EXISTS (SELECT b.Id FROM Bezahlt b JOIN Rechnungen r ON r.Id = b.RechnungId
         WHERE r.kassa = @kassa AND b.Zahlungsart = 'Startbeleg')
         SET @art = 'Startbeleg'
-    INSERT INTO Rechnungen (Datum, ZDatum, StatusId, Nummer, RNummer, kassa, SachbearbeiterId, Name1, Rechnungsbetrag)
-    VALUES (GETDATE(), GETDATE(), 5, @nummer, CAST(@nummer AS NVARCHAR(50)), @kassa, @sa, @art, 0)
+    INSERT INTO Rechnungen (Datum, ZDatum, StatusId, Nummer, RNummer, kassa, SachbearbeiterId, Name1, Rechnungsbetrag,
+        geprüft, Firmenkunde, LFirmenkunde, MonatsRechnung, Bank, Bar, Nettore)
+    VALUES (GETDATE(), GETDATE(), 5, @nummer, CAST(@nummer AS NVARCHAR(50)), @kassa, @sa, @art, 0, 0, 0, 0, 0, 0, 0, 0)
     SET @neu = CAST(SCOPE_IDENTITY() AS BIGINT)
     INSERT INTO Bezahlt (RechnungId, Datum, Zahlungsart, Zahlungsbetrag, Rechnungsbetrag, geschenkt,
         Kassenidentifikationsnummer)

@@ -99,6 +99,9 @@ namespace TeldaTec.Win
                 row["Nummer"] = Convert.ToInt64(KassamaxNr(DateTime.Now)) + 1;
                 row["Kassa"] = kassanr;
                 row["Benutzer"] = bedienerid;
+                // As the invoice window keeps them, so that a receipt opens there too.
+                foreach (string feld in new[] { "geprüft", "Firmenkunde", "LFirmenkunde", "MonatsRechnung", "Bank", "Bar", "Nettore" })
+                    row[feld] = false;
                 newData = true;
             }
             // Mono's bound fields keep the previous receipt's values when the table behind them changes.
@@ -1010,8 +1013,9 @@ namespace TeldaTec.Win
             this.dateTimetages.Size = new System.Drawing.Size(200, 20);
             this.dateTimetages.ValueChanged += new System.EventHandler(this.dateTimetages_ValueChanged);
             this.dataGridView3.AllowUserToAddRows = false;
-            this.dataGridView3.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "colText", DataPropertyName = "Text", HeaderText = "Text", Width = 250 });
-            this.dataGridView3.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "colBetrag", DataPropertyName = "Betrag", HeaderText = "Betrag", Width = 120 });
+            this.dataGridView3.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "colText", DataPropertyName = "Text", HeaderText = "Text", Width = 230 });
+            this.dataGridView3.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "colBetrag", DataPropertyName = "Betrag", HeaderText = "Betrag", Width = 110 });
+            this.dataGridView3.DefaultCellStyle.Format = "N2";
             this.dataGridView3.Location = new System.Drawing.Point(6, 45);
             this.dataGridView3.ReadOnly = true;
             this.dataGridView3.Size = new System.Drawing.Size(400, 480);
@@ -1253,6 +1257,7 @@ namespace TeldaTec.Win
             this.rcolSummeBrutto.DataPropertyName = "SummeBrutto";
             this.rcolSummeBrutto.HeaderText = "Betrag";
             this.rcolSummeBrutto.Name = "rcolSummeBrutto";
+            this.rcolSummeBrutto.DefaultCellStyle.Format = "N2";
             this.dataGridView4.AllowUserToAddRows = false;
             this.dataGridView4.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.rcolStatus,
@@ -1283,8 +1288,9 @@ namespace TeldaTec.Win
             this.panel17.Location = new System.Drawing.Point(5, 8);
             this.panel17.Size = new System.Drawing.Size(410, 500);
             this.dataGridView5.AllowUserToAddRows = false;
-            this.dataGridView5.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "colText", DataPropertyName = "Text", HeaderText = "Text", Width = 250 });
-            this.dataGridView5.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "colBetrag", DataPropertyName = "Betrag", HeaderText = "Betrag", Width = 120 });
+            this.dataGridView5.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "colText", DataPropertyName = "Text", HeaderText = "Text", Width = 230 });
+            this.dataGridView5.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "colBetrag", DataPropertyName = "Betrag", HeaderText = "Betrag", Width = 110 });
+            this.dataGridView5.DefaultCellStyle.Format = "N2";
             this.dataGridView5.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dataGridView5.ReadOnly = true;
             this.gridDatenn.Location = new System.Drawing.Point(420, 8);

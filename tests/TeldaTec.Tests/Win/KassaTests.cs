@@ -208,6 +208,14 @@ namespace TeldaTec.Tests.Win
                 using (Antworten())
                     Klick(Feld<Button>("button12"));
                 Assert.Equal(2, Belege().Length);
+                // The receipt opens in the invoice window.
+                using (Antworten())
+                {
+                    Rechnungen rechnung = new Rechnungen((long)beleg["Id"], 0);
+                    rechnung.Show(kassa.DockPanel);
+                    Application.DoEvents();
+                    rechnung.Close();
+                }
             });
         }
     
@@ -217,7 +225,10 @@ namespace TeldaTec.Tests.Win
             Application.DoEvents();
         }
 
-        /// <summary>Answers the next message box with its button text (Yes) and the customer list with customer kunde.</summary>
+        /// <summary>
+        /// Answers the next message box with Yes (OK), the invoice window's save question with No and the customer list
+        /// with customer kunde.
+        /// </summary>
         Timer Antworten(long kunde = 0)
         {
             var t = new Timer { Interval = 200 };
@@ -231,7 +242,7 @@ namespace TeldaTec.Tests.Win
                         f.DialogResult = DialogResult.OK;
                     }
                     Button ja = f.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).OfType<Button>()
-                        .FirstOrDefault(b => b.Text.Replace("&", "") == "Yes" || b.Text == "OK" && f.Text == "");
+                        .FirstOrDefault(b => f.Text == "Speichern?" ? b.Text == "No" : b.Text.Replace("&", "") == "Yes" || b.Text == "OK" && f.Text == "");
                     if (ja != null) ja.PerformClick();
                 }
             };
