@@ -861,6 +861,16 @@ namespace TeldaTec.Win
                 }
             }
 
+            // Mono's combo box cell shows the kind's number; its name is given here.
+            if (dataGridViewtag.Columns[e.ColumnIndex] == colBezeichnung && e.Value != null && e.Value != DBNull.Value)
+            {
+                DataRow[] art = status.Select("Id = " + Convert.ToInt64(e.Value));
+                if (art.Length > 0)
+                {
+                    e.Value = art[0]["Bezeichnung"];
+                    e.FormattingApplied = true;
+                }
+            }
         }
 
         private void dataGridViewtag_Enter(object sender, EventArgs e)

@@ -133,6 +133,7 @@ namespace TeldaTec.Tests.Win
                 Tippe(tag, "Von", "08:00");
                 Tippe(tag, "bis", "12:35");
                 Assert.Equal("4:35", tage.Rows[0].Cells["Column1Std"].Value);
+                Assert.Equal("Arbeitszeit", tag.Rows[0].Cells["colBezeichnung"].FormattedValue);
                 DataRow buchung = Assert.Single(DBAccess.Selecttag((long)Feld(zeit, "tagid")).Select());
                 Assert.Equal("08:00", buchung["Zeitvon"]);
                 Assert.Equal("12:35", buchung["Zeitbis"]);
@@ -315,6 +316,11 @@ namespace TeldaTec.Tests.Win
                 // Its balance: the two days booked less the target of every day.
                 DataRow konto = Assert.Single(DBAccess.Mitarbeiteraz(person).Select("art = 1"));
                 Assert.Equal(2 * 480 - 480 * tage.Rows.Count, Convert.ToInt32(konto["ZA"]));
+                // The employee's ZA-Verwaltung sums it.
+                Mitarbeiter fenster = new Mitarbeiter(person, 0);
+                fenster.Show(main.dockPanel);
+                Reiter(fenster, "ZA-Verwaltung");
+                Assert.Equal(Convert.ToString(konto["ZA"]), ((TextBox)Feld(fenster, "txtzam")).Text);
             }
         }
 
