@@ -344,7 +344,9 @@ CREATE TABLE Rechnungen (
     Rechnungsbetragsk REAL NULL,
     Nettore BIT NULL,
     gesperrt INT NULL,
-    CreateDate DATETIME NULL DEFAULT GETDATE()
+    CreateDate DATETIME NULL DEFAULT GETDATE(),
+    Buchhaltung NVARCHAR(50) NULL,
+    report NVARCHAR(255) NULL
 )
 GO
 

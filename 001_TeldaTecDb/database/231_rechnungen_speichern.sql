@@ -4,7 +4,8 @@
 -- Insert and Update take one parameter per column of RechnungenSelectById / RechnungenDetailsSelectByRechnungenId,
 -- as BaseDataTable.Insert/Update send them (Insert: all but Id, gesperrt, DDatum, CreateDate and the hidden
 -- columns; Update: the same plus Id and LastUpdateOld). LiDatum is the date of the delivery note the invoice was
--- made from (RechnungenSelectById), not a column of the invoice.
+-- made from (RechnungenSelectById), not a column of the invoice. Buchhaltung (the bookkeeping mark) and report
+-- are set and cleared elsewhere; the window's copies of them are taken and not written back.
 
 -- Highest invoice number of the number range: all invoices (Gesamt), those of the year @NummernZeit (Jahr, yyyy)
 -- or of the month @NummernZeit (Monat, yyyyMM); with @kassa only those of that till.
@@ -96,7 +97,9 @@ CREATE PROCEDURE RechnungenInsert
     @Rechnungsbetrag REAL = NULL,
     @Rechnungsbetragsk REAL = NULL,
     @Nettore BIT = NULL,
-    @LiDatum DATETIME = NULL
+    @LiDatum DATETIME = NULL,
+    @Buchhaltung NVARCHAR(50) = NULL,
+    @report NVARCHAR(255) = NULL
 AS
 BEGIN
     INSERT INTO Rechnungen (LastUpdate, KundenId, StatusId, Druckart, ZDatum, Bank, Bar, ZahlungsbedingungId,
@@ -169,7 +172,9 @@ CREATE PROCEDURE RechnungenUpdate
     @Rechnungsbetrag REAL = NULL,
     @Rechnungsbetragsk REAL = NULL,
     @Nettore BIT = NULL,
-    @LiDatum DATETIME = NULL
+    @LiDatum DATETIME = NULL,
+    @Buchhaltung NVARCHAR(50) = NULL,
+    @report NVARCHAR(255) = NULL
 AS
 BEGIN
     UPDATE Rechnungen SET

@@ -51,15 +51,86 @@ namespace TeldaTec.Win
         }
 
         /// <summary>
-        /// The positions to turn into another document are read when their tab is chosen, as in Gutschrift.
+        /// Each tab reads what it shows when it is chosen, as in Gutschrift: the positions to turn into
+        /// another document, the payments (after saving), the customer's details (bound once) and
+        /// contacts, the delivery customer, the closing text blocks and the documents. The contacts'
+        /// and the delivery address's save buttons show on their tab.
         /// </summary>
         private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
         {
+            toolStripButton13.Visible = tabControl1.SelectedTab == tabPage5;
+            toolStripButton10.Visible = tabControl1.SelectedTab == tabPage6 && txtLieferId.Text != "";
             if (tabControl1.SelectedTab == tabPage7)
             {
                 Urechnung = DBAccess.RechnungenSelectByIdU(id);
                 gridDaten.AutoGenerateColumns = false;
                 gridDaten.DataSource = Urechnung;
+            }
+            if (tabControl1.SelectedTab == tabPage3)
+            {
+                Save();
+                AnzeigeBezahl();
+            }
+            if (tabControl1.SelectedTab == tabPage2)
+            {
+                txttextbaustein.ComboBox.ValueMember = "Id";
+                txttextbaustein.ComboBox.DisplayMember = "Text";
+                textbausteinf = DBAccess.BezeichnungSelect(35);
+                txttextbaustein.ComboBox.DataSource = textbausteinf;
+                txtandern = true;
+            }
+            if (tabControl1.SelectedTab == tabPage8)
+            {
+                datad = DBAccess.DocumentSelectOverview(id, 4);
+                datadocument.AutoGenerateColumns = false;
+                datadocument.DataSource = datad;
+            }
+            if (tabControl1.SelectedTab == tabPage9)
+            {
+                datadoc = DBAccess.DocSelectOverview(id, 4);
+                datagriddoc.AutoGenerateColumns = false;
+                datagriddoc.DataSource = datadoc;
+            }
+            long kunde = txtKundenId.Text == "" ? 0 : Convert.ToInt64(txtKundenId.Text);
+            if (tabControl1.SelectedTab == tabPage5)
+            {
+                Ansprechkunde = DBAccess.AnsprechpartnerSelectById(kunde, 1);
+                AnsprechpartnerGrid.AutoGenerateColumns = false;
+                AnsprechpartnerGrid.DataSource = Ansprechkunde;
+            }
+            if (tabControl1.SelectedTab == tabPage6 && txtLieferId.Text != "" && !kundendel)
+            {
+                kundenl = DBAccess.KundenSelectById(Convert.ToInt64(txtLieferId.Text), 0);
+                bsrcKundenl.DataSource = kundenl;
+                kundendel = true;
+            }
+            if (tabControl1.SelectedTab == tabPage4 && kunde > 0 && !kundende)
+            {
+                kunden = DBAccess.KundenSelectById(kunde, 0);
+                kunden.Columns["Firmenkunde"].DefaultValue = false;
+                kunden.Columns["Firmenkunde"].AllowDBNull = false;
+                kunden.Columns["Nettorechnung"].DefaultValue = false;
+                kunden.Columns["Nettorechnung"].AllowDBNull = false;
+                // Changed customer data is saved with the invoice (Save, ander).
+                kunden.ColumnChanged += (s, a) => { ander = true; SetDirty(true); };
+                bsrcKunden.DataSource = kunden;
+                kundende = true;
+                optFirmenkundek.DataBindings.Add("Checked", bsrcKunden, "Firmenkunde");
+                cboAnredek.DataBindings.Add("Text", bsrcKunden, "Anrede");
+                cbotitelk.DataBindings.Add("Text", bsrcKunden, "Titel");
+                txtVornamek.DataBindings.Add("Text", bsrcKunden, "Vorname");
+                txtName2k.DataBindings.Add("Text", bsrcKunden, "Name2");
+                txtStrassek.DataBindings.Add("Text", bsrcKunden, "Strasse");
+                txtPlzk.DataBindings.Add("Text", bsrcKunden, "Plz");
+                txtOrtk.DataBindings.Add("Text", bsrcKunden, "Ort");
+                txtLand.DataBindings.Add("Text", bsrcKunden, "Land");
+                txtTelefon1.DataBindings.Add("Text", bsrcKunden, "Telefon1");
+                txtTelefon2.DataBindings.Add("Text", bsrcKunden, "Telefon2");
+                txtTelefon3.DataBindings.Add("Text", bsrcKunden, "Telefon3");
+                c.DataBindings.Add("Text", bsrcKunden, "Email1");
+                txtEmail2.DataBindings.Add("Text", bsrcKunden, "Email2");
+                txtUId.DataBindings.Add("Text", bsrcKunden, "UId");
+                chkNettorechnung.DataBindings.Add("Checked", bsrcKunden, "Nettorechnung");
             }
         }
 
@@ -201,6 +272,17 @@ namespace TeldaTec.Win
             this.lblSb = new System.Windows.Forms.Label();
             this.lblAn = new System.Windows.Forms.Label();
             this.lblSummeBrutto = new System.Windows.Forms.Label();
+            this.lblDateTimePicker1 = new System.Windows.Forms.Label();
+            this.lblTextBox7 = new System.Windows.Forms.Label();
+            this.lblTextBox2 = new System.Windows.Forms.Label();
+            this.lblTextBox3 = new System.Windows.Forms.Label();
+            this.lblTxtbar = new System.Windows.Forms.Label();
+            this.lblTxtdifferenz = new System.Windows.Forms.Label();
+            this.lblTxtIstbetragskonto = new System.Windows.Forms.Label();
+            this.lblTxtIstSumBrutto = new System.Windows.Forms.Label();
+            this.lblTxtIstSkonto = new System.Windows.Forms.Label();
+            this.lblTxtIstdatumskonto = new System.Windows.Forms.Label();
+            this.lblTxtIstDBProz = new System.Windows.Forms.Label();
             this.pnlSumme = new System.Windows.Forms.Panel();
             this.tabControl1 = new System.Windows.Forms.TabControl();
             this.tabPage1 = new System.Windows.Forms.TabPage();
@@ -424,12 +506,14 @@ namespace TeldaTec.Win
             this.toolStripButton13.Name = "toolStripButton13";
             this.toolStripButton13.Text = "Ansprechpartner speichern";
             this.toolStripButton13.Click += new System.EventHandler(this.toolStripButton13_Click);
+            this.toolStripButton13.Visible = false;
             // 
             // toolStripButton10
             // 
             this.toolStripButton10.Name = "toolStripButton10";
             this.toolStripButton10.Text = "Lieferanschrift speichern";
             this.toolStripButton10.Click += new System.EventHandler(this.toolStripButton10_Click);
+            this.toolStripButton10.Visible = false;
             // 
             // toolStripButton19
             // 
@@ -708,6 +792,10 @@ namespace TeldaTec.Win
             this.pickerddatum.TextChanged += new System.EventHandler(this.pickerddatum_TextChanged);
             foreach (TextBox datum in new[] { this.pickerDatum, this.pickerddatum, this.pickerDatumAn, this.pickerDatumAu, this.pickerDatumLi })
                 Datumsfeld(datum);
+            // The linked offer's, order's and delivery note's states are shown, not written back (they are not stored
+            // with the invoice): Mono validates every field on closing, and an empty choice would keep the window open.
+            foreach (ComboBox status in new[] { this.cboStatusAn, this.cboStatusAu, this.cboStatusLi })
+                status.DataBindings.CollectionChanged += (s, e) => { if (e.Element is Binding) ((Binding)e.Element).DataSourceUpdateMode = DataSourceUpdateMode.Never; };
             // A new invoice's customer ids are empty and are written back so: Mono validates every
             // field when the window closes, and one it can't write back keeps the window open.
             foreach (TextBox kunde in new[] { this.txtKundenId, this.txtLieferId })
@@ -927,6 +1015,83 @@ namespace TeldaTec.Win
             this.lblSummeBrutto.Name = "lblSummeBrutto";
             this.lblSummeBrutto.Text = "Summe Brutto";
             // 
+            // lblDateTimePicker1
+            // 
+            this.lblDateTimePicker1.AutoSize = true;
+            this.lblDateTimePicker1.Location = new System.Drawing.Point(630, 33);
+            this.lblDateTimePicker1.Name = "lblDateTimePicker1";
+            this.lblDateTimePicker1.Text = "Datum";
+            // 
+            // lblTextBox7
+            // 
+            this.lblTextBox7.AutoSize = true;
+            this.lblTextBox7.Location = new System.Drawing.Point(630, 59);
+            this.lblTextBox7.Name = "lblTextBox7";
+            this.lblTextBox7.Text = "Betrag";
+            // 
+            // lblTextBox2
+            // 
+            this.lblTextBox2.AutoSize = true;
+            this.lblTextBox2.Location = new System.Drawing.Point(630, 137);
+            this.lblTextBox2.Name = "lblTextBox2";
+            this.lblTextBox2.Text = "Offen";
+            // 
+            // lblTextBox3
+            // 
+            this.lblTextBox3.AutoSize = true;
+            this.lblTextBox3.Location = new System.Drawing.Point(630, 163);
+            this.lblTextBox3.Name = "lblTextBox3";
+            this.lblTextBox3.Text = "Bezahlt";
+            // 
+            // lblTxtbar
+            // 
+            this.lblTxtbar.AutoSize = true;
+            this.lblTxtbar.Location = new System.Drawing.Point(630, 189);
+            this.lblTxtbar.Name = "lblTxtbar";
+            this.lblTxtbar.Text = "Barbetrag";
+            // 
+            // lblTxtdifferenz
+            // 
+            this.lblTxtdifferenz.AutoSize = true;
+            this.lblTxtdifferenz.Location = new System.Drawing.Point(630, 215);
+            this.lblTxtdifferenz.Name = "lblTxtdifferenz";
+            this.lblTxtdifferenz.Text = "Differenz";
+            // 
+            // lblTxtIstbetragskonto
+            // 
+            this.lblTxtIstbetragskonto.AutoSize = true;
+            this.lblTxtIstbetragskonto.Location = new System.Drawing.Point(630, 241);
+            this.lblTxtIstbetragskonto.Name = "lblTxtIstbetragskonto";
+            this.lblTxtIstbetragskonto.Text = "Skontobetrag";
+            // 
+            // lblTxtIstSumBrutto
+            // 
+            this.lblTxtIstSumBrutto.AutoSize = true;
+            this.lblTxtIstSumBrutto.Location = new System.Drawing.Point(630, 267);
+            this.lblTxtIstSumBrutto.Name = "lblTxtIstSumBrutto";
+            this.lblTxtIstSumBrutto.Text = "Brutto Skonto";
+            // 
+            // lblTxtIstSkonto
+            // 
+            this.lblTxtIstSkonto.AutoSize = true;
+            this.lblTxtIstSkonto.Location = new System.Drawing.Point(630, 293);
+            this.lblTxtIstSkonto.Name = "lblTxtIstSkonto";
+            this.lblTxtIstSkonto.Text = "Skonto %";
+            // 
+            // lblTxtIstdatumskonto
+            // 
+            this.lblTxtIstdatumskonto.AutoSize = true;
+            this.lblTxtIstdatumskonto.Location = new System.Drawing.Point(630, 319);
+            this.lblTxtIstdatumskonto.Name = "lblTxtIstdatumskonto";
+            this.lblTxtIstdatumskonto.Text = "Skonto bis";
+            // 
+            // lblTxtIstDBProz
+            // 
+            this.lblTxtIstDBProz.AutoSize = true;
+            this.lblTxtIstDBProz.Location = new System.Drawing.Point(630, 345);
+            this.lblTxtIstDBProz.Name = "lblTxtIstDBProz";
+            this.lblTxtIstDBProz.Text = "Zahlungsziel";
+            // 
             // tabControl1
             // 
             this.tabControl1.Controls.Add(this.tabPage1);
@@ -998,6 +1163,17 @@ namespace TeldaTec.Win
             this.tabPage3.Controls.Add(this.txtIstSkonto);
             this.tabPage3.Controls.Add(this.txtIstdatumskonto);
             this.tabPage3.Controls.Add(this.txtIstDBProz);
+            this.tabPage3.Controls.Add(this.lblDateTimePicker1);
+            this.tabPage3.Controls.Add(this.lblTextBox7);
+            this.tabPage3.Controls.Add(this.lblTextBox2);
+            this.tabPage3.Controls.Add(this.lblTextBox3);
+            this.tabPage3.Controls.Add(this.lblTxtbar);
+            this.tabPage3.Controls.Add(this.lblTxtdifferenz);
+            this.tabPage3.Controls.Add(this.lblTxtIstbetragskonto);
+            this.tabPage3.Controls.Add(this.lblTxtIstSumBrutto);
+            this.tabPage3.Controls.Add(this.lblTxtIstSkonto);
+            this.tabPage3.Controls.Add(this.lblTxtIstdatumskonto);
+            this.tabPage3.Controls.Add(this.lblTxtIstDBProz);
             this.tabPage3.Location = new System.Drawing.Point(4, 22);
             this.tabPage3.Size = new System.Drawing.Size(1062, 454);
             this.tabPage3.Name = "tabPage3";
@@ -1288,7 +1464,7 @@ namespace TeldaTec.Win
             new System.Windows.Forms.DataGridViewTextBoxColumn() { Name = "colRechnungsbetrag", HeaderText = "Rechnungsbetrag", DataPropertyName = "Rechnungsbetrag" },
             new System.Windows.Forms.DataGridViewTextBoxColumn() { Name = "colgeschenkt", HeaderText = "geschenkt", DataPropertyName = "geschenkt" }});
             this.gridbezahl.Location = new System.Drawing.Point(3, 30);
-            this.gridbezahl.Size = new System.Drawing.Size(560, 200);
+            this.gridbezahl.Size = new System.Drawing.Size(400, 200);
             this.gridbezahl.Name = "gridbezahl";
             this.gridbezahl.AllowUserToAddRows = false;
             // 
@@ -1296,7 +1472,7 @@ namespace TeldaTec.Win
             // 
             this.groupBox1.Controls.Add(this.optBar);
             this.groupBox1.Controls.Add(this.optBank);
-            this.groupBox1.Location = new System.Drawing.Point(570, 30);
+            this.groupBox1.Location = new System.Drawing.Point(410, 30);
             this.groupBox1.Size = new System.Drawing.Size(215, 70);
             this.groupBox1.Name = "groupBox1";
             this.groupBox1.Text = "Zahlungsart";
@@ -1319,7 +1495,7 @@ namespace TeldaTec.Win
             // 
             this.groupBox2.Controls.Add(this.raskonto);
             this.groupBox2.Controls.Add(this.rabetrag);
-            this.groupBox2.Location = new System.Drawing.Point(570, 105);
+            this.groupBox2.Location = new System.Drawing.Point(410, 105);
             this.groupBox2.Size = new System.Drawing.Size(215, 70);
             this.groupBox2.Name = "groupBox2";
             this.groupBox2.Text = "Betrag";
@@ -1342,20 +1518,21 @@ namespace TeldaTec.Win
             // 
             // dateTimePicker1
             // 
-            this.dateTimePicker1.Location = new System.Drawing.Point(795, 30);
-            this.dateTimePicker1.Size = new System.Drawing.Size(200, 20);
+            this.dateTimePicker1.Location = new System.Drawing.Point(725, 30);
+            this.dateTimePicker1.Size = new System.Drawing.Size(130, 20);
             this.dateTimePicker1.Name = "dateTimePicker1";
             this.dateTimePicker1.ValueChanged += new System.EventHandler(this.dateTimePicker1_ValueChanged);
             // 
             // textBox7
             // 
-            this.textBox7.Location = new System.Drawing.Point(795, 56);
-            this.textBox7.Size = new System.Drawing.Size(200, 20);
+            this.textBox7.Location = new System.Drawing.Point(725, 56);
+            this.textBox7.Size = new System.Drawing.Size(130, 20);
             this.textBox7.Name = "textBox7";
+            this.textBox7.Text = "0";
             // 
             // btnErzeugen
             // 
-            this.btnErzeugen.Location = new System.Drawing.Point(795, 82);
+            this.btnErzeugen.Location = new System.Drawing.Point(630, 82);
             this.btnErzeugen.Size = new System.Drawing.Size(110, 23);
             this.btnErzeugen.Name = "btnErzeugen";
             this.btnErzeugen.Text = "Zahlung buchen";
@@ -1363,7 +1540,7 @@ namespace TeldaTec.Win
             // 
             // button5
             // 
-            this.button5.Location = new System.Drawing.Point(795, 108);
+            this.button5.Location = new System.Drawing.Point(745, 82);
             this.button5.Size = new System.Drawing.Size(110, 23);
             this.button5.Name = "button5";
             this.button5.Text = "Teilzahlung";
@@ -1371,33 +1548,33 @@ namespace TeldaTec.Win
             // 
             // label16
             // 
-            this.label16.Location = new System.Drawing.Point(795, 134);
-            this.label16.Size = new System.Drawing.Size(200, 20);
+            this.label16.Location = new System.Drawing.Point(630, 108);
+            this.label16.Size = new System.Drawing.Size(225, 20);
             this.label16.Name = "label16";
             this.label16.Text = "";
             // 
             // textBox2
             // 
-            this.textBox2.Location = new System.Drawing.Point(795, 160);
-            this.textBox2.Size = new System.Drawing.Size(200, 20);
+            this.textBox2.Location = new System.Drawing.Point(725, 134);
+            this.textBox2.Size = new System.Drawing.Size(130, 20);
             this.textBox2.Name = "textBox2";
             // 
             // textBox3
             // 
-            this.textBox3.Location = new System.Drawing.Point(795, 186);
-            this.textBox3.Size = new System.Drawing.Size(200, 20);
+            this.textBox3.Location = new System.Drawing.Point(725, 160);
+            this.textBox3.Size = new System.Drawing.Size(130, 20);
             this.textBox3.Name = "textBox3";
             // 
             // txtbar
             // 
-            this.txtbar.Location = new System.Drawing.Point(795, 212);
-            this.txtbar.Size = new System.Drawing.Size(200, 20);
+            this.txtbar.Location = new System.Drawing.Point(725, 186);
+            this.txtbar.Size = new System.Drawing.Size(130, 20);
             this.txtbar.Name = "txtbar";
             // 
             // txtdifferenz
             // 
-            this.txtdifferenz.Location = new System.Drawing.Point(795, 238);
-            this.txtdifferenz.Size = new System.Drawing.Size(200, 20);
+            this.txtdifferenz.Location = new System.Drawing.Point(725, 212);
+            this.txtdifferenz.Size = new System.Drawing.Size(130, 20);
             this.txtdifferenz.Name = "txtdifferenz";
             // 
             // pnlSumme
@@ -1418,32 +1595,32 @@ namespace TeldaTec.Win
             // 
             // txtIstbetragskonto
             // 
-            this.txtIstbetragskonto.Location = new System.Drawing.Point(795, 290);
-            this.txtIstbetragskonto.Size = new System.Drawing.Size(200, 20);
+            this.txtIstbetragskonto.Location = new System.Drawing.Point(725, 238);
+            this.txtIstbetragskonto.Size = new System.Drawing.Size(130, 20);
             this.txtIstbetragskonto.Name = "txtIstbetragskonto";
             // 
             // txtIstSumBrutto
             // 
-            this.txtIstSumBrutto.Location = new System.Drawing.Point(795, 316);
-            this.txtIstSumBrutto.Size = new System.Drawing.Size(200, 20);
+            this.txtIstSumBrutto.Location = new System.Drawing.Point(725, 264);
+            this.txtIstSumBrutto.Size = new System.Drawing.Size(130, 20);
             this.txtIstSumBrutto.Name = "txtIstSumBrutto";
             // 
             // txtIstSkonto
             // 
-            this.txtIstSkonto.Location = new System.Drawing.Point(795, 342);
-            this.txtIstSkonto.Size = new System.Drawing.Size(200, 20);
+            this.txtIstSkonto.Location = new System.Drawing.Point(725, 290);
+            this.txtIstSkonto.Size = new System.Drawing.Size(130, 20);
             this.txtIstSkonto.Name = "txtIstSkonto";
             // 
             // txtIstdatumskonto
             // 
-            this.txtIstdatumskonto.Location = new System.Drawing.Point(795, 368);
-            this.txtIstdatumskonto.Size = new System.Drawing.Size(200, 20);
+            this.txtIstdatumskonto.Location = new System.Drawing.Point(725, 316);
+            this.txtIstdatumskonto.Size = new System.Drawing.Size(130, 20);
             this.txtIstdatumskonto.Name = "txtIstdatumskonto";
             // 
             // txtIstDBProz
             // 
-            this.txtIstDBProz.Location = new System.Drawing.Point(795, 394);
-            this.txtIstDBProz.Size = new System.Drawing.Size(200, 20);
+            this.txtIstDBProz.Location = new System.Drawing.Point(725, 342);
+            this.txtIstDBProz.Size = new System.Drawing.Size(130, 20);
             this.txtIstDBProz.Name = "txtIstDBProz";
             // 
             // optFirmenkundek
@@ -2014,6 +2191,17 @@ namespace TeldaTec.Win
         private System.Windows.Forms.Label lblSb;
         private System.Windows.Forms.Label lblAn;
         private System.Windows.Forms.Label lblSummeBrutto;
+        private System.Windows.Forms.Label lblDateTimePicker1;
+        private System.Windows.Forms.Label lblTextBox7;
+        private System.Windows.Forms.Label lblTextBox2;
+        private System.Windows.Forms.Label lblTextBox3;
+        private System.Windows.Forms.Label lblTxtbar;
+        private System.Windows.Forms.Label lblTxtdifferenz;
+        private System.Windows.Forms.Label lblTxtIstbetragskonto;
+        private System.Windows.Forms.Label lblTxtIstSumBrutto;
+        private System.Windows.Forms.Label lblTxtIstSkonto;
+        private System.Windows.Forms.Label lblTxtIstdatumskonto;
+        private System.Windows.Forms.Label lblTxtIstDBProz;
         private System.Windows.Forms.Panel pnlSumme;
         private System.Windows.Forms.TabControl tabControl1;
         private System.Windows.Forms.TabPage tabPage1;

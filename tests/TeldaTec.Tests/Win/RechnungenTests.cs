@@ -198,5 +198,89 @@ namespace TeldaTec.Tests.Win
                 nein.Stop();
             }
         }
+    
+        /// <summary>A customer's invoice of 100 net at 20 % VAT, as the invoice window stores one.</summary>
+        static long Rechnung(string name)
+        {
+            long kunde = Database.Db.Insert("INSERT INTO Kunden (Name1, Ort, Firmenkunde, Nettorechnung) VALUES ('" + name + "', 'Graz', 0, 0)");
+            long rechnung = Database.Db.Insert("INSERT INTO Rechnungen (Nummer, RNummer, Datum, ZDatum, StatusId, KundenId, Name1, Ort, geprüft, "
+                + "Firmenkunde, LFirmenkunde, MonatsRechnung, Bank, Bar, Nettore) VALUES (1, 'R-1', GETDATE(), '19000101', 1, " + kunde + ", '"
+                + name + "', 'Graz', 0, 0, 0, 0, 0, 0, 0)");
+            Database.Db.Insert("INSERT INTO RechnungenDetails (RechnungId, Position, Text, Menge, Einheit, Einkaufspreis, Listenpreis, Rabatt, Preis, "
+                + "Summe, MwStSatz) VALUES (" + rechnung + ", 1, 'Beratung', 2, 'Stk', 0, 0, 0, 50, 100, 20)");
+            return rechnung;
+        }
+
+        /// <summary>The invoice's window as the list opens it, on the tab seite.</summary>
+        static Rechnungen Oeffnen(Main main, long rechnung, string seite)
+        {
+            main.Show();
+            Rechnungen re = new Rechnungen(rechnung, 0);
+            re.Show(main.dockPanel);
+            Application.DoEvents();
+            Feld<TabControl>(re, "tabControl1").SelectedTab = Feld<TabPage>(re, seite);
+            Application.DoEvents();
+            return re;
+        }
+
+        static object Status(long rechnung)
+        {
+            return Database.Db.Scalar("SELECT StatusId FROM Rechnungen WHERE Id = " + rechnung);
+        }
+
+        [Fact]
+        public void An_invoice_is_paid_in_part_then_in_full_and_the_list_shows_it_paid()
+        {
+            string name = Database.Db.Unique("Gruber");
+            long rechnung = Rechnung(name);
+            using (Antwort("Speichern?", "No", "Nein"))
+            using (Main main = new Main(0))
+            {
+                Rechnungen re = Oeffnen(main, rechnung, "tabPage3");
+                Assert.Equal(120.0.ToString("c"), Feld<TextBox>(re, "textBox2").Text);
+
+                Feld<TextBox>(re, "textBox7").Text = "50";
+                Feld<RadioButton>(re, "optBank").Checked = true;
+                Feld<Button>(re, "button5").PerformClick();
+                Assert.Equal(2, Convert.ToInt32(Status(rechnung)));
+                Assert.Equal(70.0.ToString("c"), Feld<TextBox>(re, "textBox2").Text);
+
+                Feld<RadioButton>(re, "rabetrag").Checked = true;
+                Feld<Button>(re, "btnErzeugen").PerformClick();
+                Assert.Equal(5, Convert.ToInt32(Status(rechnung)));
+                Assert.Equal(120, Convert.ToDouble(Database.Db.Scalar("SELECT SUM(Zahlungsbetrag) FROM Bezahlt WHERE RechnungId = " + rechnung)), 3);
+
+                RechnungenListe liste = new RechnungenListe(false, 0, "");
+                liste.Show(main.dockPanel);
+                Application.DoEvents();
+                DataGridView rechnungen = Feld<DataGridView>(liste, "gridDaten");
+                Assert.Equal("bezahlt", rechnungen["rcolStatus", Zeile(rechnungen, rechnung)].Value);
+            }
+        }
+
+        [Fact]
+        public void An_invoice_is_copied_and_the_copy_turned_into_an_order()
+        {
+            long rechnung = Rechnung(Database.Db.Unique("Berger"));
+            using (Antwort("Speichern?", "No", "Nein"))
+            using (Main main = new Main(0))
+            {
+                // Tab "Rechnung weiterverarbeiten": the positions are picked; "Rechnung" makes the copy and closes the invoice.
+                Rechnungen re = Oeffnen(main, rechnung, "tabPage7");
+                Feld<ToolStripButton>(re, "toolStripButton12").PerformClick();
+                Application.DoEvents();
+                Assert.True(re.IsDisposed);
+                Rechnungen kopie = main.dockPanel.Documents.OfType<Rechnungen>().Single();
+                Assert.Equal("Beratung", Feld<DataGridView>(Feld<GridArtikel>(kopie, "gridDetails"), "gridDaten")["colText", 0].Value);
+
+                Feld<TabControl>(kopie, "tabControl1").SelectedTab = Feld<TabPage>(kopie, "tabPage7");
+                Application.DoEvents();
+                Feld<ToolStripButton>(kopie, "toolStripButton7").PerformClick();
+                Application.DoEvents();
+                Assert.Single(main.dockPanel.Documents.OfType<Auftrag>());
+                Assert.Equal(100, Convert.ToDouble(Database.Db.Scalar("SELECT SUM(d.Summe) FROM AuftraegeDetails d JOIN Auftraege a ON a.Id = d.AuftragId "
+                    + "WHERE a.RechnungWId = " + Feld<long>(kopie, "id"))), 3);
+            }
+        }
     }
 }
