@@ -537,6 +537,8 @@ namespace TeldaTec.Win
             // 
             this.toolStripButton22.Name = "toolStripButton22";
             this.toolStripButton22.Text = "Historie";
+            // The invoice's history (its log, HistorieId), as Gutschrift shows a credit note's.
+            this.toolStripButton22.Click += (s, e) => this.gridDetails.histo(this.id, 4);
             // 
             // toolStripButton24
             // 

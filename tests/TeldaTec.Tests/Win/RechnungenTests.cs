@@ -255,6 +255,28 @@ namespace TeldaTec.Tests.Win
                 Application.DoEvents();
                 DataGridView rechnungen = Feld<DataGridView>(liste, "gridDaten");
                 Assert.Equal("bezahlt", rechnungen["rcolStatus", Zeile(rechnungen, rechnung)].Value);
+
+                // "Zahlung löschen" reopens the invoice and logs it; "Historie" shows the log.
+                int eintraege = -1;
+                var historie = new Timer { Interval = 200 };
+                historie.Tick += (s, e) =>
+                {
+                    foreach (Historie_Time h in Application.OpenForms.OfType<Historie_Time>().ToList())
+                    {
+                        eintraege = Feld<DataGridView>(h, "gridDaten").Rows.Count;
+                        h.Close();
+                    }
+                };
+                using (historie)
+                using (Antwort("Bezahlung?", "Yes", "Ja"))
+                {
+                    historie.Start();
+                    Feld<DataGridView>(re, "gridbezahl").Rows[1].Selected = true;
+                    Feld<ToolStripButton>(re, "toolStripButton4").PerformClick();
+                    Assert.Equal(1, Convert.ToInt32(Status(rechnung)));
+                    Feld<ToolStripButton>(re, "toolStripButton22").PerformClick();
+                    Assert.Equal(1, eintraege);
+                }
             }
         }
 
