@@ -368,6 +368,13 @@ namespace TeldaTec.Tests.Win
                 Application.DoEvents();
                 DataTable zeilen = (DataTable)((DataGridView)Feld(liste, "gridDaten")).DataSource;
                 Assert.Equal(1, Convert.ToInt32(Assert.Single(zeilen.Select("KName1 = '" + name + "'"))["StatusId"]));
+
+                // Searched by the customer's name the survey is found, among the current ones it is not.
+                ((ToolStripTextBox)Feld(liste, "tMenueSucheText")).Text = name;
+                Aufruf(liste, "AktualSuche");
+                Assert.Equal(name, Assert.Single(((DataTable)((DataGridView)Feld(liste, "gridDaten")).DataSource).Select())["KName1"]);
+                ((ToolStripComboBox)Feld(liste, "tMenueStatus")).SelectedIndex = 2;
+                Assert.Empty(((DataTable)((DataGridView)Feld(liste, "gridDaten")).DataSource).Select());
             }
         }
     }
