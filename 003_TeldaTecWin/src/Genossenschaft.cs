@@ -29,14 +29,20 @@ namespace TeldaTec.Win
     }
 
     /// <summary>
-    /// The membership of a customer (MitgliedSelectInfo, a new one when it has none) in a grid; OK
-    /// saves it through MitgliederDetailsUpdateTable.
+    /// The membership of a customer (MitgliedSelectInfo, a new one when it has none) in a grid and below it his heat
+    /// meters (ZahlerId); OK saves both through MitgliederDetailsUpdateTable and ZahlerUpdateTable. "Wärmerechnung"
+    /// bills the chosen meter's new reading (Warmerechnungerneu).
     /// </summary>
     public class Mitglied : OkDialog
     {
         private long kundenId;
         private DataTable mitglied;
+        private DataTable zahler;
         private DataGridView gridDaten;
+        private Panel panelInhalt;
+        private ToolStrip tZahler;
+        private ToolStripButton tZahlerRechnung;
+        private DataGridView gridZahler;
 
         public Mitglied(long kundenId)
         {
@@ -51,33 +57,76 @@ namespace TeldaTec.Win
                 mitglied.Rows.Add(row);
             }
             gridDaten.DataSource = mitglied;
+            ZahlerLaden();
+        }
+
+        private void ZahlerLaden()
+        {
+            zahler = DBAccess.ZahlerId(kundenId);
+            zahler.Columns["KundenId"].DefaultValue = kundenId;
+            zahler.Columns["LastUpdate"].DefaultValue = 0L;
+            gridZahler.DataSource = zahler;
         }
 
         private void InitializeComponent()
         {
             this.gridDaten = new System.Windows.Forms.DataGridView();
+            this.panelInhalt = new System.Windows.Forms.Panel();
+            this.tZahler = new System.Windows.Forms.ToolStrip();
+            this.tZahlerRechnung = new System.Windows.Forms.ToolStripButton();
+            this.gridZahler = new TeldaTec.Win.EnterDataGridView();
             ((System.ComponentModel.ISupportInitialize)(this.gridDaten)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gridZahler)).BeginInit();
+            this.panelInhalt.SuspendLayout();
             this.SuspendLayout();
             // 
             // gridDaten
             // 
             this.gridDaten.AllowUserToAddRows = false;
             this.gridDaten.AllowUserToDeleteRows = false;
-            this.gridDaten.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gridDaten.Dock = System.Windows.Forms.DockStyle.Top;
+            this.gridDaten.Height = 70;
             this.gridDaten.Name = "gridDaten";
             this.gridDaten.DataBindingComplete += new System.Windows.Forms.DataGridViewBindingCompleteEventHandler(this.gridDaten_DataBindingComplete);
             // 
+            // tZahler
+            // 
+            this.tZahler.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
+            this.tZahler.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            new System.Windows.Forms.ToolStripLabel("Zähler"),
+            this.tZahlerRechnung});
+            this.tZahler.Name = "tZahler";
+            this.tZahlerRechnung.Name = "tZahlerRechnung";
+            this.tZahlerRechnung.Text = "Wärmerechnung";
+            this.tZahlerRechnung.Click += new System.EventHandler(this.tZahlerRechnung_Click);
+            // 
+            // gridZahler
+            // 
+            this.gridZahler.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gridZahler.Name = "gridZahler";
+            this.gridZahler.DataBindingComplete += new System.Windows.Forms.DataGridViewBindingCompleteEventHandler(this.gridDaten_DataBindingComplete);
+            // 
+            // panelInhalt
+            // 
+            this.panelInhalt.Controls.Add(this.gridZahler);
+            this.panelInhalt.Controls.Add(this.tZahler);
+            this.panelInhalt.Controls.Add(this.gridDaten);
+            this.panelInhalt.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panelInhalt.Name = "panelInhalt";
+            // 
             // Mitglied
             // 
-            Fenster("Mitglied", "Mitglied", 700, 130, new System.EventHandler(this.cmdOK_Click), false, this.gridDaten);
+            Fenster("Mitglied", "Mitglied", 700, 300, new System.EventHandler(this.cmdOK_Click), false, this.panelInhalt);
             ((System.ComponentModel.ISupportInitialize)(this.gridDaten)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gridZahler)).EndInit();
+            this.panelInhalt.ResumeLayout(false);
             this.ResumeLayout(false);
         }
 
         private void gridDaten_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
         {
             foreach (string spalte in new[] { "Id", "LastUpdate", "KundenId" })
-                gridDaten.Columns[spalte].Visible = false;
+                ((DataGridView)sender).Columns[spalte].Visible = false;
         }
 
         private void cmdOK_Click(object sender, EventArgs e)
@@ -85,7 +134,35 @@ namespace TeldaTec.Win
             gridDaten.EndEdit();
             this.BindingContext[mitglied].EndCurrentEdit();
             DBAccess.MitgliederDetailsUpdateTable(mitglied);
+            ZahlerSpeichern();
             DialogResult = DialogResult.OK;
+        }
+
+        private void ZahlerSpeichern()
+        {
+            gridZahler.EndEdit();
+            this.BindingContext[zahler].EndCurrentEdit();
+            foreach (DataRow row in zahler.Select("", "", DataViewRowState.Added))
+                if (row["Zahlernummer"] == DBNull.Value) row.Delete();
+            DBAccess.ZahlerUpdateTable(zahler);
+        }
+
+        /// <summary>
+        /// Stores the meters, asks the chosen meter's new reading and the price per MWh and makes the heat invoice.
+        /// </summary>
+        private void tZahlerRechnung_Click(object sender, EventArgs e)
+        {
+            if (gridZahler.CurrentRow == null || gridZahler.CurrentRow.DataBoundItem == null) return;
+            DataRow row = ((DataRowView)gridZahler.CurrentRow.DataBoundItem).Row;
+            string nummer = Convert.ToString(row["Zahlernummer"]);
+            ZahlerSpeichern();
+            DataRow gespeichert = zahler.Select("Zahlernummer = '" + nummer.Replace("'", "''") + "'")[0];
+            InputBoxResult stand = InputBox.Show("Zählerstand (MWh)", "Wärmerechnung", Convert.ToString(gespeichert["endemw"]), 300, 300);
+            if (stand.ReturnCode != DialogResult.OK) return;
+            InputBoxResult preis = InputBox.Show("Preis je MWh", "Wärmerechnung", "0", 300, 300);
+            if (preis.ReturnCode != DialogResult.OK) return;
+            DBAccess.Warmerechnungerneu(Convert.ToInt64(gespeichert["Id"]), DateTime.Today, Convert.ToSingle(stand.Text), Convert.ToSingle(preis.Text));
+            ZahlerLaden();
         }
     }
 }
