@@ -89,7 +89,13 @@ namespace TeldaTec.Tests.Win
             Settings.Default.Rechte = "111111111111111111111111111111111111111111111100000";
             Settings.Default.Sa = clerk.ToString();
             var bestaetigen = new Timer { Interval = 200 };
-            bestaetigen.Tick += (s, e) => { foreach (Kassa_Anfang f in Application.OpenForms.OfType<Kassa_Anfang>().ToList()) { anfang++; ((Button)f.AcceptButton).PerformClick(); } };
+            bestaetigen.Tick += (s, e) =>
+            {
+                foreach (Kassa_Anfang f in Application.OpenForms.OfType<Kassa_Anfang>().ToList()) { anfang++; ((Button)f.AcceptButton).PerformClick(); }
+                // A message the till shows (e.g. a refused entry) is confirmed, so the test goes on to its checks.
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Text == "").ToList())
+                    foreach (Button ok in f.Controls.OfType<Button>().Where(b => b.Text == "OK").ToList()) ok.PerformClick();
+            };
             bestaetigen.Start();
             try
             {
@@ -264,6 +270,10 @@ namespace TeldaTec.Tests.Win
                 Klick(Feld<Button>("buttonmenge"));
                 Feld<TextBox>("txtmenge").Text = "2";
                 Eingabetaste();
+                Klick(Feld<Button>("button18"));
+                TextBox text = Feld<TextBox>("txttext");
+                text.Text = "Kaffee gross";
+                Aufruf("txttext_Leave", text, EventArgs.Empty);
                 Klick(Feld<Button>("buttonrabatt"));
                 Feld<TextBox>("txtSollRabatt").Text = "10";
                 Eingabetaste();
@@ -275,7 +285,9 @@ namespace TeldaTec.Tests.Win
                 DataRow beleg = Assert.Single(Belege());
                 Assert.Equal(5, Convert.ToInt32(beleg["StatusId"]));
                 Assert.Equal("Bankomat", Database.Db.Scalar("SELECT Zahlungsart FROM Bezahlt WHERE RechnungId = " + beleg["Id"]));
-                Assert.Contains(DBAccess.RechnungenDetailsSelectByRechnungenId((long)beleg["Id"], 1).Select(), p => Convert.ToString(p["Text"]) == "Rabatt 10%");
+                DataRow[] positionen = DBAccess.RechnungenDetailsSelectByRechnungenId((long)beleg["Id"], 1).Select();
+                Assert.Contains(positionen, p => Convert.ToString(p["Text"]) == "Rabatt 10%");
+                Assert.Contains(positionen, p => Convert.ToString(p["Text"]) == "Kaffee gross" && Convert.ToDouble(p["Menge"]) == 2);
             });
         }
 
