@@ -288,6 +288,23 @@ namespace TeldaTec.Tests.Win
                 DataRow[] positionen = DBAccess.RechnungenDetailsSelectByRechnungenId((long)beleg["Id"], 1).Select();
                 Assert.Contains(positionen, p => Convert.ToString(p["Text"]) == "Rabatt 10%");
                 Assert.Contains(positionen, p => Convert.ToString(p["Text"]) == "Kaffee gross" && Convert.ToDouble(p["Menge"]) == 2);
+
+                // "F3" sells the article picked in the article list.
+                using (var waehlen = new Timer { Interval = 300 })
+                {
+                    waehlen.Tick += (s, e) =>
+                    {
+                        foreach (Artikelliste liste in Application.OpenForms.OfType<Artikelliste>().Where(f => f.Modal).ToList())
+                        {
+                            DataGridView zeilen = (DataGridView)typeof(Liste).GetField("gridDaten", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(liste);
+                            DataGridViewRow zeile = zeilen.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells["colText"].Value) == artikel);
+                            typeof(Auswahlliste).GetMethod("Auswahl", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(liste, new object[] { zeile });
+                        }
+                    };
+                    waehlen.Start();
+                    Klick(Feld<Button>("button6"));
+                }
+                Assert.Equal("2,40 €", Feld<TextBox>("txtbrutt").Text);
             });
         }
 
