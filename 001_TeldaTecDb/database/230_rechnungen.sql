@@ -4,8 +4,9 @@
 -- Invoice list; @SQL is the WHERE fragment the caller builds (e.g. " where kassa = 1 and Rechnungen.zdatum between ...",
 -- " where CONVERT(CHAR(10), Datum,104 ) = '01.02.2024' and Sachbearbeiterid = 12"). Sums are those of the positions:
 -- SummeDB is the margin over the purchase prices, SummeDBs the net sales it is a share of (DBAccess.AddRpro);
--- SummeBruttosk is the amount to pay after discount, Bezahlt the sum of the payments. Benutzername and benutzerid:
--- who a till receipt is for (the till reopens the open ones): its cashier, or the customer of a customer-card login.
+-- SummeBruttosk is the amount to pay after discount, Bezahlt the sum of the payments; Rechnungsbetragsk is the stored
+-- amount after discount, else the gross sum less the payment term's discount (the payment dialog's second amount).
+-- Benutzername and benutzerid: who a till receipt is for (the till reopens the open ones): its cashier, or the customer of a customer-card login.
 CREATE PROCEDURE RechnungenSelectOverview
     @SQL NVARCHAR(MAX) = NULL
 AS
@@ -17,7 +18,8 @@ BEGIN
         Rechnungen.MahnDatum3, Rechnungen.MahnDatum4, Zahlungsbedingungen.Name AS Zahlungsbedingung, Zahlungsbedingungen.Skonto,
         Sachbearbeiter.Name AS Sachbearbeiter, Rechnungen.SachbearbeiterId, Rechnungen.Benutzer, Rechnungen.kassa,
         Rechnungen.geprüft, Summen.SummeNetto, Summen.SummeBrutto, Summen.SummeBrutto - Summen.SummeNetto AS MwSt,
-        Zahlungen.Bezahlt, Summen.SummeBrutto - ISNULL(Zahlungen.Bezahlt, 0) AS Offen, Rechnungen.Rechnungsbetragsk,
+        Zahlungen.Bezahlt, Summen.SummeBrutto - ISNULL(Zahlungen.Bezahlt, 0) AS Offen,
+        ISNULL(Rechnungen.Rechnungsbetragsk, ISNULL(Summen.SummeBrutto, 0) * (100 - ISNULL(Zahlungsbedingungen.Skonto, 0)) / 100) AS Rechnungsbetragsk,
         Rechnungen.Rechnungsbetragsk AS SummeBruttosk, Kunden.IBAN, Kunden.Email1, Summen.SummeDB, Summen.SummeNetto AS SummeDBs,
         CASE WHEN Rechnungen.KundenId = Rechnungen.Benutzer THEN Kunden.Name1
             ELSE LTRIM(ISNULL(Mitarbeiter.Vorname, '''') + '' '' + ISNULL(Mitarbeiter.Name1, '''')) END AS Benutzername,
