@@ -1,6 +1,6 @@
 // Stand-in for Microsoft SQL Server so that TeldaTec can run here (not a real SQL Server).
 // One SQLite file per database name; a missing file is built by running the project's T-SQL
-// scripts. Column types (T-SQL) live in the table __cols, procedure texts in __procs.
+// scripts. Column types (T-SQL) live in the table __cols, procedure texts in __procs, trigger texts in __triggers.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -47,6 +47,7 @@ namespace SqlServerStub
             {
                 s.Exec("CREATE TABLE __cols (tbl TEXT COLLATE NOCASE, col TEXT COLLATE NOCASE, ord INTEGER, type TEXT, ident INTEGER)");
                 s.Exec("CREATE TABLE __procs (name TEXT PRIMARY KEY COLLATE NOCASE, def TEXT)");
+                s.Exec("CREATE TABLE __triggers (name TEXT PRIMARY KEY COLLATE NOCASE, tbl TEXT COLLATE NOCASE, def TEXT, enabled INTEGER)");
                 string dir = SchemaDir;
                 if (dir != null && Directory.Exists(Path.Combine(dir, db))) dir = Path.Combine(dir, db);
                 if (dir != null && !system && Directory.Exists(dir))
@@ -155,7 +156,7 @@ namespace SqlServerStub
 
         public TableMeta Meta(string db, string table)
         {
-            if (table.StartsWith("#")) return TempMeta.TryGetValue(table, out var tm) ? tm : null;
+            if (table.StartsWith("#") || TempMeta.ContainsKey(table)) return TempMeta.TryGetValue(table, out var tm) ? tm : null;
             string schema = SchemaFor(db);
             string key = (schema ?? CurDb) + "." + table;
             lock (server.MetaCache) if (server.MetaCache.TryGetValue(key, out var m)) return m;

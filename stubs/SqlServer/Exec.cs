@@ -229,7 +229,13 @@ namespace SqlServerStub
                 case PredicateSetStatement ps: if ((ps.Options & SetOptions.NoCount) != 0) NoCount = ps.IsOn; break;
                 case SetIdentityInsertStatement _: case SetOnOffStatement _: case SetCommandStatement _: case SetTransactionIsolationLevelStatement _:
                 case PrintStatement _: case BeginTransactionStatement _: case CommitTransactionStatement _: case RollbackTransactionStatement _: case SaveTransactionStatement _:
-                case EnableDisableTriggerStatement _: case AlterTableTriggerModificationStatement _: case AlterTableConstraintModificationStatement _:
+                case AlterTableTriggerModificationStatement _: case AlterTableConstraintModificationStatement _:
+                    break;
+                case CreateTriggerStatement ct: StoreTrigger(ct, text); break;
+                case EnableDisableTriggerStatement ed:
+                    foreach (var n in ed.All ? new List<SchemaObjectName> { null } : ed.TriggerNames)
+                        Exec("UPDATE __triggers SET enabled = @e WHERE tbl = @t AND (@n IS NULL OR name = @n)", new Dictionary<string, object>
+                            { ["@e"] = ed.TriggerEnforcement == TriggerEnforcement.Enable ? 1L : 0L, ["@t"] = ed.TriggerObject.Name.BaseIdentifier.Value, ["@n"] = n?.BaseIdentifier.Value });
                     break;
                 case TryCatchStatement tc:
                     try { foreach (var s in tc.TryStatements.Statements) Run(s, f, text); }
@@ -533,31 +539,71 @@ namespace SqlServerStub
             tr.Ctes(s.WithCtesAndXmlNamespaces, sb);
             string tname = tgt.SchemaObject.BaseIdentifier.Value;
             tr.PushScope();
+            string target, rows, table = tname;
             if (spec.FromClause == null)
             {
-                string name = tr.TableName(tgt.SchemaObject, out var meta);
+                target = tr.TableName(tgt.SchemaObject, out var meta);
                 if (meta == null) throw new TsqlError(208, "Invalid object name '" + tname + "'.");
                 tr.AddSrc(null, tname, meta);
-                string where = spec.WhereClause?.SearchCondition != null ? " WHERE " + tr.B(spec.WhereClause.SearchCondition) : spec.WhereClause != null ? throw Tr.Unsupported(spec.WhereClause) : "";
-                sb.Append("DELETE FROM ").Append(name).Append(where);
+                rows = spec.WhereClause?.SearchCondition != null ? " WHERE " + tr.B(spec.WhereClause.SearchCondition) : spec.WhereClause != null ? throw Tr.Unsupported(spec.WhereClause) : "";
             }
             else
             {
                 string from = string.Join(", ", spec.FromClause.TableReferences.Select(tr.TableRef));
                 var src = FindTarget(tr, tname);
-                string realName, alias;
-                if (src != null) { realName = Tr.Q(src.Table); alias = src.Alias ?? src.Table; }
+                string alias;
+                if (src != null) { target = Tr.Q(src.Table); alias = src.Alias ?? src.Table; table = src.Table; }
                 else
                 {
-                    realName = tr.TableName(tgt.SchemaObject, out var meta);
+                    target = tr.TableName(tgt.SchemaObject, out var meta);
                     if (meta == null) throw new TsqlError(208, "Invalid object name '" + tname + "'.");
-                    tr.AddSrc(null, tname, meta); from = realName + ", " + from; alias = tname;
+                    tr.AddSrc(null, tname, meta); from = target + ", " + from; alias = tname;
                 }
                 string where = spec.WhereClause?.SearchCondition != null ? " WHERE " + tr.B(spec.WhereClause.SearchCondition) : "";
-                sb.Append("DELETE FROM ").Append(realName).Append(" WHERE rowid IN (SELECT ").Append(Tr.Q(alias)).Append(".rowid FROM ").Append(from).Append(where).Append(")");
+                rows = " WHERE rowid IN (SELECT " + Tr.Q(alias) + ".rowid FROM " + from + where + ")";
             }
-            Exec(sb.ToString(), tr.Pars);
-            Done(f, Changes, 0xC4);
+            // The table's enabled delete triggers see the deleted rows in the table "deleted", as in SQL Server.
+            var triggers = tgt.SchemaObject.DatabaseIdentifier == null ? Triggers(table) : new List<string>();
+            if (triggers.Count > 0)
+            {
+                Exec("CREATE TEMP TABLE [deleted] AS SELECT * FROM " + target + " WHERE 0");
+                Exec(sb + "INSERT INTO temp.[deleted] SELECT * FROM " + target + rows, tr.Pars);
+            }
+            Exec(sb + "DELETE FROM " + target + rows, tr.Pars);
+            long n = Changes;
+            if (triggers.Count > 0)
+                try
+                {
+                    var m = Meta(CurDb, table);
+                    TempMeta["deleted"] = new TableMeta { Name = "deleted", Cols = m.Cols, Types = m.Types };
+                    foreach (var def in triggers)
+                    {
+                        var body = (CreateTriggerStatement)Parse(def).Batches[0].Statements[0];
+                        var tf = new Frame { InProc = true, Proc = body.Name.BaseIdentifier.Value };
+                        try { foreach (var st in body.StatementList.Statements) Run(st, tf, def); }
+                        catch (ReturnSignal) { }
+                    }
+                }
+                finally { TempMeta.Remove("deleted"); Exec("DROP TABLE temp.[deleted]"); }
+            Done(f, n, 0xC4);
+        }
+
+        // The texts of the enabled delete triggers on table tbl (none in a database built before the stand-in kept them).
+        List<string> Triggers(string tbl)
+        {
+            try { return Query("SELECT def FROM __triggers WHERE tbl = @t AND enabled = 1", new Dictionary<string, object> { ["@t"] = tbl }, out _, out _).Select(r => (string)r[0]).ToList(); }
+            catch (TsqlError) { return new List<string>(); }
+        }
+
+        // A trigger runs after the rows are deleted; this stand-in keeps delete triggers only.
+        void StoreTrigger(CreateTriggerStatement ct, string text)
+        {
+            if (ct.TriggerType == TriggerType.InsteadOf || ct.TriggerActions.Any(a => a.TriggerActionType != TriggerActionType.Delete)) throw Tr.Unsupported(ct);
+            string name = ct.Name.BaseIdentifier.Value;
+            if (Query("SELECT name FROM __triggers WHERE name = @n", new Dictionary<string, object> { ["@n"] = name }, out _, out _).Count > 0)
+                throw new TsqlError(2714, "There is already an object named '" + name + "' in the database.");
+            Exec("INSERT INTO __triggers (name, tbl, def, enabled) VALUES (@n, @t, @d, 1)", new Dictionary<string, object>
+                { ["@n"] = name, ["@t"] = ct.TriggerObject.Name.BaseIdentifier.Value, ["@d"] = text.Substring(ct.StartOffset, ct.FragmentLength) });
         }
 
         void Execute(ExecuteStatement e, Frame f)
