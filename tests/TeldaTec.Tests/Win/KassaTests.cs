@@ -334,15 +334,24 @@ namespace TeldaTec.Tests.Win
             long kunde = Database.Db.Insert("INSERT INTO Kunden (Name1, Strasse, Plz, Ort) VALUES ('" + Database.Db.Unique("Huber") + "', 'Hauptstrasse 1', '1010', 'Wien')");
             MitKassa(() =>
             {
-                VerkaufenAn(kunde, 1);
+                VerkaufenAn(kunde, 2);
                 Assert.Equal("Hauptstrasse 1", Feld<TextBox>("txtStrasse").Text);
                 long id = (long)Assert.Single(Belege())["Id"];
+                // A position deleted from the receipt is kept by the trigger on the positions.
+                Klick(Feld<Button>("button4"));
+                string geloescht = "SELECT COUNT(*) FROM Test_Audit WHERE RechnungId = " + id;
+                Assert.Equal(1L, Convert.ToInt64(Database.Db.Scalar(geloescht)));
                 Klick(Feld<Button>("button15"));
                 Klick(Feld<Button>("button53"));
                 Klick(Feld<Button>("button30"));
                 Assert.Empty(Belege());
                 Assert.Equal(2L, Convert.ToInt64(Database.Db.Scalar("SELECT StatusId FROM Lieferscheine WHERE RechnungWId = " + id)));
                 Assert.Equal(1L, Convert.ToInt64(Database.Db.Scalar("SELECT COUNT(*) FROM LieferscheineDetails d JOIN Lieferscheine l ON l.Id = d.LieferscheinId WHERE l.RechnungWId = " + id)));
+                // The positions that went into the delivery note are deleted with the trigger off, which is on again after.
+                Assert.Equal(1L, Convert.ToInt64(Database.Db.Scalar(geloescht)));
+                long position = Database.Db.Insert("INSERT INTO RechnungenDetails (RechnungId, Text) VALUES (" + id + ", 'Rest')");
+                Database.Db.Scalar("DELETE FROM RechnungenDetails WHERE Id = " + position);
+                Assert.Equal(2L, Convert.ToInt64(Database.Db.Scalar(geloescht)));
             });
         }
 
