@@ -430,7 +430,19 @@ CREATE TABLE AuftraegeDetails (
     Listenpreis REAL NULL,
     Einheit NVARCHAR(50) NULL,
     SetId BIGINT NULL,
-    SetIdd BIGINT NULL
+    SetIdd BIGINT NULL,
+    Abgabe BIT NULL,
+    ChargenNr NVARCHAR(30) NULL,
+    di NVARCHAR(20) NULL,
+    diagnose NVARCHAR(200) NULL,
+    vdauer NVARCHAR(50) NULL,
+    vfre NVARCHAR(50) NULL,
+    vort NVARCHAR(50) NULL,
+    b NVARCHAR(50) NULL,
+    Ohr NVARCHAR(20) NULL,
+    nametier NVARCHAR(100) NULL,
+    Art NVARCHAR(50) NULL,
+    gruppenb NVARCHAR(50) NULL
 )
 GO
 

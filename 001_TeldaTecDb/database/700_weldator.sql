@@ -12,7 +12,7 @@ GO
 
 -- The animals of the customers (cattle of a farm, patients of a small-animal practice): ear tag, its short
 -- number kurz (the last four digits, as the ear-tag entry finds them), name, birth, lactations, sex, breed and
--- the ear tags of mother and father.
+-- the ear tags of mother and father; the day its next vaccination is due (Impfung, which Impf lists).
 CREATE TABLE TierStamm (
     Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
     LastUpdate BIGINT NOT NULL DEFAULT 0,
@@ -26,6 +26,7 @@ CREATE TABLE TierStamm (
     Rasse NVARCHAR(10) NULL,
     Mutter NVARCHAR(20) NULL,
     Vater NVARCHAR(20) NULL,
+    Impfung DATETIME NULL,
     CreateDate DATETIME NULL DEFAULT GETDATE()
 )
 GO
@@ -67,8 +68,10 @@ END
 GO
 
 -- "Artikeln": medicine @Nr as the article of that number, new or updated: text, VAT rate, minimum stock, group
--- (1 single article, 2 treatment, 3 stall occupancy), price, unit and administration. The medicine's further data
--- (remarks, instructions, withdrawal periods, ...) is not kept.
+-- (1 single article, 2 treatment, 3 stall occupancy), price, unit and administration; its details (ArtikelDetails)
+-- as the treatment's article search reads them: handed over or given (@Abgabe), a quantity of 1 or, without one
+-- (@Menge 0), asked for (waage). The medicine's further data (remarks, instructions, withdrawal periods, ...) is not
+-- kept.
 CREATE PROCEDURE boviartikelneinsp
     @Nr NVARCHAR(50),
     @Text NVARCHAR(MAX),
@@ -104,6 +107,11 @@ BEGIN
     UPDATE Artikel SET Text = @Text, MwStSatz = @MwSt, Mindestbestand = @Mindestbestand, Artikelgruppe = @Artikelgruppe,
         Preis = @Preis, Listenpreis = @Preis, Einheit = @Einheit, Verabreichungsdauer = @Verabreichung
     WHERE ArtikelId = @Nr
+    IF NOT EXISTS (SELECT d.Id FROM ArtikelDetails d JOIN Artikel a ON a.Id = d.ArtikelId WHERE a.ArtikelId = @Nr)
+        INSERT INTO ArtikelDetails (ArtikelId) SELECT Id FROM Artikel WHERE ArtikelId = @Nr
+    UPDATE ArtikelDetails SET Menge = @Menge, waage = CASE WHEN @Menge = 0 THEN 1 ELSE 0 END, Abgabe = @Abgabe, Einheit = @Einheit,
+        Preis = @Preis, Listenpreis = @Preis, Einkaufspreis = 0, Rabatt = 0, Summe = @Preis
+    WHERE ArtikelId = (SELECT MIN(Id) FROM Artikel WHERE ArtikelId = @Nr)
 END
 GO
 

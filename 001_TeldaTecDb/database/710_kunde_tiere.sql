@@ -6,7 +6,7 @@ CREATE PROCEDURE TierStammSelectById
     @Id BIGINT
 AS
 BEGIN
-    SELECT Id, LastUpdate, KundenId, Ohrmarkennummer, kurz, Name, Geburtsdatum, Geschlecht, Rasse, Laktationen, Mutter, Vater
+    SELECT Id, LastUpdate, KundenId, Ohrmarkennummer, kurz, Name, Geburtsdatum, Geschlecht, Rasse, Laktationen, Mutter, Vater, Impfung
     FROM TierStamm WHERE KundenId = @Id ORDER BY Name, Ohrmarkennummer
 END
 GO
@@ -23,12 +23,13 @@ CREATE PROCEDURE TierStammInsert
     @Rasse NVARCHAR(10) = NULL,
     @Laktationen INT = NULL,
     @Mutter NVARCHAR(20) = NULL,
-    @Vater NVARCHAR(20) = NULL
+    @Vater NVARCHAR(20) = NULL,
+    @Impfung DATETIME = NULL
 AS
 BEGIN
-    INSERT INTO TierStamm (LastUpdate, KundenId, Ohrmarkennummer, kurz, Name, Geburtsdatum, Geschlecht, Rasse, Laktationen, Mutter, Vater)
+    INSERT INTO TierStamm (LastUpdate, KundenId, Ohrmarkennummer, kurz, Name, Geburtsdatum, Geschlecht, Rasse, Laktationen, Mutter, Vater, Impfung)
     VALUES (ISNULL(@LastUpdate, 0), @KundenId, @Ohrmarkennummer, ISNULL(@kurz, RIGHT(@Ohrmarkennummer, 4)), @Name, @Geburtsdatum,
-        @Geschlecht, @Rasse, @Laktationen, @Mutter, @Vater)
+        @Geschlecht, @Rasse, @Laktationen, @Mutter, @Vater, @Impfung)
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END
 GO
@@ -45,12 +46,13 @@ CREATE PROCEDURE TierStammUpdate
     @Rasse NVARCHAR(10) = NULL,
     @Laktationen INT = NULL,
     @Mutter NVARCHAR(20) = NULL,
-    @Vater NVARCHAR(20) = NULL
+    @Vater NVARCHAR(20) = NULL,
+    @Impfung DATETIME = NULL
 AS
 BEGIN
     UPDATE TierStamm SET LastUpdate = ISNULL(@LastUpdate, 0), KundenId = @KundenId, Ohrmarkennummer = @Ohrmarkennummer, kurz = @kurz,
         Name = @Name, Geburtsdatum = @Geburtsdatum, Geschlecht = @Geschlecht, Rasse = @Rasse, Laktationen = @Laktationen,
-        Mutter = @Mutter, Vater = @Vater
+        Mutter = @Mutter, Vater = @Vater, Impfung = @Impfung
     WHERE Id = @Id
     IF @@ROWCOUNT = 1 SELECT CAST(1 AS INT) ELSE SELECT CAST(0 AS INT)
 END
@@ -69,7 +71,8 @@ GO
 -- DBAccess.TierestammSelect: the history of the customer with the number @KundenId (KNr), newest first: his
 -- invoices (@art 23, a = 1) or, with "Aufträge" checked, his orders (@art 22, a = 0), or only the document
 -- @Auftragid when given; ExterneNr is the treatment they were made from. The positions carry no animal, so TierId
--- is 0 and @Tierid selects nothing.
+-- is 0 and @Tierid selects nothing. @art 0 (Impf): the animals whose vaccination is due by the end of next month, with
+-- their owner's address, of all customers or of the customer @KundenId, or only the animal @Tierid.
 CREATE PROCEDURE TierStammSelectOverview
     @KundenId BIGINT,
     @art INT,
@@ -77,6 +80,16 @@ CREATE PROCEDURE TierStammSelectOverview
     @Auftragid BIGINT = 0
 AS
 BEGIN
+    IF @art = 0
+    BEGIN
+        SELECT t.Id, t.Name AS Tiername, t.Ohrmarkennummer, t.Impfung, k.Id AS KundenId, k.KNr, k.Anrede, k.Vorname, k.Name1,
+            k.Strasse, k.Plz, k.Ort
+        FROM TierStamm t JOIN Kunden k ON k.Id = t.KundenId
+        WHERE t.Impfung < DATEADD(month, 2, DATEADD(day, 1 - DAY(GETDATE()), CAST(CONVERT(NVARCHAR(8), GETDATE(), 112) AS DATETIME)))
+            AND (@KundenId = 0 OR k.KNr = @KundenId) AND (@Tierid = 0 OR t.Id = @Tierid)
+        ORDER BY t.Impfung, k.Name1
+        RETURN
+    END
     SELECT r.Id, 1 AS a, CAST(0 AS BIGINT) AS TierId, r.Datum, r.RNummer AS Nummer, r.ExterneNr,
         CAST((SELECT SUM(Summe) FROM RechnungenDetails WHERE RechnungId = r.Id) AS REAL) AS Betrag
     FROM Rechnungen r JOIN Kunden k ON k.Id = r.KundenId

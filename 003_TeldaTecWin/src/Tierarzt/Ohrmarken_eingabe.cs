@@ -24,6 +24,8 @@ namespace TeldaTec.Win.Tierarzt
         {
             InitializeComponent();
             lfbis = Lfbis;
+            this.Ohr = Ohr;
+            this.Name = Name;
         }
         public string Ohr
         {
