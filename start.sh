@@ -19,7 +19,9 @@ dotnet stubs/Rksv/bin/Debug/net10.0/RksvDienste.dll --port 8200 --data data/rksv
 rksv=$!
 # The Weldator program's Firebird database, which Weldator_Abgleich reads: Debian's Firebird server on 127.0.0.1:3050.
 firebird=$(bash stubs/Weldator/firebird.sh data/firebird)
-trap 'kill $pid $smtp $sms $cups $rksv $firebird 2>/dev/null' EXIT
+# The document server of the settings (FTPSServer 127.0.0.1:2121): Debian's pure-ftpd with TLS, its files in data/ftps.
+ftps=$(bash stubs/Ftps/ftps.sh data/ftps)
+trap 'kill $pid $smtp $sms $cups $rksv $firebird $ftps 2>/dev/null' EXIT
 for _ in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null && break; sleep 0.2; done
 # The program reads and writes German dates and numbers, as on the Austrian Windows it was made for.
 export MONO_IOMAP=all LANG=de_AT.UTF-8 CUPS_SERVER=127.0.0.1:631

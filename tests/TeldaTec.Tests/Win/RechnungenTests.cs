@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -302,6 +303,58 @@ namespace TeldaTec.Tests.Win
                 Assert.Single(main.dockPanel.Documents.OfType<Auftrag>());
                 Assert.Equal(100, Convert.ToDouble(Database.Db.Scalar("SELECT SUM(d.Summe) FROM AuftraegeDetails d JOIN Auftraege a ON a.Id = d.AuftragId "
                     + "WHERE a.RechnungWId = " + Feld<long>(kopie, "id"))), 3);
+            }
+        }
+            /// <summary>Picks the file pfad in the file dialog the program opens, as the user types its name and presses Open.</summary>
+        static Timer DateiWaehlen(string pfad)
+        {
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    Control[] alle = dialog.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).ToArray();
+                    Button oeffnen = alle.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Open");
+                    if (oeffnen == null) continue;
+                    timer.Stop();
+                    alle.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = pfad;
+                    oeffnen.PerformClick();
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        [Fact]
+        public void A_document_attached_to_an_invoice_lies_on_the_document_server_opens_from_there_and_is_deleted_with_its_entry()
+        {
+            long rechnung = Rechnung(Database.Db.Unique("Huber"));
+            string name = Database.Db.Unique("Vertrag") + ".pdf";
+            string datei = Path.Combine(Path.GetTempPath(), name);
+            File.WriteAllText(datei, "%PDF-1.4 " + name);
+            using (Antwort("Speichern?", "No", "Nein"))
+            using (Main main = new Main(0))
+            {
+                Rechnungen re = Oeffnen(main, rechnung, "tabPage8");
+                DataGridView dokumente = Feld<DataGridView>(re, "datadocument");
+                using (DateiWaehlen(datei))
+                    Feld<ToolStripButton>(re, "toolStripButton5").PerformClick();
+                DataRow dokument = ((DataRowView)dokumente.Rows.Cast<DataGridViewRow>().Single().DataBoundItem).Row;
+                Assert.Equal(name, dokument["name"]);
+                string aufServer = Path.Combine(Environment.GetEnvironmentVariable("TELDATEC_FTPS"), "dateien", "TeldaTec", DateTime.Now.Year.ToString(), dokument["Id"].ToString());
+                Assert.Equal(File.ReadAllText(datei), File.ReadAllText(aufServer));
+
+                // A double click fetches the file into the program's folder and hands it to the shell, which has no viewer here.
+                Frage.Beantworten(DialogResult.OK);
+                Aufruf(re, "datadocument_CellMouseDoubleClick", dokumente, new DataGridViewCellMouseEventArgs(0, 0, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)));
+                Assert.Equal(File.ReadAllText(datei), File.ReadAllText("c://Alrevan//Temp" + TeldaTec.Win.Properties.Settings.Default.rvs + "//" + name));
+
+                dokumente.Rows[0].Selected = true;
+                using (Antwort("Löschen", "Yes", "Ja"))
+                    Feld<ToolStripButton>(re, "tMenueSucheClear").PerformClick();
+                Assert.Empty(dokumente.Rows);
+                Assert.False(File.Exists(aufServer));
+                Assert.Equal(0, Convert.ToInt32(Database.Db.Scalar("SELECT COUNT(*) FROM Dokument WHERE RechnungId = " + rechnung)));
             }
         }
     }
