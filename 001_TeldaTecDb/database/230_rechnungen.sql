@@ -49,7 +49,8 @@ END
 GO
 
 -- The invoice with the number, date and status of the offer, order and delivery note it was made from;
--- numbers and status are '' and 0 without one (the invoice window allows no null there).
+-- numbers and status are '' and 0 without one (the invoice window allows no null there); made from several orders or
+-- delivery notes, their count ("2 Aufträge", "3 Lieferscheine") stands for the number.
 CREATE PROCEDURE RechnungenSelectById
     @Id BIGINT
 AS
@@ -58,10 +59,14 @@ BEGIN
         ISNULL((SELECT MAX(ANummer) FROM Angebote WHERE RechnungWId = @Id), '') AS AnNummer,
         (SELECT MAX(Datum) FROM Angebote WHERE RechnungWId = @Id) AS AnDatum,
         ISNULL((SELECT MAX(StatusId) FROM Angebote WHERE RechnungWId = @Id), 0) AS AnStatusId,
-        ISNULL((SELECT MAX(AuNummer) FROM Auftraege WHERE RechnungWId = @Id), '') AS AuNummer,
+        CASE WHEN (SELECT COUNT(*) FROM Auftraege WHERE RechnungWId = @Id) > 1
+            THEN CAST((SELECT COUNT(*) FROM Auftraege WHERE RechnungWId = @Id) AS NVARCHAR(10)) + ' Aufträge'
+            ELSE ISNULL((SELECT MAX(AuNummer) FROM Auftraege WHERE RechnungWId = @Id), '') END AS AuNummer,
         (SELECT MAX(Datum) FROM Auftraege WHERE RechnungWId = @Id) AS AuDatum,
         ISNULL((SELECT MAX(StatusId) FROM Auftraege WHERE RechnungWId = @Id), 0) AS AuStatusId,
-        (SELECT MAX(LNummer) FROM Lieferscheine WHERE RechnungWId = @Id) AS LiNummer,
+        CASE WHEN (SELECT COUNT(*) FROM Lieferscheine WHERE RechnungWId = @Id) > 1
+            THEN CAST((SELECT COUNT(*) FROM Lieferscheine WHERE RechnungWId = @Id) AS NVARCHAR(10)) + ' Lieferscheine'
+            ELSE (SELECT MAX(LNummer) FROM Lieferscheine WHERE RechnungWId = @Id) END AS LiNummer,
         (SELECT MAX(Datum) FROM Lieferscheine WHERE RechnungWId = @Id) AS LiDatum,
         ISNULL((SELECT MAX(StatusId) FROM Lieferscheine WHERE RechnungWId = @Id), 0) AS LiStatusId
     FROM Rechnungen WHERE Id = @Id

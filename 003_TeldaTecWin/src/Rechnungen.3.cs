@@ -367,7 +367,7 @@ namespace TeldaTec.Win
                             Convert.ToInt64(DockPanel.Contents[i].DockHandler.ToolTipText) == lid)
                         {
                             brk = true;
-                            DockPanel.ActivePane.Contents[i - 1].DockHandler.Activate();
+                            DockPanel.Contents[i].DockHandler.Activate();
                         }
 
                         string tst = DockPanel.ActiveDocument.DockHandler.ToolTipText;
@@ -442,10 +442,10 @@ namespace TeldaTec.Win
                 while (i < DockPanel.Contents.Count)
                 {
                     if (DockPanel.Contents[i].DockHandler.TabText.Substring(0, 4) == "Ange" &&
-                        Convert.ToInt64(DockPanel.Contents[i].DockHandler.ToolTipText) == (long) rowDaten["Id"])
+                        Convert.ToInt64(DockPanel.Contents[i].DockHandler.ToolTipText) == lid)
                     {
                         brk = true;
-                        DockPanel.ActivePane.Contents[i - 1].DockHandler.Activate();
+                        DockPanel.Contents[i].DockHandler.Activate();
                     }
 
                     string tst = DockPanel.ActiveDocument.DockHandler.ToolTipText;
@@ -498,10 +498,10 @@ namespace TeldaTec.Win
                     while (i < DockPanel.Contents.Count)
                     {
                         if (DockPanel.Contents[i].DockHandler.TabText.Substring(0, 4) == "Lief" &&
-                            Convert.ToInt64(DockPanel.Contents[i].DockHandler.ToolTipText) == (long) rowDaten["Id"])
+                            Convert.ToInt64(DockPanel.Contents[i].DockHandler.ToolTipText) == lid)
                         {
                             brk = true;
-                            DockPanel.ActivePane.Contents[i - 1].DockHandler.Activate();
+                            DockPanel.Contents[i].DockHandler.Activate();
                         }
 
                         string tst = DockPanel.ActiveDocument.DockHandler.ToolTipText;

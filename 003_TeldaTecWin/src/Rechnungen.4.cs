@@ -60,8 +60,8 @@ namespace TeldaTec.Win
             DBAccess.StatusSp("[dbo].[Nettorechnung_kor]  " + id + ",5," + chkNettorechnung.Checked.ToString());
             string zw = " Insert into EmailSp (Datum,Export,ArtId,Login,Pc,Druckart,art) values ('" + DateTime.Now + "','Kunden daten '," + id + ",'" + SqlText(Settings.Default.admin) + "','" + SqlText(SystemInformation.ComputerName.ToString()) + "','änderung',5)";
             DBAccess.StatusSp(zw);
-            // The saved mwst setting follows the net-invoice box: "1" when checked, "0" otherwise.
-            if (chkNettorechnung.Checked == true) Settings.Default.mwst = "1"; else Settings.Default.mwst = "0";
+            // The saved mwst setting follows the net-invoice box as the positions read it: "True" when checked.
+            if (chkNettorechnung.Checked == true) Settings.Default.mwst = "True"; else Settings.Default.mwst = "False";
             Settings.Default.Save();
             gridDetails.Open(RvsTyp.Rechnung, id, 1, 0, "0");
             MessageBox.Show(" UID - Nummer auf Rechnung übernommen");

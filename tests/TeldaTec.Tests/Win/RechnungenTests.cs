@@ -357,5 +357,68 @@ namespace TeldaTec.Tests.Win
                 Assert.Equal(0, Convert.ToInt32(Database.Db.Scalar("SELECT COUNT(*) FROM Dokument WHERE RechnungId = " + rechnung)));
             }
         }
+            [Fact]
+        public void The_order_and_the_delivery_notes_an_invoice_was_made_from_open_by_double_click_on_their_number_once()
+        {
+            string name = Database.Db.Unique("Leitner");
+            long rechnung = Rechnung(name);
+            object kunde = Database.Db.Scalar("SELECT KundenId FROM Rechnungen WHERE Id = " + rechnung);
+            long auftrag = Database.Db.Insert("INSERT INTO Auftraege (Nummer, AuNummer, Datum, StatusId, KundenId, Name1, RechnungWId) VALUES (1, '"
+                + name + "', GETDATE(), 1, " + kunde + ", '" + name + "', " + rechnung + ")");
+            long[] lieferscheine = new long[2];
+            for (int i = 0; i < 2; i++)
+            {
+                lieferscheine[i] = Database.Db.Insert("INSERT INTO Lieferscheine (Nummer, LNummer, Datum, StatusId, KundenId, Name1, RechnungWId) VALUES ("
+                    + (i + 1) + ", '" + name + i + "', GETDATE(), 1, " + kunde + ", '" + name + "', " + rechnung + ")");
+                Database.Db.Insert("INSERT INTO LieferscheineDetails (LieferscheinId, Position, Text, Menge, Preis, Summe, MwStSatz) VALUES ("
+                    + lieferscheine[i] + ", 1, 'Holz', 1, 50, 50, 20)");
+            }
+            using (Antwort("Speichern?", "No", "Nein"))
+            using (Main main = new Main(0))
+            {
+                Rechnungen re = Oeffnen(main, rechnung, "tabPage1");
+                // Several delivery notes stand as their count; a double click lists them.
+                Assert.Equal("2 Lieferscheine", Feld<TextBox>(re, "txtNummerLi").Text);
+                Aufruf(re, "txtNummerLi_MouseDoubleClick", null, null);
+                DataGridView liste = Feld<DataGridView>(main.dockPanel.Documents.OfType<Lieferscheinliste>().Single(), "gridDaten");
+                Assert.Equal(lieferscheine, liste.Rows.Cast<DataGridViewRow>().Select(z => (long)((DataRowView)z.DataBoundItem)["Id"]).OrderBy(i => i));
+
+                // The order opens, and a second double click shows the open one again.
+                Assert.Equal(name, Feld<TextBox>(re, "txtNummerAu").Text);
+                Aufruf(re, "txtNummerAu_MouseDoubleClick", null, null);
+                Aufruf(re, "txtNummerAu_MouseDoubleClick", null, null);
+                Application.DoEvents();
+                Auftrag offen = main.dockPanel.Documents.OfType<Auftrag>().Single();
+                Assert.Equal(auftrag.ToString(), offen.ToolTipText);
+            }
+        }
+
+        [Fact]
+        public void UID_uebernehmen_makes_the_invoice_net_so_that_its_next_position_has_no_VAT()
+        {
+            long rechnung = Rechnung(Database.Db.Unique("Netto"));
+            try
+            {
+                using (Antwort("Speichern?", "No", "Nein"))
+                using (Main main = new Main(0))
+                {
+                    Rechnungen re = Oeffnen(main, rechnung, "tabPage4");
+                    Feld<CheckBox>(re, "chkNettorechnung").Checked = true;
+                    Frage.Beantworten(DialogResult.OK);
+                    Feld<Button>(re, "button21").PerformClick();
+                    Assert.True(Convert.ToBoolean(Database.Db.Scalar("SELECT Nettore FROM Rechnungen WHERE Id = " + rechnung)));
+
+                    GridArtikel positionen = Feld<GridArtikel>(re, "gridDetails");
+                    Tippen(positionen, 1, "colMenge", "1");
+                    Tippen(positionen, 1, "colMwSt", "20");
+                    Tippen(positionen, 1, "colPreis", "30");
+                    Assert.Equal(30, Convert.ToDouble(Feld<DataGridView>(positionen, "gridDaten")["colSummeBrutto", 1].Value), 3);
+                }
+            }
+            finally
+            {
+                TeldaTec.Win.Properties.Settings.Default.mwst = "False";
+            }
+        }
     }
 }
