@@ -91,8 +91,8 @@ namespace TeldaTec.Win
                 }
             }
             // Subscribed before the new-row values below are written, so those assignments also
-            // reach Rechnungen_ColumnChanged.
-            rechnung.ColumnChanged += Rechnungen_ColumnChanged;
+            // reach Rechnungen_ColumnChanged, which sees each value before it is written.
+            rechnung.ColumnChanging += Rechnungen_ColumnChanged;
 
             // Controls bind to the BindingSource, not to the table, so swapping in the freshly
             // loaded table on each activation updates them without rebinding.
@@ -107,6 +107,9 @@ namespace TeldaTec.Win
                 row["Bar"] = "False";
                 row["Bank"] = "False";
                 row["Monatsrechnung"] = "False";
+                // A new invoice is open (status 1), as a new credit note is: printing marks only an open or
+                // released invoice printed, and only a printed one reaches dunning.
+                row["StatusId"] = "1";
                 row["SachbearbeiterId"] = "2";
                 row["gesperrt"] = "0";
                 newData = true;

@@ -794,10 +794,15 @@ namespace TeldaTec.Win
             this.pickerddatum.TextChanged += new System.EventHandler(this.pickerddatum_TextChanged);
             foreach (TextBox datum in new[] { this.pickerDatum, this.pickerddatum, this.pickerDatumAn, this.pickerDatumAu, this.pickerDatumLi })
                 Datumsfeld(datum);
-            // The linked offer's, order's and delivery note's states are shown, not written back (they are not stored
-            // with the invoice): Mono validates every field on closing, and an empty choice would keep the window open.
-            foreach (ComboBox status in new[] { this.cboStatusAn, this.cboStatusAu, this.cboStatusLi })
+            // The linked offer's, order's and delivery note's states and dates are shown, not written back (they are not
+            // stored with the invoice), nor is the print date, which printing sets: Mono validates every field on closing,
+            // and an empty choice would keep the window open, an empty date would be written as the year 1.
+            foreach (Control status in new Control[] { this.cboStatusAn, this.cboStatusAu, this.cboStatusLi, this.pickerDatumAn, this.pickerDatumAu, this.pickerDatumLi, this.pickerddatum })
                 status.DataBindings.CollectionChanged += (s, e) => { if (e.Element is Binding) ((Binding)e.Element).DataSourceUpdateMode = DataSourceUpdateMode.Never; };
+            // The terms and the clerk are written when they are chosen: Mono writes an id missing from the list (none
+            // chosen yet) back as empty whenever the field is validated, which marked a printed invoice changed.
+            foreach (ComboBox wahl in new[] { this.cboLb, this.cboZb, this.cboSb })
+                wahl.DataBindings.CollectionChanged += (s, e) => { if (e.Element is Binding) ((Binding)e.Element).DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged; };
             // A new invoice's customer ids are empty and are written back so: Mono validates every
             // field when the window closes, and one it can't write back keeps the window open.
             foreach (TextBox kunde in new[] { this.txtKundenId, this.txtLieferId })

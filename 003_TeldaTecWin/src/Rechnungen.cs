@@ -108,7 +108,10 @@ namespace TeldaTec.Win
       
         private void Rechnungen_ColumnChanged(object sender, System.Data.DataColumnChangeEventArgs e)
         {
-            SetDirty(true);
+            // Only a new value counts: Mono's bindings write their fields back unchanged when the window is
+            // validated (after printing, when it closes), and saving then would write back the status printing set.
+            if (Convert.ToString(e.Row[e.Column]) != Convert.ToString(e.ProposedValue))
+                SetDirty(true);
         }
 
         private void Zahlungsbedingungen_ColumnChanged(object sender, System.Data.DataColumnChangeEventArgs e)

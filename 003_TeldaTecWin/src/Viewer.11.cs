@@ -155,6 +155,10 @@ namespace TeldaTec.Win
             foreach (Stream stream in m_streams)
                 stream.Close();
             this.gedruckt = gedruckt;
+            // A printed invoice gets its print date and the status printed (2), as the hidden print button's
+            // SpDruckDatum gives it, so that it reaches dunning while it is not paid.
+            if (gedruckt && reporttyp == RvsTyp.Rechnung)
+                SpDruckDatum(id, "D");
         }
 
         /// <summary>
