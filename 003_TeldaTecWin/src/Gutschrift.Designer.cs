@@ -1007,6 +1007,8 @@ namespace TeldaTec.Win
             this.toolStripgut.Name = "toolStripgut";
             this.toolStripgut.SelectedIndexChanged += new System.EventHandler(this.toolStripgut_SelectedIndexChanged);
             this.toolStripgut.Click += new System.EventHandler(this.toolStripgut_Click);
+            // Mono raises no Click when the list is opened by its arrow: opening it marks the choice too.
+            this.toolStripgut.DropDown += new System.EventHandler(this.toolStripgut_Click);
             // 
             // toolStripButtongut
             // 
@@ -1043,6 +1045,7 @@ namespace TeldaTec.Win
             this.txttextbaustein.Name = "txttextbaustein";
             this.txttextbaustein.SelectedIndexChanged += new System.EventHandler(this.txttextbaustein_SelectedIndexChanged);
             this.txttextbaustein.Click += new System.EventHandler(this.txttextbaustein_Click);
+            this.txttextbaustein.DropDown += new System.EventHandler(this.txttextbaustein_Click);
             // 
             // toolStripButton16
             // 

@@ -199,6 +199,37 @@ namespace TeldaTec.Tests.Win
         }
 
         [Fact]
+        public void An_opening_text_block_is_saved_on_Zusatzinfos_chosen_again_from_its_list_and_deleted()
+        {
+            string name = Database.Db.Unique("Wolf");
+            long id = Gutschrift(name);
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                Gutschrift gutschrift = AusListe(main, id);
+                Feld<TabControl>(gutschrift, "tabControl1").SelectedTab = Feld<TabPage>(gutschrift, "tabPage2");
+                Application.DoEvents();
+                TextBox vorwort = Feld<TextBox>(gutschrift, "txtVorwort");
+                ToolStripComboBox bausteine = Feld<ToolStripComboBox>(gutschrift, "toolStripgut");
+                foreach (string baustein in new[] { name, name + " Kulanz" })
+                {
+                    vorwort.Text = "Text " + baustein;
+                    bausteine.Text = baustein;
+                    Klick(gutschrift, "toolStripButtongut");
+                }
+                // The user opens the list and chooses the first block: its text becomes the opening text.
+                vorwort.Text = "";
+                typeof(ToolStripComboBox).GetMethod("OnDropDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bausteine, new object[] { EventArgs.Empty });
+                bausteine.ComboBox.SelectedIndex = bausteine.ComboBox.FindStringExact(name);
+                Assert.Equal("Text " + name, vorwort.Text);
+
+                Klick(gutschrift, "toolStripButtonlögut");
+                Assert.Equal(-1, bausteine.ComboBox.FindStringExact(name));
+                Assert.DoesNotContain(DBAccess.BezeichnungSelect(46).Rows.Cast<DataRow>(), r => (string)r["Text"] == name);
+            }
+        }
+
+        [Fact]
         public void A_credit_note_is_made_from_the_picked_positions_of_another()
         {
             string name = Database.Db.Unique("Lang");
