@@ -1,6 +1,6 @@
 -- The heat meters of the cooperative's members (Mitglied dialog of "Mitglieder"): meter number, the reading at the
 -- start of the billing period (Anfangmw) and the last one (endemw) in MWh with its day. A heat invoice bills what was
--- used since the last reading (Zahlerwerneu).
+-- used since the last reading (Zahlerwerneu). Protokoll: the picture of the reading protocol.
 
 CREATE TABLE Zahler (
     Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -9,7 +9,8 @@ CREATE TABLE Zahler (
     Zahlernummer NVARCHAR(50) NULL,
     Anfangmw REAL NULL,
     endemw REAL NULL,
-    Ablesedatum DATETIME NULL
+    Ablesedatum DATETIME NULL,
+    Protokoll VARBINARY(MAX) NULL
 )
 GO
 
@@ -90,5 +91,25 @@ BEGIN
     VALUES (0, @neu, 1, @text, @verbrauch, 0, @Betrag, 0, 20, ROUND(@verbrauch * @Betrag, 2), 'MWh')
     UPDATE Zahler SET Anfangmw = endemw, endemw = @Stand, Ablesedatum = @Datum WHERE Id = @Id
     SELECT Id, RNummer, Datum, Rechnungsbetrag FROM Rechnungen WHERE Id = @neu
+END
+GO
+
+-- DBAccess.protokollspeichern: the picture @ValueImage as the reading protocol of meter @Id; returns 1 when stored.
+CREATE PROCEDURE Zahlerprotokollspeichern
+    @Id BIGINT,
+    @ValueImage VARBINARY(MAX)
+AS
+BEGIN
+    UPDATE Zahler SET Protokoll = @ValueImage WHERE Id = @Id
+    SELECT CAST(@@ROWCOUNT AS BIGINT)
+END
+GO
+
+-- DBAccess.protokollladenr: the reading protocol of meter @Id (NULL when none is stored).
+CREATE PROCEDURE Zahlerprotokollladenr
+    @Id BIGINT
+AS
+BEGIN
+    SELECT Protokoll FROM Zahler WHERE Id = @Id
 END
 GO

@@ -31,7 +31,8 @@ namespace TeldaTec.Win
     /// <summary>
     /// The membership of a customer (MitgliedSelectInfo, a new one when it has none) in a grid and below it his heat
     /// meters (ZahlerId); OK saves both through MitgliederDetailsUpdateTable and ZahlerUpdateTable. "Wärmerechnung"
-    /// bills the chosen meter's new reading (Warmerechnungerneu).
+    /// bills the chosen meter's new reading (Warmerechnungerneu); "Protokoll speichern" stores the picture of the chosen
+    /// meter's reading protocol (protokollspeichern), "Protokoll" shows it (protokollladenr).
     /// </summary>
     public class Mitglied : OkDialog
     {
@@ -42,6 +43,8 @@ namespace TeldaTec.Win
         private Panel panelInhalt;
         private ToolStrip tZahler;
         private ToolStripButton tZahlerRechnung;
+        private ToolStripButton tZahlerProtokollSpeichern;
+        private ToolStripButton tZahlerProtokoll;
         private DataGridView gridZahler;
 
         public Mitglied(long kundenId)
@@ -74,6 +77,8 @@ namespace TeldaTec.Win
             this.panelInhalt = new System.Windows.Forms.Panel();
             this.tZahler = new System.Windows.Forms.ToolStrip();
             this.tZahlerRechnung = new System.Windows.Forms.ToolStripButton();
+            this.tZahlerProtokollSpeichern = new System.Windows.Forms.ToolStripButton();
+            this.tZahlerProtokoll = new System.Windows.Forms.ToolStripButton();
             this.gridZahler = new TeldaTec.Win.EnterDataGridView();
             ((System.ComponentModel.ISupportInitialize)(this.gridDaten)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.gridZahler)).BeginInit();
@@ -94,11 +99,19 @@ namespace TeldaTec.Win
             this.tZahler.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
             this.tZahler.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             new System.Windows.Forms.ToolStripLabel("Zähler"),
-            this.tZahlerRechnung});
+            this.tZahlerRechnung,
+            this.tZahlerProtokollSpeichern,
+            this.tZahlerProtokoll});
             this.tZahler.Name = "tZahler";
             this.tZahlerRechnung.Name = "tZahlerRechnung";
             this.tZahlerRechnung.Text = "Wärmerechnung";
             this.tZahlerRechnung.Click += new System.EventHandler(this.tZahlerRechnung_Click);
+            this.tZahlerProtokollSpeichern.Name = "tZahlerProtokollSpeichern";
+            this.tZahlerProtokollSpeichern.Text = "Protokoll speichern";
+            this.tZahlerProtokollSpeichern.Click += new System.EventHandler(this.tZahlerProtokollSpeichern_Click);
+            this.tZahlerProtokoll.Name = "tZahlerProtokoll";
+            this.tZahlerProtokoll.Text = "Protokoll";
+            this.tZahlerProtokoll.Click += new System.EventHandler(this.tZahlerProtokoll_Click);
             // 
             // gridZahler
             // 
@@ -152,17 +165,61 @@ namespace TeldaTec.Win
         /// </summary>
         private void tZahlerRechnung_Click(object sender, EventArgs e)
         {
-            if (gridZahler.CurrentRow == null || gridZahler.CurrentRow.DataBoundItem == null) return;
-            DataRow row = ((DataRowView)gridZahler.CurrentRow.DataBoundItem).Row;
-            string nummer = Convert.ToString(row["Zahlernummer"]);
-            ZahlerSpeichern();
-            DataRow gespeichert = zahler.Select("Zahlernummer = '" + nummer.Replace("'", "''") + "'")[0];
+            DataRow gespeichert = GespeicherterZahler();
+            if (gespeichert == null) return;
             InputBoxResult stand = InputBox.Show("Zählerstand (MWh)", "Wärmerechnung", Convert.ToString(gespeichert["endemw"]), 300, 300);
             if (stand.ReturnCode != DialogResult.OK) return;
             InputBoxResult preis = InputBox.Show("Preis je MWh", "Wärmerechnung", "0", 300, 300);
             if (preis.ReturnCode != DialogResult.OK) return;
             DBAccess.Warmerechnungerneu(Convert.ToInt64(gespeichert["Id"]), DateTime.Today, Convert.ToSingle(stand.Text), Convert.ToSingle(preis.Text));
             ZahlerLaden();
+        }
+
+        /// <summary>The chosen meter after the meters are stored, or null.</summary>
+        private DataRow GespeicherterZahler()
+        {
+            if (gridZahler.CurrentRow == null || gridZahler.CurrentRow.DataBoundItem == null) return null;
+            string nummer = Convert.ToString(((DataRowView)gridZahler.CurrentRow.DataBoundItem).Row["Zahlernummer"]);
+            ZahlerSpeichern();
+            DataRow[] gespeichert = zahler.Select("Zahlernummer = '" + nummer.Replace("'", "''") + "'");
+            return gespeichert.Length == 0 ? null : gespeichert[0];
+        }
+
+        private void tZahlerProtokollSpeichern_Click(object sender, EventArgs e)
+        {
+            DataRow gespeichert = GespeicherterZahler();
+            if (gespeichert == null) return;
+            OpenFileDialog datei = new OpenFileDialog();
+            datei.Filter = "Bilder|*.png;*.jpg;*.jpeg;*.bmp;*.gif|Alle Dateien|*.*";
+            if (datei.ShowDialog() == DialogResult.OK)
+                DBAccess.protokollspeichern(Convert.ToInt64(gespeichert["Id"]), System.IO.File.ReadAllBytes(datei.FileName));
+        }
+
+        private void tZahlerProtokoll_Click(object sender, EventArgs e)
+        {
+            DataRow gespeichert = GespeicherterZahler();
+            if (gespeichert == null) return;
+            byte[] bild = DBAccess.protokollladenr(Convert.ToInt64(gespeichert["Id"]));
+            if (bild == null)
+            {
+                MessageBox.Show("Zu diesem Zähler ist kein Protokoll gespeichert.");
+                return;
+            }
+            Form anzeige = new Form();
+            anzeige.Text = "Protokoll " + gespeichert["Zahlernummer"];
+            anzeige.Size = new System.Drawing.Size(800, 600);
+            PictureBox protokoll = new PictureBox();
+            protokoll.Dock = DockStyle.Fill;
+            protokoll.SizeMode = PictureBoxSizeMode.Zoom;
+            protokoll.Image = System.Drawing.Image.FromStream(new System.IO.MemoryStream(bild));
+            Button schliessen = new Button();
+            schliessen.Text = "Schließen";
+            schliessen.Dock = DockStyle.Bottom;
+            schliessen.DialogResult = DialogResult.Cancel;
+            anzeige.CancelButton = schliessen;
+            anzeige.Controls.Add(protokoll);
+            anzeige.Controls.Add(schliessen);
+            anzeige.ShowDialog();
         }
     }
 }

@@ -85,11 +85,14 @@ namespace TeldaTec.Win
         string strCon = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=f:\;Extended Properties=dBASE IV;User ID=Admin;Password=;";
 
 
-        OleDbConnection con = new OleDbConnection(@"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=f:\;Extended Properties=dBASE IV;User ID=Admin;Password=;");
+        // The connections are made when a handler first uses them: where OLE DB is missing (Mono) creating one throws,
+        // and the window would not open.
+        OleDbConnection jet, paradox;
+        OleDbConnection con { get { return jet ?? (jet = new OleDbConnection(@"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=f:\;Extended Properties=dBASE IV;User ID=Admin;Password=;")); } }
         /// <summary>
         /// Paradox tables in this folder, named per year such as FOP20.DB and FZAHL20.db.
         /// </summary>
-        OleDbConnection cond = new OleDbConnection(@"Provider=Microsoft.Jet.OLEDB.4.0;Extended Properties=Paradox 7.x; Data Source=C:\\gswin\00004;Mode=ReadWrite;");
+        OleDbConnection cond { get { return paradox ?? (paradox = new OleDbConnection(@"Provider=Microsoft.Jet.OLEDB.4.0;Extended Properties=Paradox 7.x; Data Source=C:\\gswin\00004;Mode=ReadWrite;")); } }
 
         Viewer viewer = null;
 
