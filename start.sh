@@ -25,5 +25,7 @@ trap 'kill $pid $smtp $sms $cups $rksv $firebird $ftps 2>/dev/null' EXIT
 for _ in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null && break; sleep 0.2; done
 # The program reads and writes German dates and numbers, as on the Austrian Windows it was made for.
 export MONO_IOMAP=all LANG=de_AT.UTF-8 CUPS_SERVER=127.0.0.1:631
+# The user's temporary folder, which Windows gives the program as %tmp% (Export writes its CSV there).
+export tmp=${TMPDIR:-/tmp}
 program=003_TeldaTecWin/bin/Debug/net48/TeldaTec.Win.exe
 if [ -n "${DISPLAY:-}" ]; then mono "$program"; else xvfb-run -a mono "$program"; fi

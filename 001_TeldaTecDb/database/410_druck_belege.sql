@@ -50,7 +50,7 @@ BEGIN
         d.ArtikelId AS ArtikelId,
         d.Text AS Text,
         d.Menge AS Menge,
-        ar.Einheit AS Einheit,
+        d.Einheit AS Einheit,
         d.Preis AS Preis,
         d.Rabatt AS Rabatt,
         ISNULL(d.MwStSatz, 0) AS MwStSatz,

@@ -45,7 +45,7 @@ BEGIN
         d.ArtikelId AS ArtikelId,
         d.Text AS Text,
         d.Menge AS Menge,
-        ar.Einheit AS Einheit,
+        ISNULL(ar.Einheit, 'Stk') AS Einheit,
         d.Preis AS Preis,
         NULL AS Rabatt,
         ISNULL(d.MwStSatz, 0) AS MwStSatz,

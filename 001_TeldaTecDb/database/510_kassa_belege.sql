@@ -3,7 +3,9 @@
 
 -- Receipt data of invoice @Id for signing: its number and date, the running receipt number of its till (belegnr:
 -- the payments of that till up to this one, or the number stored at its first print), the stored machine-readable
--- code (Aufbereitet, empty before signing), the number of the payment row (DEPid) and the kind of payment.
+-- code (Aufbereitet, empty before signing), the number of the payment row (DEPid) and the kind of payment; for
+-- Reportviewer's invoice print also an invoice not paid yet, with its gross amounts at 20, 10, 13 and 0 % (mwstb20 ...),
+-- the payment's till identification (kid) and the till (hh).
 CREATE PROCEDURE kassa_AuswertungDEB
     @Id BIGINT
 AS
@@ -11,8 +13,13 @@ BEGIN
     SELECT r.RNummer AS rnummer, r.Datum,
         ISNULL(b.Belegnr, (SELECT COUNT(*) FROM Bezahlt b2 JOIN Rechnungen r2 ON r2.Id = b2.RechnungId
             WHERE ISNULL(r2.kassa, 0) = ISNULL(r.kassa, 0) AND b2.Id <= b.Id)) AS belegnr,
-        ISNULL(b.Aufbereitet, '') AS Aufbereitet, b.Id AS DEPid, ISNULL(b.Zahlungsart, '') AS Zahlungsart
-    FROM Rechnungen r JOIN Bezahlt b ON b.RechnungId = r.Id
+        ISNULL(b.Aufbereitet, '') AS Aufbereitet, b.Id AS DEPid, ISNULL(b.Zahlungsart, '') AS Zahlungsart,
+        (SELECT ISNULL(SUM(Summe * 1.2), 0) FROM RechnungenDetails WHERE RechnungId = r.Id AND MwStSatz = 20) AS mwstb20,
+        (SELECT ISNULL(SUM(Summe * 1.1), 0) FROM RechnungenDetails WHERE RechnungId = r.Id AND MwStSatz = 10) AS mwstb10,
+        (SELECT ISNULL(SUM(Summe * 1.13), 0) FROM RechnungenDetails WHERE RechnungId = r.Id AND MwStSatz = 13) AS mwstb13,
+        (SELECT ISNULL(SUM(Summe), 0) FROM RechnungenDetails WHERE RechnungId = r.Id AND ISNULL(MwStSatz, 0) = 0) AS mwstb00,
+        ISNULL(b.Kassenidentifikationsnummer, '') AS kid, r.kassa AS hh
+    FROM Rechnungen r LEFT OUTER JOIN Bezahlt b ON b.RechnungId = r.Id
     WHERE r.Id = @Id
 END
 GO

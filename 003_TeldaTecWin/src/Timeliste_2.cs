@@ -130,7 +130,7 @@ namespace TeldaTec.Win
                         viewer = new Viewer();
                     viewer.Show(this.DockPanel);
                     DataRow myrow = ((DataRowView)bsmit.Current).Row;
-                    string titel = "Stundenblatt " + cbmmonat.Text + " " + cbmJahr.Text + ", " + (string)myrow["Name1"] + ", User ID " + Convert.ToString(myrow["personalnr"]);
+                    string titel = "Stundenblatt " + cbmmonat.Text + " " + cbmJahr.Text + ", " + Convert.ToString(myrow["Name1"]) + ", User ID " + Convert.ToString(myrow["personalnr"]);
                     string z1 = Convert.ToString(myrow["istza"]), z2 = Convert.ToString(myrow["istzaalt"]);
                     // Non-negative balances get a "+ " prefix for the title. An empty balance
                     // string makes Substring throw here.

@@ -120,14 +120,17 @@ namespace PlainReports
             var state = g.Save();
             g.TranslateTransform(origin.X, origin.Y);
             g.ScaleTransform(unitsPerPoint, unitsPerPoint);
-            using (var font = new Font(FontFamily.GenericMonospace, FontSize, GraphicsUnit.World))
+            g.SmoothingMode = SmoothingMode.AntiAlias;
+            float y = Margin;
+            foreach (var line in PageLines(page))
             {
-                float y = Margin;
-                foreach (var line in PageLines(page))
+                // As glyph outlines: Mono draws text on a printer's page scaled once more, as if its units were points.
+                using (var path = new GraphicsPath())
                 {
-                    g.DrawString(line, font, Brushes.Black, Margin, y, StringFormat.GenericTypographic);
-                    y += Leading;
+                    path.AddString(line, FontFamily.GenericMonospace, 0, FontSize, new PointF(Margin, y), StringFormat.GenericTypographic);
+                    g.FillPath(Brushes.Black, path);
                 }
+                y += Leading;
             }
             g.Restore(state);
         }

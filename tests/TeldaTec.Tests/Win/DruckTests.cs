@@ -18,12 +18,18 @@ namespace TeldaTec.Tests.Win
     {
         static T Feld<T>(object form, string name)
         {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            for (Type t = form.GetType(); ; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
+                if (f != null) return (T)f.GetValue(form);
+            }
         }
 
         static void Aufruf(object form, string name, params object[] args)
         {
-            form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
+            Type t = form.GetType();
+            while (t.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly) == null) t = t.BaseType;
+            t.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly).Invoke(form, args);
         }
 
         /// <summary>The text of a PDF's pages, as the report stand-ins write it (one text operator a line).</summary>
@@ -89,11 +95,7 @@ namespace TeldaTec.Tests.Win
                 Viewer vorschau = Vorschau(main, rechnung);
                 // The preview is shown at once, and with it the viewer's buttons.
                 Assert.True(Feld<Panel>(vorschau, "panelLeft").Enabled);
-                string datei = Path.Combine(Path.GetTempPath(), Database.Db.Unique("Rechnung") + ".pdf");
-                Aufruf(vorschau, "ExportReport", datei);
-                string text = PdfText(datei);
-                File.Delete(datei);
-                Rechnungstext(text, name);
+                Rechnungstext(Vorschautext(vorschau), name);
             }
         }
 
@@ -139,10 +141,7 @@ namespace TeldaTec.Tests.Win
                 TreeView baum = Feld<TreeView>(berichte, "treeView1");
                 baum.SelectedNode = baum.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "Umsatz pro Kunde");
                 Application.DoEvents();
-                string datei = Path.Combine(Path.GetTempPath(), Database.Db.Unique("Bericht") + ".pdf");
-                Feld<C1.C1Report.C1Report>(berichte, "c1Report1").RenderToFile(datei, C1.C1Report.FileFormatEnum.PDF);
-                string text = PdfText(datei);
-                File.Delete(datei);
+                string text = Berichtstext(berichte);
                 Assert.Contains("Auswertungszeitraum  01.01." + DateTime.Now.Year, text);
                 // One line per customer, the larger turnover first: 210,00 for Maier, 100,00 for Huber.
                 Assert.Matches(maier + @"\s+Linz\s+210,00", text);
@@ -173,6 +172,24 @@ namespace TeldaTec.Tests.Win
                 store.Save(fs, passwort.ToCharArray(), new Org.BouncyCastle.Security.SecureRandom());
         }
 
+        /// <summary>The preview's "Speichern": the user names the file in the save dialog (Mono's, found through its fields) and saves.</summary>
+        static void Speichern(Viewer vorschau, string datei)
+        {
+            SaveFileDialog dialog = Feld<SaveFileDialog>(vorschau, "dlgSave");
+            var speichern = new Timer { Interval = 200 };
+            speichern.Tick += (s, e) =>
+            {
+                Form form = (Form)typeof(FileDialog).GetField("form", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                if (form == null || !form.Visible) return;
+                speichern.Stop();
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = datei;
+                ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+            };
+            speichern.Start();
+            Feld<Button>(vorschau, "cmdSave").PerformClick();
+            speichern.Stop();
+        }
+
         [Fact]
         public void A_credit_note_saved_from_its_preview_is_signed_with_the_certificate_the_settings_name()
         {
@@ -194,20 +211,7 @@ namespace TeldaTec.Tests.Win
                     Viewer vorschau = new Viewer();
                     vorschau.Show(main.dockPanel);
                     vorschau.OpenGutschrift(gutschrift, 1);
-                    // The user names the file in the save dialog (Mono's, found through its fields) and saves.
-                    SaveFileDialog dialog = Feld<SaveFileDialog>(vorschau, "dlgSave");
-                    var speichern = new Timer { Interval = 200 };
-                    speichern.Tick += (s, e) =>
-                    {
-                        Form form = (Form)typeof(FileDialog).GetField("form", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-                        if (form == null || !form.Visible) return;
-                        speichern.Stop();
-                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = datei;
-                        ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
-                    };
-                    speichern.Start();
-                    Feld<Button>(vorschau, "cmdSave").PerformClick();
-                    speichern.Stop();
+                    Speichern(vorschau, datei);
                 }
                 finally
                 {
@@ -223,6 +227,145 @@ namespace TeldaTec.Tests.Win
             File.Delete(datei);
             Assert.Equal(2, Convert.ToInt32(Database.Db.Scalar("SELECT StatusId FROM Gutschrift WHERE Id = " + gutschrift)));
             Assert.Equal(datei, Database.Db.Scalar("SELECT Export FROM EmailSp WHERE Druckart = 'Speichern' AND art = 5 AND ArtId = " + gutschrift));
+        }
+
+        /// <summary>The text of the C1 report (c1Report1) a window shows, rendered as PDF.</summary>
+        static string Berichtstext(object fenster)
+        {
+            string datei = Path.Combine(Path.GetTempPath(), Database.Db.Unique("Bericht") + ".pdf");
+            Feld<C1.C1Report.C1Report>(fenster, "c1Report1").RenderToFile(datei, C1.C1Report.FileFormatEnum.PDF);
+            string text = PdfText(datei);
+            File.Delete(datei);
+            return text;
+        }
+
+        /// <summary>The preview's report as the PDF it saves.</summary>
+        static string Vorschautext(Viewer vorschau)
+        {
+            string datei = Path.Combine(Path.GetTempPath(), Database.Db.Unique("Vorschau") + ".pdf");
+            Aufruf(vorschau, "ExportReport", datei);
+            string text = PdfText(datei);
+            File.Delete(datei);
+            return text;
+        }
+
+        [Fact]
+        public void An_order_printed_from_its_editor_shows_each_position_with_its_unit()
+        {
+            string name = Database.Db.Unique("Moser");
+            long kunde = Database.Db.Insert("INSERT INTO Kunden (Name1, Ort, Firmenkunde, Nettorechnung) VALUES ('" + name + "', 'Graz', 1, 0)");
+            long auftrag = Database.Db.Insert("INSERT INTO Auftraege (KundenId, Name1, Ort, Nummer, AuNummer, Datum, StatusId, LastUpdate) VALUES ("
+                + kunde + ", '" + name + "', 'Graz', 3, 'A-3', GETDATE(), 1, 1)");
+            Database.Db.Insert("INSERT INTO AuftraegeDetails (AuftragId, Position, Text, Menge, Einheit, Preis, MwStSatz, Summe, Einkaufspreis, Rabatt, Listenpreis) VALUES ("
+                + auftrag + ", 1, 'Montage', 2, 'Std', 45, 20, 90, 0, 0, 0)");
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                AuftraegeListe liste = new AuftraegeListe(0, "");
+                liste.Show(main.dockPanel);
+                Application.DoEvents();
+                DataGridView grid = Feld<DataGridView>(liste, "gridDaten");
+                grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(z => Equals(((DataRowView)z.DataBoundItem)["Id"], auftrag)).Cells[1];
+                Aufruf(liste, "Auswahl", grid.CurrentRow);
+                Application.DoEvents();
+                Feld<ToolStripButton>(main.dockPanel.Documents.OfType<Auftrag>().Single(), "tMainPrint").PerformClick();
+                Application.DoEvents();
+                string text = Vorschautext(main.dockPanel.Documents.OfType<Viewer>().Single());
+                Assert.Contains("Auftrag A-3", text);
+                Assert.Matches(@"2 Std\s+Montage", text);
+            }
+        }
+
+        [Fact]
+        public void The_order_proposal_prints_the_articles_below_their_minimum_stock()
+        {
+            string text = Database.Db.Unique("Ventil");
+            long lieferant = Database.Db.Insert("INSERT INTO Lieferanten (Name1) VALUES ('" + text + "')");
+            long artikel = Database.Db.Insert("INSERT INTO Artikel (ArtikelId, Text, Einkaufspreis, Mindestbestand) VALUES ('V-1', '" + text + "', 8, 6)");
+            Database.Db.Insert("INSERT INTO Artikellieferant (ArtikelId, LieferantId, Bestellnr) VALUES (" + artikel + ", " + lieferant + ", 'BN-4')");
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                Bestellvorschlag vorschlag = new Bestellvorschlag();
+                vorschlag.Show(main.dockPanel);
+                Application.DoEvents();
+                Feld<ToolStripComboBox>(vorschlag, "tMenueLieferant").ComboBox.SelectedValue = lieferant;
+                Feld<ToolStripButton>(vorschlag, "tMenuePrint").PerformClick();
+                TeldaTec.Win.Fibu.Fibu_Report druck = Application.OpenForms.OfType<TeldaTec.Win.Fibu.Fibu_Report>().Last();
+                string pdf = Berichtstext(druck);
+                druck.Close();
+                // Lager 0, Mindestbestand 6: six to order at 8,00.
+                Assert.Matches("V-1\\s+" + text + @"\s+BN-4\s+0\s+6\s+6\s+8,00", pdf);
+            }
+        }
+
+        [Fact]
+        public void The_time_sheet_prints_for_an_employee_known_by_the_first_name_only()
+        {
+            string vorname = Database.Db.Unique("Anna");
+            long person = Database.Db.Insert("INSERT INTO Mitarbeiter (Vorname) VALUES ('" + vorname + "')");
+            string heute = DateTime.Today.ToString("yyyy-MM-dd");
+            long tag = Database.Db.Insert("INSERT INTO Buchungen (PersonId, datum) VALUES (" + person + ", '" + heute + "')");
+            Database.Db.Scalar("INSERT INTO BuchungsDetails (BuchungId, von, bis, Pause, Faktor, statusId) VALUES ("
+                + tag + ", '" + heute + " 07:00', '" + heute + " 15:30', 0, 1, 1)");
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                Timeliste zeit = new Timeliste();
+                zeit.Show(main.dockPanel);
+                Application.DoEvents();
+                typeof(Timeliste_2).GetField("erste", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(zeit, true);
+                Feld<ComboBox>(zeit, "comboBox1").SelectedIndex = Feld<BindingSource>(zeit, "bsmit").Find("Id", person);
+                Application.DoEvents();
+                Aufruf(zeit, "tMainOverview_Click", null, null);
+                string text = Vorschautext(Feld<Viewer>(zeit, "viewer"));
+                Assert.Contains("Stundenblatt " + vorname, text);
+                Assert.Matches(@"07:00 15:30\s+0 Arbeitszeit\s+8,50", text);
+            }
+        }
+
+        [Fact]
+        public void An_order_to_a_supplier_saved_from_its_preview_is_marked_ordered_with_its_print_date()
+        {
+            string name = Database.Db.Unique("Berger");
+            long lieferant = Database.Db.Insert("INSERT INTO Lieferanten (Name1, Ort) VALUES ('" + name + "', 'Linz')");
+            long bestellung = Database.Db.Insert("INSERT INTO Lieferungen (Nummer, LNummer, Art, LieferantenId, Name1, Ort, Datum, StatusId, LastUpdate) VALUES (5, 'B-5', 2, "
+                + lieferant + ", '" + name + "', 'Linz', GETDATE(), 1, 1)");
+            Database.Db.Insert("INSERT INTO LieferungenDetails (LieferungId, Position, Text, Menge, Preis, MwStSatz, Summe) VALUES (" + bestellung + ", 1, 'Ventil', 10, 12, 20, 120)");
+            string datei = Path.Combine(Path.GetTempPath(), Database.Db.Unique("Bestellung") + ".pdf");
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                Viewer vorschau = new Viewer();
+                vorschau.Show(main.dockPanel);
+                vorschau.OpenBestellung(bestellung);
+                Speichern(vorschau, datei);
+            }
+            string text = PdfText(datei);
+            File.Delete(datei);
+            Assert.Contains("Bestellung B-5", text);
+            Assert.Equal(2, Convert.ToInt32(Database.Db.Scalar("SELECT StatusId FROM Lieferungen WHERE Id = " + bestellung)));
+            Assert.NotNull(Database.Db.Scalar("SELECT DDatum FROM Lieferungen WHERE Id = " + bestellung));
+        }
+
+        [Fact]
+        public void With_the_setting_Rechnungaaa_an_invoice_prints_through_Reportviewer_with_its_positions_and_totals()
+        {
+            string name = Database.Db.Unique("Gruber");
+            long rechnung = Rechnung(name);
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                // As the invoice list's "Drucken" opens it for a customer without e-mail, here shown instead of printed.
+                Reportviewer viewer = new Reportviewer();
+                viewer.OpenRechnungen(rechnung, false, 5);
+                string text = Berichtstext(viewer);
+                Assert.Contains("Anna " + name, text);
+                Assert.Contains("Rechnung R-7", text);
+                Assert.Matches(@"2 Std\s+Wartung Heizung\s+45,00\s+20\s+90,00", text);
+                Assert.Matches(@"Summe netto\s+100,00", text);
+                Assert.Matches(@"Gesamtbetrag\s+120,00", text);
+            }
         }
     }
 }

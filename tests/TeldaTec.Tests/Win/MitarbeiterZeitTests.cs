@@ -65,7 +65,7 @@ namespace TeldaTec.Tests.Win
                 ((ToolStripButton)Feld(neu, "tKundeClose")).PerformClick();
                 Application.DoEvents();
                 Assert.True(neu.IsDisposed);
-                DataRow zeile = Assert.Single(Zeilen(liste), r => (string)r["Name1"] == name);
+                DataRow zeile = Assert.Single(Zeilen(liste), r => r["Name1"] as string == name);
 
                 DataGridView grid = (DataGridView)Feld(liste, "gridDaten");
                 grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(z => ((DataRowView)z.DataBoundItem).Row == zeile).Cells[0];
@@ -74,7 +74,7 @@ namespace TeldaTec.Tests.Win
                     ((ToolStripButton)Feld(liste, "tMenueLoeschen")).PerformClick();
                     Application.DoEvents();
                 }
-                Assert.DoesNotContain(Zeilen(liste), r => (string)r["Name1"] == name);
+                Assert.DoesNotContain(Zeilen(liste), r => r["Name1"] as string == name);
             }
         }
 
