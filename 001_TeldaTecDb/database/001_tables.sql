@@ -189,7 +189,8 @@ GO
 
 -- Sales documents: offers, orders, delivery notes, invoices and credit notes. Each keeps the customer's
 -- address as it was printed; Nummer is the running number, ANummer/AuNummer/LNummer/RNummer/GNummer the
--- printed one. RechnungWId/LieferscheinWId point to the invoice/delivery note a document was turned into.
+-- printed one. RechnungWId/LieferscheinWId point to the invoice/delivery note a document was turned into;
+-- Nettoan/Nettoau/Nettoli (as the invoice's Nettore) mark a document reckoned without VAT.
 CREATE TABLE Angebote (
     Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
     LastUpdate BIGINT NOT NULL DEFAULT 0,
@@ -219,6 +220,7 @@ CREATE TABLE Angebote (
     RechnungWId BIGINT NULL,
     LieferscheinWId BIGINT NULL,
     gesperrt INT NULL,
+    Nettoan BIT NULL,
     CreateDate DATETIME NULL DEFAULT GETDATE()
 )
 GO
@@ -253,6 +255,7 @@ CREATE TABLE Auftraege (
     Nachwort NVARCHAR(MAX) NULL,
     LieferscheinWId BIGINT NULL,
     gesperrt INT NULL,
+    Nettoau BIT NULL,
     CreateDate DATETIME NULL DEFAULT GETDATE()
 )
 GO
@@ -285,6 +288,7 @@ CREATE TABLE Lieferscheine (
     Nachwort NVARCHAR(MAX) NULL,
     RechnungWId BIGINT NULL,
     gesperrt INT NULL,
+    Nettoli BIT NULL,
     CreateDate DATETIME NULL DEFAULT GETDATE()
 )
 GO

@@ -46,15 +46,16 @@ CREATE PROCEDURE AngeboteInsert
     @Vorwort NVARCHAR(MAX) = NULL,
     @Nachwort NVARCHAR(MAX) = NULL,
     @RechnungWId BIGINT = NULL,
-    @LieferscheinWId BIGINT = NULL
+    @LieferscheinWId BIGINT = NULL,
+    @Nettoan BIT = NULL
 AS
 BEGIN
     INSERT INTO Angebote (LastUpdate, UpdateDate, Nummer, ANummer, Datum, StatusId, KundenId, AnsprechpartnerId,
         SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, Firmenkunde, Anrede, Titel, Vorname, Name1, Name2,
-        Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, RechnungWId, LieferscheinWId)
+        Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, RechnungWId, LieferscheinWId, Nettoan)
     VALUES (@LastUpdate, @UpdateDate, @Nummer, @ANummer, @Datum, @StatusId, @KundenId, @AnsprechpartnerId,
         @SachbearbeiterId, @ZahlungsbedingungId, @LieferbedingungId, @Firmenkunde, @Anrede, @Titel, @Vorname,
-        @Name1, @Name2, @Strasse, @Plz, @Ort, @ExterneNr, @Vorwort, @Nachwort, @RechnungWId, @LieferscheinWId)
+        @Name1, @Name2, @Strasse, @Plz, @Ort, @ExterneNr, @Vorwort, @Nachwort, @RechnungWId, @LieferscheinWId, @Nettoan)
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END
 GO
@@ -86,7 +87,8 @@ CREATE PROCEDURE AngeboteUpdate
     @Vorwort NVARCHAR(MAX) = NULL,
     @Nachwort NVARCHAR(MAX) = NULL,
     @RechnungWId BIGINT = NULL,
-    @LieferscheinWId BIGINT = NULL
+    @LieferscheinWId BIGINT = NULL,
+    @Nettoan BIT = NULL
 AS
 BEGIN
     UPDATE Angebote SET
@@ -114,7 +116,8 @@ BEGIN
         Vorwort = @Vorwort,
         Nachwort = @Nachwort,
         RechnungWId = @RechnungWId,
-        LieferscheinWId = @LieferscheinWId
+        LieferscheinWId = @LieferscheinWId,
+        Nettoan = @Nettoan
     WHERE Id = @Id AND LastUpdate = @LastUpdateOld
     IF @@ROWCOUNT = 1
         SELECT CAST(1 AS INT)
@@ -178,15 +181,16 @@ CREATE PROCEDURE AuftraegeInsert
     @ExterneNr NVARCHAR(50) = NULL,
     @Vorwort NVARCHAR(MAX) = NULL,
     @Nachwort NVARCHAR(MAX) = NULL,
-    @LieferscheinWId BIGINT = NULL
+    @LieferscheinWId BIGINT = NULL,
+    @Nettoau BIT = NULL
 AS
 BEGIN
     INSERT INTO Auftraege (LastUpdate, SachbearbeiterId, RechnungWId, UnterLW, UpdateDate, Nummer, AuNummer, Datum,
         StatusId, KundenId, AnsprechpartnerId, ZahlungsbedingungId, LieferbedingungId, Firmenkunde, Anrede, Titel,
-        Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, LieferscheinWId)
+        Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, LieferscheinWId, Nettoau)
     VALUES (@LastUpdate, @SachbearbeiterId, @RechnungWId, @UnterLW, @UpdateDate, @Nummer, @AuNummer, @Datum,
         @StatusId, @KundenId, @AnsprechpartnerId, @ZahlungsbedingungId, @LieferbedingungId, @Firmenkunde, @Anrede,
-        @Titel, @Vorname, @Name1, @Name2, @Strasse, @Plz, @Ort, @ExterneNr, @Vorwort, @Nachwort, @LieferscheinWId)
+        @Titel, @Vorname, @Name1, @Name2, @Strasse, @Plz, @Ort, @ExterneNr, @Vorwort, @Nachwort, @LieferscheinWId, @Nettoau)
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END
 GO
@@ -219,7 +223,8 @@ CREATE PROCEDURE AuftraegeUpdate
     @ExterneNr NVARCHAR(50) = NULL,
     @Vorwort NVARCHAR(MAX) = NULL,
     @Nachwort NVARCHAR(MAX) = NULL,
-    @LieferscheinWId BIGINT = NULL
+    @LieferscheinWId BIGINT = NULL,
+    @Nettoau BIT = NULL
 AS
 BEGIN
     UPDATE Auftraege SET
@@ -248,7 +253,8 @@ BEGIN
         ExterneNr = @ExterneNr,
         Vorwort = @Vorwort,
         Nachwort = @Nachwort,
-        LieferscheinWId = @LieferscheinWId
+        LieferscheinWId = @LieferscheinWId,
+        Nettoau = @Nettoau
     WHERE Id = @Id AND LastUpdate = @LastUpdateOld
     IF @@ROWCOUNT = 1
         SELECT CAST(1 AS INT)
@@ -310,15 +316,16 @@ CREATE PROCEDURE LieferscheinInsert
     @ExterneNr NVARCHAR(50) = NULL,
     @Vorwort NVARCHAR(MAX) = NULL,
     @Nachwort NVARCHAR(MAX) = NULL,
-    @RechnungWId BIGINT = NULL
+    @RechnungWId BIGINT = NULL,
+    @Nettoli BIT = NULL
 AS
 BEGIN
     INSERT INTO Lieferscheine (LastUpdate, UpdateDate, Nummer, LNummer, Datum, StatusId, KundenId,
         AnsprechpartnerId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, Firmenkunde, Anrede, Titel,
-        Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, RechnungWId)
+        Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, RechnungWId, Nettoli)
     VALUES (@LastUpdate, @UpdateDate, @Nummer, @LNummer, @Datum, @StatusId, @KundenId, @AnsprechpartnerId,
         @SachbearbeiterId, @ZahlungsbedingungId, @LieferbedingungId, @Firmenkunde, @Anrede, @Titel, @Vorname,
-        @Name1, @Name2, @Strasse, @Plz, @Ort, @ExterneNr, @Vorwort, @Nachwort, @RechnungWId)
+        @Name1, @Name2, @Strasse, @Plz, @Ort, @ExterneNr, @Vorwort, @Nachwort, @RechnungWId, @Nettoli)
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END
 GO
@@ -349,7 +356,8 @@ CREATE PROCEDURE LieferscheinUpdate
     @ExterneNr NVARCHAR(50) = NULL,
     @Vorwort NVARCHAR(MAX) = NULL,
     @Nachwort NVARCHAR(MAX) = NULL,
-    @RechnungWId BIGINT = NULL
+    @RechnungWId BIGINT = NULL,
+    @Nettoli BIT = NULL
 AS
 BEGIN
     UPDATE Lieferscheine SET
@@ -376,7 +384,8 @@ BEGIN
         ExterneNr = @ExterneNr,
         Vorwort = @Vorwort,
         Nachwort = @Nachwort,
-        RechnungWId = @RechnungWId
+        RechnungWId = @RechnungWId,
+        Nettoli = @Nettoli
     WHERE Id = @Id AND LastUpdate = @LastUpdateOld
     IF @@ROWCOUNT = 1
         SELECT CAST(1 AS INT)
@@ -416,8 +425,8 @@ BEGIN
 END
 GO
 
--- A new offer of today for the invoice's customer, made by the clerk @sa; returns its Id. It gets its number
--- when it is saved in the offer window.
+-- A new offer of today for the invoice's customer, net as the invoice is, made by the clerk @sa; returns its Id.
+-- It gets its number when it is saved in the offer window.
 CREATE PROCEDURE RechnungenUmwandelnAn
     @Id BIGINT,
     @LastUpdate BIGINT = 0,
@@ -426,10 +435,10 @@ AS
 BEGIN
     INSERT INTO Angebote (LastUpdate, Datum, StatusId, KundenId, AnsprechpartnerId, SachbearbeiterId,
         ZahlungsbedingungId, LieferbedingungId, Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort,
-        ExterneNr, Vorwort, Nachwort)
+        ExterneNr, Vorwort, Nachwort, Nettoan)
     SELECT @LastUpdate, CAST(CONVERT(NVARCHAR(8), GETDATE(), 112) AS DATETIME), 0, KundenId, AnsprechpartnerId,
         CAST(ISNULL(@sa, '0') AS BIGINT), ISNULL(ZahlungsbedingungId, 0), ISNULL(LieferbedingungId, 0), Firmenkunde,
-        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort
+        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, Nettore
     FROM Rechnungen WHERE Id = @Id
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END

@@ -404,7 +404,7 @@ BEGIN
 END
 GO
 
--- A copy of the document @Id with its customer and positions, dated today and open, without number (the editor
+-- A copy of the document @Id with its customer, net flag and positions, dated today and open, without number (the editor
 -- numbers it when it saves it). Returns the copy's Id.
 CREATE PROCEDURE AngebotKopie
     @Id BIGINT,
@@ -413,9 +413,9 @@ AS
 BEGIN
     DECLARE @neu BIGINT
     INSERT INTO Angebote (LastUpdate, Datum, StatusId, KundenId, AnsprechpartnerId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, Firmenkunde,
-        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort)
+        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, Nettoan)
     SELECT @LastUpdate, CAST(CONVERT(NVARCHAR(8), GETDATE(), 112) AS DATETIME), 1, KundenId, AnsprechpartnerId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, Firmenkunde,
-        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort
+        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, Nettoan
     FROM Angebote WHERE Id = @Id
     SET @neu = SCOPE_IDENTITY()
     INSERT INTO AngeboteDetails (LastUpdate, AngebotId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit)
@@ -432,9 +432,9 @@ AS
 BEGIN
     DECLARE @neu BIGINT
     INSERT INTO Auftraege (LastUpdate, Datum, StatusId, KundenId, AnsprechpartnerId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, Firmenkunde,
-        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort)
+        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, Nettoau)
     SELECT @LastUpdate, CAST(CONVERT(NVARCHAR(8), GETDATE(), 112) AS DATETIME), 1, KundenId, AnsprechpartnerId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, Firmenkunde,
-        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort
+        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, Nettoau
     FROM Auftraege WHERE Id = @Id
     SET @neu = SCOPE_IDENTITY()
     INSERT INTO AuftraegeDetails (LastUpdate, AuftragId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit)
@@ -451,9 +451,9 @@ AS
 BEGIN
     DECLARE @neu BIGINT
     INSERT INTO Lieferscheine (LastUpdate, Datum, StatusId, KundenId, AnsprechpartnerId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, Firmenkunde,
-        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort)
+        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, Nettoli)
     SELECT @LastUpdate, CAST(CONVERT(NVARCHAR(8), GETDATE(), 112) AS DATETIME), 1, KundenId, AnsprechpartnerId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, Firmenkunde,
-        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort
+        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, Nettoli
     FROM Lieferscheine WHERE Id = @Id
     SET @neu = SCOPE_IDENTITY()
     INSERT INTO LieferscheineDetails (LastUpdate, LieferscheinId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit)

@@ -1,8 +1,8 @@
 -- Turning an offer, order or delivery note into another document (the editors' tab "weiterverarbeiten", through the
 -- DBAccess methods AngebotUmwandlung*, AuftragUmwandlung*, LieferscheinUmwandlung*, RechnungenUmwandlungLLById,
 -- LieferUmwandlungLLById, FertigungUmwandlung*, ...): first the header procedure makes the new document for the
--- source @Id's customer, dated today, open, with the clerk @sa (the source's clerk if @sa is empty), and returns its
--- Id; then the details procedure copies each picked position @Id of the source @nr into the new document @n and
+-- source @Id's customer, dated today, open, with the clerk @sa (the source's clerk if @sa is empty), net (Nettoan,
+-- Nettoau, Nettoli, an invoice's Nettore) as the source is, and returns its Id; then the details procedure copies each picked position @Id of the source @nr into the new document @n and
 -- returns the new position's Id (@rest: the quantity to take over, all of it when null). Offers, orders and delivery
 -- notes get their number when their editor saves them; invoices, credit notes and production orders are numbered
 -- here (the next number of the invoice's number range of today, of all credit notes and of all production orders).
@@ -23,9 +23,9 @@ BEGIN
         SET @sb = CAST(@sa AS BIGINT)
     DECLARE @neu BIGINT
     INSERT INTO Angebote (LastUpdate, Datum, StatusId, KundenId, AnsprechpartnerId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, Firmenkunde,
-        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort)
+        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, Nettoan)
     SELECT @LastUpdate, CAST(CONVERT(NVARCHAR(8), GETDATE(), 112) AS DATETIME), 1, KundenId, AnsprechpartnerId, ISNULL(@sb, SachbearbeiterId), ZahlungsbedingungId, LieferbedingungId,
-        Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort
+        Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, Nettoan
     FROM Angebote WHERE Id = @Id
     SET @neu = SCOPE_IDENTITY()
     SELECT @neu
@@ -44,9 +44,9 @@ BEGIN
         SET @sb = CAST(@sa AS BIGINT)
     DECLARE @neu BIGINT
     INSERT INTO Auftraege (LastUpdate, Datum, StatusId, KundenId, AnsprechpartnerId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, Firmenkunde,
-        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort)
+        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, Nettoau)
     SELECT @LastUpdate, CAST(CONVERT(NVARCHAR(8), GETDATE(), 112) AS DATETIME), 1, KundenId, AnsprechpartnerId, ISNULL(@sb, SachbearbeiterId), ZahlungsbedingungId, LieferbedingungId,
-        Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort
+        Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, Nettoan
     FROM Angebote WHERE Id = @Id
     SET @neu = SCOPE_IDENTITY()
     SELECT @neu
@@ -65,9 +65,9 @@ BEGIN
         SET @sb = CAST(@sa AS BIGINT)
     DECLARE @neu BIGINT
     INSERT INTO Lieferscheine (LastUpdate, Datum, StatusId, KundenId, AnsprechpartnerId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, Firmenkunde,
-        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort)
+        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, Nettoli)
     SELECT @LastUpdate, CAST(CONVERT(NVARCHAR(8), GETDATE(), 112) AS DATETIME), 1, KundenId, AnsprechpartnerId, ISNULL(@sb, SachbearbeiterId), ZahlungsbedingungId, LieferbedingungId,
-        Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort
+        Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, Nettoan
     FROM Angebote WHERE Id = @Id
     SET @neu = SCOPE_IDENTITY()
     UPDATE Angebote SET LieferscheinWId = @neu WHERE Id = @Id
@@ -97,7 +97,7 @@ BEGIN
         MonatsRechnung, kassa, Provision, Nettore, KundenId, AnsprechpartnerId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, Firmenkunde,
         Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort)
     SELECT @LastUpdate, @nr, '', CAST(CONVERT(NVARCHAR(8), GETDATE(), 112) AS DATETIME), 1, CAST('1900-01-01' AS DATETIME), 0, 0, 0, 0,
-        0, 0, 0, 0, KundenId, AnsprechpartnerId, ISNULL(@sb, SachbearbeiterId), ZahlungsbedingungId, LieferbedingungId,
+        0, 0, 0, ISNULL(Nettoan, 0), KundenId, AnsprechpartnerId, ISNULL(@sb, SachbearbeiterId), ZahlungsbedingungId, LieferbedingungId,
         ISNULL(Firmenkunde, 0), Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort
     FROM Angebote WHERE Id = @Id
     SET @neu = SCOPE_IDENTITY()
@@ -171,9 +171,9 @@ BEGIN
         SET @sb = CAST(@sa AS BIGINT)
     DECLARE @neu BIGINT
     INSERT INTO Angebote (LastUpdate, Datum, StatusId, KundenId, AnsprechpartnerId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, Firmenkunde,
-        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort)
+        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, Nettoan)
     SELECT @LastUpdate, CAST(CONVERT(NVARCHAR(8), GETDATE(), 112) AS DATETIME), 1, KundenId, AnsprechpartnerId, ISNULL(@sb, SachbearbeiterId), ZahlungsbedingungId, LieferbedingungId,
-        Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort
+        Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, Nettoau
     FROM Auftraege WHERE Id = @Id
     SET @neu = SCOPE_IDENTITY()
     SELECT @neu
@@ -193,9 +193,9 @@ BEGIN
         SET @sb = CAST(@sa AS BIGINT)
     DECLARE @neu BIGINT
     INSERT INTO Auftraege (LastUpdate, Datum, StatusId, KundenId, AnsprechpartnerId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, Firmenkunde,
-        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort)
+        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, Nettoau)
     SELECT @LastUpdate, CAST(CONVERT(NVARCHAR(8), GETDATE(), 112) AS DATETIME), 1, KundenId, AnsprechpartnerId, ISNULL(@sb, SachbearbeiterId), ZahlungsbedingungId, LieferbedingungId,
-        Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort
+        Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, Nettoau
     FROM Auftraege WHERE Id = @Id
     SET @neu = SCOPE_IDENTITY()
     SELECT @neu
@@ -214,9 +214,9 @@ BEGIN
         SET @sb = CAST(@sa AS BIGINT)
     DECLARE @neu BIGINT
     INSERT INTO Lieferscheine (LastUpdate, Datum, StatusId, KundenId, AnsprechpartnerId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, Firmenkunde,
-        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort)
+        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, Nettoli)
     SELECT @LastUpdate, CAST(CONVERT(NVARCHAR(8), GETDATE(), 112) AS DATETIME), 1, KundenId, AnsprechpartnerId, ISNULL(@sb, SachbearbeiterId), ZahlungsbedingungId, LieferbedingungId,
-        Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort
+        Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, Nettoau
     FROM Auftraege WHERE Id = @Id
     SET @neu = SCOPE_IDENTITY()
     UPDATE Auftraege SET LieferscheinWId = @neu WHERE Id = @Id
@@ -246,7 +246,7 @@ BEGIN
         MonatsRechnung, kassa, Provision, Nettore, KundenId, AnsprechpartnerId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, Firmenkunde,
         Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort)
     SELECT @LastUpdate, @nr, '', CAST(CONVERT(NVARCHAR(8), GETDATE(), 112) AS DATETIME), 1, CAST('1900-01-01' AS DATETIME), 0, 0, 0, 0,
-        0, 0, 0, 0, KundenId, AnsprechpartnerId, ISNULL(@sb, SachbearbeiterId), ZahlungsbedingungId, LieferbedingungId,
+        0, 0, 0, ISNULL(Nettoau, 0), KundenId, AnsprechpartnerId, ISNULL(@sb, SachbearbeiterId), ZahlungsbedingungId, LieferbedingungId,
         ISNULL(Firmenkunde, 0), Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort
     FROM Auftraege WHERE Id = @Id
     SET @neu = SCOPE_IDENTITY()
@@ -386,9 +386,9 @@ BEGIN
         SET @sb = CAST(@sa AS BIGINT)
     DECLARE @neu BIGINT
     INSERT INTO Lieferscheine (LastUpdate, Datum, StatusId, KundenId, AnsprechpartnerId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, Firmenkunde,
-        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort)
+        Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, Nettoli)
     SELECT @LastUpdate, CAST(CONVERT(NVARCHAR(8), GETDATE(), 112) AS DATETIME), 1, KundenId, AnsprechpartnerId, ISNULL(@sb, SachbearbeiterId), ZahlungsbedingungId, LieferbedingungId,
-        Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort
+        Firmenkunde, Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort, Nettoli
     FROM Lieferscheine WHERE Id = @Id
     SET @neu = SCOPE_IDENTITY()
     SELECT @neu
@@ -417,7 +417,7 @@ BEGIN
         MonatsRechnung, kassa, Provision, Nettore, KundenId, AnsprechpartnerId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, Firmenkunde,
         Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort)
     SELECT @LastUpdate, @nr, '', CAST(CONVERT(NVARCHAR(8), GETDATE(), 112) AS DATETIME), 1, CAST('1900-01-01' AS DATETIME), 0, 0, 0, 0,
-        0, 0, 0, 0, KundenId, AnsprechpartnerId, ISNULL(@sb, SachbearbeiterId), ZahlungsbedingungId, LieferbedingungId,
+        0, 0, 0, ISNULL(Nettoli, 0), KundenId, AnsprechpartnerId, ISNULL(@sb, SachbearbeiterId), ZahlungsbedingungId, LieferbedingungId,
         ISNULL(Firmenkunde, 0), Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort
     FROM Lieferscheine WHERE Id = @Id
     SET @neu = SCOPE_IDENTITY()

@@ -3004,7 +3004,7 @@ namespace TeldaTec.Logik
         }
         public static string Nettorechnungau(string id)
         {
-            string sql = "Select Nettoau from [dbo].[Auftaege] where id =  " + SqlZahl(id);
+            string sql = "Select Nettoau from [dbo].[Auftraege] where id =  " + SqlZahl(id);
             return dbm.Rechnungen.SQLDirektnetto(sql);
         }
         public static string Nettorechnungli(string id)

@@ -11,7 +11,7 @@ namespace TeldaTec.Win
     public class Angebot : Belegeditor
     {
         public Angebot(long id, int u)
-            : base(id, u, "Angebot", "ANummer", RvsTyp.Angebot)
+            : base(id, u, "Angebot", "ANummer", RvsTyp.Angebot, "Nettoan")
         {
             string sa = Properties.Settings.Default.Sa;
             Ziel("Angebot", a => DBAccess.AngebotUmwandlungByIdAn(a, 0, sa),
@@ -77,6 +77,11 @@ namespace TeldaTec.Win
         protected override void Drucken(Viewer viewer, long id)
         {
             viewer.OpenAngebot(id);
+        }
+
+        protected override string Netto(long id)
+        {
+            return DBAccess.Nettorechnungan(Convert.ToString(id));
         }
 
         protected override Belegeditor Beleg(long id)

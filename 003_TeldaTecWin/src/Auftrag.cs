@@ -18,7 +18,7 @@ namespace TeldaTec.Win
         private ToolStripButton tFertigung = new ToolStripButton();
 
         public Auftrag(long id, int u, int art)
-            : base(id, u, "Auftrag", "AuNummer", RvsTyp.Auftrag)
+            : base(id, u, "Auftrag", "AuNummer", RvsTyp.Auftrag, "Nettoau")
         {
             this.art = art;
             string sa = Properties.Settings.Default.Sa;
@@ -112,6 +112,11 @@ namespace TeldaTec.Win
         protected override void Drucken(Viewer viewer, long id)
         {
             viewer.OpenAuftrag(id);
+        }
+
+        protected override string Netto(long id)
+        {
+            return DBAccess.Nettorechnungau(Convert.ToString(id));
         }
 
         protected override Belegeditor Beleg(long id)

@@ -20,6 +20,7 @@ namespace TeldaTec.Win
         private int u;
         private string art;
         private string nummerFeld;
+        private string nettoFeld;
         private RvsTyp typ;
         private DataTable daten;
         private DataTable auswahl;
@@ -29,13 +30,15 @@ namespace TeldaTec.Win
 
         /// <param name="art">The kind, which the tab text starts with.</param>
         /// <param name="nummerFeld">The field of the document number.</param>
-        protected Belegeditor(long id, int u, string art, string nummerFeld, RvsTyp typ)
+        /// <param name="nettoFeld">The field of the net flag, where the kind has one (see Netto).</param>
+        protected Belegeditor(long id, int u, string art, string nummerFeld, RvsTyp typ, string nettoFeld = null)
         {
             InitializeComponent(art);
             this.id = id;
             this.u = u;
             this.art = art;
             this.nummerFeld = nummerFeld;
+            this.nettoFeld = nettoFeld;
             this.typ = typ;
             ToolTipText = Convert.ToString(id);
             Beleghilfe.Bedingungen(cboLb, cboZb, cboSb);
@@ -90,6 +93,15 @@ namespace TeldaTec.Win
 
         /// <summary>An editor of the same kind for the document id.</summary>
         protected abstract Belegeditor Beleg(long id);
+
+        /// <summary>
+        /// The stored net flag of the document id ("True": its positions are reckoned without VAT), as the
+        /// invoice's Nettorechnungre reads it; the kinds with a net flag read theirs.
+        /// </summary>
+        protected virtual string Netto(long id)
+        {
+            return null;
+        }
 
         /// <summary>
         /// A button on the tab "weiterverarbeiten": kopf makes the new document from this one (id)
@@ -165,6 +177,9 @@ namespace TeldaTec.Win
             cboZb.DataBindings.Add("SelectedValue", bsrcDaten, "ZahlungsbedingungId", true, DataSourceUpdateMode.OnPropertyChanged);
             cboLb.DataBindings.Add("SelectedValue", bsrcDaten, "LieferbedingungId", true, DataSourceUpdateMode.OnPropertyChanged);
             daten.ColumnChanging += daten_ColumnChanging;
+            // As in the invoice, the document's net flag decides whether its positions are reckoned with VAT.
+            if (nettoFeld != null)
+                NettoSetzen(Netto(id));
             gridDetails.Open(typ, id, 1, 0, "0");
             dirty = false;
             TabText = art + " " + daten.Rows[0][nummerFeld];
@@ -250,7 +265,20 @@ namespace TeldaTec.Win
             DataRow kunde = Beleghilfe.KundeAuswahl();
             if (kunde == null) return false;
             Beleghilfe.Anschrift(row, kunde, "");
+            // A customer invoiced net (Kunden.Nettorechnung) makes the document net.
+            if (nettoFeld != null)
+            {
+                row[nettoFeld] = kunde["Nettorechnung"];
+                NettoSetzen(Convert.ToString(kunde["Nettorechnung"]));
+            }
             return true;
+        }
+
+        /// <summary>The net flag for the positions' VAT (setting mwst), kept in the user settings as the invoice keeps it.</summary>
+        private static void NettoSetzen(string netto)
+        {
+            Properties.Settings.Default.mwst = netto;
+            Properties.Settings.Default.Save();
         }
 
         private void tMainPrint_Click(object sender, EventArgs e)

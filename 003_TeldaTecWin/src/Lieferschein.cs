@@ -12,7 +12,7 @@ namespace TeldaTec.Win
     public class Lieferschein : Belegeditor
     {
         public Lieferschein(long id, int u)
-            : base(id, u, "Lieferschein", "LNummer", RvsTyp.Lieferschein)
+            : base(id, u, "Lieferschein", "LNummer", RvsTyp.Lieferschein, "Nettoli")
         {
             string sa = Properties.Settings.Default.Sa;
             Ziel("Lieferschein", l => DBAccess.LieferscheinUmwandlungByIdL(l, 0, sa),
@@ -85,6 +85,11 @@ namespace TeldaTec.Win
         protected override void Drucken(Viewer viewer, long id)
         {
             viewer.OpenLieferschein(id);
+        }
+
+        protected override string Netto(long id)
+        {
+            return DBAccess.Nettorechnungli(Convert.ToString(id));
         }
 
         protected override Belegeditor Beleg(long id)

@@ -176,6 +176,54 @@ namespace TeldaTec.Tests.Win
             }
         }
 
+        [Fact]
+        public void An_offer_for_a_customer_invoiced_net_is_reckoned_without_VAT_and_so_is_the_order_made_from_it()
+        {
+            string name = Database.Db.Unique("Nord");
+            long kunde = Database.Db.Insert("INSERT INTO Kunden (Name1, Ort, Firmenkunde, Nettorechnung, UId) VALUES ('" + name + "', 'Graz', 1, 1, 'DE123456789')");
+            string mwst = TeldaTec.Win.Properties.Settings.Default.mwst;
+            Timer waehlen = SerienTests.Waehlen(kunde);
+            try
+            {
+                using (Main main = new Main(0))
+                {
+                    main.Show();
+                    Belegeditor beleg = new Angebot(-1, 0);
+                    beleg.Show(main.dockPanel);
+                    Application.DoEvents();
+                    Aufruf(beleg, typeof(Belegeditor), "linkKunde_LinkClicked", null, null);
+                    GridArtikel positionen = Feld<GridArtikel>(beleg, "gridDetails");
+                    RechnungenTests.Tippen(positionen, 0, "colMenge", "1");
+                    RechnungenTests.Tippen(positionen, 0, "colText", "Maschine");
+                    RechnungenTests.Tippen(positionen, 0, "colMwSt", "20");
+                    RechnungenTests.Tippen(positionen, 0, "colPreis", "100");
+                    Assert.Equal(100, Convert.ToDouble(positionen.details.Rows[0]["SummeBrutto"]), 3);
+                    Klick(beleg, "tMainSave");
+                    Feld<TabControl>(beleg, "tabControl1").SelectedIndex = 1;
+                    Application.DoEvents();
+                    Feld<ToolStrip>(beleg, "toolStrip2").Items["tZielAuftrag"].PerformClick();
+                    Application.DoEvents();
+
+                    // The order is net as the offer is: a price typed into it is reckoned without VAT.
+                    TeldaTec.Win.Properties.Settings.Default.mwst = "";
+                    beleg = main.dockPanel.Documents.OfType<Auftrag>().Single();
+                    beleg.Close();
+                    long auftrag = (long)DBAccess.AuftraegeSelectOverview(" where Auftraege.KundenId = " + kunde).Rows[0]["Id"];
+                    beleg = new Auftrag(auftrag, 0, 0);
+                    beleg.Show(main.dockPanel);
+                    Application.DoEvents();
+                    positionen = Feld<GridArtikel>(beleg, "gridDetails");
+                    RechnungenTests.Tippen(positionen, 0, "colPreis", "200");
+                    Assert.Equal(200, Convert.ToDouble(positionen.details.Rows[0]["SummeBrutto"]), 3);
+                }
+            }
+            finally
+            {
+                waehlen.Stop();
+                TeldaTec.Win.Properties.Settings.Default.mwst = mwst;
+            }
+        }
+
         /// <summary>The window the last conversion opened: numbered, with the customer and the two positions.</summary>
         static void DockContent(Main main, string art, out Belegeditor beleg)
         {
