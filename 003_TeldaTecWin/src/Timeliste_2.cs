@@ -829,7 +829,17 @@ namespace TeldaTec.Win
             // With no booking loaded, a booking day is fetched for today's date, not for the day
             // shown in label16.
             if (buch.Rows.Count == 0)
+            {
                 tagid = TeldaTec.Logik.DBAccess.buchungnurtag(personid, System.DateTime.Now);
+                // The month is read again and shows the new day (when it is the month shown); the edit goes on
+                // in that day's booking line, which gets the key typed.
+                Monat();
+                e.Cancel = true;
+                if (dataGridViewtag.DataSource == null) return;
+                dataGridViewtag.CurrentCell = dataGridViewtag[e.ColumnIndex, dataGridViewtag.NewRowIndex];
+                dataGridViewtag.BeginEdit(true);
+                return;
+            }
             dirty = true;
             String d1;
             int cl = e.ColumnIndex;

@@ -92,16 +92,25 @@ namespace TeldaTec.Tests.Win
         }
 
         [Fact]
-        public void A_time_that_cant_be_read_is_reported_once_per_check_not_after_every_OK()
+        public void A_time_typed_before_the_month_has_a_day_is_booked_on_a_new_day_of_today_and_a_bad_one_reported_once()
         {
             using (Main main = new Main(0))
             {
                 main.Show();
                 Timeliste zeit = Zeitliste(main);
-                // No day is shown yet, so the typed time has no date to be read with.
+                DataGridView tag = (DataGridView)Feld(zeit, "dataGridViewtag");
                 int[] anzahl = new int[1];
                 using (Antwort("MessageBoxForm", f => { anzahl[0]++; f.DialogResult = DialogResult.OK; }))
-                    Tippe((DataGridView)Feld(zeit, "dataGridViewtag"), "Von", "08:00");
+                {
+                    // The month has no day yet: the first key makes today's day, which is shown, and the time is booked.
+                    Tippe(tag, "Von", "08:00");
+                    Assert.Equal(0, anzahl[0]);
+                    DataRow tage = Assert.Single(((DataTable)((DataGridView)Feld(zeit, "gridDaten")).DataSource).Select());
+                    Assert.Equal(DateTime.Today, tage["datum"]);
+                    Assert.Equal("08:00", Assert.Single(DBAccess.Selecttag((long)tage["Id"]).Select())["Zeitvon"]);
+                    // A time that can't be read is reported once per check, not after every OK.
+                    Tippe(tag, "Von", "8:7x");
+                }
                 Assert.InRange(anzahl[0], 1, 4);
             }
         }
