@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using TeldaTec.Logik;
@@ -5,12 +6,17 @@ using TeldaTec.Logik;
 namespace TeldaTec.Win
 {
     /// <summary>
-    /// Supplier list: every supplier of LieferantenSelectOverview. Shown with ShowDialog it is a
+    /// Supplier list: every supplier of LieferantenSelectOverview, or those whose name or town holds the search
+    /// text (Tools.GetSuchFilterSQLLl). Shown with ShowDialog it is a
     /// picker and a double click closes it with OK; shown docked a double click opens the supplier.
     /// "Neu" makes a supplier with FormLieferantt, as the till does; "Löschen" deletes the selected one.
     /// </summary>
-    public class Lieferantenliste : Liste
+    public class Lieferantenliste : Suchliste
     {
+        /// <summary>The columns the search looks in.</summary>
+        private static readonly Dictionary<string, Suchfeld> felder = new Dictionary<string, Suchfeld> {
+            { "Name1", Suchfeld.Alle }, { "Name2", Suchfeld.Alle }, { "Vorname", Suchfeld.Alle }, { "Ort", Suchfeld.Alle } };
+
         public Lieferantenliste(int art)
             : base("Lieferantenliste")
         {
@@ -20,7 +26,8 @@ namespace TeldaTec.Win
 
         protected override DataTable Lesen()
         {
-            return DBAccess.SelectOverviewl("");
+            string suche = Tools.GetSuchFilterSQLLl((DataTable)gridDaten.DataSource, tMenueSucheText.Text, "Alle", felder);
+            return DBAccess.SelectOverviewl(suche == "" ? "" : " WHERE " + suche);
         }
 
         protected override void Auswahl(DataGridViewRow zeile)

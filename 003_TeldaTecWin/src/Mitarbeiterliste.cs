@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using TeldaTec.Logik;
@@ -5,12 +6,17 @@ using TeldaTec.Logik;
 namespace TeldaTec.Win
 {
     /// <summary>
-    /// Employee list: every employee of MitarbeiterSelectOverview. A double click opens the employee
+    /// Employee list: every employee of MitarbeiterSelectOverview, or those whose name or town holds the search
+    /// text (Tools.GetSuchFilterSQLM). A double click opens the employee
     /// in Mitarbeiter, "Neu" a new one (the list is read again when the employee's window closes),
     /// "Löschen" deletes the selected one.
     /// </summary>
-    public class Mitarbeiterliste : Liste
+    public class Mitarbeiterliste : Suchliste
     {
+        /// <summary>The columns the search looks in.</summary>
+        private static readonly Dictionary<string, Suchfeld> felder = new Dictionary<string, Suchfeld> {
+            { "Name1", Suchfeld.Alle }, { "Vorname", Suchfeld.Alle }, { "Ort", Suchfeld.Alle } };
+
         public Mitarbeiterliste()
             : base("Mitarbeiterliste")
         {
@@ -19,7 +25,8 @@ namespace TeldaTec.Win
 
         protected override DataTable Lesen()
         {
-            return DBAccess.SelectOverviewmit("");
+            string suche = Tools.GetSuchFilterSQLM((DataTable)gridDaten.DataSource, tMenueSucheText.Text, "Alle", felder);
+            return DBAccess.SelectOverviewmit(suche == "" ? "" : " WHERE " + suche);
         }
 
         protected override void Auswahl(DataGridViewRow zeile)

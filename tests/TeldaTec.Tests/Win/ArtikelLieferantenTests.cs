@@ -181,7 +181,12 @@ namespace TeldaTec.Tests.Win
                     Feld<Button>(seite, typeof(FormLieferantt), "button3").PerformClick();
                 }))
                     Befehl(liste, "tMenueNeu");
-                DataRow neu = Assert.Single(Zeilen(liste), r => (string)r["Name1"] == name);
+                // Typed into the search box and Enter, it is found again.
+                Feld<ToolStripTextBox>(liste, typeof(Suchliste), "tMenueSucheText").Text = name;
+                typeof(Suchliste).GetMethod("tMenueSucheText_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(liste, new object[] { null, new KeyPressEventArgs('\r') });
+                DataRow neu = Assert.Single(Zeilen(liste));
+                Assert.Equal(name, neu["Name1"]);
 
                 // A double click opens the supplier in its editor.
                 Markieren(liste, (long)neu["Id"]);

@@ -65,7 +65,12 @@ namespace TeldaTec.Tests.Win
                 ((ToolStripButton)Feld(neu, "tKundeClose")).PerformClick();
                 Application.DoEvents();
                 Assert.True(neu.IsDisposed);
-                DataRow zeile = Assert.Single(Zeilen(liste), r => r["Name1"] as string == name);
+                // Typed into the search box and Enter, it is found again.
+                ((ToolStripTextBox)Feld(liste, "tMenueSucheText")).Text = name;
+                typeof(Suchliste).GetMethod("tMenueSucheText_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(liste, new object[] { null, new KeyPressEventArgs('\r') });
+                DataRow zeile = Assert.Single(Zeilen(liste));
+                Assert.Equal(name, zeile["Name1"]);
 
                 DataGridView grid = (DataGridView)Feld(liste, "gridDaten");
                 grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(z => ((DataRowView)z.DataBoundItem).Row == zeile).Cells[0];
