@@ -30,45 +30,29 @@ GO
 
 -- Which zero receipt till @kassa owes (Rechnungen.Monatsbeleg): -1 a monthly one (also the start receipt of a till
 -- that has none), -2 the annual one (the last month was December), 0 none: one is owed when the till's last zero
--- receipt is of an earlier month.
+-- receipt is of an earlier month (KassaMonatJahr1 on today).
 CREATE PROCEDURE KassaMonatJahr
     @kassa INT
 AS
 BEGIN
-    DECLARE @letzter DATETIME
-    SELECT @letzter = MAX(b.Datum) FROM Bezahlt b JOIN Rechnungen r ON r.Id = b.RechnungId
-    WHERE r.kassa = @kassa AND b.Zahlungsart IN ('Startbeleg', 'Monatsbeleg', 'Jahresbeleg')
-    IF @letzter IS NULL
-        SELECT CAST(-1 AS BIGINT)
-    ELSE IF YEAR(@letzter) * 12 + MONTH(@letzter) < YEAR(GETDATE()) * 12 + MONTH(GETDATE())
-        SELECT CAST(CASE WHEN MONTH(GETDATE()) = 1 THEN -2 ELSE -1 END AS BIGINT)
-    ELSE
-        SELECT CAST(0 AS BIGINT)
+    DECLARE @heute DATETIME
+    SET @heute = GETDATE()
+    EXEC KassaMonatJahr1 @kassa, @heute
 END
 GO
 
 -- A zero receipt of till @kassa by the clerk @sa: @art 'Monatsbeleg' or 'Jahresbeleg', or the start receipt
--- ('Startbeleg') while the till has none. Paid (StatusId 5) with the amount 0; returns its Id.
+-- ('Startbeleg') while the till has none. Paid (StatusId 5) with the amount 0, dated today (KassabonerstellenNullerbeleg1);
+-- returns its Id.
 CREATE PROCEDURE KassabonerstellenNullerbeleg
     @kassa INT,
     @sa BIGINT,
     @art NVARCHAR(50)
 AS
 BEGIN
-    DECLARE @neu BIGINT
-    DECLARE @nummer BIGINT
-    SELECT @nummer = ISNULL(MAX(Nummer), 0) + 1 FROM Rechnungen WHERE kassa = @kassa
-    IF NOT EXISTS (SELECT b.Id FROM Bezahlt b JOIN Rechnungen r ON r.Id = b.RechnungId
-        WHERE r.kassa = @kassa AND b.Zahlungsart = 'Startbeleg')
-        SET @art = 'Startbeleg'
-    INSERT INTO Rechnungen (Datum, ZDatum, StatusId, Nummer, RNummer, kassa, SachbearbeiterId, Name1, Rechnungsbetrag,
-        geprüft, Firmenkunde, LFirmenkunde, MonatsRechnung, Bank, Bar, Nettore)
-    VALUES (GETDATE(), GETDATE(), 5, @nummer, CAST(@nummer AS NVARCHAR(50)), @kassa, @sa, @art, 0, 0, 0, 0, 0, 0, 0, 0)
-    SET @neu = CAST(SCOPE_IDENTITY() AS BIGINT)
-    INSERT INTO Bezahlt (RechnungId, Datum, Zahlungsart, Zahlungsbetrag, Rechnungsbetrag, geschenkt,
-        Kassenidentifikationsnummer)
-    VALUES (@neu, GETDATE(), @art, 0, 0, 0, CAST(@kassa AS NVARCHAR(50)))
-    SELECT @neu
+    DECLARE @heute DATETIME
+    SET @heute = GETDATE()
+    EXEC KassabonerstellenNullerbeleg1 @kassa, @sa, @art, @heute
 END
 GO
 

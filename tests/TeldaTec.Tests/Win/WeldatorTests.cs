@@ -59,5 +59,27 @@ namespace TeldaTec.Tests.Win
             Assert.Equal(2, Convert.ToInt32(Database.Db.Scalar("SELECT COUNT(*) FROM Rechnungen WHERE StatusId = 5 AND KundenId = " + kunde)));
             Assert.Equal((long)(nr + 1), Convert.ToInt64(Database.Db.Scalar("SELECT ExterneNr FROM Auftraege WHERE KundenId = " + kunde)));
         }
+
+        [Fact]
+        public void A_cash_receipt_of_Weldator_is_taken_over_as_a_signed_receipt_of_its_day()
+        {
+            int nr = new Random().Next(500000, 999999);
+            string tierarzt = Database.Db.Unique("Dr. Huber");
+            long sa = Database.Db.Insert("INSERT INTO Sachbearbeiter (Name, Emailbcc) VALUES ('" + tierarzt + "', '" + tierarzt + "')");
+            Firebird("insert into KASSIER values (" + nr + ", " + nr + ", '2026-03-10', '10:30:00', 1, 0, 24, 0, 0, 0, 0, 0, '" + tierarzt + "', null, null)");
+            Firebird("insert into KASSIER values (" + (nr + 1) + ", " + nr + ", '2026-03-10', '10:30:00', 1, 11, 0, 0, 0, 0, 0, 0, '" + tierarzt + "', null, null)");
+            using (Weldator_Abgleich fenster = new Weldator_Abgleich())
+            {
+                Klick(fenster, "toolStripButton5_Click");
+                DataGridView bar = (DataGridView)typeof(Weldator_Abgleich).GetField("dataGridView1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fenster);
+                Assert.Contains(((DataTable)bar.DataSource).Rows.Cast<DataRow>(), z => Convert.ToInt64(z["b"]) == nr && Convert.ToDouble(z["mwst20"]) == 24);
+                Klick(fenster, "toolStripButton6_Click");
+            }
+            Assert.Equal(sa, Convert.ToInt64(Database.Db.Scalar("SELECT SachbearbeiterId FROM Rechnungen WHERE Id = " + nr + " AND kassa = 229 AND StatusId = 5")));
+            Assert.Equal(2, Convert.ToInt32(Database.Db.Scalar("SELECT COUNT(*) FROM RechnungenDetails WHERE RechnungId = " + nr
+                + " AND ((MwStSatz = 20 AND ROUND(Summe, 2) = 20) OR (MwStSatz = 10 AND ROUND(Summe, 2) = 10))")));
+            Assert.StartsWith("_R1-AT1_Auto1_" + nr + "/", (string)Database.Db.Scalar("SELECT Aufbereitet FROM Bezahlt WHERE RechnungId = " + nr + " AND Zahlungsbetrag = 35 AND Zahlungsart = 'Bar'"));
+            Assert.Equal(1, Convert.ToInt32(Database.Db.Scalar("SELECT COUNT(*) FROM Bezahlt b JOIN Rechnungen r ON r.Id = b.RechnungId WHERE r.kassa = 229 AND b.Zahlungsart IN ('Startbeleg', 'Monatsbeleg') AND b.Datum < '2026-03-11'")));
+        }
     }
 }
