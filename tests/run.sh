@@ -17,6 +17,10 @@ smtp=$!
 export TELDATEC_SMS="$data/sms"
 dotnet stubs/Sms/bin/Debug/net10.0/SmsStub.dll --port 8025 --sms "$TELDATEC_SMS" &
 sms=$!
+# The telephone stand-in keeps each number it is asked to dial in $TELDATEC_ANRUFE/anrufe.txt.
+export TELDATEC_ANRUFE="$data/anrufe"
+dotnet stubs/Telefon/bin/Debug/net10.0/TelefonStub.dll --port 8030 --anrufe "$TELDATEC_ANRUFE" &
+telefon=$!
 chmod 755 "$data"
 cups=$(bash stubs/Bondrucker/bondrucker.sh "$data/cups")
 dotnet stubs/Rksv/bin/Debug/net10.0/RksvDienste.dll --port 8200 --data "$data/rksv" &
@@ -28,7 +32,7 @@ export TELDATEC_FTPS="$data/ftps"
 ftps=$(bash stubs/Ftps/ftps.sh "$TELDATEC_FTPS")
 # Firebird shuts down for a while after its signal and hangs if its lock folder goes first, holding the port of the next run.
 # A server that has already ended makes kill fail, which must not fail the run (set -e holds in the trap too).
-trap 'kill $pid $smtp $sms $cups $rksv $firebird $ftps 2>/dev/null || true; timeout 10 tail --pid=$firebird -f /dev/null || true; kill -9 $firebird 2>/dev/null || true; rm -rf "$data"' EXIT
+trap 'kill $pid $smtp $sms $telefon $cups $rksv $firebird $ftps 2>/dev/null || true; timeout 10 tail --pid=$firebird -f /dev/null || true; kill -9 $firebird 2>/dev/null || true; rm -rf "$data"' EXIT
 for _ in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/"$port") 2>/dev/null && break; sleep 0.2; done
 runner=$(ls -d ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net4*/xunit.console.exe | tail -1)
 timeout 600 xvfb-run -a mono "$runner" tests/TeldaTec.Tests/bin/Debug/net48/TeldaTec.Tests.dll -parallel none "$@"

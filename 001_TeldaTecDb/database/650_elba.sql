@@ -1,7 +1,8 @@
 -- ELBA bank payments of invoices (RechnungenListe's ELBA import and list, Elba_Verbuchen): the imported
 -- lines, the invoices each line pays, and the payments booked to those invoices.
 
--- The imported lines: Art 'ELBA' (or 'Gutschrift'), verbucht the time they were booked to their invoices.
+-- The imported lines: Art 'ELBA' (or 'Gutschrift'), verbucht the time they were booked to their invoices, manuell
+-- set when their invoices were unlinked by hand (the invoice list's "Verknüpfung aufheben").
 CREATE TABLE Elba_File (
     Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Datum DATETIME NULL,
@@ -9,7 +10,8 @@ CREATE TABLE Elba_File (
     Betrag REAL NULL,
     Art NVARCHAR(20) NULL,
     Skonto NVARCHAR(20) NULL,
-    verbucht DATETIME NULL
+    verbucht DATETIME NULL,
+    manuell BIT NULL
 )
 GO
 
@@ -34,14 +36,15 @@ BEGIN
 END
 GO
 
--- Each line not yet booked and without an invoice gets the unpaid invoices whose number its text names.
+-- Each line not yet booked, without an invoice and not unlinked by hand gets the unpaid invoices whose number its
+-- text names.
 CREATE PROCEDURE Elba_zuordnung
 AS
 BEGIN
     INSERT INTO Elba_Rechungid (ElbaId, Rechnungid, Betragsk, elbabezahlt)
     SELECT e.Id, r.Id, r.Rechnungsbetragsk, e.Betrag
     FROM Elba_File e JOIN Rechnungen r ON e.Text LIKE '%' + r.RNummer + '%'
-    WHERE e.verbucht IS NULL AND ISNULL(r.RNummer, '') <> '' AND ISNULL(r.StatusId, 0) <> 5
+    WHERE e.verbucht IS NULL AND ISNULL(e.manuell, 0) = 0 AND ISNULL(r.RNummer, '') <> '' AND ISNULL(r.StatusId, 0) <> 5
         AND NOT EXISTS (SELECT 1 FROM Elba_Rechungid x WHERE x.ElbaId = e.Id)
 END
 GO

@@ -432,11 +432,18 @@ namespace TeldaTec.Win
                     !dragBoxFromMouseDown.Contains(e.X, e.Y))
                 {
                     // Proceed with the drag-and-drop, passing in the selected rows.
-                    DragDropEffects dropEffect = gridDaten.DoDragDrop(gridDaten.SelectedRows, DragDropEffects.Move);
+                    DragDropEffects dropEffect = gridDaten.DoDragDrop(gridDaten.SelectedRows, DragDropEffects.Copy);
 
 
                 }
             }
+        }
+
+        private void gridDaten_MouseDown(object sender, MouseEventArgs e)
+        {
+            // The drag of the selected invoices starts once the mouse leaves this box around the point pressed.
+            Size dragSize = SystemInformation.DragSize;
+            dragBoxFromMouseDown = new Rectangle(new Point(e.X - dragSize.Width / 2, e.Y - dragSize.Height / 2), dragSize);
         }
 
         private void gridDetails_MouseClick(object sender, MouseEventArgs e)
@@ -489,7 +496,7 @@ namespace TeldaTec.Win
 
         private void dataGridView1_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
-            if (gridDaten.Columns[e.ColumnIndex].Name == "Column4")
+            if (dataGridView1.Columns[e.ColumnIndex].Name == "Column4")
             {
                 if (e.Value != DBNull.Value)
                 {
@@ -498,7 +505,7 @@ namespace TeldaTec.Win
             }
 
 
-            if (gridDaten.Columns[e.ColumnIndex].Name == "Column7")
+            if (dataGridView1.Columns[e.ColumnIndex].Name == "Column7")
             {
                 if (e.Value != DBNull.Value)
                 {

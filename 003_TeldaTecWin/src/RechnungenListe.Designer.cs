@@ -351,6 +351,7 @@ namespace TeldaTec.Win
             this.gridDaten.CellMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.gridDaten_CellMouseClick);
             this.gridDaten.CellMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.gridDaten_CellMouseDoubleClick);
             this.gridDaten.SelectionChanged += new System.EventHandler(this.gridDaten_SelectionChanged);
+            this.gridDaten.MouseDown += new System.Windows.Forms.MouseEventHandler(this.gridDaten_MouseDown);
             this.gridDaten.MouseMove += new System.Windows.Forms.MouseEventHandler(this.gridDaten_MouseMove);
             // 
             // gridDetails (positions; a bank file dropped here is imported)

@@ -602,9 +602,10 @@ namespace TeldaTec.Win
 
         private void cListe_Opening(object sender, CancelEventArgs e)
         {
-            // The reminder items are rebuilt from the first selected row each time the context
-            // menu opens.
+            // The reminder items and the customer's numbers to dial are rebuilt from the first
+            // selected row each time the context menu opens.
             OpenMahnung(((DataRowView)gridDaten.SelectedRows[0].DataBoundItem).Row);
+            OpenTelefon(((DataRowView)gridDaten.SelectedRows[0].DataBoundItem).Row);
         }
 
 

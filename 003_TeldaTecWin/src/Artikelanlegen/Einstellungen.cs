@@ -22,7 +22,8 @@ namespace TeldaTec.Win.Artikelanlegen
             "Registrierkasse", "RegistrierkasseOnline", "SigOnlineBenutzer", "SigOnlinePW", "SerialNumber",
             "FinanzonlineUrl", "FinanzonlineTid", "FinanzonlineBenid", "FinanzonlinePin", "FinanzonlineHerstellerid",
             "FTPSServer", "FTPSBenutzer", "FTPSPasswort", "SMSServer", "SMSBenutzer", "SMSPasswort", "Tel1s" + Properties.Settings.Default.Sa, "Tel2s" + Properties.Settings.Default.Sa,
-            Properties.Settings.Default.Sa + "excangekontakte", "exchangedatum", "ReportRechnung", "HausapothekNr" };
+            Properties.Settings.Default.Sa + "excangekontakte", "exchangedatum", "ReportRechnung", "HausapothekNr",
+            "Firmeniban", "Firmenbic", "Firmencreditor", "xml32" };
 
         private ToolStrip tMain;
         private ToolStripButton tMainSave;

@@ -12,7 +12,7 @@ namespace TeldaTec.Tests.Win
 {
     /// <summary>The invoice window as the invoice list and the customer list open it, against the database stand-in.</summary>
     [Collection("Database")]
-    public class RechnungenTests
+    public partial class RechnungenTests
     {
         static T Feld<T>(object form, string name)
         {
@@ -305,8 +305,8 @@ namespace TeldaTec.Tests.Win
                     + "WHERE a.RechnungWId = " + Feld<long>(kopie, "id"))), 3);
             }
         }
-            /// <summary>Picks the file pfad in the file dialog the program opens, as the user types its name and presses Open.</summary>
-        static Timer DateiWaehlen(string pfad)
+            /// <summary>Picks the file pfad in the file dialog the program opens, as the user types its name and presses Open (or Save).</summary>
+        static Timer DateiWaehlen(string pfad, string knopf = "Open")
         {
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
@@ -314,7 +314,7 @@ namespace TeldaTec.Tests.Win
                 foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                 {
                     Control[] alle = dialog.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).ToArray();
-                    Button oeffnen = alle.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Open");
+                    Button oeffnen = alle.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == knopf);
                     if (oeffnen == null) continue;
                     timer.Stop();
                     alle.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = pfad;
