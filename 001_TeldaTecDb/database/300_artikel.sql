@@ -64,7 +64,8 @@ END
 GO
 
 -- The article editor saves its row through ArtikelUpdateTable (BaseDataTable.Insert/Update/Delete): one
--- parameter per column of ArtikelSelectById's row (Update also takes @Id and @LastUpdateOld).
+-- parameter per column of ArtikelSelectById's row (Update also takes @Id and @LastUpdateOld). A new article gets its
+-- details as the treatment's article search reads them (ArtikelDetails: a quantity of 1, given by the vet).
 CREATE PROCEDURE ArtikelInsert
     @LastUpdate BIGINT = 0,
     @ArtikelId NVARCHAR(50) = NULL,
@@ -88,11 +89,14 @@ CREATE PROCEDURE ArtikelInsert
     @Mindestbestand REAL = NULL
 AS
 BEGIN
+    DECLARE @neu BIGINT
     INSERT INTO Artikel (LastUpdate, ArtikelId, Text, Artikelgruppe, ArtikelArt, Einheit, MwStSatz, Einkaufspreis,
         Listenpreis, Rabatt, Preis, Kontierung, EAN, Farbe, sort, sorty, Favoriten, Verabreichungsdauer, DI, Mindestbestand)
     VALUES (ISNULL(@LastUpdate, 0), @ArtikelId, @Text, @Artikelgruppe, @ArtikelArt, @Einheit, @MwStSatz, @Einkaufspreis,
         @Listenpreis, @Rabatt, @Preis, @Kontierung, @EAN, @Farbe, @sort, @sorty, @Favoriten, @Verabreichungsdauer, @DI, @Mindestbestand)
-    SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
+    SET @neu = CAST(SCOPE_IDENTITY() AS BIGINT)
+    INSERT INTO ArtikelDetails (ArtikelId, Menge, waage, Abgabe) VALUES (@neu, 1, 0, 0)
+    SELECT @neu
 END
 GO
 

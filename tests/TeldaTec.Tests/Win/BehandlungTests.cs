@@ -35,11 +35,9 @@ namespace TeldaTec.Tests.Win
         {
             long kunde = Database.Db.Insert("INSERT INTO Kunden (Kundennummer, Name1, Firmenkunde, Nettorechnung, news, weihn, sms) VALUES ('" + lfbis + "', '" + hof + "', 1, 0, 0, 0, 0)");
             Database.Db.Insert("INSERT INTO TierStamm (KundenId, Ohrmarkennummer, kurz, Name) VALUES (" + kunde + ", 'AT" + lfbis + "6789', '6789', 'Berta')");
+            // As the article editor saves a new article.
             foreach (string medikament in new[] { "Penicillin", "Eutersalbe" })
-            {
-                long artikel = Database.Db.Insert("INSERT INTO Artikel (ArtikelId, Text, Artikelgruppe, Preis, MwStSatz) VALUES ('" + lfbis + medikament + "', '" + medikament + " " + lfbis + "', 1, 10, 13)");
-                Database.Db.Insert("INSERT INTO ArtikelDetails (ArtikelId, Menge, waage, Abgabe) VALUES (" + artikel + ", 1, 0, 0)");
-            }
+                Database.Db.Scalar("EXEC ArtikelInsert @ArtikelId = '" + lfbis + medikament + "', @Text = '" + medikament + " " + lfbis + "', @Artikelgruppe = 1, @Preis = 10, @MwStSatz = 13");
             return kunde;
         }
 
