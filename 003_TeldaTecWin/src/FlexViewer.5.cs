@@ -691,7 +691,7 @@ namespace TeldaTec.Win
              
             }
             string text2 = "c://Alrevan//Temp" + Win.Properties.Settings.Default.rvs;
-            text2 += "\\rvs";
+            text2 = Path.Combine(text2, "rvs");
             // CreateDirectory does nothing when the folder exists. The empty finally catches
             // nothing, so a failure still propagates.
             try
@@ -703,11 +703,11 @@ namespace TeldaTec.Win
             }
             // Colons are removed because Windows forbids them in folder names, so a time of
             // 14:05:09 becomes 140509.
-            text2 = text2 + "\\" + DateTime.Now.ToString().Replace(":", "");
+            text2 = Path.Combine(text2, DateTime.Now.ToString().Replace(":", ""));
             Directory.CreateDirectory(text2);
             if (withTemp)
             {
-                text = text2 + "\\" + text;
+                text = Path.Combine(text2, text);
             }
             return text;
         }
@@ -964,11 +964,11 @@ namespace TeldaTec.Win
             finally
             {
             }
-            text2 = text2 + "\\" + DateTime.Now.ToString().Replace(":", "");
+            text2 = Path.Combine(text2, DateTime.Now.ToString().Replace(":", ""));
             Directory.CreateDirectory(text2);
             if (withTemp)
             {
-                text = text2 + "\\" + text;
+                text = Path.Combine(text2, text);
             }
             return text;
         }

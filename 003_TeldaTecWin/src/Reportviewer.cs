@@ -1523,11 +1523,11 @@ namespace TeldaTec.Win
             }
             // One folder per second: DateTime.Now in the current culture with ':' removed. Exports
             // with the same name in the same second overwrite each other.
-            verz = verz + "\\" + DateTime.Now.ToString().Replace(":", "");
+            verz = Path.Combine(verz, DateTime.Now.ToString().Replace(":", ""));
             System.IO.Directory.CreateDirectory(verz);
             if (withTemp)
             {
-                mailfile = verz + "\\" + mailfile;
+                mailfile = Path.Combine(verz, mailfile);
             }
             return mailfile;
         }

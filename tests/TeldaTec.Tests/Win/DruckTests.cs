@@ -110,19 +110,30 @@ namespace TeldaTec.Tests.Win
                 Viewer vorschau = Vorschau(main, rechnung);
                 Feld<Button>(vorschau, "cmdSend").PerformClick();
             }
+            Rechnungstext(Anhangtext(Mail(name, "Rechnung R-7"), "Rechnung_R-7.pdf"), name);
+        }
+
+        /// <summary>The mail the SMTP stand-in received for the customer name (name@example.at) with that subject.</summary>
+        static string Mail(string name, string betreff)
+        {
             string mail = null;
             for (int i = 0; i < 50 && mail == null; i++, System.Threading.Thread.Sleep(100))
                 mail = Directory.GetFiles(Environment.GetEnvironmentVariable("TELDATEC_MAIL"), "*.eml").Select(File.ReadAllText)
-                    .FirstOrDefault(m => m.Contains("X-Envelope-To: " + name + "@example.at"));
+                    .FirstOrDefault(m => m.Contains("X-Envelope-To: " + name + "@example.at") && m.Contains("Subject: " + betreff));
             Assert.NotNull(mail);
-            Assert.Contains("Subject: Rechnung R-7", mail);
-            Match anhang = Regex.Match(mail, "filename=\"?Rechnung_R-7.pdf\"?\\r\\n(?:.+\\r\\n)*\\r\\n([A-Za-z0-9+/=\\r\\n]+)");
+            return mail;
+        }
+
+        /// <summary>The text of the mail's PDF attachment of that file name.</summary>
+        static string Anhangtext(string mail, string dateiname)
+        {
+            Match anhang = Regex.Match(mail, "filename=\"?" + Regex.Escape(dateiname) + "\"?\\r\\n(?:.+\\r\\n)*\\r\\n([A-Za-z0-9+/=\\r\\n]+)");
             Assert.True(anhang.Success);
             string datei = Path.Combine(Path.GetTempPath(), Database.Db.Unique("Anhang") + ".pdf");
             File.WriteAllBytes(datei, Convert.FromBase64String(anhang.Groups[1].Value));
             string text = PdfText(datei);
             File.Delete(datei);
-            Rechnungstext(text, name);
+            return text;
         }
     
         [Fact]
@@ -366,6 +377,36 @@ namespace TeldaTec.Tests.Win
                 Assert.Matches(@"Summe netto\s+100,00", text);
                 Assert.Matches(@"Gesamtbetrag\s+120,00", text);
             }
+        }
+
+        [Fact]
+        public void A_reminder_mailed_from_the_C1_preview_carries_the_reminder_and_the_invoice()
+        {
+            string name = Database.Db.Unique("Gruber");
+            long rechnung = Rechnung(name);
+            Database.Db.Scalar("UPDATE Rechnungen SET StatusId = 4, MahnDatum1 = GETDATE() WHERE Id = " + rechnung);
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                // The invoice list's "Zahlungserrinnerung" with the setting report; the user sends the mail window as it comes.
+                FlexViewer flex = new FlexViewer();
+                flex.OpenMahnungr(rechnung, "1");
+                flex.Show();
+                var senden = new Timer { Interval = 200 };
+                senden.Tick += (s, e) =>
+                {
+                    foreach (Mail fenster in Application.OpenForms.OfType<Mail>().Where(f => f.Visible).ToList())
+                        Feld<Button>(fenster, "cmdSenden").PerformClick();
+                };
+                senden.Start();
+                Feld<Button>(flex, "cmdSend").PerformClick();
+                senden.Stop();
+            }
+            string mail = Mail(name, "Zahlungserinnerung R-7");
+            Assert.Contains("Zahlungserinnerung", Anhangtext(mail, "Zahlungserinnerung_R-7.pdf"));
+            string text = Anhangtext(mail, "R-7.pdf");
+            Assert.Contains("Rechnung R-7", text);
+            Assert.Matches(@"Gesamtbetrag\s+120,00", text);
         }
     }
 }
