@@ -25,7 +25,7 @@ firebird=$(bash stubs/Weldator/firebird.sh data/firebird)
 # The document server of the settings (FTPSServer 127.0.0.1:2121): Debian's pure-ftpd with TLS, its files in data/ftps.
 ftps=$(bash stubs/Ftps/ftps.sh data/ftps)
 trap 'kill $pid $smtp $sms $telefon $cups $rksv $firebird $ftps 2>/dev/null || true' EXIT
-for _ in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null && break; sleep 0.2; done
+for _ in $(seq 300); do (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null && break; sleep 0.2; done
 # The program reads and writes German dates and numbers, as on the Austrian Windows it was made for.
 export MONO_IOMAP=all LANG=de_AT.UTF-8 CUPS_SERVER=127.0.0.1:631
 # The user's temporary folder, which Windows gives the program as %tmp% (Export writes its CSV there).

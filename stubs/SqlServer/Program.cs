@@ -31,6 +31,9 @@ namespace SqlServerStub
             Directory.CreateDirectory(data);
             if (reset) foreach (var f in Directory.GetFiles(data, "*.sqlite*")) File.Delete(f);
             var server = new Server(data, schema);
+            // New databases are copies of model, as in SQL Server: built from the scripts before the first
+            // login, so that no login waits for the scripts (and times out on a busy machine).
+            if (schema != null) server.EnsureBuilt("model");
             var listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             Log("SQL Server stand-in listening on 127.0.0.1:" + port + ", data " + data + (schema != null ? ", schema " + schema : ""));
