@@ -24,10 +24,15 @@ namespace TeldaTec.Win.Tierarzt
         private DataGridView gridRinder;
         private DataGridView gridBehandlungen;
         private DataGridView gridBesamungen;
+        private DataGridViewTextBoxColumn colDatum;
+        private DataGridViewComboBoxColumn colBesamer;
+        private DataGridViewTextBoxColumn colStier;
+        private DataGridViewTextBoxColumn colBemerkung;
 
         public RinderStamm()
         {
             InitializeComponent();
+            colBesamer.DataSource = DBAccess.BesamerSelect();
         }
 
         private void InitializeComponent()
@@ -41,6 +46,10 @@ namespace TeldaTec.Win.Tierarzt
             this.gridBehandlungen = new System.Windows.Forms.DataGridView();
             // The account grid of the bank lines: Mono's combo box cell of the inseminator hands on his name, the grid his Id.
             this.gridBesamungen = new TeldaTec.Win.Fibu.Mykontogridfibukonto();
+            this.colDatum = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colBesamer = new System.Windows.Forms.DataGridViewComboBoxColumn();
+            this.colStier = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colBemerkung = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.tMenue.SuspendLayout();
             this.splitContainer1.Panel1.SuspendLayout();
             this.splitContainer1.Panel2.SuspendLayout();
@@ -114,9 +123,30 @@ namespace TeldaTec.Win.Tierarzt
             // 
             // gridBesamungen
             // 
+            this.gridBesamungen.AutoGenerateColumns = false;
+            this.gridBesamungen.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.colDatum,
+            this.colBesamer,
+            this.colStier,
+            this.colBemerkung});
             this.gridBesamungen.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gridBesamungen.Name = "gridBesamungen";
-            this.gridBesamungen.DataBindingComplete += new System.Windows.Forms.DataGridViewBindingCompleteEventHandler(this.gridBesamungen_DataBindingComplete);
+            this.gridBesamungen.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.gridBesamungen_CellFormatting);
+            this.colDatum.DataPropertyName = "Datum";
+            this.colDatum.HeaderText = "Datum";
+            this.colDatum.Name = "colDatum";
+            // The inseminator is chosen by name.
+            this.colBesamer.DataPropertyName = "BesamerId";
+            this.colBesamer.DisplayMember = "Name";
+            this.colBesamer.HeaderText = "Besamer";
+            this.colBesamer.Name = "colBesamer";
+            this.colBesamer.ValueMember = "Id";
+            this.colStier.DataPropertyName = "Stier";
+            this.colStier.HeaderText = "Stier";
+            this.colStier.Name = "colStier";
+            this.colBemerkung.DataPropertyName = "Bemerkung";
+            this.colBemerkung.HeaderText = "Bemerkung";
+            this.colBemerkung.Name = "colBemerkung";
             // 
             // RinderStamm
             // 
@@ -167,22 +197,16 @@ namespace TeldaTec.Win.Tierarzt
             gridBesamungen.DataSource = besamungen;
         }
 
-        /// <summary>The inseminator is chosen by name.</summary>
-        private void gridBesamungen_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
+        /// <summary>Mono's combo box cell shows the inseminator's Id; his name is given here.</summary>
+        private void gridBesamungen_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
-            foreach (string spalte in new[] { "Id", "LastUpdate", "Ohrmarkennummer" })
-                gridBesamungen.Columns[spalte].Visible = false;
-            if (gridBesamungen.Columns["BesamerId"] is DataGridViewComboBoxColumn) return;
-            DataGridViewComboBoxColumn besamer = new DataGridViewComboBoxColumn();
-            besamer.Name = "BesamerId";
-            besamer.HeaderText = "Besamer";
-            besamer.DataPropertyName = "BesamerId";
-            besamer.DataSource = DBAccess.BesamerSelect();
-            besamer.ValueMember = "Id";
-            besamer.DisplayMember = "Name";
-            int stelle = gridBesamungen.Columns["BesamerId"].Index;
-            gridBesamungen.Columns.RemoveAt(stelle);
-            gridBesamungen.Columns.Insert(stelle, besamer);
+            if (gridBesamungen.Columns[e.ColumnIndex] != colBesamer || e.Value == null || e.Value == DBNull.Value) return;
+            DataRow[] besamer = ((DataTable)colBesamer.DataSource).Select("Id = " + Convert.ToInt64(e.Value));
+            if (besamer.Length > 0)
+            {
+                e.Value = besamer[0]["Name"];
+                e.FormattingApplied = true;
+            }
         }
 
         private void tMenueSpeichern_Click(object sender, EventArgs e)

@@ -131,6 +131,8 @@ namespace TeldaTec.Tests.Win
                 besamung["Stier"] = "Romeo";
                 besamungen.Rows.Add(besamung);
                 Feld<ToolStripButton>(fenster, "tMenueSpeichern").PerformClick();
+                DataGridViewRow gezeigt = Feld<DataGridView>(fenster, "gridBesamungen").Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["colStier"].Value == "Romeo");
+                Assert.Equal(Database.Db.Scalar("SELECT Name FROM Sachbearbeiter WHERE Id = 1"), gezeigt.Cells["colBesamer"].FormattedValue);
             }
             Assert.Equal("Romeo", DBAccess.BesamungSelectById("AT" + lfbis + "6789").Rows.Cast<DataRow>().Single(r => Convert.ToInt64(r["BesamerId"]) == 1)["Stier"]);
         }
