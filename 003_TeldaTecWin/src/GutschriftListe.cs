@@ -10,7 +10,8 @@ namespace TeldaTec.Win
     /// the gutschriftl setting is on (the entry Einkauf ▸ Gutschriftl sets it, Verkauf ▸ Gutschrift clears it;
     /// both show this one window, which reads its notes again when the setting is set). The list is also read
     /// again whenever it is shown, so it shows what the credit note window saved. A double click opens a credit note unless a user locked it;
-    /// "Neu" opens a new one, "Löschen" deletes it with its positions, "Freischalten" releases a user's lock.
+    /// "Neu" opens a new one, "Löschen" deletes it with its positions, "Freischalten" releases a user's lock;
+    /// "Export" shows the bank list of a day's credit notes (GutschriftExport) in the export window.
     /// </summary>
     public class GutschriftListe : Liste
     {
@@ -22,6 +23,10 @@ namespace TeldaTec.Win
             freischalten.Name = "tMenueFreischalten";
             freischalten.Click += new EventHandler(tMenueFreischalten_Click);
             tMenue.Items.Add(freischalten);
+            ToolStripButton export = new ToolStripButton("Export");
+            export.Name = "tMenueExport";
+            export.Click += new EventHandler(tMenueExport_Click);
+            tMenue.Items.Add(export);
             VisibleChanged += delegate { if (Visible) AktualSuche(); };
             Properties.Settings.Default.PropertyChanged += Einstellung_PropertyChanged;
             FormClosed += delegate { Properties.Settings.Default.PropertyChanged -= Einstellung_PropertyChanged; };
@@ -58,6 +63,14 @@ namespace TeldaTec.Win
         protected override bool Loeschen(DataGridViewRow zeile)
         {
             return DBAccess.GutschriftDeleteById(Id(zeile), LastUpdate(zeile));
+        }
+
+        /// <summary>The day is asked for, today offered; the export window writes the list as CSV.</summary>
+        private void tMenueExport_Click(object sender, EventArgs e)
+        {
+            InputBoxResult datum = InputBox.Show("Datum der Gutschriften", "Export", DateTime.Today.ToShortDateString(), 300, 300);
+            if (datum.ReturnCode == DialogResult.OK)
+                new Export(DBAccess.GutschriftExport(datum.Text)).Show();
         }
 
         private void tMenueFreischalten_Click(object sender, EventArgs e)

@@ -23,13 +23,19 @@ namespace TeldaTec.Tests.Win
             form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
         }
 
-        static Gutschrift AusListe(Main main, long id)
+        /// <summary>The customers' credit notes (Verkauf ▸ Gutschrift).</summary>
+        static GutschriftListe KundenGutschriften(Main main)
         {
-            // The customers' credit notes (Verkauf ▸ Gutschrift).
             Properties().gutschriftl = false;
             GutschriftListe liste = new GutschriftListe(0);
             liste.Show(main.dockPanel);
             Application.DoEvents();
+            return liste;
+        }
+
+        static Gutschrift AusListe(Main main, long id)
+        {
+            GutschriftListe liste = KundenGutschriften(main);
             DataGridView grid = (DataGridView)typeof(Liste).GetField("gridDaten", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(liste);
             int zeile = grid.Rows.Cast<DataGridViewRow>().First(z => Equals(((DataRowView)z.DataBoundItem)["Id"], id)).Index;
             typeof(Liste).GetMethod("gridDaten_CellMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(liste, new object[] { grid,
@@ -119,10 +125,7 @@ namespace TeldaTec.Tests.Win
                 using (Main main = new Main(0))
                 {
                     main.Show();
-                    Properties().gutschriftl = false;
-                    GutschriftListe liste = new GutschriftListe(0);
-                    liste.Show(main.dockPanel);
-                    Application.DoEvents();
+                    GutschriftListe liste = KundenGutschriften(main);
                     Feld<ToolStripButton>(liste, "tMenueNeu", typeof(Liste)).PerformClick();
                     Application.DoEvents();
                     Gutschrift gutschrift = main.dockPanel.Documents.OfType<Gutschrift>().Single();
@@ -226,6 +229,28 @@ namespace TeldaTec.Tests.Win
                 Klick(gutschrift, "toolStripButtonlögut");
                 Assert.Equal(-1, bausteine.ComboBox.FindStringExact(name));
                 Assert.DoesNotContain(DBAccess.BezeichnungSelect(46).Rows.Cast<DataRow>(), r => (string)r["Text"] == name);
+            }
+        }
+
+        [Fact]
+        public void The_credit_note_lists_export_shows_the_days_credit_notes_with_the_customers_bank_account()
+        {
+            string name = Database.Db.Unique("Kurz");
+            long id = Gutschrift(name);
+            Database.Db.Scalar("UPDATE Kunden SET IBAN = 'AT611904300234573201', Swift = 'BKAUATWW' WHERE Id = (SELECT KundenId FROM Gutschrift WHERE Id = " + id + ")");
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                GutschriftListe liste = KundenGutschriften(main);
+                // The day asked for: today, as offered.
+                using (ArtikelLieferantenTests.Antwort("Form", f => f.DialogResult = DialogResult.OK))
+                    Feld<ToolStrip>(liste, "tMenue", typeof(Liste)).Items["tMenueExport"].PerformClick();
+                Export export = Application.OpenForms.OfType<Export>().Single();
+                DataRow zeile = ((DataTable)Feld<DataGridView>(export, "gridExport").DataSource).Rows.Cast<DataRow>().Single(r => (long)r["Id"] == id);
+                export.Close();
+                Assert.Equal("AT611904300234573201", zeile["IBAN"]);
+                Assert.Equal("BKAUATWW", zeile["BIC"]);
+                Assert.Equal(132, Convert.ToDouble(zeile["SummeBrutto"]), 3);
             }
         }
 
