@@ -68,7 +68,7 @@ namespace TeldaTec.Win
         /// column's value where it allows no null: Mono validates every field when the window closes, and a
         /// binding that can't write "" back into its id, number or date column keeps the window open.
         /// </summary>
-        private static void Formatiert(Control feld)
+        internal static void Formatiert(Control feld)
         {
             feld.DataBindings.CollectionChanged += (s, e) =>
             {

@@ -736,10 +736,15 @@ namespace TeldaTec.Win
                 txtNachwort.Text = y2;
         }
 
+        private void txttextbaustein_DropDown(object sender, EventArgs e)
+        {
+            txtandern = true;
+        }
+
         private void txttextbaustein_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Loads the text only once per setting of txtandern; the flag is cleared after
-            // loading.
+            // Loads the text only once per setting of txtandern (the user opening the list, as the
+            // list is refilled without that); the flag is cleared after loading.
             if (txtandern)
             {
                 String tbst = "";

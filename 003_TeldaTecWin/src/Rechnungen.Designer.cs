@@ -65,6 +65,7 @@ namespace TeldaTec.Win
                 Urechnung = DBAccess.RechnungenSelectByIdU(id);
                 gridDaten.AutoGenerateColumns = false;
                 gridDaten.DataSource = Urechnung;
+                ColSettingsLoadw();
             }
             if (tabControl1.SelectedTab == tabPage3)
             {
@@ -84,12 +85,14 @@ namespace TeldaTec.Win
                 datad = DBAccess.DocumentSelectOverview(id, 4);
                 datadocument.AutoGenerateColumns = false;
                 datadocument.DataSource = datad;
+                ColSettingsLoadd();
             }
             if (tabControl1.SelectedTab == tabPage9)
             {
                 datadoc = DBAccess.DocSelectOverview(id, 4);
                 datagriddoc.AutoGenerateColumns = false;
                 datagriddoc.DataSource = datadoc;
+                ColSettingsLoaddoc();
             }
             long kunde = txtKundenId.Text == "" ? 0 : Convert.ToInt64(txtKundenId.Text);
             if (tabControl1.SelectedTab == tabPage5)
@@ -97,6 +100,7 @@ namespace TeldaTec.Win
                 Ansprechkunde = DBAccess.AnsprechpartnerSelectById(kunde, 1);
                 AnsprechpartnerGrid.AutoGenerateColumns = false;
                 AnsprechpartnerGrid.DataSource = Ansprechkunde;
+                ColSettingsLoad();
             }
             if (tabControl1.SelectedTab == tabPage6 && txtLieferId.Text != "" && !kundendel)
             {
@@ -139,10 +143,15 @@ namespace TeldaTec.Win
             return Fibu.Fibu_Report.GetLastDayOfMonth(date);
         }
 
+        // "Spalten speichern" keeps a grid's columns; its tab shows them so when it is chosen again.
         public void ColSettingsSave() { Einstellungen.ColSettingsSave(AnsprechpartnerGrid, "Ansprechpartnerliste"); }
+        public void ColSettingsLoad() { Einstellungen.ColSettingsLoad(AnsprechpartnerGrid, "Ansprechpartnerliste", true, 0, 0); }
         public void ColSettingsSavew() { Einstellungen.ColSettingsSave(gridDaten, "Weiterverarbeit4"); }
+        public void ColSettingsLoadw() { Einstellungen.ColSettingsLoad(gridDaten, "Weiterverarbeit4", true, 0, 0); }
         public void ColSettingsSaved() { Einstellungen.ColSettingsSave(datadocument, "Dokumente4"); }
+        public void ColSettingsLoadd() { Einstellungen.ColSettingsLoad(datadocument, "Dokumente4", true, 0, 0); }
         public void ColSettingsSavedoc() { Einstellungen.ColSettingsSave(datagriddoc, "Dokumentverlauf4"); }
+        public void ColSettingsLoaddoc() { Einstellungen.ColSettingsLoad(datagriddoc, "Dokumentverlauf4", true, 0, 0); }
 
         /// <summary>
         /// The customer chosen in the customer list becomes the delivery address of the invoice, and
@@ -1305,6 +1314,7 @@ namespace TeldaTec.Win
             // 
             this.txttextbaustein.Name = "txttextbaustein";
             this.txttextbaustein.SelectedIndexChanged += new System.EventHandler(this.txttextbaustein_SelectedIndexChanged);
+            this.txttextbaustein.DropDown += new System.EventHandler(this.txttextbaustein_DropDown);
             // 
             // toolStripButton16
             // 
@@ -2113,6 +2123,9 @@ namespace TeldaTec.Win
             this.Leave += new System.EventHandler(this.Rechnungen_Leave);
             this.ResumeLayout(false);
             this.PerformLayout();
+            // An empty field writes null (as in Gutschrift): Mono validates every field when the window
+            // closes, and the empty commission (Provision) could not be written back, which kept it open.
+            Gutschrift.Formatiert(this);
         }
 
         #endregion
