@@ -452,8 +452,8 @@ CREATE PROCEDURE RechnungenUmwandelnDetailsAn
 AS
 BEGIN
     INSERT INTO AngeboteDetails (LastUpdate, AngebotId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt,
-        MwStSatz, Summe)
-    SELECT LastUpdate, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe
+        MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd)
+    SELECT LastUpdate, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd
     FROM RechnungenDetails WHERE Id = @Id AND RechnungId = @nr
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END

@@ -112,8 +112,8 @@ CREATE PROCEDURE AngeboteUmwandelndetailsAn
     @nr BIGINT = NULL
 AS
 BEGIN
-    INSERT INTO AngeboteDetails (LastUpdate, AngebotId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit)
-    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit
+    INSERT INTO AngeboteDetails (LastUpdate, AngebotId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd)
+    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd
     FROM AngeboteDetails WHERE Id = @Id
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END
@@ -125,8 +125,8 @@ CREATE PROCEDURE AngebotUmwandelndetails
     @nr BIGINT = NULL
 AS
 BEGIN
-    INSERT INTO AuftraegeDetails (LastUpdate, AuftragId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit)
-    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit
+    INSERT INTO AuftraegeDetails (LastUpdate, AuftragId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd)
+    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd
     FROM AngeboteDetails WHERE Id = @Id
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END
@@ -138,8 +138,8 @@ CREATE PROCEDURE AngebotUmwandelndetailsL
     @nr BIGINT = NULL
 AS
 BEGIN
-    INSERT INTO LieferscheineDetails (LastUpdate, LieferscheinId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit)
-    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit
+    INSERT INTO LieferscheineDetails (LastUpdate, LieferscheinId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd)
+    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd
     FROM AngeboteDetails WHERE Id = @Id
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END
@@ -151,8 +151,8 @@ CREATE PROCEDURE AngebotUmwandelndetailsR
     @nr BIGINT = NULL
 AS
 BEGIN
-    INSERT INTO RechnungenDetails (LastUpdate, RechnungId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit)
-    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit
+    INSERT INTO RechnungenDetails (LastUpdate, RechnungId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd)
+    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd
     FROM AngeboteDetails WHERE Id = @Id
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END
@@ -282,8 +282,8 @@ CREATE PROCEDURE AuftraegeUmwandelnDetailsAn
     @nr BIGINT = NULL
 AS
 BEGIN
-    INSERT INTO AngeboteDetails (LastUpdate, AngebotId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit)
-    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit
+    INSERT INTO AngeboteDetails (LastUpdate, AngebotId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd)
+    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd
     FROM AuftraegeDetails WHERE Id = @Id
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END
@@ -295,8 +295,8 @@ CREATE PROCEDURE AuftraegeUmwandelnDetailsAu
     @nr BIGINT = NULL
 AS
 BEGIN
-    INSERT INTO AuftraegeDetails (LastUpdate, AuftragId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit)
-    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit
+    INSERT INTO AuftraegeDetails (LastUpdate, AuftragId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd)
+    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd
     FROM AuftraegeDetails WHERE Id = @Id
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END
@@ -309,9 +309,9 @@ CREATE PROCEDURE AuftraegeUmwandelnDetailsL
     @rest REAL = NULL
 AS
 BEGIN
-    INSERT INTO LieferscheineDetails (LastUpdate, LieferscheinId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, AuftragId)
+    INSERT INTO LieferscheineDetails (LastUpdate, LieferscheinId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd, AuftragId)
     SELECT 0, @n, Position, ArtikelId, Text, ISNULL(@rest, Menge), Einkaufspreis, Preis, Rabatt, MwStSatz,
-        CAST(CASE WHEN @rest IS NULL THEN Summe ELSE Preis * @rest END AS REAL), Listenpreis, Einheit, @nr
+        CAST(CASE WHEN @rest IS NULL THEN Summe ELSE Preis * @rest END AS REAL), Listenpreis, Einheit, SetId, SetIdd, @nr
     FROM AuftraegeDetails WHERE Id = @Id
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END
@@ -324,9 +324,9 @@ CREATE PROCEDURE AuftraegeUmwandelnDetailsR
     @rest REAL = NULL
 AS
 BEGIN
-    INSERT INTO RechnungenDetails (LastUpdate, RechnungId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit)
+    INSERT INTO RechnungenDetails (LastUpdate, RechnungId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd)
     SELECT 0, @n, Position, ArtikelId, Text, ISNULL(@rest, Menge), Einkaufspreis, Preis, Rabatt, MwStSatz,
-        CAST(CASE WHEN @rest IS NULL THEN Summe ELSE Preis * @rest END AS REAL), Listenpreis, Einheit
+        CAST(CASE WHEN @rest IS NULL THEN Summe ELSE Preis * @rest END AS REAL), Listenpreis, Einheit, SetId, SetIdd
     FROM AuftraegeDetails WHERE Id = @Id
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END
@@ -453,8 +453,8 @@ CREATE PROCEDURE LieferscheineUmwandelnDetailsL
     @nr BIGINT = NULL
 AS
 BEGIN
-    INSERT INTO LieferscheineDetails (LastUpdate, LieferscheinId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit)
-    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit
+    INSERT INTO LieferscheineDetails (LastUpdate, LieferscheinId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd)
+    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd
     FROM LieferscheineDetails WHERE Id = @Id
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END
@@ -466,8 +466,8 @@ CREATE PROCEDURE LieferscheineUmwandelnDetailsR
     @nr BIGINT = NULL
 AS
 BEGIN
-    INSERT INTO RechnungenDetails (LastUpdate, RechnungId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit)
-    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit
+    INSERT INTO RechnungenDetails (LastUpdate, RechnungId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd)
+    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd
     FROM LieferscheineDetails WHERE Id = @Id
     DECLARE @neu BIGINT
     SET @neu = SCOPE_IDENTITY()
@@ -482,8 +482,8 @@ CREATE PROCEDURE LieferscheineUmwandelnDetailsG
     @nr BIGINT = NULL
 AS
 BEGIN
-    INSERT INTO GutschriftDetails (LastUpdate, GutschriftId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit)
-    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit
+    INSERT INTO GutschriftDetails (LastUpdate, GutschriftId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd)
+    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd
     FROM LieferscheineDetails WHERE Id = @Id
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END

@@ -129,8 +129,8 @@ CREATE PROCEDURE RechnungenUmwandelnDetailsR
 AS
 BEGIN
     INSERT INTO RechnungenDetails (LastUpdate, RechnungId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis,
-        Rabatt, MwStSatz, Summe, Listenpreis, Einheit)
-    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit
+        Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd)
+    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd
     FROM RechnungenDetails WHERE Id = @Id AND RechnungId = @nr
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END
@@ -164,8 +164,8 @@ CREATE PROCEDURE RechnungenUmwandelnDetailsAu
 AS
 BEGIN
     INSERT INTO AuftraegeDetails (LastUpdate, AuftragId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt,
-        MwStSatz, Summe)
-    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe
+        MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd)
+    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd
     FROM RechnungenDetails WHERE Id = @Id AND RechnungId = @nr
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END

@@ -50,8 +50,8 @@ CREATE PROCEDURE RechnungenUmwandelnDetailsG
 AS
 BEGIN
     INSERT INTO GutschriftDetails (LastUpdate, GutschriftId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis,
-        Rabatt, MwStSatz, Summe)
-    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe
+        Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd)
+    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd
     FROM RechnungenDetails WHERE Id = @Id
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END

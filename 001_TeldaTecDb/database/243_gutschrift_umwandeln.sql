@@ -51,8 +51,8 @@ CREATE PROCEDURE GutschriftUmwandelnDetailsG
 AS
 BEGIN
     INSERT INTO GutschriftDetails (LastUpdate, GutschriftId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt,
-        MwStSatz, Summe, Listenpreis, Einheit)
-    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit
+        MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd)
+    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd
     FROM GutschriftDetails WHERE Id = @Id
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END

@@ -51,8 +51,8 @@ namespace TeldaTec.Tests.Win
             long kunde = Database.Db.Insert("INSERT INTO Kunden (Name1, Ort, Firmenkunde, Nettorechnung) VALUES ('" + name + "', 'Linz', 0, 0)");
             long rechnung = Database.Db.Insert("INSERT INTO Rechnungen (KundenId, Name1, Ort, Nummer, RNummer, Datum, StatusId, Firmenkunde, LFirmenkunde, Bank, Bar, geprüft, DDatum, ZDatum, Nettore, MonatsRechnung, kassa, Provision, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, AnsprechpartnerId, LastUpdate) VALUES ("
                 + kunde + ", '" + name + "', 'Linz', 1, '1', GETDATE(), 1, 0, 0, 0, 0, 0, '19000101', '19000101', 0, 0, 0, 0, 0, 0, 0, 0, 1)");
-            Database.Db.Insert("INSERT INTO RechnungenDetails (RechnungId, Position, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, LastUpdate) VALUES ("
-                + rechnung + ", 1, 'Wartung', 1, 0, 80, 0, 20, 80, 1)");
+            Database.Db.Insert("INSERT INTO RechnungenDetails (RechnungId, Position, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, LastUpdate) VALUES ("
+                + rechnung + ", 1, 'Wartung', 1, 0, 80, 0, 20, 80, 90, 'Std', 1)");
             long nummer = DBAccess.GutschriftSelectMaxNr(DateTime.Now) + 1;
             // As the invoice window's "Gutschrift" button makes it from the chosen positions.
             long id = DBAccess.RechnungenUmwandlungGById(rechnung, 0, "");
@@ -67,6 +67,9 @@ namespace TeldaTec.Tests.Win
                 Assert.Equal(Utils.CreateGNummer(nummer, DateTime.Now), Feld<TextBox>(gutschrift, "txtNummerAn").Text);
                 DataTable positionen = Feld<GridArtikel>(gutschrift, "gridDetails").details;
                 Assert.Equal("Wartung", positionen.Rows[0]["Text"]);
+                // The unit and list price come along.
+                Assert.Equal("Std", positionen.Rows[0]["Einheit"]);
+                Assert.Equal(90f, Convert.ToSingle(positionen.Rows[0]["Listenpreis"]));
                 positionen.Rows[0]["Text"] = "Wartung storniert";
                 TextBox ort = Feld<TextBox>(gutschrift, "txtOrt");
                 ort.Focus();
