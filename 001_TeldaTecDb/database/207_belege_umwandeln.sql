@@ -96,7 +96,7 @@ BEGIN
     INSERT INTO Rechnungen (LastUpdate, Nummer, RNummer, Datum, StatusId, ZDatum, Bank, Bar, LFirmenkunde, geprüft,
         MonatsRechnung, kassa, Provision, Nettore, KundenId, AnsprechpartnerId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, Firmenkunde,
         Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort)
-    SELECT @LastUpdate, @nr, '', CAST(CONVERT(NVARCHAR(8), GETDATE(), 112) AS DATETIME), 1, CAST('1900-01-01' AS DATETIME), 0, 0, 0, 0,
+    SELECT @LastUpdate, @nr, CAST(@nr AS NVARCHAR(50)), CAST(CONVERT(NVARCHAR(8), GETDATE(), 112) AS DATETIME), 1, CAST('1900-01-01' AS DATETIME), 0, 0, 0, 0,
         0, 0, 0, ISNULL(Nettoan, 0), KundenId, AnsprechpartnerId, ISNULL(@sb, SachbearbeiterId), ZahlungsbedingungId, LieferbedingungId,
         ISNULL(Firmenkunde, 0), Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort
     FROM Angebote WHERE Id = @Id
@@ -245,7 +245,7 @@ BEGIN
     INSERT INTO Rechnungen (LastUpdate, Nummer, RNummer, Datum, StatusId, ZDatum, Bank, Bar, LFirmenkunde, geprüft,
         MonatsRechnung, kassa, Provision, Nettore, KundenId, AnsprechpartnerId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, Firmenkunde,
         Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort)
-    SELECT @LastUpdate, @nr, '', CAST(CONVERT(NVARCHAR(8), GETDATE(), 112) AS DATETIME), 1, CAST('1900-01-01' AS DATETIME), 0, 0, 0, 0,
+    SELECT @LastUpdate, @nr, CAST(@nr AS NVARCHAR(50)), CAST(CONVERT(NVARCHAR(8), GETDATE(), 112) AS DATETIME), 1, CAST('1900-01-01' AS DATETIME), 0, 0, 0, 0,
         0, 0, 0, ISNULL(Nettoau, 0), KundenId, AnsprechpartnerId, ISNULL(@sb, SachbearbeiterId), ZahlungsbedingungId, LieferbedingungId,
         ISNULL(Firmenkunde, 0), Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort
     FROM Auftraege WHERE Id = @Id
@@ -416,7 +416,7 @@ BEGIN
     INSERT INTO Rechnungen (LastUpdate, Nummer, RNummer, Datum, StatusId, ZDatum, Bank, Bar, LFirmenkunde, geprüft,
         MonatsRechnung, kassa, Provision, Nettore, KundenId, AnsprechpartnerId, SachbearbeiterId, ZahlungsbedingungId, LieferbedingungId, Firmenkunde,
         Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort)
-    SELECT @LastUpdate, @nr, '', CAST(CONVERT(NVARCHAR(8), GETDATE(), 112) AS DATETIME), 1, CAST('1900-01-01' AS DATETIME), 0, 0, 0, 0,
+    SELECT @LastUpdate, @nr, CAST(@nr AS NVARCHAR(50)), CAST(CONVERT(NVARCHAR(8), GETDATE(), 112) AS DATETIME), 1, CAST('1900-01-01' AS DATETIME), 0, 0, 0, 0,
         0, 0, 0, ISNULL(Nettoli, 0), KundenId, AnsprechpartnerId, ISNULL(@sb, SachbearbeiterId), ZahlungsbedingungId, LieferbedingungId,
         ISNULL(Firmenkunde, 0), Anrede, Titel, Vorname, Name1, Name2, Strasse, Plz, Ort, ExterneNr, Vorwort, Nachwort
     FROM Lieferscheine WHERE Id = @Id

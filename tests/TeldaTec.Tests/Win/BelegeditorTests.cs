@@ -167,7 +167,8 @@ namespace TeldaTec.Tests.Win
                 long id = (long)DBAccess.RechnungenSelectOverview(" where Rechnungen.KundenId = " + kunde).Rows[0]["Id"];
                 DataRow kopf = DBAccess.RechnungenSelectById(id).Rows[0];
                 Assert.Equal(kunde, kopf["KundenId"]);
-                Assert.NotEqual(DBNull.Value, kopf["Nummer"]);
+                // Numbered at once, so the invoice list shows its number.
+                Assert.Equal(Convert.ToString(kopf["Nummer"]), kopf["RNummer"]);
                 Assert.NotEqual("", kopf["LiNummer"]);
                 Assert.Equal(new[] { "Beratung", "Montage" },
                     DBAccess.RechnungenDetailsSelectByRechnungenId(id, 1).Rows.Cast<DataRow>().Select(r => (string)r["Text"]));
