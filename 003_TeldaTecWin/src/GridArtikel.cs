@@ -467,7 +467,8 @@ namespace TeldaTec.Win
                 case "colEK":
                     gridDaten["colEKBrutto", rowIndex].Value = ek * (1 + mwst / 100);
 
-                    gridDaten["colDB", rowIndex].Value = Convert.ToSingle(gridDaten["colPreis", rowIndex].Value) - ek;
+                    // The margin of the whole line, as the loaded positions (DBAccess.CalcColumns) and GridDetailsKunde have it.
+                    gridDaten["colDB", rowIndex].Value = summe - menge * ek;
                     db = Convert.ToSingle(gridDaten["colDB", rowIndex].Value);
                     gridDaten["colDBBrutto", rowIndex].Value = db * (1 + mwst / 100);
 
@@ -506,7 +507,7 @@ namespace TeldaTec.Win
                     summe = Convert.ToSingle(gridDaten["colSumme", rowIndex].Value);
                     gridDaten["colSummeBrutto", rowIndex].Value = summe *(Properties.Settings.Default.mwst == "True" ? 1: (1 + mwst / 100));
 
-                    gridDaten["colDB", rowIndex].Value = Convert.ToSingle(gridDaten["colPreis", rowIndex].Value) - ek;
+                    gridDaten["colDB", rowIndex].Value = summe - menge * ek;
                     
                     db = Convert.ToSingle(gridDaten["colDB", rowIndex].Value);
                     gridDaten["colDBBrutto", rowIndex].Value = db *(Properties.Settings.Default.mwst == "True" ? 1: (1 + mwst / 100));
@@ -535,7 +536,7 @@ namespace TeldaTec.Win
                     summe = Convert.ToSingle(gridDaten["colSumme", rowIndex].Value);
                     gridDaten["colSummeBrutto", rowIndex].Value = summe * (Properties.Settings.Default.mwst == "True" ? 1:(1 + mwst / 100));
 
-                    gridDaten["colDB", rowIndex].Value = Convert.ToSingle(gridDaten["colPreis", rowIndex].Value) - ek;
+                    gridDaten["colDB", rowIndex].Value = summe - menge * ek;
                     db = Convert.ToSingle(gridDaten["colDB", rowIndex].Value);
                     gridDaten["colDBBrutto", rowIndex].Value = db * (Properties.Settings.Default.mwst == "True" ? 1:(1 + mwst / 100));
 
@@ -570,7 +571,7 @@ namespace TeldaTec.Win
                     gridDaten["colSummeBrutto", rowIndex].Value = summe * (Properties.Settings.Default.mwst == "True" ? 1: (1 + mwst / 100));
                     summeBrutto = Convert.ToSingle(gridDaten["colSummeBrutto", rowIndex].Value);
 
-                    gridDaten["colDB", rowIndex].Value = Convert.ToSingle(gridDaten["colPreis", rowIndex].Value) - ek;
+                    gridDaten["colDB", rowIndex].Value = summe - menge * ek;
                     db = Convert.ToSingle(gridDaten["colDB", rowIndex].Value);
                     gridDaten["colDBBrutto", rowIndex].Value = db * (Properties.Settings.Default.mwst == "True"? 1:(1 + mwst / 100));
 

@@ -489,9 +489,9 @@ namespace TeldaTec.Win
                 }
                 else
                 {
-                    dirty = false;
-                    // Answering No to a record never saved removes its pending row. Cancel keeps
-                    // the form open.
+                    // Cancel keeps the form open with its changes, so the next close asks again.
+                    dirty = response == DialogResult.Cancel;
+                    // Answering No to a record never saved removes its pending row.
                     if (response == DialogResult.No && newData && rowDaten != null)
                     {
                         rowDaten.Delete();

@@ -79,6 +79,8 @@ namespace TeldaTec.Win
             daten.DefaultView.RowFilter = filter;
             gridDaten.AutoGenerateColumns = false;
             gridDaten.DataSource = daten;
+            // An empty list selects no invoice (Mono raises no SelectionChanged then), so no positions show below it.
+            if (gridDaten.Rows.Count == 0) gridDetails.DataSource = null;
         }
 
         /// <summary>

@@ -165,7 +165,18 @@ namespace TeldaTec.Tests.Win
                         new object[] { null, new DataGridViewCellMouseEventArgs(0, 0, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
             };
             waehlen.Start();
-            Timer nein = Antwort("Speichern?", "No", "Nein");
+            // The save question is answered Cancel the first time, No the second.
+            int fragen = 0;
+            Timer nein = new Timer { Interval = 200 };
+            nein.Tick += (s, e) =>
+            {
+                foreach (Form frage in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Text == "Speichern?").ToList())
+                {
+                    string[] knopf = ++fragen == 1 ? new[] { "Cancel", "Abbrechen" } : new[] { "No", "Nein" };
+                    frage.Controls.OfType<Button>().First(b => knopf.Contains(b.Text)).PerformClick();
+                }
+            };
+            nein.Start();
             try
             {
                 using (Main main = new Main(0))
@@ -183,13 +194,25 @@ namespace TeldaTec.Tests.Win
                     Assert.Equal("Std", zeilen["colEinheit", 0].Value);
                     Assert.Equal(60, Convert.ToDouble(zeilen["colPreis", 0].Value), 3);
                     Assert.Equal("72,00", Feld<TextBox>(neu, "txtSummeBrutto").Text);
+                    // Quantity 2: the margin is the line's (120 - 2 x 40), as the loaded positions give it.
+                    zeilen.CurrentCell = zeilen["colMenge", 0];
+                    zeilen.BeginEdit(true);
+                    zeilen.EditingControl.Text = "2";
+                    zeilen.EndEdit();
+                    Assert.Equal(40, Convert.ToDouble(zeilen["colDB", 0].Value), 3);
                     // A further, empty line follows for the next position.
                     Assert.Equal(2, zeilen.Rows.Count);
 
-                    // "Schließen" asks whether to save; "No" closes the window without saving.
+                    // "Schließen" asks whether to save; Cancel keeps the window and its changes, so closing asks again,
+                    // and "No" closes the window without saving.
+                    Feld<ToolStripButton>(neu, "tMainClose").PerformClick();
+                    Application.DoEvents();
+                    Assert.False(neu.IsDisposed);
+                    Assert.Equal("Rechnung*", neu.TabText);
                     Feld<ToolStripButton>(neu, "tMainClose").PerformClick();
                     Application.DoEvents();
                     Assert.True(neu.IsDisposed);
+                    Assert.Equal(2, fragen);
                     Assert.Equal(0, Convert.ToInt32(Database.Db.Scalar("SELECT COUNT(*) FROM RechnungenDetails WHERE Text = '" + text + "'")));
                 }
             }
@@ -256,6 +279,13 @@ namespace TeldaTec.Tests.Win
                 Application.DoEvents();
                 DataGridView rechnungen = Feld<DataGridView>(liste, "gridDaten");
                 Assert.Equal("bezahlt", rechnungen["rcolStatus", Zeile(rechnungen, rechnung)].Value);
+                // A search that finds no invoice shows no positions below the list, where the chosen one's were.
+                rechnungen.Rows[Zeile(rechnungen, rechnung)].Selected = true;
+                Assert.NotNull(Feld<DataGridView>(liste, "gridDetails").DataSource);
+                Feld<ToolStripTextBox>(liste, "tMenueSucheText").Text = "?" + name;
+                Aufruf(liste, "tMenueSucheText_KeyPress", null, new KeyPressEventArgs('\r'));
+                Assert.Equal(0, rechnungen.Rows.Count);
+                Assert.Null(Feld<DataGridView>(liste, "gridDetails").DataSource);
 
                 // "Zahlung löschen" reopens the invoice and logs it; "Historie" shows the log.
                 int eintraege = -1;
