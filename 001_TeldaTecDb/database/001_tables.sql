@@ -487,7 +487,8 @@ CREATE TABLE RechnungenDetails (
     Listenpreis REAL NULL,
     Einheit NVARCHAR(50) NULL,
     SetId BIGINT NULL,
-    SetIdd BIGINT NULL
+    SetIdd BIGINT NULL,
+    Kontierung NVARCHAR(20) NULL DEFAULT '0'
 )
 GO
 
@@ -593,7 +594,8 @@ CREATE TABLE Bezahlt (
     tageslos REAL NULL,
     Signatur NVARCHAR(MAX) NULL,
     Aufbereitet NVARCHAR(MAX) NULL,
-    Belegnr BIGINT NULL
+    Belegnr BIGINT NULL,
+    Gutscheinnr NVARCHAR(20) NULL
 )
 GO
 

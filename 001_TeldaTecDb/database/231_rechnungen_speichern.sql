@@ -265,13 +265,14 @@ CREATE PROCEDURE RechnungenDetailsInsert
     @Listenpreis REAL = NULL,
     @Einheit NVARCHAR(50) = NULL,
     @SetId BIGINT = NULL,
-    @SetIdd BIGINT = NULL
+    @SetIdd BIGINT = NULL,
+    @Kontierung NVARCHAR(20) = NULL
 AS
 BEGIN
     INSERT INTO RechnungenDetails (LastUpdate, RechnungId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis,
-        Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd)
+        Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd, Kontierung)
     VALUES (@LastUpdate, @RechnungId, @Position, @ArtikelId, @Text, @Menge, @Einkaufspreis, @Preis, @Rabatt,
-        @MwStSatz, @Summe, @Listenpreis, @Einheit, @SetId, @SetIdd)
+        @MwStSatz, @Summe, @Listenpreis, @Einheit, @SetId, @SetIdd, @Kontierung)
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END
 GO
@@ -293,7 +294,8 @@ CREATE PROCEDURE RechnungenDetailsUpdate
     @Listenpreis REAL = NULL,
     @Einheit NVARCHAR(50) = NULL,
     @SetId BIGINT = NULL,
-    @SetIdd BIGINT = NULL
+    @SetIdd BIGINT = NULL,
+    @Kontierung NVARCHAR(20) = NULL
 AS
 BEGIN
     UPDATE RechnungenDetails SET
@@ -311,7 +313,8 @@ BEGIN
         Listenpreis = @Listenpreis,
         Einheit = @Einheit,
         SetId = @SetId,
-        SetIdd = @SetIdd
+        SetIdd = @SetIdd,
+        Kontierung = @Kontierung
     WHERE Id = @Id AND LastUpdate = @LastUpdateOld
     IF @@ROWCOUNT = 1
         SELECT CAST(1 AS INT)

@@ -79,25 +79,30 @@ END
 GO
 
 -- Cash payment of invoice @RechnungId (RechnungenListe, the till): its one payment row is written anew with the
--- amount and kind, the till of the invoice is kept with it, and the invoice is paid (StatusId 5) on @Datum.
+-- amount and kind, the till of the invoice is kept with it, and the invoice is paid (StatusId 5) on @Datum. The till
+-- passes the part paid with the voucher @Gutscheinnr as @geschenkt (Gutscheinwert subtracts it from the voucher).
 CREATE PROCEDURE updateBezahlt
     @Id BIGINT,
     @RechnungId BIGINT,
     @Datum DATETIME,
     @Zahlungsart NVARCHAR(50),
     @Zahlungsbetrag REAL,
-    @Rechnungsbetrag REAL
+    @Rechnungsbetrag REAL,
+    @geschenkt REAL = 0,
+    @Gutscheinnr NVARCHAR(20) = NULL
 AS
 BEGIN
     DECLARE @kassa NVARCHAR(50)
     SET @kassa = (SELECT CAST(kassa AS NVARCHAR(50)) FROM Rechnungen WHERE Id = @RechnungId)
     IF EXISTS (SELECT Id FROM Bezahlt WHERE RechnungId = @RechnungId)
         UPDATE Bezahlt SET Datum = @Datum, Zahlungsart = @Zahlungsart, Zahlungsbetrag = @Zahlungsbetrag,
-            Rechnungsbetrag = @Rechnungsbetrag, Kassenidentifikationsnummer = @kassa
+            Rechnungsbetrag = @Rechnungsbetrag, Kassenidentifikationsnummer = @kassa, geschenkt = @geschenkt,
+            Gutscheinnr = @Gutscheinnr
         WHERE RechnungId = @RechnungId
     ELSE
-        INSERT INTO Bezahlt (RechnungId, Datum, Zahlungsart, Zahlungsbetrag, Rechnungsbetrag, geschenkt, Kassenidentifikationsnummer)
-        VALUES (@RechnungId, @Datum, @Zahlungsart, @Zahlungsbetrag, @Rechnungsbetrag, 0, @kassa)
+        INSERT INTO Bezahlt (RechnungId, Datum, Zahlungsart, Zahlungsbetrag, Rechnungsbetrag, geschenkt, Kassenidentifikationsnummer,
+            Gutscheinnr)
+        VALUES (@RechnungId, @Datum, @Zahlungsart, @Zahlungsbetrag, @Rechnungsbetrag, @geschenkt, @kassa, @Gutscheinnr)
     UPDATE Rechnungen SET StatusId = 5, ZDatum = @Datum, Rechnungsbetrag = @Rechnungsbetrag WHERE Id = @RechnungId
 END
 GO

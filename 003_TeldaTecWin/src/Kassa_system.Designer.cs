@@ -170,18 +170,24 @@ namespace TeldaTec.Win
 
         /// <summary>
         /// Books the payment of the receipt with its kind (Bar, Eigenverbrauch, Verderb) through updateBezahlt,
-        /// the procedure RechnungenListe books a cash payment with.
+        /// the procedure RechnungenListe books a cash payment with; the part paid with a voucher is kept with the
+        /// voucher's code (GutscheinNr, which txtgutschein_KeyPress found) instead.
         /// </summary>
         private void bezahlung(string art)
         {
             float betrag = Convert.ToSingle(txtbrutt.Text.Replace("€", ""));
-            SqlCommand cmd = new SqlCommand("EXEC updateBezahlt 0, @id, @datum, @art, @betrag, @betrag");
+            float gutschein = Convert.ToSingle(txtgutschein.Text.Replace("€", ""));
+            SqlCommand cmd = new SqlCommand("EXEC updateBezahlt 0, @id, @datum, @art, @zahlung, @betrag, @gutschein, @gutscheinnr");
             cmd.Parameters.AddWithValue("@id", id);
             cmd.Parameters.AddWithValue("@datum", DateTime.Now);
             // A card payment (tbezahlab sets Bankomat) is booked as such, as its receipt is signed.
             cmd.Parameters.AddWithValue("@art", Bankomat ? "Bankomat" : art);
+            cmd.Parameters.AddWithValue("@zahlung", betrag - gutschein);
             cmd.Parameters.AddWithValue("@betrag", betrag);
+            cmd.Parameters.AddWithValue("@gutschein", gutschein);
+            cmd.Parameters.AddWithValue("@gutscheinnr", gutschein != 0 && GutscheinNr != null ? (object)GutscheinNr : DBNull.Value);
             DatabaseManager.Instance.Rechnungen.SelectToDatabaseSQL(cmd);
+            GutscheinNr = null;
         }
 
         /// <summary>

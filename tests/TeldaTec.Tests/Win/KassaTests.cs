@@ -470,6 +470,52 @@ namespace TeldaTec.Tests.Win
         }
 
         [Fact]
+        public void A_voucher_is_sold_under_its_code_and_pays_a_later_receipt_with_the_rest_left_on_it()
+        {
+            string code = (10000 + DateTime.Now.Ticks % 100000000000).ToString();
+            MitKassa(() =>
+            {
+                string gutschein = Database.Db.Unique("Gutschein");
+                Database.Db.Insert("INSERT INTO Artikel (Text, Artikelgruppe, ArtikelArt, MwStSatz, Preis, sort, sorty) SELECT '" + gutschein
+                    + "', Artikelgruppe, 8, 0, 0, 1, 0 FROM Artikel WHERE Id = " + artikelId);
+                Action verkaufen = () =>
+                {
+                    Klick(Knopf("panel2", gruppe));
+                    Klick(Knopf("tableLayoutPanel1", gutschein));
+                    TextBox nummer = Feld<TextBox>("textBox26");
+                    Assert.True(nummer.Visible);
+                    nummer.Text = code;
+                    Aufruf("textBox26_KeyPress", nummer, new KeyPressEventArgs('\r'));
+                };
+                // A new code asks for the voucher's value.
+                verkaufen();
+                Feld<TextBox>("txtpreis").Text = "20";
+                Eingabetaste();
+                Klick(Feld<Button>("button15"));
+                Klick(Feld<Button>("button30"));
+                Assert.Equal(20, Convert.ToDouble(DBAccess.Gutscheinabfrage(code).Rows[0]["summe"]), 2);
+
+                Verkaufen(1);
+                Klick(Feld<Button>("button15"));
+                TextBox bezahlt = Feld<TextBox>("txtgutschein");
+                bezahlt.Focus();
+                Application.DoEvents();
+                bezahlt.Text = code;
+                Aufruf("txtgutschein_KeyPress", bezahlt, new KeyPressEventArgs('\r'));
+                DateTime gedruckt = DateTime.Now;
+                Klick(Feld<Button>("button30"));
+                Assert.Equal(17.6, Convert.ToDouble(DBAccess.Gutscheinabfrage(code).Rows[0]["summe"]), 2);
+                Assert.Contains("Gutschein 2,40", Gedruckt(gedruckt, artikel));
+                Assert.Equal(0.0, Convert.ToDouble(Database.Db.Scalar("SELECT Zahlungsbetrag FROM Bezahlt WHERE RechnungId = " + Belege()[0]["Id"])), 2);
+
+                // A code that still holds a value is shown instead of being sold again.
+                verkaufen();
+                Assert.True(Feld<Panel>("panel8").Visible);
+                Assert.Equal(code, Feld<Label>("label67").Text);
+            });
+        }
+
+        [Fact]
         public void A_customer_logs_in_with_the_customer_card_and_buys_on_a_receipt_of_their_own()
         {
             string nummer = Database.Db.Unique("K");
