@@ -78,6 +78,11 @@ namespace TeldaTec.Win
                 Formatiert(c);
         }
 
+        private void gridDetails_NewSum(object sender, SumEventArgs e)
+        {
+            lblSumme.Text = "Netto " + e.SumNetto.ToString("N2") + "   Brutto " + e.SumBrutto.ToString("N2");
+        }
+
         /// <summary>The label of a field of the box, left of it.</summary>
         private static void Beschriftung(Control box, string text, int x, int y, int breite)
         {
@@ -330,6 +335,7 @@ namespace TeldaTec.Win
             this.tabPage8 = new System.Windows.Forms.TabPage();
             this.tabPage9 = new System.Windows.Forms.TabPage();
             this.gridDetails = new TeldaTec.Win.GridArtikel();
+            this.lblSumme = new System.Windows.Forms.Label();
             this.toolStrip13 = new System.Windows.Forms.ToolStrip();
             this.toolStripgut = new System.Windows.Forms.ToolStripComboBox();
             this.toolStripButtongut = new System.Windows.Forms.ToolStripButton();
@@ -679,7 +685,7 @@ namespace TeldaTec.Win
             this.grpDaten.Controls.Add(this.picStatusLi);
             this.grpDaten.Controls.Add(this.cboStatusLi);
             this.grpDaten.Location = new System.Drawing.Point(308, 28);
-            this.grpDaten.Size = new System.Drawing.Size(430, 195);
+            this.grpDaten.Size = new System.Drawing.Size(345, 195);
             this.grpDaten.Name = "grpDaten";
             this.grpDaten.Text = "Gutschriftsdaten";
             Beschriftung(this.grpDaten, "Gutschrift", 6, 20, 62);
@@ -692,31 +698,31 @@ namespace TeldaTec.Win
             // txtNummer
             // 
             this.txtNummer.Location = new System.Drawing.Point(70, 150);
-            this.txtNummer.Size = new System.Drawing.Size(100, 20);
+            this.txtNummer.Size = new System.Drawing.Size(66, 20);
             this.txtNummer.Name = "txtNummer";
             // 
             // txtNummerAn
             // 
             this.txtNummerAn.Location = new System.Drawing.Point(70, 20);
-            this.txtNummerAn.Size = new System.Drawing.Size(100, 20);
+            this.txtNummerAn.Size = new System.Drawing.Size(66, 20);
             this.txtNummerAn.Name = "txtNummerAn";
             // 
             // pickerDatumAn
             // 
-            this.pickerDatumAn.Location = new System.Drawing.Point(175, 20);
-            this.pickerDatumAn.Size = new System.Drawing.Size(120, 20);
+            this.pickerDatumAn.Location = new System.Drawing.Point(139, 20);
+            this.pickerDatumAn.Size = new System.Drawing.Size(104, 20);
             this.pickerDatumAn.Name = "pickerDatumAn";
             // 
             // picStatusAn
             // 
-            this.picStatusAn.Location = new System.Drawing.Point(300, 20);
-            this.picStatusAn.Size = new System.Drawing.Size(20, 20);
+            this.picStatusAn.Location = new System.Drawing.Point(246, 20);
+            this.picStatusAn.Size = new System.Drawing.Size(16, 20);
             this.picStatusAn.Name = "picStatusAn";
             // 
             // cboStatusAn
             // 
-            this.cboStatusAn.Location = new System.Drawing.Point(325, 20);
-            this.cboStatusAn.Size = new System.Drawing.Size(100, 20);
+            this.cboStatusAn.Location = new System.Drawing.Point(264, 20);
+            this.cboStatusAn.Size = new System.Drawing.Size(76, 20);
             this.cboStatusAn.Name = "cboStatusAn";
             this.cboStatusAn.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboStatusAn.SelectedIndexChanged += new System.EventHandler(this.cboStatusAn_SelectedIndexChanged_1);
@@ -724,57 +730,57 @@ namespace TeldaTec.Win
             // txtrNummer
             // 
             this.txtrNummer.Location = new System.Drawing.Point(70, 46);
-            this.txtrNummer.Size = new System.Drawing.Size(100, 20);
+            this.txtrNummer.Size = new System.Drawing.Size(66, 20);
             this.txtrNummer.Name = "txtrNummer";
             this.txtrNummer.TextChanged += new System.EventHandler(this.txtrNummer_TextChanged_1);
             this.txtrNummer.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.txtrNummer_MouseDoubleClick);
             // 
             // pickerDatum
             // 
-            this.pickerDatum.Location = new System.Drawing.Point(175, 46);
-            this.pickerDatum.Size = new System.Drawing.Size(120, 20);
+            this.pickerDatum.Location = new System.Drawing.Point(139, 46);
+            this.pickerDatum.Size = new System.Drawing.Size(104, 20);
             this.pickerDatum.Name = "pickerDatum";
             this.pickerDatum.TextChanged += new System.EventHandler(this.pickerDatum_TextChanged_1);
             // 
             // cboStatus
             // 
-            this.cboStatus.Location = new System.Drawing.Point(325, 46);
-            this.cboStatus.Size = new System.Drawing.Size(100, 20);
+            this.cboStatus.Location = new System.Drawing.Point(264, 46);
+            this.cboStatus.Size = new System.Drawing.Size(76, 20);
             this.cboStatus.Name = "cboStatus";
             this.cboStatus.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboStatus.SelectedIndexChanged += new System.EventHandler(this.cboStatus_SelectedIndexChanged_1);
             // 
             // pickerddatum
             // 
-            this.pickerddatum.Location = new System.Drawing.Point(175, 72);
-            this.pickerddatum.Size = new System.Drawing.Size(120, 20);
+            this.pickerddatum.Location = new System.Drawing.Point(139, 72);
+            this.pickerddatum.Size = new System.Drawing.Size(104, 20);
             this.pickerddatum.Name = "pickerddatum";
             // 
             // txtNummerAu
             // 
             this.txtNummerAu.Location = new System.Drawing.Point(70, 98);
-            this.txtNummerAu.Size = new System.Drawing.Size(100, 20);
+            this.txtNummerAu.Size = new System.Drawing.Size(66, 20);
             this.txtNummerAu.Name = "txtNummerAu";
             this.txtNummerAu.TextChanged += new System.EventHandler(this.txtNummerAu_TextChanged);
             this.txtNummerAu.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.txtNummerAu_MouseDoubleClick);
             // 
             // pickerDatumAu
             // 
-            this.pickerDatumAu.Location = new System.Drawing.Point(175, 98);
-            this.pickerDatumAu.Size = new System.Drawing.Size(120, 20);
+            this.pickerDatumAu.Location = new System.Drawing.Point(139, 98);
+            this.pickerDatumAu.Size = new System.Drawing.Size(104, 20);
             this.pickerDatumAu.Name = "pickerDatumAu";
             this.pickerDatumAu.TextChanged += new System.EventHandler(this.pickerDatumAu_TextChanged);
             // 
             // picStatusAu
             // 
-            this.picStatusAu.Location = new System.Drawing.Point(300, 98);
-            this.picStatusAu.Size = new System.Drawing.Size(20, 20);
+            this.picStatusAu.Location = new System.Drawing.Point(246, 98);
+            this.picStatusAu.Size = new System.Drawing.Size(16, 20);
             this.picStatusAu.Name = "picStatusAu";
             // 
             // cboStatusAu
             // 
-            this.cboStatusAu.Location = new System.Drawing.Point(325, 98);
-            this.cboStatusAu.Size = new System.Drawing.Size(100, 20);
+            this.cboStatusAu.Location = new System.Drawing.Point(264, 98);
+            this.cboStatusAu.Size = new System.Drawing.Size(76, 20);
             this.cboStatusAu.Name = "cboStatusAu";
             this.cboStatusAu.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboStatusAu.SelectedIndexChanged += new System.EventHandler(this.cboStatusAu_SelectedIndexChanged);
@@ -782,28 +788,28 @@ namespace TeldaTec.Win
             // txtNummerLi
             // 
             this.txtNummerLi.Location = new System.Drawing.Point(70, 124);
-            this.txtNummerLi.Size = new System.Drawing.Size(100, 20);
+            this.txtNummerLi.Size = new System.Drawing.Size(66, 20);
             this.txtNummerLi.Name = "txtNummerLi";
             this.txtNummerLi.TextChanged += new System.EventHandler(this.txtNummerLi_TextChanged);
             this.txtNummerLi.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.txtNummerLi_MouseDoubleClick);
             // 
             // pickerDatumLi
             // 
-            this.pickerDatumLi.Location = new System.Drawing.Point(175, 124);
-            this.pickerDatumLi.Size = new System.Drawing.Size(120, 20);
+            this.pickerDatumLi.Location = new System.Drawing.Point(139, 124);
+            this.pickerDatumLi.Size = new System.Drawing.Size(104, 20);
             this.pickerDatumLi.Name = "pickerDatumLi";
             this.pickerDatumLi.TextChanged += new System.EventHandler(this.pickerDatumLi_TextChanged);
             // 
             // picStatusLi
             // 
-            this.picStatusLi.Location = new System.Drawing.Point(300, 124);
-            this.picStatusLi.Size = new System.Drawing.Size(20, 20);
+            this.picStatusLi.Location = new System.Drawing.Point(246, 124);
+            this.picStatusLi.Size = new System.Drawing.Size(16, 20);
             this.picStatusLi.Name = "picStatusLi";
             // 
             // cboStatusLi
             // 
-            this.cboStatusLi.Location = new System.Drawing.Point(325, 124);
-            this.cboStatusLi.Size = new System.Drawing.Size(100, 20);
+            this.cboStatusLi.Location = new System.Drawing.Point(264, 124);
+            this.cboStatusLi.Size = new System.Drawing.Size(76, 20);
             this.cboStatusLi.Name = "cboStatusLi";
             this.cboStatusLi.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboStatusLi.SelectedIndexChanged += new System.EventHandler(this.cboStatusLi_SelectedIndexChanged);
@@ -814,8 +820,8 @@ namespace TeldaTec.Win
             this.groupBox4.Controls.Add(this.cboZb);
             this.groupBox4.Controls.Add(this.cboSb);
             this.groupBox4.Controls.Add(this.cboAn);
-            this.groupBox4.Location = new System.Drawing.Point(743, 28);
-            this.groupBox4.Size = new System.Drawing.Size(250, 195);
+            this.groupBox4.Location = new System.Drawing.Point(658, 28);
+            this.groupBox4.Size = new System.Drawing.Size(240, 195);
             this.groupBox4.Name = "groupBox4";
             this.groupBox4.Text = "Bedingungen";
             Beschriftung(this.groupBox4, "Lieferung", 6, 22, 72);
@@ -826,25 +832,25 @@ namespace TeldaTec.Win
             // cboLb
             // 
             this.cboLb.Location = new System.Drawing.Point(80, 22);
-            this.cboLb.Size = new System.Drawing.Size(160, 21);
+            this.cboLb.Size = new System.Drawing.Size(150, 21);
             this.cboLb.Name = "cboLb";
             // 
             // cboZb
             // 
             this.cboZb.Location = new System.Drawing.Point(80, 48);
-            this.cboZb.Size = new System.Drawing.Size(160, 21);
+            this.cboZb.Size = new System.Drawing.Size(150, 21);
             this.cboZb.Name = "cboZb";
             // 
             // cboSb
             // 
             this.cboSb.Location = new System.Drawing.Point(80, 74);
-            this.cboSb.Size = new System.Drawing.Size(160, 21);
+            this.cboSb.Size = new System.Drawing.Size(150, 21);
             this.cboSb.Name = "cboSb";
             // 
             // cboAn
             // 
             this.cboAn.Location = new System.Drawing.Point(80, 100);
-            this.cboAn.Size = new System.Drawing.Size(160, 21);
+            this.cboAn.Size = new System.Drawing.Size(150, 21);
             this.cboAn.Name = "cboAn";
             // 
             // tabControl1
@@ -867,6 +873,7 @@ namespace TeldaTec.Win
             // tabPage1
             // 
             this.tabPage1.Controls.Add(this.gridDetails);
+            this.tabPage1.Controls.Add(this.lblSumme);
             this.tabPage1.Location = new System.Drawing.Point(4, 22);
             this.tabPage1.Size = new System.Drawing.Size(1062, 454);
             this.tabPage1.Name = "tabPage1";
@@ -990,6 +997,12 @@ namespace TeldaTec.Win
             this.gridDetails.Name = "gridDetails";
             this.gridDetails.ReadOnly = false;
             this.gridDetails.Load += new System.EventHandler(this.gridDetails_Load);
+            this.gridDetails.NewSum += new TeldaTec.Win.aNewSumHandler(this.gridDetails_NewSum);
+            // The positions' total, below them.
+            this.lblSumme.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.lblSumme.Name = "lblSumme";
+            this.lblSumme.Size = new System.Drawing.Size(1062, 24);
+            this.lblSumme.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // toolStrip13
             // 
@@ -1716,6 +1729,7 @@ namespace TeldaTec.Win
         private System.Windows.Forms.TabPage tabPage8;
         private System.Windows.Forms.TabPage tabPage9;
         private TeldaTec.Win.GridArtikel gridDetails;
+        private System.Windows.Forms.Label lblSumme;
         private System.Windows.Forms.ToolStrip toolStrip13;
         private System.Windows.Forms.ToolStripComboBox toolStripgut;
         private System.Windows.Forms.ToolStripButton toolStripButtongut;

@@ -622,6 +622,9 @@ namespace TeldaTec.Win
             this.grpAnschrift.Location = new System.Drawing.Point(3, 3);
             this.grpAnschrift.Size = new System.Drawing.Size(290, 195);
             this.grpAnschrift.Name = "grpAnschrift";
+            // The captions of the street and of PLZ / Ort, left of them as the name's (and so on the delivery address tab).
+            Beschriftungen.Add(new object[] { this.grpAnschrift, "Straße", 6, 146 }, new object[] { this.grpAnschrift, "PLZ / Ort", 6, 168 },
+                new object[] { this.splitContainer4.Panel1, "Straße", 6, 146 }, new object[] { this.splitContainer4.Panel1, "PLZ / Ort", 6, 168 });
             this.grpAnschrift.Leave += new System.EventHandler(this.grpAnschrift_Leave);
             // 
             // lblAnrede

@@ -70,6 +70,7 @@ namespace TeldaTec.Tests.Win
                 // The unit and list price come along.
                 Assert.Equal("Std", positionen.Rows[0]["Einheit"]);
                 Assert.Equal(90f, Convert.ToSingle(positionen.Rows[0]["Listenpreis"]));
+                Assert.Equal("Netto 80,00   Brutto 96,00", Feld<Label>(gutschrift, "lblSumme").Text);
                 positionen.Rows[0]["Text"] = "Wartung storniert";
                 TextBox ort = Feld<TextBox>(gutschrift, "txtOrt");
                 ort.Focus();
