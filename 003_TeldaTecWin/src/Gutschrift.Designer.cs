@@ -1602,6 +1602,8 @@ namespace TeldaTec.Win
             this.datadocument.Dock = System.Windows.Forms.DockStyle.Fill;
             this.datadocument.Name = "datadocument";
             this.datadocument.AllowUserToAddRows = false;
+            this.datadocument.ReadOnly = true;
+            this.datadocument.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.datadocument.SelectionChanged += new System.EventHandler(this.datadocument_SelectionChanged);
             this.datadocument.CellMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.datadocument_CellMouseDoubleClick);
             // 

@@ -720,8 +720,8 @@ namespace TeldaTec.Win
                         string groesse = " [" + (fi.Length / 1024).ToString() + " KB]";
                         // The database row is inserted first because its id becomes the file name
                         // on the server. A result below 1 means the insert failed, and then
-                        // nothing is uploaded.
-                        long lngdocid = DBAccess.Documentinsert(id, path, name, groesse, "4");
+                        // nothing is uploaded. Kind 44 is a credit note's document, as the tab lists them.
+                        long lngdocid = DBAccess.Documentinsert(id, path, name, groesse, "44");
 
                         if (lngdocid < 1)
                         {
@@ -836,7 +836,7 @@ namespace TeldaTec.Win
                     p.CurrentDirectory = (string)row["pfad"];
                     p.DeleteFile(daten);
                     DBAccess.Dokumentloschen((long)row["Id"]);
-                    datad = DBAccess.DocumentSelectOverview(id, 4);
+                    datad = DBAccess.DocumentSelectOverview(id, 44);
                     datadocument.AutoGenerateColumns = false;
 
                     datadocument.DataSource = datad;

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -256,6 +257,36 @@ namespace TeldaTec.Tests.Win
                 Assert.Equal("BKAUATWW", zeile["BIC"]);
                 Assert.Equal(132, Convert.ToDouble(zeile["SummeBrutto"]), 3);
             }
+        }
+
+        [Fact]
+        public void A_document_attached_to_a_credit_note_lies_on_the_document_server_is_listed_with_it_and_deleted()
+        {
+            long id = Gutschrift(Database.Db.Unique("Stein"));
+            string name = Database.Db.Unique("Retoure") + ".pdf";
+            string datei = Path.Combine(Path.GetTempPath(), name);
+            File.WriteAllText(datei, "%PDF-1.4 " + name);
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                Gutschrift gutschrift = AusListe(main, id);
+                Feld<TabControl>(gutschrift, "tabControl1").SelectedTab = Feld<TabPage>(gutschrift, "tabPage8");
+                Application.DoEvents();
+                DataGridView dokumente = Feld<DataGridView>(gutschrift, "datadocument");
+                using (RechnungenTests.DateiWaehlen(datei))
+                    Klick(gutschrift, "toolStripButton5");
+                DataRow dokument = ((DataRowView)dokumente.Rows.Cast<DataGridViewRow>().Single().DataBoundItem).Row;
+                Assert.Equal(name, dokument["name"]);
+                string aufServer = Path.Combine(Environment.GetEnvironmentVariable("TELDATEC_FTPS"), "dateien", "TeldaTec", DateTime.Now.Year.ToString(), dokument["Id"].ToString());
+                Assert.Equal(File.ReadAllText(datei), File.ReadAllText(aufServer));
+
+                dokumente.Rows[0].Selected = true;
+                Frage.Beantworten(DialogResult.Yes);
+                Klick(gutschrift, "tMenueSucheClear");
+                Assert.Empty(dokumente.Rows);
+                Assert.False(File.Exists(aufServer));
+            }
+            File.Delete(datei);
         }
 
         [Fact]

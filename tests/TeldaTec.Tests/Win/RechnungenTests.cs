@@ -336,7 +336,7 @@ namespace TeldaTec.Tests.Win
             }
         }
             /// <summary>Picks the file pfad in the file dialog the program opens, as the user types its name and presses Open (or Save).</summary>
-        static Timer DateiWaehlen(string pfad, string knopf = "Open")
+        internal static Timer DateiWaehlen(string pfad, string knopf = "Open")
         {
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
