@@ -2,7 +2,7 @@
 -- DBAccess.SerieUpdateTable for its schedule).
 
 -- Of the serial invoice @Id: with @r 1 its schedule (SerieRechnung), with @r 0 the invoices made from it
--- (SerienRechnungen).
+-- (SerienRechnungen, and SerieRechnung's tab Rechnungen: gnummer the number of the credit note made of one).
 CREATE PROCEDURE SerieSelectById
     @Id BIGINT,
     @r INT = 1
@@ -10,7 +10,8 @@ AS
 BEGIN
     IF @r = 0
         SELECT r.Id, r.RNummer, r.Nummer, r.Datum, r.Name1, r.Vorname, r.Ort, r.Termindatum AS Monat,
-            (SELECT SUM(Summe * (1 + ISNULL(MwStSatz, 0) / 100)) FROM RechnungenDetails WHERE RechnungId = r.Id) AS SummeBrutto
+            CAST((SELECT SUM(Summe * (1 + ISNULL(MwStSatz, 0) / 100)) FROM RechnungenDetails WHERE RechnungId = r.Id) AS REAL) AS Bruttosumme,
+            (SELECT MAX(GNummer) FROM Gutschrift WHERE RechnungId = r.Id) AS gnummer
         FROM Rechnungen r WHERE r.MonatsrechnungId = @Id ORDER BY r.Datum, r.Id
     ELSE
         SELECT * FROM Serie WHERE SerieId = @Id

@@ -100,12 +100,16 @@ namespace TeldaTec.Win
 
         /// <summary>
         /// The customer's record (Kundendetails), his contacts (Ansprechpartner) and the record of the
-        /// customer delivered to (Lieferanschrift) are read when their tab is chosen, as in Gutschrift;
-        /// their "... speichern" stores them. The customer's fields write what is typed at once: a
+        /// customer delivered to (Lieferanschrift), the customer's documents and the invoices made from the
+        /// serial invoice are read when their tab is chosen, as in Gutschrift; their "... speichern" stores them. The customer's fields write what is typed at once: a
         /// toolbar button takes no focus, so no field would be validated before it saves.
         /// </summary>
         private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // The save buttons of the customer's record, his contacts and the delivery address show on their tab.
+            toolStripButton6.Visible = tabControl1.SelectedTab == tabPage3 && txtKundenId.Text != "";
+            toolStripButton13.Visible = tabControl1.SelectedTab == tabPage4 && txtKundenId.Text != "";
+            toolStripButton10.Visible = tabControl1.SelectedTab == tabPage5 && txtLieferId.Text != "";
             if (txtKundenId.Text == "") return;
             if (tabControl1.SelectedTab == tabPage3 && kunden == null)
             {
@@ -126,6 +130,21 @@ namespace TeldaTec.Win
             {
                 kundenl = DBAccess.KundenSelectById(Convert.ToInt64(txtLieferId.Text), 0);
                 bsrcKundenl.DataSource = kundenl;
+            }
+            // The customer's documents, as "Dokument hinzufügen" attaches them.
+            if (tabControl1.SelectedTab == tabPage6)
+            {
+                datad = DBAccess.DocumentSelectOverview(Convert.ToInt64(txtKundenId.Text), 12);
+                datadocument.AutoGenerateColumns = false;
+                datadocument.DataSource = datad;
+            }
+            // The invoices made from the serial invoice, with the credit note already made of each (gnummer),
+            // to tick for "Gutschrift".
+            if (tabControl1.SelectedTab == tabPage7)
+            {
+                Urechnung = DBAccess.SerieSelectById(id, 0);
+                Urechnung.Columns.Add("Auswahl", typeof(bool));
+                gridDaten.DataSource = Urechnung;
             }
         }
 
@@ -237,6 +256,9 @@ namespace TeldaTec.Win
             this.tMenueSucheClear = new System.Windows.Forms.ToolStripButton();
             this.toolStripButton4 = new System.Windows.Forms.ToolStripButton();
             this.datadocument = new System.Windows.Forms.DataGridView();
+            this.tabPage7 = new System.Windows.Forms.TabPage();
+            this.toolStrip9 = new System.Windows.Forms.ToolStrip();
+            this.gridDaten = new System.Windows.Forms.DataGridView();
             this.SuspendLayout();
             // 
             // bindingserie
@@ -257,7 +279,6 @@ namespace TeldaTec.Win
             this.toolStripButton13,
             this.toolStripButton6,
             this.toolStripButton10,
-            this.toolStripButton8,
             this.tMainCol});
             this.tMain.Name = "tMain";
             // 
@@ -265,18 +286,21 @@ namespace TeldaTec.Win
             // 
             this.toolStripButton13.Name = "toolStripButton13";
             this.toolStripButton13.Text = "Ansprechpartner speichern";
+            this.toolStripButton13.Visible = false;
             this.toolStripButton13.Click += new System.EventHandler(this.toolStripButton13_Click_1);
             // 
             // toolStripButton6
             // 
             this.toolStripButton6.Name = "toolStripButton6";
             this.toolStripButton6.Text = "Kundendaten speichern";
+            this.toolStripButton6.Visible = false;
             this.toolStripButton6.Click += new System.EventHandler(this.toolStripButton6_Click);
             // 
             // toolStripButton10
             // 
             this.toolStripButton10.Name = "toolStripButton10";
             this.toolStripButton10.Text = "Lieferanschrift speichern";
+            this.toolStripButton10.Visible = false;
             this.toolStripButton10.Click += new System.EventHandler(this.toolStripButton10_Click);
             // 
             // toolStripButton8
@@ -341,9 +365,9 @@ namespace TeldaTec.Win
             // 
             // txtLieferId
             // 
-            // A new serial invoice's ids are empty and are written back so: Mono validates every field
-            // when the window closes, and one it can't write back keeps the window open.
-            foreach (TextBox nummer in new[] { this.txtKundenId, this.txtLieferId, this.txtid, this.txtserieid })
+            // A new serial invoice's ids (and an empty commission) are empty and are written back so: Mono
+            // validates every field when the window closes, and one it can't write back keeps the window open.
+            foreach (TextBox nummer in new[] { this.txtKundenId, this.txtLieferId, this.txtid, this.txtserieid, this.txtprovision })
                 nummer.DataBindings.CollectionChanged += (s, e) => { if (e.Element is Binding) ((Binding)e.Element).Parse += (b, p) => { if (Equals(p.Value, "")) p.Value = DBNull.Value; }; };
             this.txtLieferId.Location = new System.Drawing.Point(78, 66);
             this.txtLieferId.Size = new System.Drawing.Size(92, 20);
@@ -627,6 +651,7 @@ namespace TeldaTec.Win
             this.tabControl1.Controls.Add(this.tabPage4);
             this.tabControl1.Controls.Add(this.tabPage5);
             this.tabControl1.Controls.Add(this.tabPage6);
+            this.tabControl1.Controls.Add(this.tabPage7);
             this.tabControl1.Location = new System.Drawing.Point(3, 298);
             this.tabControl1.Size = new System.Drawing.Size(853, 417);
             this.tabControl1.Name = "tabControl1";
@@ -705,6 +730,27 @@ namespace TeldaTec.Win
             this.tabPage6.Size = new System.Drawing.Size(1062, 454);
             this.tabPage6.Name = "tabPage6";
             this.tabPage6.Text = "Dokumente";
+            // 
+            // tabPage7: the invoices made from the serial invoice, to tick for a credit note
+            // 
+            this.tabPage7.Controls.Add(this.gridDaten);
+            this.tabPage7.Controls.Add(this.toolStrip9);
+            this.tabPage7.Location = new System.Drawing.Point(4, 22);
+            this.tabPage7.Size = new System.Drawing.Size(1062, 454);
+            this.tabPage7.Name = "tabPage7";
+            this.tabPage7.Text = "Rechnungen";
+            this.toolStrip9.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.toolStripButton8 });
+            this.toolStrip9.Name = "toolStrip9";
+            this.gridDaten.AutoGenerateColumns = false;
+            this.gridDaten.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            new System.Windows.Forms.DataGridViewCheckBoxColumn() { Name = "colAuswahl", HeaderText = "Auswahl", DataPropertyName = "Auswahl", Width = 60 },
+            new System.Windows.Forms.DataGridViewTextBoxColumn() { Name = "colNummer", HeaderText = "Rechnung", DataPropertyName = "Nummer", ReadOnly = true },
+            new System.Windows.Forms.DataGridViewTextBoxColumn() { Name = "colDatum", HeaderText = "Datum", DataPropertyName = "Datum", ReadOnly = true },
+            new System.Windows.Forms.DataGridViewTextBoxColumn() { Name = "colBruttosumme", HeaderText = "Bruttosumme", DataPropertyName = "Bruttosumme", ReadOnly = true },
+            new System.Windows.Forms.DataGridViewTextBoxColumn() { Name = "colGNummer", HeaderText = "Gutschrift", DataPropertyName = "gnummer", ReadOnly = true }});
+            this.gridDaten.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gridDaten.Name = "gridDaten";
+            this.gridDaten.AllowUserToAddRows = false;
             // 
             // gridDetails
             // 
@@ -953,6 +999,8 @@ namespace TeldaTec.Win
             this.datadocument.Dock = System.Windows.Forms.DockStyle.Fill;
             this.datadocument.Name = "datadocument";
             this.datadocument.AllowUserToAddRows = false;
+            this.datadocument.ReadOnly = true;
+            this.datadocument.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.datadocument.CellMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.datadocument_CellMouseDoubleClick);
             // 
             // SerieRechnung
@@ -1105,6 +1153,9 @@ namespace TeldaTec.Win
         private System.Windows.Forms.TextBox txtPlzL;
         private System.Windows.Forms.TextBox txtOrtL;
         private System.Windows.Forms.ToolStrip toolStrip8;
+        private System.Windows.Forms.ToolStrip toolStrip9;
+        private System.Windows.Forms.TabPage tabPage7;
+        private System.Windows.Forms.DataGridView gridDaten;
         private System.Windows.Forms.ToolStripButton toolStripButton5;
         private System.Windows.Forms.ToolStripButton tMenueSucheClear;
         private System.Windows.Forms.ToolStripButton toolStripButton4;

@@ -12,8 +12,9 @@ namespace TeldaTec.Win
     public partial class SerieRechnung : DockContent
     {
         /// <summary>
-        /// Turns the ticked invoice rows into one credit note. Ticked rows that already carry a
-        /// gnummer are unticked, so only rows without one are converted. If no ticked row lacks a
+        /// Turns the ticked invoices of the serial invoice (tab "Rechnungen") into one credit note with
+        /// their positions, for the last of them. Ticked invoices that already carry a credit note
+        /// (gnummer) are unticked, so only those without one are converted. If no ticked row lacks a
         /// gnummer, nothing is created.
         /// </summary>
         private void toolStripButton8_Click(object sender, EventArgs e)
@@ -24,11 +25,12 @@ namespace TeldaTec.Win
             long lngidRgu = 0;
             float summe = 0;
             int erg = 0;
+            long rechnung = 0;
             foreach (DataRow row in Urechnung.Rows)
             {
                 if (row["Auswahl"] != DBNull.Value && Convert.ToBoolean(row["Auswahl"]))
                 {
-                    if (row["gnummer"] == DBNull.Value || Convert.ToString(row["gnummer"]) == "") erg = 1;
+                    if (row["gnummer"] == DBNull.Value || Convert.ToString(row["gnummer"]) == "") { erg = 1; rechnung = (long)row["Id"]; }
                     else row["Auswahl"] = false;
 
                 }
@@ -38,14 +40,15 @@ namespace TeldaTec.Win
                 // The credit note header is created before the loop because every detail call
                 // attaches its row to lngidRgu. This call sits outside the try, so a failure here
                 // leaves the window open.
-                lngidRgu = DBAccess.RechnungenUmwandlungGById(id, 0, Properties.Settings.Default.Sa);
+                lngidRgu = DBAccess.RechnungenUmwandlungGById(rechnung, 0, Properties.Settings.Default.Sa);
                 try
                 {
                     foreach (DataRow row in Urechnung.Rows)
                     {
                         if (row["Auswahl"] != DBNull.Value && Convert.ToBoolean(row["Auswahl"]))
                         {
-                            DBAccess.RechnungenUmwandlungByDetailsG((long)row["Id"], lngidRgu, id);
+                            foreach (DataRow position in DBAccess.RechnungenSelectByIdU((long)row["Id"]).Rows)
+                                DBAccess.RechnungenUmwandlungByDetailsG((long)position["Id"], lngidRgu, (long)row["Id"]);
                             // The unboxing casts require Id to be stored as Int64 and Bruttosumme
                             // as Single. Any other column type throws InvalidCastException, which
                             // the catch below reports.
@@ -88,6 +91,8 @@ namespace TeldaTec.Win
         /// </summary>
         private void toolStripButton10_Click(object sender, EventArgs e)
         {
+            // The delivery address shown is the serial invoice's: it is stored with it, as the window is then clean.
+            Save();
             bsrcKundenl.EndEdit();
             DBAccess.KundenUpdateTable(kundenl);
             SetDirty(false);
@@ -347,6 +352,8 @@ namespace TeldaTec.Win
 
         private void toolStripButton6_Click(object sender, EventArgs e)
         {
+            // The window is clean afterwards, so the serial invoice is stored too.
+            Save();
             bsrcKunden.EndEdit();
             DBAccess.KundenUpdateTable(kunden);
             SetDirty(false);
@@ -571,7 +578,7 @@ namespace TeldaTec.Win
                     FTP.CurrentDirectory = (string)row["pfad"];
                     FTP.DeleteFile(Convert.ToString(row["Id"]));
                     DBAccess.Dokumentloschen((long)row["Id"]);
-                    datad = DBAccess.DocumentSelectOverview(id, 12);
+                    datad = DBAccess.DocumentSelectOverview(Convert.ToInt64(txtKundenId.Text), 12);
                     datadocument.AutoGenerateColumns = false;
                     datadocument.DataSource = datad;
                 }
@@ -620,7 +627,7 @@ namespace TeldaTec.Win
                 fort.Close();
                 Process p = new Process();
 
-                p.StartInfo.FileName = "c://Alrevan//Temp" + Properties.Settings.Default.rvs + (string)rowdaten["name"];
+                p.StartInfo.FileName = "c://Alrevan//Temp" + Properties.Settings.Default.rvs + "\\" + (string)rowdaten["name"];
                 // Shell execution opens the file with the program registered for its extension.
                 p.StartInfo.UseShellExecute = true;
                 p.Start();
