@@ -127,6 +127,8 @@ namespace TeldaTec.Win
         private void toolStripButton22_Click(object sender, EventArgs e)
         {
             //histo
+            // Mono activates the window only when it is loaded: a log written since (printing, Prüfen) is looked for now.
+            if (DBAccess.Historie(id, 5, 144).Rows.Count > 0) toolStripButton22.Tag = 1;
             if (Convert.ToInt16(toolStripButton22.Tag) == 0)
             {
                 MessageBox.Show("Keine Historie zu dieser Gutschrift vorhanden");

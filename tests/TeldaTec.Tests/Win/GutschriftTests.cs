@@ -290,6 +290,25 @@ namespace TeldaTec.Tests.Win
         }
 
         [Fact]
+        public void Historie_shows_the_credit_notes_log_written_while_its_window_is_open()
+        {
+            long id = Gutschrift(Database.Db.Unique("Haas"));
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                Gutschrift gutschrift = AusListe(main, id);
+                // As the preview logs the credit note's PDF when it is saved.
+                Database.Db.Insert("INSERT INTO EmailSp (Datum, Export, ArtId, Login, Pc, Druckart, art) VALUES (GETDATE(), 'Gutschrift.pdf', " + id + ", '', 'pc', 'Speichern', 5)");
+                int eintraege = -1;
+                // "Keine Historie ..." would be confirmed.
+                using (ArtikelLieferantenTests.Antwort("MessageBoxForm", f => f.DialogResult = DialogResult.OK))
+                using (ArtikelLieferantenTests.Antwort("Historie_Time", f => { eintraege = Feld<DataGridView>(f, "gridDaten").Rows.Count; f.Close(); }))
+                    Klick(gutschrift, "toolStripButton22");
+                Assert.Equal(1, eintraege);
+            }
+        }
+
+        [Fact]
         public void A_credit_note_is_made_from_the_picked_positions_of_another()
         {
             string name = Database.Db.Unique("Lang");
