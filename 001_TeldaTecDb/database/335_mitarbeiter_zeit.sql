@@ -13,6 +13,8 @@ INSERT INTO Buchungsstatus (Id, Bezeichnung, Faktor, SetStunden, Kurz) VALUES (6
 INSERT INTO Buchungsstatus (Id, Bezeichnung, Faktor, SetStunden, Kurz) VALUES (8, 'Schulung', 1, 1, 'S')
 GO
 
+-- An employee's personnel number (personalnr, which the lists, the time sheet and its print read) is the code the
+-- employee window gives it (Kundennummer, "Kennung") where none is given.
 CREATE PROCEDURE MitarbeiterInsert
     @LastUpdate BIGINT = 0, @Kundennummer NVARCHAR(50) = NULL, @KNr BIGINT = NULL, @personalnr NVARCHAR(50) = NULL,
     @Name1 NVARCHAR(255) = NULL, @Vorname NVARCHAR(100) = NULL, @Strasse NVARCHAR(255) = NULL, @Plz NVARCHAR(20) = NULL,
@@ -28,7 +30,7 @@ BEGIN
     INSERT INTO Mitarbeiter (LastUpdate, Kundennummer, KNr, personalnr, Name1, Vorname, Strasse, Plz, Ort, Land, Telefon1, Telefon2,
         Telefon3, Email1, Email2, Website, BLZ, Konto, IBAN, Swift, mitarbeiter, familie, allein, FilialeId, Kassier, kassierpas,
         Farbe, Textfarbe, Textgros, sort, sorty, aktiv, AzModellId, Urlaubsanspruch)
-    VALUES (@LastUpdate, @Kundennummer, @KNr, @personalnr, @Name1, @Vorname, @Strasse, @Plz, @Ort, @Land, @Telefon1, @Telefon2,
+    VALUES (@LastUpdate, @Kundennummer, @KNr, ISNULL(@personalnr, @Kundennummer), @Name1, @Vorname, @Strasse, @Plz, @Ort, @Land, @Telefon1, @Telefon2,
         @Telefon3, @Email1, @Email2, @Website, @BLZ, @Konto, @IBAN, @Swift, @mitarbeiter, @familie, @allein, @FilialeId, @Kassier, @kassierpas,
         @Farbe, @Textfarbe, @Textgros, @sort, @sorty, ISNULL(@aktiv, 1), @AzModellId, @Urlaubsanspruch)
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
@@ -47,7 +49,7 @@ CREATE PROCEDURE MitarbeiterUpdate
     @Urlaubsanspruch REAL = NULL
 AS
 BEGIN
-    UPDATE Mitarbeiter SET LastUpdate = @LastUpdate, Kundennummer = @Kundennummer, KNr = @KNr, personalnr = @personalnr,
+    UPDATE Mitarbeiter SET LastUpdate = @LastUpdate, Kundennummer = @Kundennummer, KNr = @KNr, personalnr = ISNULL(@personalnr, @Kundennummer),
         Name1 = @Name1, Vorname = @Vorname, Strasse = @Strasse, Plz = @Plz, Ort = @Ort, Land = @Land, Telefon1 = @Telefon1,
         Telefon2 = @Telefon2, Telefon3 = @Telefon3, Email1 = @Email1, Email2 = @Email2, Website = @Website, BLZ = @BLZ,
         Konto = @Konto, IBAN = @IBAN, Swift = @Swift, mitarbeiter = @mitarbeiter, familie = @familie, allein = @allein,

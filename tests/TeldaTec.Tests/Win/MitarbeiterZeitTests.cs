@@ -60,6 +60,7 @@ namespace TeldaTec.Tests.Win
                 TextBox txtName = (TextBox)Feld(neu, "txtName");
                 txtName.Focus();
                 txtName.Text = name;
+                string kennung = ((TextBox)Feld(neu, "txtKundennummer")).Text;
                 ((ToolStripButton)Feld(neu, "tKundeSave")).PerformClick();
                 // Saved, the window closes without asking, and the list shows the employee.
                 ((ToolStripButton)Feld(neu, "tKundeClose")).PerformClick();
@@ -71,6 +72,8 @@ namespace TeldaTec.Tests.Win
                     .Invoke(liste, new object[] { null, new KeyPressEventArgs('\r') });
                 DataRow zeile = Assert.Single(Zeilen(liste));
                 Assert.Equal(name, zeile["Name1"]);
+                // Its personnel number is the code the window gave it.
+                Assert.Equal(kennung, zeile["personalnr"]);
 
                 DataGridView grid = (DataGridView)Feld(liste, "gridDaten");
                 grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(z => ((DataRowView)z.DataBoundItem).Row == zeile).Cells[0];
