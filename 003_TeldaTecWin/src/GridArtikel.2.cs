@@ -20,6 +20,7 @@ namespace TeldaTec.Win
         private int posnr = 0; // zuletzt vergebene Positionsnummer
         private bool leerzeile = false; // Mono: die Positionen enden in einer leeren Zeile (Leerzeile)
         private readonly Dictionary<long, string> artikelart = new Dictionary<long, string>();
+        private readonly Dictionary<long, string> artikelnummer = new Dictionary<long, string>();
 
         public void Open(RvsTyp typ, long masterId, int net, long tierId, string ohr)
         {
@@ -249,6 +250,18 @@ namespace TeldaTec.Win
                 artikelart[artikelId] = art;
             }
             return art;
+        }
+
+        /// <summary>The number of the article with the Id (its ArtikelId), which "Art Nr." shows; read once per article.</summary>
+        private string Artikelnummer(long artikelId)
+        {
+            string nr;
+            if (!artikelnummer.TryGetValue(artikelId, out nr))
+            {
+                DataRow[] a = DBAccess.EANSelect(artikelId).Select("Id = " + artikelId);
+                artikelnummer[artikelId] = nr = a.Length > 0 ? Convert.ToString(a[0]["ArtikelId"]) : "";
+            }
+            return nr;
         }
 
         /// <summary>

@@ -1021,6 +1021,15 @@ namespace TeldaTec.Win
 
         private void gridDaten_CellFormatting_1(object sender, DataGridViewCellFormattingEventArgs e)
         {
+            // "Art Nr." holds the article's Id, as the positions store it, and shows the article's number; being edited
+            // it holds the Id, which Mono writes back when the edit ends.
+            if (gridDaten.Columns[e.ColumnIndex] == colArtNr && e.Value is long
+                && !(gridDaten.IsCurrentCellInEditMode && gridDaten.CurrentCellAddress == new Point(e.ColumnIndex, e.RowIndex)))
+            {
+                e.Value = Artikelnummer((long)e.Value);
+                e.FormattingApplied = true;
+            }
+
             if (gridDaten.Columns[e.ColumnIndex].Name == "colDBProz")
             {
                 if (e.Value != DBNull.Value && Convert.ToSingle(e.Value) < 0)

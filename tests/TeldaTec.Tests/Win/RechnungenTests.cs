@@ -192,6 +192,8 @@ namespace TeldaTec.Tests.Win
 
                     Assert.Equal(text, zeilen["colText", 0].Value);
                     Assert.Equal("Std", zeilen["colEinheit", 0].Value);
+                    // "Art Nr." shows the article's number, not the Id the position keeps.
+                    Assert.Equal("W-1", zeilen["colArtNr", 0].FormattedValue);
                     Assert.Equal(60, Convert.ToDouble(zeilen["colPreis", 0].Value), 3);
                     Assert.Equal("72,00", Feld<TextBox>(neu, "txtSummeBrutto").Text);
                     // Quantity 2: the margin is the line's (120 - 2 x 40), as the loaded positions give it.
