@@ -508,7 +508,8 @@ CREATE TABLE GutschriftDetails (
     Listenpreis REAL NULL,
     Einheit NVARCHAR(50) NULL,
     SetId BIGINT NULL,
-    SetIdd BIGINT NULL
+    SetIdd BIGINT NULL,
+    Kontierung NVARCHAR(20) NULL DEFAULT '0'
 )
 GO
 

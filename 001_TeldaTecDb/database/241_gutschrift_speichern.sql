@@ -50,8 +50,8 @@ CREATE PROCEDURE RechnungenUmwandelnDetailsG
 AS
 BEGIN
     INSERT INTO GutschriftDetails (LastUpdate, GutschriftId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis,
-        Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd)
-    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd
+        Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd, Kontierung)
+    SELECT 0, @n, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd, Kontierung
     FROM RechnungenDetails WHERE Id = @Id
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END
@@ -63,7 +63,7 @@ AS
 BEGIN
     SELECT Id, LastUpdate, GutschriftId, Position, ArtikelId, Text, Menge, ISNULL(Einkaufspreis, 0) AS Einkaufspreis,
         ISNULL(Preis, 0) AS Preis, ISNULL(Rabatt, 0) AS Rabatt, ISNULL(MwStSatz, 0) AS MwStSatz, ISNULL(Summe, 0) AS Summe,
-        ISNULL(Listenpreis, 0) AS Listenpreis, ISNULL(Einheit, '') AS Einheit, SetId, SetIdd
+        ISNULL(Listenpreis, 0) AS Listenpreis, ISNULL(Einheit, '') AS Einheit, SetId, SetIdd, Kontierung
     FROM GutschriftDetails WHERE GutschriftId = @GutschriftId ORDER BY Position, Id
 END
 GO
@@ -238,13 +238,14 @@ CREATE PROCEDURE GutschriftDetailsInsert
     @Listenpreis REAL = NULL,
     @Einheit NVARCHAR(50) = NULL,
     @SetId BIGINT = NULL,
-    @SetIdd BIGINT = NULL
+    @SetIdd BIGINT = NULL,
+    @Kontierung NVARCHAR(20) = NULL
 AS
 BEGIN
     INSERT INTO GutschriftDetails (LastUpdate, GutschriftId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt,
-        MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd)
+        MwStSatz, Summe, Listenpreis, Einheit, SetId, SetIdd, Kontierung)
     VALUES (@LastUpdate, @GutschriftId, @Position, @ArtikelId, @Text, @Menge, @Einkaufspreis, @Preis,
-        @Rabatt, @MwStSatz, @Summe, @Listenpreis, @Einheit, @SetId, @SetIdd)
+        @Rabatt, @MwStSatz, @Summe, @Listenpreis, @Einheit, @SetId, @SetIdd, @Kontierung)
     SELECT CAST(SCOPE_IDENTITY() AS BIGINT)
 END
 GO
@@ -266,7 +267,8 @@ CREATE PROCEDURE GutschriftDetailsUpdate
     @Listenpreis REAL = NULL,
     @Einheit NVARCHAR(50) = NULL,
     @SetId BIGINT = NULL,
-    @SetIdd BIGINT = NULL
+    @SetIdd BIGINT = NULL,
+    @Kontierung NVARCHAR(20) = NULL
 AS
 BEGIN
     UPDATE GutschriftDetails SET
@@ -285,7 +287,8 @@ BEGIN
         Listenpreis = @Listenpreis,
         Einheit = @Einheit,
         SetId = @SetId,
-        SetIdd = @SetIdd
+        SetIdd = @SetIdd,
+        Kontierung = @Kontierung
     WHERE Id = @Id AND LastUpdate = @LastUpdateOld
     IF @@ROWCOUNT = 1
         SELECT CAST(1 AS INT)

@@ -291,8 +291,8 @@ namespace TeldaTec.Win
             DBAccess.StatusSp("[dbo].[Nettorechnung_kor]  " + id + ",6," + chkNettorechnung.Checked);
             String sabnd = " Insert into EmailSp (Datum,Export,ArtId,Login,Pc,Druckart,art) values ('" + DateTime.Now + "','Kunden daten G '," + id + ",'" + Properties.Settings.Default.admin + "','" + SystemInformation.ComputerName.ToString() + "','änderung',6)";
             DBAccess.StatusSp(sabnd);
-            // The tax setting is saved as "1" or "0" and kept after the form closes.
-            if (chkNettorechnung.Checked) Properties.Settings.Default.mwst = "1"; else Properties.Settings.Default.mwst = "0";
+            // The tax setting is saved as "True" or "False", as the positions grid reads it, and kept after the form closes.
+            if (chkNettorechnung.Checked) Properties.Settings.Default.mwst = "True"; else Properties.Settings.Default.mwst = "False";
             Properties.Settings.Default.Save();
             // The items grid is reopened so it shows values recalculated with the new data.
             gridDetails.Open(RvsTyp.Gutschrift, id, 1, 0, "0");

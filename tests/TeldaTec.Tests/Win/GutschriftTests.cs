@@ -309,6 +309,52 @@ namespace TeldaTec.Tests.Win
         }
 
         [Fact]
+        public void A_credit_note_is_released_only_when_each_position_has_its_account()
+        {
+            long ohne = Gutschrift(Database.Db.Unique("Frank"));
+            long mit = Gutschrift(Database.Db.Unique("Falk"));
+            // The account each position takes from its article.
+            Database.Db.Scalar("UPDATE GutschriftDetails SET Kontierung = '4000' WHERE GutschriftId = " + mit);
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                // Without an account the position is named and the release refused.
+                using (MitarbeiterZeitTests.Antwort("MessageBoxForm", f => f.DialogResult = DialogResult.OK))
+                    Klick(AusListe(main, ohne), "toolStripButton20");
+                Assert.Equal(1, DBAccess.GutschriftSelectById(ohne).Rows[0]["StatusId"]);
+                Klick(AusListe(main, mit), "toolStripButton20");
+                Assert.Equal(8, DBAccess.GutschriftSelectById(mit).Rows[0]["StatusId"]);
+            }
+        }
+
+        [Fact]
+        public void UID_uebernehmen_with_a_net_credit_note_reckons_its_positions_without_VAT()
+        {
+            long id = Gutschrift(Database.Db.Unique("Kern"));
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                Gutschrift gutschrift = AusListe(main, id);
+                Feld<TabControl>(gutschrift, "tabControl1").SelectedTab = Feld<TabPage>(gutschrift, "tabPage4");
+                Application.DoEvents();
+                Feld<TextBox>(gutschrift, "txtUId").Text = "ATU12345678";
+                Feld<CheckBox>(gutschrift, "chkNettorechnung").Checked = true;
+                using (MitarbeiterZeitTests.Antwort("MessageBoxForm", f => f.DialogResult = DialogResult.OK))
+                {
+                    Feld<Button>(gutschrift, "button21").PerformClick();
+                    Application.DoEvents();
+                }
+                Feld<TabControl>(gutschrift, "tabControl1").SelectedIndex = 0;
+                Application.DoEvents();
+                // A price typed now is reckoned without VAT.
+                GridArtikel positionen = Feld<GridArtikel>(gutschrift, "gridDetails");
+                RechnungenTests.Tippen(positionen, 0, "colPreis", "200");
+                Assert.Equal(200, Convert.ToDouble(positionen.details.Rows[0]["SummeBrutto"]), 3);
+            }
+            TeldaTec.Win.Properties.Settings.Default.mwst = "";
+        }
+
+        [Fact]
         public void A_credit_note_is_made_from_the_picked_positions_of_another()
         {
             string name = Database.Db.Unique("Lang");

@@ -172,7 +172,7 @@ namespace TeldaTec.Tests.Win
         }
 
         /// <summary>Answers each modal window of the type named so (also Mono's MessageBoxForm) with antwort.</summary>
-        static Timer Antwort(string typ, Action<Form> antwort)
+        internal static Timer Antwort(string typ, Action<Form> antwort)
         {
             Timer warten = new Timer { Interval = 50 };
             warten.Tick += delegate
