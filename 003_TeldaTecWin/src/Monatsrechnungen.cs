@@ -3,8 +3,8 @@ using WeifenLuo.WinFormsUI.Docking;
 namespace TeldaTec.Win
 {
     /// <summary>
-    /// Type of a navigation field; the navigation opens MonatsRechnungListe for "Monatsrechnungen".
-    /// The window has no content yet.
+    /// Type of a navigation field that nothing assigns; the navigation opens MonatsRechnungListe for
+    /// "Monatsrechnungen", which shows and prints the monthly invoices.
     /// </summary>
     public class Monatsrechnungen : DockContent
     {
