@@ -404,10 +404,7 @@ namespace TeldaTec.Win
             {
                 string k = Convert.ToString(row["Kontierung"]);
                 if (k == "" || k == "0")
-                {
-                    MessageBox.Show("Position " + row["Position"] + " (" + row["Text"] + ") hat keine Kontierung!");
                     return false;
-                }
             }
             return true;
         }

@@ -894,6 +894,9 @@ namespace TeldaTec.Win
                 frm.SucheStart();
                 if (frm.ShowDialog() == DialogResult.OK)
                 {
+                    // The text searched for is dropped: the article's values replace it ("Art Nr." keeps the
+                    // article's Id, where the typed number would not be a valid value).
+                    gridDaten.CancelEdit();
                     foreach (DataGridViewColumn item in gridDaten.Columns)
                     {
                         // The chosen article's values replace every column except position,

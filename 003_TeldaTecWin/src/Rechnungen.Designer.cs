@@ -1356,6 +1356,7 @@ namespace TeldaTec.Win
             this.dateTimeliefer.Location = new System.Drawing.Point(540, 74);
             this.dateTimeliefer.Size = new System.Drawing.Size(200, 20);
             this.dateTimeliefer.Name = "dateTimeliefer";
+            this.dateTimeliefer.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             // 
             // radioButtongepruft
             // 
@@ -1376,12 +1377,14 @@ namespace TeldaTec.Win
             this.datumbeginn.Location = new System.Drawing.Point(540, 152);
             this.datumbeginn.Size = new System.Drawing.Size(200, 20);
             this.datumbeginn.Name = "datumbeginn";
+            this.datumbeginn.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             // 
             // datumende
             // 
             this.datumende.Location = new System.Drawing.Point(540, 178);
             this.datumende.Size = new System.Drawing.Size(200, 20);
             this.datumende.Name = "datumende";
+            this.datumende.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             // 
             // txtruck1
             // 
@@ -1487,6 +1490,7 @@ namespace TeldaTec.Win
             this.gridbezahl.Size = new System.Drawing.Size(400, 200);
             this.gridbezahl.Name = "gridbezahl";
             this.gridbezahl.AllowUserToAddRows = false;
+            this.gridbezahl.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             // 
             // groupBox1
             // 

@@ -318,7 +318,7 @@ namespace TeldaTec.Tests.Win
             using (Main main = new Main(0))
             {
                 main.Show();
-                // Without an account the position is named and the release refused.
+                // Without an account the release is refused, and the window says so.
                 using (MitarbeiterZeitTests.Antwort("MessageBoxForm", f => f.DialogResult = DialogResult.OK))
                     Klick(AusListe(main, ohne), "toolStripButton20");
                 Assert.Equal(1, DBAccess.GutschriftSelectById(ohne).Rows[0]["StatusId"]);

@@ -155,7 +155,8 @@ namespace TeldaTec.Tests.Win
         public void An_article_is_taken_into_a_position_with_F3_and_the_window_closes_on_No()
         {
             string text = Database.Db.Unique("Wartung");
-            Database.Db.Insert("INSERT INTO Artikel (ArtikelId, Text, Einheit, Einkaufspreis, Listenpreis, Preis, MwStSatz) VALUES ('W-1', '" + text + "', 'Std', 40, 60, 60, 20)");
+            string nummer = Database.Db.Unique("W");
+            Database.Db.Insert("INSERT INTO Artikel (ArtikelId, Text, Einheit, Einkaufspreis, Listenpreis, Preis, MwStSatz) VALUES ('" + nummer + "', '" + text + "', 'Std', 40, 60, 60, 20)");
             // The article list opened by F3 shows the articles found for the typed text: the user double clicks the first.
             var waehlen = new Timer { Interval = 200 };
             waehlen.Tick += (s, e) =>
@@ -184,16 +185,17 @@ namespace TeldaTec.Tests.Win
                     Rechnungen neu = NeueRechnung(main);
                     GridArtikel positionen = Feld<GridArtikel>(neu, "gridDetails");
                     DataGridView zeilen = Feld<DataGridView>(positionen, "gridDaten");
-                    zeilen.CurrentCell = zeilen["colText", 0];
+                    // The article's number typed into "Art Nr.", whose column keeps the article's Id.
+                    zeilen.CurrentCell = zeilen["colArtNr", 0];
                     zeilen.BeginEdit(true);
-                    zeilen.EditingControl.Text = text.Substring(0, 10);
+                    zeilen.EditingControl.Text = nummer;
                     Aufruf(positionen, "Control_KeyUp", zeilen.EditingControl, new KeyEventArgs(Keys.F3));
                     Application.DoEvents();
 
                     Assert.Equal(text, zeilen["colText", 0].Value);
                     Assert.Equal("Std", zeilen["colEinheit", 0].Value);
                     // "Art Nr." shows the article's number, not the Id the position keeps.
-                    Assert.Equal("W-1", zeilen["colArtNr", 0].FormattedValue);
+                    Assert.Equal(nummer, zeilen["colArtNr", 0].FormattedValue);
                     Assert.Equal(60, Convert.ToDouble(zeilen["colPreis", 0].Value), 3);
                     Assert.Equal("72,00", Feld<TextBox>(neu, "txtSummeBrutto").Text);
                     // Quantity 2: the margin is the line's (120 - 2 x 40), as the loaded positions give it.
@@ -304,7 +306,9 @@ namespace TeldaTec.Tests.Win
                 using (Antwort("Bezahlung?", "Yes", "Ja"))
                 {
                     historie.Start();
-                    Feld<DataGridView>(re, "gridbezahl").Rows[1].Selected = true;
+                    // The payment chosen by a click into one of its cells.
+                    DataGridView zahlungen = Feld<DataGridView>(re, "gridbezahl");
+                    zahlungen.CurrentCell = zahlungen["colDatum", 1];
                     Feld<ToolStripButton>(re, "toolStripButton4").PerformClick();
                     Assert.Equal(1, Convert.ToInt32(Status(rechnung)));
                     Feld<ToolStripButton>(re, "toolStripButton22").PerformClick();
@@ -450,6 +454,20 @@ namespace TeldaTec.Tests.Win
             finally
             {
                 TeldaTec.Win.Properties.Settings.Default.mwst = "False";
+            }
+        }
+
+        [Fact]
+        public void An_invoice_with_a_delivery_date_opens_again_with_its_number_and_that_date()
+        {
+            long rechnung = Rechnung(Database.Db.Unique("Termin"));
+            Database.Db.Scalar("UPDATE Rechnungen SET Termindatum = '20261215' WHERE Id = " + rechnung);
+            using (Antwort("Speichern?", "No", "Nein"))
+            using (Main main = new Main(0))
+            {
+                Rechnungen re = Oeffnen(main, rechnung, "tabPage2");
+                Assert.Equal("1", Feld<TextBox>(re, "txtNummer").Text);
+                Assert.Equal(new DateTime(2026, 12, 15), Feld<DateTimePicker>(re, "dateTimeliefer").Value.Date);
             }
         }
     }
