@@ -396,7 +396,7 @@ namespace TeldaTec.Win
             this.txtexportgu = new System.Windows.Forms.TextBox();
             this.radioListBox1 = new System.Windows.Forms.ListBox();
             this.button3 = new System.Windows.Forms.Button();
-            this.AnsprechpartnerGrid = new System.Windows.Forms.DataGridView();
+            this.AnsprechpartnerGrid = new TeldaTec.Win.EnterDataGridView();
             this.splitContainer4 = new System.Windows.Forms.SplitContainer();
             this.linkLabel1 = new System.Windows.Forms.LinkLabel();
             this.optFirmenkundeL = new System.Windows.Forms.CheckBox();

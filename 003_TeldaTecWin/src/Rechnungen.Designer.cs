@@ -378,7 +378,7 @@ namespace TeldaTec.Win
             this.txtUId = new System.Windows.Forms.TextBox();
             this.chkNettorechnung = new System.Windows.Forms.CheckBox();
             this.button21 = new System.Windows.Forms.Button();
-            this.AnsprechpartnerGrid = new System.Windows.Forms.DataGridView();
+            this.AnsprechpartnerGrid = new TeldaTec.Win.EnterDataGridView();
             this.splitContainer4 = new System.Windows.Forms.SplitContainer();
             this.lblAnredeL = new System.Windows.Forms.Label();
             this.cboAnredeL = new System.Windows.Forms.ComboBox();

@@ -470,5 +470,37 @@ namespace TeldaTec.Tests.Win
                 Assert.Equal(new DateTime(2026, 12, 15), Feld<DateTimePicker>(re, "dateTimeliefer").Value.Date);
             }
         }
+
+        [Fact]
+        public void A_contact_typed_into_the_invoices_contact_grid_is_saved_for_its_customer()
+        {
+            long rechnung = Rechnung(Database.Db.Unique("Kontakt"));
+            string name = Database.Db.Unique("Berger");
+            using (Antwort("Speichern?", "No", "Nein"))
+            using (Main main = new Main(0))
+            {
+                Rechnungen re = Oeffnen(main, rechnung, "tabPage5");
+                DataGridView kontakte = Feld<DataGridView>(re, "AnsprechpartnerGrid");
+                kontakte.Focus();
+                // Typed into the grid's new line (its first key makes it a row), then the next cell, and saved
+                // while that cell is still being edited.
+                kontakte.CurrentCell = kontakte["colVorname", kontakte.NewRowIndex];
+                int zeile = kontakte.NewRowIndex;
+                foreach (var eingabe in new[] { new[] { "colVorname", "Maria" }, new[] { "colName", name } })
+                {
+                    kontakte.CurrentCell = kontakte[eingabe[0], zeile];
+                    kontakte.BeginEdit(true);
+                    kontakte.NotifyCurrentCellDirty(true);
+                    Application.DoEvents();
+                    zeile = kontakte.CurrentCell.RowIndex;
+                    kontakte.BeginEdit(true);
+                    kontakte.EditingControl.Text = eingabe[1];
+                    kontakte.NotifyCurrentCellDirty(true);
+                }
+                Feld<ToolStripButton>(re, "toolStripButton13").PerformClick();
+                Application.DoEvents();
+                Assert.Equal("Maria", Database.Db.Scalar("SELECT Vorname FROM Ansprechpartner WHERE Name = '" + name + "'"));
+            }
+        }
     }
 }
