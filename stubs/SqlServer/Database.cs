@@ -30,8 +30,8 @@ namespace SqlServerStub
         {
             string path = PathOf(db);
             if (File.Exists(path)) return;
-            // Every database without a schema folder of its own is built from the same scripts: the first
-            // one built is kept and copied for the others.
+            // Every database without a schema folder of its own is built from the same scripts: model is kept
+            // and copied for the others.
             bool system = db.Equals("master", StringComparison.OrdinalIgnoreCase) || db.Equals("tempdb", StringComparison.OrdinalIgnoreCase);
             bool gemeinsam = !system && !(SchemaDir != null && Directory.Exists(Path.Combine(SchemaDir, db)));
             string vorlage = Path.Combine(DataDir, "__schema.sqlite");
@@ -73,7 +73,9 @@ namespace SqlServerStub
             }
             SqliteConnection.ClearAllPools();
             File.Move(tmp, path);
-            if (gemeinsam && !File.Exists(vorlage)) File.Copy(path, vorlage);
+            // The copies are of model: a database that model's scripts build on the way (rvs_Master) keeps the rows
+            // they write into it alone.
+            if (gemeinsam && !File.Exists(vorlage) && db.Equals("model", StringComparison.OrdinalIgnoreCase)) File.Copy(path, vorlage);
             lock (MetaCache) MetaCache.Clear();
         }
 
