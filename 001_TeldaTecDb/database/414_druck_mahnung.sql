@@ -31,7 +31,7 @@ BEGIN
         ISNULL(r.Firmenkunde, 0) AS Firmenkunde,
         CASE @Stufe WHEN '1' THEN 'Zahlungserinnerung' ELSE CAST(CAST(@Stufe AS INT) - 1 AS NVARCHAR(2)) + '. Mahnung' END AS Mahnstufe,
         'Rechnung ' + ISNULL(r.RNummer, '') AS SBVN,
-        ISNULL(r.Rechnungsbetrag, 0) AS Summe,
+        ISNULL(r.Rechnungsbetrag, ISNULL((SELECT SUM(Summe * (1 + ISNULL(MwStSatz, 0) / 100)) FROM RechnungenDetails WHERE RechnungenDetails.RechnungId = r.Id), 0)) AS Summe,
         ISNULL((SELECT SUM(Zahlungsbetrag) FROM Bezahlt WHERE Bezahlt.RechnungId = r.Id), 0) AS Zahlung,
         CAST(0 AS REAL) AS nach,
         '' AS Liefer,
