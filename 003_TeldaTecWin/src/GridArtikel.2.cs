@@ -109,6 +109,9 @@ namespace TeldaTec.Win
                 if (row.RowState != DataRowState.Deleted
                     && (row[key] == DBNull.Value || Convert.ToInt64(row[key]) != masterId))
                     row[key] = masterId;
+                // A line typed into the grid is numbered after the others, as the prints show it ("Pos").
+                if (row.RowState != DataRowState.Deleted && row["Position"] == DBNull.Value)
+                    row["Position"] = NeuePosition();
             }
 
             switch (typ)

@@ -123,6 +123,7 @@ namespace TeldaTec.Tests.Win
                     rechnungen.Rows[zeile].Selected = true;
                     Application.DoEvents();
                     Assert.Equal("Beratung", Feld<DataGridView>(liste, "gridDetails")["colText", 0].Value);
+                    Assert.Equal(1, Convert.ToInt32(Database.Db.Scalar("SELECT Position FROM RechnungenDetails WHERE RechnungId = " + rechnung["Id"])));
                     Doppelklick(liste, rechnungen, zeile);
                     Rechnungen ausListe = main.dockPanel.Documents.OfType<Rechnungen>().Last();
                     Assert.NotSame(neu, ausListe);
