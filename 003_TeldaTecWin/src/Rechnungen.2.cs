@@ -248,6 +248,22 @@ namespace TeldaTec.Win
                 Loschen(((DataRowView)gridbezahl.SelectedRows[0].DataBoundItem).Row);
             }
         }
+        /// <summary>
+        /// "Zahlung ändern": the chosen payment comes back into the payment fields, as the credit note's
+        /// does, and is taken back (Loschen), so booking it again records it as changed.
+        /// </summary>
+        private void toolStripButton18_Click(object sender, EventArgs e)
+        {
+            if (gridbezahl.SelectedRows.Count > 0)
+            {
+                DataRow row = ((DataRowView)gridbezahl.SelectedRows[0].DataBoundItem).Row;
+                dateTimePicker1.Value = Convert.ToDateTime(row["Datum"]);
+                if (Convert.ToString(row["Zahlungsart"]) == "Bar") optBar.Checked = true; else optBank.Checked = true;
+                string zahlung = Convert.ToSingle(row["Zahlungsbetrag"]).ToString("0.00");
+                Loschen(row);
+                textBox7.Text = zahlung;
+            }
+        }
         private void raskonto_CheckedChanged(object sender, EventArgs e)
         {
             if (raskonto.Checked ==true) btnErzeugen.Enabled = true;

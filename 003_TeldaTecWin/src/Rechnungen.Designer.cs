@@ -1476,6 +1476,7 @@ namespace TeldaTec.Win
             // 
             this.toolStripButton18.Name = "toolStripButton18";
             this.toolStripButton18.Text = "Zahlung ändern";
+            this.toolStripButton18.Click += new System.EventHandler(this.toolStripButton18_Click);
             // 
             // gridbezahl
             // 

@@ -274,6 +274,15 @@ namespace TeldaTec.Tests.Win
                 Assert.Equal(2, Convert.ToInt32(Status(rechnung)));
                 Assert.Equal(70.0.ToString("c"), Feld<TextBox>(re, "textBox2").Text);
 
+                // "Zahlung ändern" takes the payment back into the fields, where its amount is changed and booked again.
+                DataGridView zahlungen = Feld<DataGridView>(re, "gridbezahl");
+                zahlungen.CurrentCell = zahlungen["colDatum", 0];
+                Feld<ToolStripButton>(re, "toolStripButton18").PerformClick();
+                Assert.Equal("50,00", Feld<TextBox>(re, "textBox7").Text);
+                Feld<TextBox>(re, "textBox7").Text = "60";
+                Feld<Button>(re, "button5").PerformClick();
+                Assert.Equal(60, Convert.ToDouble(Database.Db.Scalar("SELECT SUM(Zahlungsbetrag) FROM Bezahlt WHERE RechnungId = " + rechnung)), 3);
+
                 Feld<RadioButton>(re, "rabetrag").Checked = true;
                 Feld<Button>(re, "btnErzeugen").PerformClick();
                 Assert.Equal(5, Convert.ToInt32(Status(rechnung)));
@@ -308,12 +317,12 @@ namespace TeldaTec.Tests.Win
                 {
                     historie.Start();
                     // The payment chosen by a click into one of its cells.
-                    DataGridView zahlungen = Feld<DataGridView>(re, "gridbezahl");
                     zahlungen.CurrentCell = zahlungen["colDatum", 1];
                     Feld<ToolStripButton>(re, "toolStripButton4").PerformClick();
                     Assert.Equal(1, Convert.ToInt32(Status(rechnung)));
                     Feld<ToolStripButton>(re, "toolStripButton22").PerformClick();
-                    Assert.Equal(1, eintraege);
+                    // The changed payment was taken back too.
+                    Assert.Equal(2, eintraege);
                 }
             }
         }
