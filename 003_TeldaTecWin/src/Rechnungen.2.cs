@@ -264,6 +264,39 @@ namespace TeldaTec.Win
                 textBox7.Text = zahlung;
             }
         }
+        /// <summary>
+        /// Invoice checking (setting Rechnungsprufung), as the credit note's: "Prüfen" (status 7) and "Freigeben"
+        /// (status 8) save the invoice first and pass only when each position has its account; "Zurückstellen"
+        /// sets it open again. Each is logged.
+        /// </summary>
+        private void Pruefung(int status, string druckart)
+        {
+            if (status != 1)
+            {
+                Save();
+                if (!gridDetails.prufenkontierung(id))
+                {
+                    MessageBox.Show("Kontierung fehlerhaft oder nicht vorhanden!");
+                    return;
+                }
+            }
+            DBAccess.StatusSp(" update Rechnungen set statusid = " + status + " where id =" + id);
+            DBAccess.StatusSp(" Insert into EmailSp (Datum,Export,ArtId,Login,Pc,Druckart,art) values ('" + DateTime.Now + "',' '," + id + ",'" + SqlText(Properties.Settings.Default.admin) + "','" + SqlText(SystemInformation.ComputerName) + "','" + druckart + "',4) ");
+            cboStatus.SelectedValue = status;
+            SetDirty(false);
+        }
+        private void toolStripButton19_Click(object sender, EventArgs e)
+        {
+            Pruefung(7, "zur Prüfung angemeldet");
+        }
+        private void toolStripButton20_Click(object sender, EventArgs e)
+        {
+            Pruefung(8, "zum Versenden freigegeben");
+        }
+        private void toolStripButton21_Click(object sender, EventArgs e)
+        {
+            Pruefung(1, "zurückgestellt auf offen");
+        }
         private void raskonto_CheckedChanged(object sender, EventArgs e)
         {
             if (raskonto.Checked ==true) btnErzeugen.Enabled = true;

@@ -528,18 +528,21 @@ namespace TeldaTec.Win
             // 
             this.toolStripButton19.Name = "toolStripButton19";
             this.toolStripButton19.Text = "Prüfen";
+            this.toolStripButton19.Click += new System.EventHandler(this.toolStripButton19_Click);
             this.toolStripButton19.Visible = false;
             // 
             // toolStripButton20
             // 
             this.toolStripButton20.Name = "toolStripButton20";
             this.toolStripButton20.Text = "Freigeben";
+            this.toolStripButton20.Click += new System.EventHandler(this.toolStripButton20_Click);
             this.toolStripButton20.Visible = false;
             // 
             // toolStripButton21
             // 
             this.toolStripButton21.Name = "toolStripButton21";
             this.toolStripButton21.Text = "Zurückstellen";
+            this.toolStripButton21.Click += new System.EventHandler(this.toolStripButton21_Click);
             this.toolStripButton21.Visible = false;
             // 
             // toolStripButton22

@@ -512,5 +512,34 @@ namespace TeldaTec.Tests.Win
                 Assert.Equal("Maria", Database.Db.Scalar("SELECT Vorname FROM Ansprechpartner WHERE Name = '" + name + "'"));
             }
         }
+
+        [Fact]
+        public void With_invoice_checking_an_invoice_is_checked_released_and_set_back_to_open()
+        {
+            long rechnung = Rechnung(Database.Db.Unique("Pruefung"));
+            // The account its position takes from the article.
+            Database.Db.Scalar("UPDATE RechnungenDetails SET Kontierung = '4000' WHERE RechnungId = " + rechnung);
+            TeldaTec.Win.Properties.Settings.Default.Rechnungsprufung = true;
+            try
+            {
+                using (Antwort("Speichern?", "No", "Nein"))
+                using (Main main = new Main(0))
+                {
+                    Rechnungen re = Oeffnen(main, rechnung, "tabPage1");
+                    foreach (var schritt in new[] { new[] { "toolStripButton19", "7" }, new[] { "toolStripButton20", "8" }, new[] { "toolStripButton21", "1" } })
+                    {
+                        Feld<ToolStripButton>(re, schritt[0]).PerformClick();
+                        Application.DoEvents();
+                        Assert.Equal(schritt[1], Convert.ToString(Status(rechnung)));
+                    }
+                }
+            }
+            finally
+            {
+                // The window saves the settings, which the next start reads again.
+                TeldaTec.Win.Properties.Settings.Default.Rechnungsprufung = false;
+                TeldaTec.Win.Properties.Settings.Default.Save();
+            }
+        }
     }
 }
