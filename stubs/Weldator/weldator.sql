@@ -1,7 +1,8 @@
 -- Stand-in for the database of the Weldator program (a vet's practice program, not to be had here): the tables
 -- and columns that Weldator_Abgleich reads from it, in Firebird SQL. Farms (BETRIEB), medicines (MEDIKAMENTE),
 -- cattle (RINDER), treatments (BEHANDLUNG) with their positions (POSBEH) and receipts (KASSIER); WELDATOR marks
--- the treatments and receipts that TeldaTec has taken over.
+-- the treatments and receipts that TeldaTec has taken over. It holds what a practice's database would: one farm with
+-- a cow, one medicine and a treatment paid in cash with its position.
 CREATE TABLE BETRIEB (
     BETRIEBSNUMMER VARCHAR(20) NOT NULL PRIMARY KEY, MANDANTEN VARCHAR(20), HOFNAME VARCHAR(100), STRASSE VARCHAR(100),
     PLZ VARCHAR(10), ORT VARCHAR(60), TEL VARCHAR(40), HANDY VARCHAR(40), GMON VARCHAR(4), BANK VARCHAR(20),
@@ -29,3 +30,10 @@ CREATE TABLE KASSIER (
     NR INTEGER NOT NULL PRIMARY KEY, B INTEGER, DATUM DATE, TIM TIME, MIT SMALLINT, M1 NUMERIC(12,2), M2 NUMERIC(12,2),
     M3 NUMERIC(12,2), M4 NUMERIC(12,2), M6 NUMERIC(12,2), M7 NUMERIC(12,2), BETRAG NUMERIC(12,2), TIERARZT VARCHAR(100),
     VERBUCHTK SMALLINT, WELDATOR SMALLINT);
+INSERT INTO BETRIEB VALUES ('1001', '1', 'Hof Berger', 'Dorf 1', '3910', 'Zwettl', '02822 1234', '0664 1234567', 'Ja', 'Einzug',
+    'Nein', 'Ja', '', 'berger@example.at', 1, 'RZOOAT2L', 'AT611904300234573201', '1');
+INSERT INTO MEDIKAMENTE VALUES (1, 'Penicillin', 3, 2, 'Einzel Artikel', 'Nein', '', 'i.m.', '', '', 'Nein', 7, 5, 0, 0, 0, '', '',
+    12.5, 11, 0, 'ml', 1, 'Ja', '', 'Nein', 1);
+INSERT INTO RINDER VALUES ('AT1001123', '1001', '2019-03-01', 'Berta', 2, 'W', 11, '', '');
+INSERT INTO BEHANDLUNG VALUES (1, CURRENT_DATE, '10:30:00', '1001', 'AT1001123', 'Berta', 'Mastitis', 'BAR', 25, 25, '', NULL);
+INSERT INTO POSBEH VALUES (1, 1, 1, '', 2, 12.5, 0, '', 'Penicillin', 'Einzel Artikel', 3, '', 7, 5, 'ml', '', 0, '', '', '');
