@@ -1,3 +1,7 @@
+-- The SMS gateway the SMS window sends through (setting SMSServer): the gateway stand-in on this machine.
+INSERT INTO Einstellungen (Schluessel, ValueString) VALUES ('SMSServer', 'http://127.0.0.1:8025/')
+GO
+
 -- The customers the SMS window sends to (DBAccess.handysuchen): those who take SMS (the customer window's
 -- SMS box, Kunden.sms) with their mobile number (Kunden.smsemail) as Handy; @Id 0 gives all, else that customer.
 CREATE PROCEDURE HandySelectOverview

@@ -158,6 +158,8 @@ namespace TeldaTec.Win.Artikelanlegen
             {
                 grid.EndEdit();
                 BindingContext[grid.DataSource].EndCurrentEdit();
+                // Unbound before empty lines are removed: Mono's grid fails on a current cell whose row is gone.
+                grid.DataSource = null;
             }
             // Under Mono a grid's new line is a row as soon as it is entered; one left empty is not stored.
             foreach (DataTable liste in new[] { zahlungsbedingungen, lieferbedingungen, einheiten, bezeichnungen, sachbearbeiter })
@@ -165,7 +167,7 @@ namespace TeldaTec.Win.Artikelanlegen
                 // The line still being edited is a row of its table only once its edit is ended.
                 this.BindingContext[liste].EndCurrentEdit();
                 foreach (DataRow row in liste.Select("", "", DataViewRowState.Added))
-                    if (liste.Columns.Cast<DataColumn>().All(c => c.ColumnName == "Id" || row[c] == DBNull.Value)) row.Delete();
+                    if (liste.Columns.Cast<DataColumn>().All(c => c.ColumnName == "Id" || c.ColumnName == "LastUpdate" || Convert.ToString(row[c]) == "")) row.Delete();
             }
             DBAccess.ZahlungsbedingungenUpdateTable(zahlungsbedingungen);
             DBAccess.LieferbedingungenUpdateTable(lieferbedingungen);

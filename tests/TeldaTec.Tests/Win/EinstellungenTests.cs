@@ -34,9 +34,23 @@ namespace TeldaTec.Tests.Win
                 bedingungen.Rows.Add(neu);
                 // A new line entered and left empty.
                 bedingungen.Rows.Add(bedingungen.NewRow());
+                // A delivery term typed in, and Tab into the new line, which stays current and, under Mono, is a row at once.
+                DataGridView lieferGrid = Feld<DataGridView>(fenster, "gridLieferbedingungen");
+                DataTable lieferbedingungen = (DataTable)lieferGrid.DataSource;
+                DataRow lieferung = lieferbedingungen.NewRow();
+                lieferung["Name"] = name;
+                lieferbedingungen.Rows.Add(lieferung);
+                lieferbedingungen.Rows.Add(lieferbedingungen.NewRow());
+                Feld<TabControl>(fenster, "tabControl1").SelectedIndex = 1;
+                Application.DoEvents();
+                lieferGrid.Focus();
+                lieferGrid.CurrentCell = lieferGrid[lieferGrid.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index, lieferGrid.Rows.Count - 2];
                 DataTable einstellungen = (DataTable)Feld<DataGridView>(fenster, "gridEinstellungen").DataSource;
                 einstellungen.Select("Schluessel = 'HausapothekNr'").Single()["ValueString"] = name;
                 Feld<ToolStripButton>(fenster, "tMainSave").PerformClick();
+                Feld<DataGridView>(fenster, "gridEinstellungen").Focus();
+                Application.DoEvents();
+                Assert.Empty(DBAccess.LieferbedingungenSelect().Select("Name IS NULL"));
 
                 // The invoice's payment terms (Rechnungen's cboZb) are read so.
                 Assert.Single(DBAccess.ZahlungsbedingungenSelect().Select("Name = '" + name + "'"));

@@ -24,7 +24,6 @@ namespace TeldaTec.Tests.Win
             string name = Database.Db.Unique("Handy");
             Database.Db.Insert("INSERT INTO Kunden (Name1, sms, smsemail) VALUES ('" + name + "', 1, '" + nummer + "')");
             Database.Db.Insert("INSERT INTO Kunden (Name1, sms, smsemail) VALUES ('" + name + "', 0, '0664000')");
-            TeldaTec.Logik.Einstellungen.Instance.Speichern("SMSServer", "http://127.0.0.1:8025/");
             using (Main main = new Main(0))
             {
                 main.Show();
