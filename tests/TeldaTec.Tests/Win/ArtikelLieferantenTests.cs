@@ -29,22 +29,6 @@ namespace TeldaTec.Tests.Win
             Application.DoEvents();
         }
 
-        /// <summary>Does antwort on the modal window whose type is named so (also Mono's MessageBoxForm) once it is up.</summary>
-        internal static Timer Antwort(string typ, Action<Form> antwort)
-        {
-            Timer warten = new Timer { Interval = 100 };
-            warten.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.GetType().Name == typ).ToList())
-                {
-                    warten.Stop();
-                    antwort(f);
-                }
-            };
-            warten.Start();
-            return warten;
-        }
-
         static DataRow[] Zeilen(Liste liste)
         {
             return Liste(liste).Rows.Cast<DataGridViewRow>().Select(z => ((DataRowView)z.DataBoundItem).Row).ToArray();
@@ -138,7 +122,7 @@ namespace TeldaTec.Tests.Win
                 Artikelliste liste = new Artikelliste(1);
                 liste.Show(main.dockPanel);
                 Application.DoEvents();
-                using (Antwort("Artikel", f =>
+                using (Frage.Einmal("Artikel", f =>
                 {
                     DataGridViewRow zeile = Feld<DataGridView>(f, typeof(Artikel), "gridDaten").Rows[0];
                     zeile.Cells["Text"].Value = text;
@@ -158,7 +142,7 @@ namespace TeldaTec.Tests.Win
                 Assert.Equal(3f, (float)kopie["Preis"]);
 
                 Markieren(liste, id);
-                using (Antwort("MessageBoxForm", f => f.DialogResult = DialogResult.Yes))
+                using (Frage.Einmal("MessageBoxForm", f => f.DialogResult = DialogResult.Yes))
                     Befehl(liste, "tMenueLoeschen");
                 Assert.Equal((long)kopie["Id"], (long)Assert.Single(Zeilen(liste))["Id"]);
             }
@@ -174,7 +158,7 @@ namespace TeldaTec.Tests.Win
                 Lieferantenliste liste = new Lieferantenliste(0);
                 liste.Show(main.dockPanel);
                 Application.DoEvents();
-                using (Antwort("FormContainer", f =>
+                using (Frage.Einmal("FormContainer", f =>
                 {
                     FormLieferantt seite = f.Controls.OfType<FormLieferantt>().Single();
                     Feld<TextBox>(seite, typeof(FormLieferantt), "txtName").Text = name;
@@ -190,7 +174,7 @@ namespace TeldaTec.Tests.Win
 
                 // A double click opens the supplier in its editor.
                 Markieren(liste, (long)neu["Id"]);
-                using (Antwort("Lieferant", f =>
+                using (Frage.Einmal("Lieferant", f =>
                 {
                     Feld<DataGridView>(f, typeof(Lieferant), "gridDaten").Rows[0].Cells["Ort"].Value = "Linz";
                     Feld<Button>(f, typeof(OkDialog), "cmdOK").PerformClick();
@@ -200,7 +184,7 @@ namespace TeldaTec.Tests.Win
                             new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
                 Assert.Equal("Linz", Assert.Single(Zeilen(liste), r => (string)r["Name1"] == name)["Ort"]);
 
-                using (Antwort("MessageBoxForm", f => f.DialogResult = DialogResult.Yes))
+                using (Frage.Einmal("MessageBoxForm", f => f.DialogResult = DialogResult.Yes))
                     Befehl(liste, "tMenueLoeschen");
                 Assert.DoesNotContain(Zeilen(liste), r => (string)r["Name1"] == name);
             }
@@ -227,7 +211,7 @@ namespace TeldaTec.Tests.Win
                     Assert.NotEqual("E-1", kopie["Nummer"]);
                     Assert.Single(TeldaTec.Logik.DBAccess.LieferungenDetailsSelectByLieferungenId((long)kopie["Id"]).Select());
                     Markieren(liste, id);
-                    using (Antwort("MessageBoxForm", f => f.DialogResult = DialogResult.Yes))
+                    using (Frage.Einmal("MessageBoxForm", f => f.DialogResult = DialogResult.Yes))
                         Befehl(liste, "tMenueLoeschen");
                     Assert.DoesNotContain(Zeilen(liste), r => (long)r["Id"] == id);
                 }
@@ -247,12 +231,12 @@ namespace TeldaTec.Tests.Win
                 Application.DoEvents();
                 // The supplier preset in kundenid is taken instead of asking with the picker.
                 TeldaTec.Win.Properties.Settings.Default.kundenid = lieferant.ToString();
-                using (Antwort("Rechnungseingang", f =>
+                using (Frage.Einmal("Rechnungseingang", f =>
                 {
                     Feld<TextBox>(f, typeof(Rechnungseingang), "txtrechnr").Text = name;
                     Feld<TextBox>(f, typeof(Rechnungseingang), "txtrechbetrag").Text = "120";
                     Feld<ToolStripButton>(f, typeof(Rechnungseingang), "tMainSave").PerformClick();
-                    using (Antwort("MessageBoxForm", m => m.DialogResult = DialogResult.No))
+                    using (Frage.Einmal("MessageBoxForm", m => m.DialogResult = DialogResult.No))
                         f.Close();
                 }))
                     Befehl(liste, "tMenueNeu");
@@ -276,7 +260,7 @@ namespace TeldaTec.Tests.Win
                 produktion.Show(main.dockPanel);
                 Application.DoEvents();
                 Markieren(produktion, artikel);
-                using (Antwort("Produktion", f =>
+                using (Frage.Einmal("Produktion", f =>
                 {
                     Feld<TextBox>(f, typeof(Produktion), "txtmenge").Text = "5";
                     Feld<TextBox>(f, typeof(Produktion), "txtlager").Text = "Halle 1";
@@ -325,7 +309,7 @@ namespace TeldaTec.Tests.Win
                 DataGridViewRow zeile = Feld<DataGridView>(neu, typeof(Artikel), "gridDaten").Rows[0];
                 zeile.Cells["Text"].Value = name;
                 zeile.Cells["Mindestbestand"].Value = 10f;
-                using (Antwort("LieferantAuswahl", f =>
+                using (Frage.Einmal("LieferantAuswahl", f =>
                 {
                     DataGridView auswahl = Feld<DataGridView>(f, typeof(LieferantAuswahl), "gridDaten");
                     auswahl.CurrentCell = auswahl.Rows.Cast<DataGridViewRow>().Single(z => z.Cells["Id"].Value.Equals(lieferant)).Cells[0];
@@ -333,7 +317,7 @@ namespace TeldaTec.Tests.Win
                 }))
                     Feld<Button>(neu, typeof(Artikel), "cmdLieferant").PerformClick();
                 Feld<DataGridView>(neu, typeof(Artikel), "gridLieferanten").Rows[0].Cells["colBestellnr"].Value = "ME-55";
-                using (Antwort("Form", f =>
+                using (Frage.Einmal("Form", f =>
                 {
                     f.Controls.OfType<TextBox>().Single().Text = code.ToString();
                     f.DialogResult = DialogResult.OK;
@@ -375,7 +359,7 @@ namespace TeldaTec.Tests.Win
                 liste.Show(main.dockPanel);
                 Application.DoEvents();
                 Markieren(liste, bestellung);
-                using (Antwort("Lieferung", f =>
+                using (Frage.Einmal("Lieferung", f =>
                 {
                     Feld<TextBox>(f, typeof(Lieferung), "txtNr").Text = "LS-9";
                     Feld<ToolStripButton>(f, typeof(Lieferung), "tMainSave").PerformClick();
@@ -424,7 +408,7 @@ namespace TeldaTec.Tests.Win
                 Application.DoEvents();
                 Befehl(liste, "tMenueNeu");
                 Bestellung anfrage = main.dockPanel.Contents.OfType<Bestellung>().Single();
-                using (Antwort("LieferantAuswahl", f =>
+                using (Frage.Einmal("LieferantAuswahl", f =>
                 {
                     DataGridView auswahl = Feld<DataGridView>(f, typeof(LieferantAuswahl), "gridDaten");
                     auswahl.CurrentCell = auswahl.Rows.Cast<DataGridViewRow>().Single(z => z.Cells["Id"].Value.Equals(lieferant)).Cells[0];
@@ -454,7 +438,7 @@ namespace TeldaTec.Tests.Win
                 Bestellung bestellung = main.dockPanel.Contents.OfType<Bestellung>().Single(b => b.TabText.StartsWith("Bestellung"));
                 Feld<TabControl>(bestellung, typeof(Belegeditor), "tabControl1").SelectedIndex = 1;
                 Application.DoEvents();
-                using (Antwort("Lieferung", f => Feld<ToolStripButton>(f, typeof(Lieferung), "tMainSave").PerformClick()))
+                using (Frage.Einmal("Lieferung", f => Feld<ToolStripButton>(f, typeof(Lieferung), "tMainSave").PerformClick()))
                     Feld<ToolStrip>(bestellung, typeof(Belegeditor), "toolStrip2").Items["tZielLieferung"].PerformClick();
                 Assert.Equal(8f, Convert.ToSingle(Assert.Single(TeldaTec.Logik.DBAccess.ArtikelInventureSuche(text, 0, 0, -1).Select())["Lager"]));
             }

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -9,16 +10,36 @@ namespace TeldaTec.Tests.Win
         /// <summary>The next message box is answered with the given button.</summary>
         public static void Beantworten(DialogResult antwort)
         {
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
+            Einmal("MessageBoxForm", box => box.DialogResult = antwort);
+        }
+
+        /// <summary>Does antwort on the modal window whose type is named so (also Mono's MessageBoxForm) once it is up.</summary>
+        public static Timer Einmal(string typ, Action<Form> antwort)
+        {
+            Timer warten = new Timer { Interval = 100 };
+            warten.Tick += (s, e) =>
             {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name == "MessageBoxForm").ToList())
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.GetType().Name == typ).ToList())
                 {
-                    timer.Stop();
-                    box.DialogResult = antwort;
+                    warten.Stop();
+                    antwort(f);
                 }
             };
-            timer.Start();
+            warten.Start();
+            return warten;
+        }
+
+        /// <summary>Answers each modal window of the type named so (also Mono's MessageBoxForm) with antwort.</summary>
+        public static Timer Jedesmal(string typ, Action<Form> antwort)
+        {
+            Timer warten = new Timer { Interval = 50 };
+            warten.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name == typ).ToList())
+                    antwort(f);
+            };
+            warten.Start();
+            return warten;
         }
     }
 }

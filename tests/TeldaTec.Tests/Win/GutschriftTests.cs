@@ -248,7 +248,7 @@ namespace TeldaTec.Tests.Win
                 main.Show();
                 GutschriftListe liste = KundenGutschriften(main);
                 // The day asked for: today, as offered.
-                using (ArtikelLieferantenTests.Antwort("Form", f => f.DialogResult = DialogResult.OK))
+                using (Frage.Einmal("Form", f => f.DialogResult = DialogResult.OK))
                     Feld<ToolStrip>(liste, "tMenue", typeof(Liste)).Items["tMenueExport"].PerformClick();
                 Export export = Application.OpenForms.OfType<Export>().Single();
                 DataRow zeile = ((DataTable)Feld<DataGridView>(export, "gridExport").DataSource).Rows.Cast<DataRow>().Single(r => (long)r["Id"] == id);
@@ -301,8 +301,8 @@ namespace TeldaTec.Tests.Win
                 Database.Db.Insert("INSERT INTO EmailSp (Datum, Export, ArtId, Login, Pc, Druckart, art) VALUES (GETDATE(), 'Gutschrift.pdf', " + id + ", '', 'pc', 'Speichern', 5)");
                 int eintraege = -1;
                 // "Keine Historie ..." would be confirmed.
-                using (ArtikelLieferantenTests.Antwort("MessageBoxForm", f => f.DialogResult = DialogResult.OK))
-                using (ArtikelLieferantenTests.Antwort("Historie_Time", f => { eintraege = Feld<DataGridView>(f, "gridDaten").Rows.Count; f.Close(); }))
+                using (Frage.Einmal("MessageBoxForm", f => f.DialogResult = DialogResult.OK))
+                using (Frage.Einmal("Historie_Time", f => { eintraege = Feld<DataGridView>(f, "gridDaten").Rows.Count; f.Close(); }))
                     Klick(gutschrift, "toolStripButton22");
                 Assert.Equal(1, eintraege);
             }
@@ -319,7 +319,7 @@ namespace TeldaTec.Tests.Win
             {
                 main.Show();
                 // Without an account the release is refused, and the window says so.
-                using (MitarbeiterZeitTests.Antwort("MessageBoxForm", f => f.DialogResult = DialogResult.OK))
+                using (Frage.Jedesmal("MessageBoxForm", f => f.DialogResult = DialogResult.OK))
                     Klick(AusListe(main, ohne), "toolStripButton20");
                 Assert.Equal(1, DBAccess.GutschriftSelectById(ohne).Rows[0]["StatusId"]);
                 Klick(AusListe(main, mit), "toolStripButton20");
@@ -339,7 +339,7 @@ namespace TeldaTec.Tests.Win
                 Application.DoEvents();
                 Feld<TextBox>(gutschrift, "txtUId").Text = "ATU12345678";
                 Feld<CheckBox>(gutschrift, "chkNettorechnung").Checked = true;
-                using (MitarbeiterZeitTests.Antwort("MessageBoxForm", f => f.DialogResult = DialogResult.OK))
+                using (Frage.Jedesmal("MessageBoxForm", f => f.DialogResult = DialogResult.OK))
                 {
                     Feld<Button>(gutschrift, "button21").PerformClick();
                     Application.DoEvents();

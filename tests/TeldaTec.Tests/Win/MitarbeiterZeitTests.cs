@@ -77,7 +77,7 @@ namespace TeldaTec.Tests.Win
 
                 DataGridView grid = (DataGridView)Feld(liste, "gridDaten");
                 grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(z => ((DataRowView)z.DataBoundItem).Row == zeile).Cells[0];
-                using (Antwort("MessageBoxForm", f => f.DialogResult = DialogResult.Yes))
+                using (Frage.Jedesmal("MessageBoxForm", f => f.DialogResult = DialogResult.Yes))
                 {
                     ((ToolStripButton)Feld(liste, "tMenueLoeschen")).PerformClick();
                     Application.DoEvents();
@@ -108,7 +108,7 @@ namespace TeldaTec.Tests.Win
                 Timeliste zeit = Zeitliste(main);
                 DataGridView tag = (DataGridView)Feld(zeit, "dataGridViewtag");
                 int[] anzahl = new int[1];
-                using (Antwort("MessageBoxForm", f => { anzahl[0]++; f.DialogResult = DialogResult.OK; }))
+                using (Frage.Jedesmal("MessageBoxForm", f => { anzahl[0]++; f.DialogResult = DialogResult.OK; }))
                 {
                     // The month has no day yet: the first key makes today's day, which is shown, and the time is booked.
                     Tippe(tag, "Von", "08:00");
@@ -169,19 +169,6 @@ namespace TeldaTec.Tests.Win
                     return;
                 }
             }
-        }
-
-        /// <summary>Answers each modal window of the type named so (also Mono's MessageBoxForm) with antwort.</summary>
-        internal static Timer Antwort(string typ, Action<Form> antwort)
-        {
-            Timer warten = new Timer { Interval = 50 };
-            warten.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name == typ).ToList())
-                    antwort(f);
-            };
-            warten.Start();
-            return warten;
         }
 
         static void Reiter(Mitarbeiter fenster, string text)
@@ -269,7 +256,7 @@ namespace TeldaTec.Tests.Win
 
                 seine.CurrentCell = seine.Rows[0].Cells[0];
                 seine.Rows[0].Selected = true;
-                using (Antwort("MessageBoxForm", f => f.DialogResult = DialogResult.Yes))
+                using (Frage.Jedesmal("MessageBoxForm", f => f.DialogResult = DialogResult.Yes))
                     ((Button)Feld(fenster, "button9")).PerformClick();
                 Assert.Equal(0, DBAccess.MitarbeiterdetailszeitSelectById(person).Rows.Count);
             }
@@ -320,7 +307,7 @@ namespace TeldaTec.Tests.Win
                 Assert.Equal("192:00", mitarbeiter["neuerurlaub"]);
                 string[] stand = ((string)((DataRow)Feld(zeit, "Rowmit"))["neuerurlaub"]).Split(':');
                 string wert = (Convert.ToInt32(stand[0]) * 60 + Convert.ToInt32(stand[1]) - 120).ToString();
-                using (Antwort("AZ_Auszahlung", f => { ((TextBox)Feld(f, "txtWert")).Text = wert; Aufruf(f, "cmdOK_Click"); }))
+                using (Frage.Jedesmal("AZ_Auszahlung", f => { ((TextBox)Feld(f, "txtWert")).Text = wert; Aufruf(f, "cmdOK_Click"); }))
                     Aufruf(zeit, "korUrlaubToolStripMenuItem_Click");
                 mitarbeiter = DBAccess.Mitarbeiter(0, 0, 0, 0, new DateTime(DateTime.Now.Year, 1, 1), DateTime.Now, person).Rows[0];
                 Assert.Equal("190:00", mitarbeiter["neuerurlaub"]);
