@@ -106,11 +106,11 @@ namespace TeldaTec.Win
             string key = Schluessel();
             foreach (DataRow row in details.Rows)
             {
-                if (row.RowState != DataRowState.Deleted
-                    && (row[key] == DBNull.Value || Convert.ToInt64(row[key]) != masterId))
+                if (row.RowState == DataRowState.Deleted) continue;
+                if (row[key] == DBNull.Value || Convert.ToInt64(row[key]) != masterId)
                     row[key] = masterId;
                 // A line typed into the grid is numbered after the others, as the prints show it ("Pos").
-                if (row.RowState != DataRowState.Deleted && row["Position"] == DBNull.Value)
+                if (row["Position"] == DBNull.Value)
                     row["Position"] = NeuePosition();
             }
 
