@@ -32,7 +32,19 @@ export TELDATEC_FTPS="$data/ftps"
 ftps=$(bash stubs/Ftps/ftps.sh "$TELDATEC_FTPS")
 # Firebird shuts down for a while after its signal and hangs if its lock folder goes first, holding the port of the next run.
 # A server that has already ended makes kill fail, which must not fail the run (set -e holds in the trap too).
-trap 'kill $pid $smtp $sms $telefon $cups $rksv $firebird $ftps 2>/dev/null || true; timeout 10 tail --pid=$firebird -f /dev/null || true; kill -9 $firebird 2>/dev/null || true; rm -rf "$data"' EXIT
+stop() { kill $pid $smtp $sms $telefon $cups $rksv $firebird $ftps 2>/dev/null || true; timeout 10 tail --pid=$firebird -f /dev/null || true; kill -9 $firebird 2>/dev/null || true; rm -rf "$data"; }
+trap stop EXIT
 for _ in $(seq 300); do (exec 3<>/dev/tcp/127.0.0.1/"$port") 2>/dev/null && break; sleep 0.2; done
 runner=$(ls -d ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net4*/xunit.console.exe | tail -1)
-timeout 600 xvfb-run -a mono "$runner" tests/TeldaTec.Tests/bin/Debug/net48/TeldaTec.Tests.dll -parallel none "$@"
+# libgdiplus 6.1 now and then frees a font family twice when Mono's finalizer thread deletes a font ("double free",
+# SIGABRT), whichever test runs; Mono's crash dumper could then hang. Without it Mono ends at once, and a run that it
+# aborted so is repeated once, on fresh servers, as the tests expect an empty database.
+export MONO_DEBUG=no-gdb-backtrace
+rc=0
+timeout 600 xvfb-run -a mono "$runner" tests/TeldaTec.Tests/bin/Debug/net48/TeldaTec.Tests.dll -parallel none "$@" || rc=$?
+if [ "$rc" -eq 134 ] && [ -z "${TELDATEC_WIEDERHOLT:-}" ]; then
+  echo "Mono aborted in libgdiplus; the tests run again" >&2
+  trap - EXIT; stop
+  TELDATEC_WIEDERHOLT=1 exec bash "$0" "$@"
+fi
+exit "$rc"
