@@ -1,11 +1,11 @@
 using System;
 using System.Data;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using TeldaTec.Win;
 using TeldaTec.Win.Properties;
 using Xunit;
+using static TeldaTec.Tests.Win.Formular;
 
 namespace TeldaTec.Tests.Win
 {
@@ -13,11 +13,6 @@ namespace TeldaTec.Tests.Win
     [Collection("Database")]
     public class AdminToolTests
     {
-        static T Feld<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
         static DataTable Zeilen(AdminTool admin, string grid)
         {
             return (DataTable)Feld<DataGridView>(admin, grid).DataSource;

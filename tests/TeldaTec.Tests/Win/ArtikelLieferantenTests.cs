@@ -1,10 +1,10 @@
 using System;
 using System.Data;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using TeldaTec.Win;
 using Xunit;
+using static TeldaTec.Tests.Win.Formular;
 
 namespace TeldaTec.Tests.Win
 {
@@ -12,11 +12,6 @@ namespace TeldaTec.Tests.Win
     [Collection("Database")]
     public class ArtikelLieferantenTests
     {
-        static T Feld<T>(object fenster, Type typ, string name)
-        {
-            return (T)typ.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fenster);
-        }
-
         static DataGridView Liste(Liste liste)
         {
             return Feld<DataGridView>(liste, typeof(Liste), "gridDaten");
@@ -133,8 +128,7 @@ namespace TeldaTec.Tests.Win
 
                 // Typed into the search box and Enter.
                 liste.SucheText = text;
-                typeof(Suchliste).GetMethod("tMenueSucheText_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(liste, new object[] { null, new KeyPressEventArgs('\r') });
+                Aufruf(liste, "tMenueSucheText_KeyPress", new object[] { null, new KeyPressEventArgs('\r') });
                 long id = (long)Assert.Single(Zeilen(liste))["Id"];
 
                 Befehl(liste, "tMenueKopieren");
@@ -167,8 +161,7 @@ namespace TeldaTec.Tests.Win
                     Befehl(liste, "tMenueNeu");
                 // Typed into the search box and Enter, it is found again.
                 Feld<ToolStripTextBox>(liste, typeof(Suchliste), "tMenueSucheText").Text = name;
-                typeof(Suchliste).GetMethod("tMenueSucheText_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(liste, new object[] { null, new KeyPressEventArgs('\r') });
+                Aufruf(liste, "tMenueSucheText_KeyPress", new object[] { null, new KeyPressEventArgs('\r') });
                 DataRow neu = Assert.Single(Zeilen(liste));
                 Assert.Equal(name, neu["Name1"]);
 
@@ -179,8 +172,7 @@ namespace TeldaTec.Tests.Win
                     Feld<DataGridView>(f, typeof(Lieferant), "gridDaten").Rows[0].Cells["Ort"].Value = "Linz";
                     Feld<Button>(f, typeof(OkDialog), "cmdOK").PerformClick();
                 }))
-                    typeof(Liste).GetMethod("gridDaten_CellMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(liste, new object[] { null, new DataGridViewCellMouseEventArgs(0, Liste(liste).CurrentRow.Index, 0, 0,
+                    Aufruf(liste, "gridDaten_CellMouseDoubleClick", new object[] { null, new DataGridViewCellMouseEventArgs(0, Liste(liste).CurrentRow.Index, 0, 0,
                             new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
                 Assert.Equal("Linz", Assert.Single(Zeilen(liste), r => (string)r["Name1"] == name)["Ort"]);
 
@@ -266,8 +258,7 @@ namespace TeldaTec.Tests.Win
                     Feld<TextBox>(f, typeof(Produktion), "txtlager").Text = "Halle 1";
                     Feld<ToolStripButton>(f, typeof(Produktion), "toolStripButton2").PerformClick();
                 }))
-                    typeof(Liste).GetMethod("gridDaten_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(produktion, new object[] { null, new KeyEventArgs(Keys.Return) });
+                    Aufruf(produktion, "gridDaten_KeyDown", new object[] { null, new KeyEventArgs(Keys.Return) });
                 DataRow zeile = Assert.Single(Zeilen(produktion));
                 Assert.Equal("Halle 1", zeile["Lager"]);
                 Assert.Equal(5f, Convert.ToSingle(zeile["Produziert"]));
@@ -384,8 +375,7 @@ namespace TeldaTec.Tests.Win
                 liste.Show(main.dockPanel);
                 Application.DoEvents();
                 Markieren(liste, auftrag);
-                typeof(Liste).GetMethod("gridDaten_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(liste, new object[] { null, new KeyEventArgs(Keys.Return) });
+                Aufruf(liste, "gridDaten_KeyDown", new object[] { null, new KeyEventArgs(Keys.Return) });
                 Application.DoEvents();
                 Fertigungsauftrag fenster = main.dockPanel.Contents.OfType<Fertigungsauftrag>().Single();
                 Assert.Equal("Fertigungsauftrag F-7", fenster.TabText);
@@ -414,7 +404,7 @@ namespace TeldaTec.Tests.Win
                     auswahl.CurrentCell = auswahl.Rows.Cast<DataGridViewRow>().Single(z => z.Cells["Id"].Value.Equals(lieferant)).Cells[0];
                     Feld<Button>(f, typeof(OkDialog), "cmdOK").PerformClick();
                 }))
-                    typeof(Belegeditor).GetMethod("linkKunde_LinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(anfrage, new object[] { null, null });
+                    Aufruf(anfrage, "linkKunde_LinkClicked", new object[] { null, null });
                 DataTable positionen = Feld<GridArtikel>(anfrage, typeof(Belegeditor), "gridDetails").details;
                 foreach (float menge in new[] { 3f, 5f })
                 {

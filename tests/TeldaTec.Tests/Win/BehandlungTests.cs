@@ -1,13 +1,13 @@
 using System;
 using System.Data;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using TeldaTec.Logik;
 using TeldaTec.Win;
 using TeldaTec.Win.Tierarzt;
 using Properties = TeldaTec.Win.Properties;
 using Xunit;
+using static TeldaTec.Tests.Win.Formular;
 
 namespace TeldaTec.Tests.Win
 {
@@ -15,21 +15,6 @@ namespace TeldaTec.Tests.Win
     [Collection("Database")]
     public class BehandlungTests
     {
-        static T Feld<T>(object form, string name)
-        {
-            for (Type t = form.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
-                if (f != null) return (T)f.GetValue(form);
-            }
-            throw new MissingFieldException(name);
-        }
-
-        static void Aufruf(object form, string name, params object[] args)
-        {
-            form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
-        }
-
         /// <summary>A farm with the number lfbis, its cow Berta and the medicines Penicillin and Eutersalbe.</summary>
         static long Betrieb(int lfbis, string hof)
         {

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using TeldaTec.Logik;
 using TeldaTec.Win;
 using Xunit;
+using static TeldaTec.Tests.Win.Formular;
 
 namespace TeldaTec.Tests.Win
 {
@@ -13,16 +14,6 @@ namespace TeldaTec.Tests.Win
     [Collection("Database")]
     public class BelegeditorTests
     {
-        static T Feld<T>(object form, string name)
-        {
-            for (Type t = form.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
-                if (f != null) return (T)f.GetValue(form);
-            }
-            throw new MissingFieldException(name);
-        }
-
         static void Aufruf(object form, Type typ, string name, params object[] args)
         {
             typ.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using TeldaTec.Logik;
 using TeldaTec.Win;
 using Xunit;
+using static TeldaTec.Tests.Win.Formular;
 
 namespace TeldaTec.Tests.Win
 {
@@ -16,22 +17,6 @@ namespace TeldaTec.Tests.Win
     [Collection("Database")]
     public class DruckTests
     {
-        static T Feld<T>(object form, string name)
-        {
-            for (Type t = form.GetType(); ; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
-                if (f != null) return (T)f.GetValue(form);
-            }
-        }
-
-        static void Aufruf(object form, string name, params object[] args)
-        {
-            Type t = form.GetType();
-            while (t.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly) == null) t = t.BaseType;
-            t.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly).Invoke(form, args);
-        }
-
         /// <summary>The text of a PDF's pages, as the report stand-ins write it (one text operator a line).</summary>
         internal static string PdfText(string datei)
         {
@@ -190,11 +175,11 @@ namespace TeldaTec.Tests.Win
             var speichern = new Timer { Interval = 200 };
             speichern.Tick += (s, e) =>
             {
-                Form form = (Form)typeof(FileDialog).GetField("form", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                Form form = Feld<Form>(dialog, typeof(FileDialog), "form");
                 if (form == null || !form.Visible) return;
                 speichern.Stop();
-                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = datei;
-                ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+                Feld<ComboBox>(dialog, typeof(FileDialog), "fileNameComboBox").Text = datei;
+                Feld<Button>(dialog, typeof(FileDialog), "openSaveButton").PerformClick();
             };
             speichern.Start();
             Feld<Button>(vorschau, "cmdSave").PerformClick();

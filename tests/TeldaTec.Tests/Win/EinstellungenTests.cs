@@ -1,10 +1,10 @@
 using System.Data;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using TeldaTec.Logik;
 using TeldaTec.Win;
 using Xunit;
+using static TeldaTec.Tests.Win.Formular;
 
 namespace TeldaTec.Tests.Win
 {
@@ -12,11 +12,6 @@ namespace TeldaTec.Tests.Win
     [Collection("Database")]
     public class EinstellungenWindowTests
     {
-        static T Feld<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
         [Fact]
         public void A_payment_term_and_a_setting_saved_here_are_what_the_invoice_and_the_settings_store_read()
         {

@@ -8,6 +8,7 @@ using TeldaTec.Logik;
 using TeldaTec.Win;
 using TeldaTec.Win.Fibu;
 using Xunit;
+using static TeldaTec.Tests.Win.Formular;
 
 namespace TeldaTec.Tests.Win
 {
@@ -18,27 +19,11 @@ namespace TeldaTec.Tests.Win
         static readonly int Jahr = DateTime.Now.Year;
         static readonly DateTime Beginn = new DateTime(Jahr, 1, 1), Ende = new DateTime(Jahr, 12, 31);
 
-        static T Feld<T>(object form, string name)
-        {
-            for (Type t = form.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo feld = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
-                if (feld != null) return (T)feld.GetValue(form);
-            }
-            throw new MissingFieldException(name);
-        }
 
         static void Aufruf(object form, string name, params object[] args)
         {
-            for (Type t = form.GetType(); t != null; t = t.BaseType)
-            {
-                MethodInfo methode = t.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-                if (methode == null) continue;
-                methode.Invoke(form, args);
-                Application.DoEvents();
-                return;
-            }
-            throw new MissingMethodException(name);
+            Formular.Aufruf(form, name, args);
+            Application.DoEvents();
         }
 
         /// <summary>Answers every modal window that comes up while the block runs: message boxes with OK.</summary>

@@ -1,9 +1,9 @@
 using System.Data;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using TeldaTec.Win;
 using Xunit;
+using static TeldaTec.Tests.Win.Formular;
 
 namespace TeldaTec.Tests.Win
 {
@@ -11,11 +11,6 @@ namespace TeldaTec.Tests.Win
     [Collection("Database")]
     public class GenossenschaftTests
     {
-        static T Feld<T>(object form, System.Type typ, string name)
-        {
-            return (T)typ.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
         [Fact]
         public void A_customer_opened_from_the_member_list_is_saved_as_member_and_listed_so()
         {
@@ -42,8 +37,7 @@ namespace TeldaTec.Tests.Win
                 Application.DoEvents();
                 DataGridView mitglieder = Feld<DataGridView>(liste, typeof(Liste), "gridDaten");
                 int zeile = mitglieder.Rows.Cast<DataGridViewRow>().Single(z => Equals(z.Cells["Id"].Value, kunde)).Index;
-                typeof(Liste).GetMethod("gridDaten_CellMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(liste,
-                    new object[] { mitglieder, new DataGridViewCellMouseEventArgs(0, zeile, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
+                Aufruf(liste, "gridDaten_CellMouseDoubleClick", new object[] { mitglieder, new DataGridViewCellMouseEventArgs(0, zeile, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
 
                 DataGridViewRow mitglied = mitglieder.Rows.Cast<DataGridViewRow>().Single(z => Equals(z.Cells["Id"].Value, kunde));
                 Assert.Equal("M-17", mitglied.Cells["Mitgliedsnummer"].Value);

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using TeldaTec.Logik;
 using TeldaTec.Win;
 using Xunit;
+using static TeldaTec.Tests.Win.Formular;
 
 namespace TeldaTec.Tests.Win
 {
@@ -14,16 +15,6 @@ namespace TeldaTec.Tests.Win
     [Collection("Database")]
     public class GutschriftTests
     {
-        static T Feld<T>(object form, string name, Type typ = null)
-        {
-            return (T)(typ ?? form.GetType()).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
-        static void Aufruf(object form, string name, params object[] args)
-        {
-            form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
-        }
-
         /// <summary>The customers' credit notes (Verkauf ▸ Gutschrift).</summary>
         static GutschriftListe KundenGutschriften(Main main)
         {
@@ -37,9 +28,9 @@ namespace TeldaTec.Tests.Win
         static Gutschrift AusListe(Main main, long id)
         {
             GutschriftListe liste = KundenGutschriften(main);
-            DataGridView grid = (DataGridView)typeof(Liste).GetField("gridDaten", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(liste);
+            DataGridView grid = Feld<DataGridView>(liste, typeof(Liste), "gridDaten");
             int zeile = grid.Rows.Cast<DataGridViewRow>().First(z => Equals(((DataRowView)z.DataBoundItem)["Id"], id)).Index;
-            typeof(Liste).GetMethod("gridDaten_CellMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(liste, new object[] { grid,
+            Aufruf(liste, "gridDaten_CellMouseDoubleClick", new object[] { grid,
                 new DataGridViewCellMouseEventArgs(0, zeile, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
             Application.DoEvents();
             return main.dockPanel.Documents.OfType<Gutschrift>().Last();
@@ -118,8 +109,7 @@ namespace TeldaTec.Tests.Win
                 {
                     DataGridView kunden = Feld<DataGridView>(picker, "gridDaten");
                     int zeile = kunden.Rows.Cast<DataGridViewRow>().First(z => Equals(((DataRowView)z.DataBoundItem)["Id"], kunde)).Index;
-                    picker.GetType().GetMethod("gridDaten_CellMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(picker,
-                        new object[] { kunden, new DataGridViewCellMouseEventArgs(0, zeile, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
+                    Aufruf(picker, "gridDaten_CellMouseDoubleClick", new object[] { kunden, new DataGridViewCellMouseEventArgs(0, zeile, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
                 }
                 foreach (Form frage in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.Text == "Löschen?").ToList())
                     frage.Controls.OfType<Button>().First(b => b.Text == "Yes" || b.Text == "Ja").PerformClick();
@@ -131,7 +121,7 @@ namespace TeldaTec.Tests.Win
                 {
                     main.Show();
                     GutschriftListe liste = KundenGutschriften(main);
-                    Feld<ToolStripButton>(liste, "tMenueNeu", typeof(Liste)).PerformClick();
+                    Feld<ToolStripButton>(liste, typeof(Liste), "tMenueNeu").PerformClick();
                     Application.DoEvents();
                     Gutschrift gutschrift = main.dockPanel.Documents.OfType<Gutschrift>().Single();
                     // "Kunde wählen" opens the customer list at once while no name is filled in.
@@ -153,7 +143,7 @@ namespace TeldaTec.Tests.Win
                     Assert.Equal(Utils.CreateGNummer(DBAccess.GutschriftSelectMaxNr(DateTime.Now), DateTime.Now), beleg["Nummer"]);
                     Assert.Equal(Convert.ToString(beleg["Nummer"]), Feld<TextBox>(gutschrift, "txtNummerAn").Text);
                     Assert.Equal("Retoure", DBAccess.GutschriftDetailsSelectByRechnungenId((long)beleg["Id"], 1).Rows[0]["Text"]);
-                    Func<bool> gelistet = () => ((DataTable)Feld<DataGridView>(liste, "gridDaten", typeof(Liste)).DataSource).Rows.Cast<DataRow>().Any(r => Equals(r["Id"], beleg["Id"]));
+                    Func<bool> gelistet = () => ((DataTable)Feld<DataGridView>(liste, typeof(Liste), "gridDaten").DataSource).Rows.Cast<DataRow>().Any(r => Equals(r["Id"], beleg["Id"]));
                     // Einkauf ▸ Gutschriftl: the suppliers' credit notes; Verkauf ▸ Gutschrift: the customers'.
                     Properties().gutschriftl = true;
                     Assert.False(gelistet());
@@ -161,9 +151,9 @@ namespace TeldaTec.Tests.Win
                     Assert.True(gelistet());
 
                     gutschrift.Close();
-                    DataGridView grid = Feld<DataGridView>(liste, "gridDaten", typeof(Liste));
+                    DataGridView grid = Feld<DataGridView>(liste, typeof(Liste), "gridDaten");
                     grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(z => Equals(((DataRowView)z.DataBoundItem)["Id"], beleg["Id"])).Cells[1];
-                    Feld<ToolStripButton>(liste, "tMenueLoeschen", typeof(Liste)).PerformClick();
+                    Feld<ToolStripButton>(liste, typeof(Liste), "tMenueLoeschen").PerformClick();
                     Application.DoEvents();
                     Assert.False(gelistet());
                     Assert.Equal(0, DBAccess.GutschriftDetailsSelectByRechnungenId((long)beleg["Id"], 1).Rows.Count);
@@ -227,7 +217,7 @@ namespace TeldaTec.Tests.Win
                 }
                 // The user opens the list and chooses the first block: its text becomes the opening text.
                 vorwort.Text = "";
-                typeof(ToolStripComboBox).GetMethod("OnDropDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bausteine, new object[] { EventArgs.Empty });
+                Aufruf(bausteine, "OnDropDown", new object[] { EventArgs.Empty });
                 bausteine.ComboBox.SelectedIndex = bausteine.ComboBox.FindStringExact(name);
                 Assert.Equal("Text " + name, vorwort.Text);
 
@@ -249,7 +239,7 @@ namespace TeldaTec.Tests.Win
                 GutschriftListe liste = KundenGutschriften(main);
                 // The day asked for: today, as offered.
                 using (Frage.Einmal("Form", f => f.DialogResult = DialogResult.OK))
-                    Feld<ToolStrip>(liste, "tMenue", typeof(Liste)).Items["tMenueExport"].PerformClick();
+                    Feld<ToolStrip>(liste, typeof(Liste), "tMenue").Items["tMenueExport"].PerformClick();
                 Export export = Application.OpenForms.OfType<Export>().Single();
                 DataRow zeile = ((DataTable)Feld<DataGridView>(export, "gridExport").DataSource).Rows.Cast<DataRow>().Single(r => (long)r["Id"] == id);
                 export.Close();

@@ -1,10 +1,10 @@
 using System;
 using System.Data;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using TeldaTec.Win;
 using Xunit;
+using static TeldaTec.Tests.Win.Formular;
 
 namespace TeldaTec.Tests.Win
 {
@@ -13,11 +13,6 @@ namespace TeldaTec.Tests.Win
     [Collection("Database")]
     public class HeizwerkTests
     {
-        static T Feld<T>(object form, Type typ, string name)
-        {
-            return (T)typ.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
         [Fact]
         public void A_meter_entered_for_a_member_is_billed_from_its_new_reading()
         {
@@ -59,8 +54,7 @@ namespace TeldaTec.Tests.Win
                 Application.DoEvents();
                 DataGridView mitglieder = Feld<DataGridView>(liste, typeof(Liste), "gridDaten");
                 int zeile = mitglieder.Rows.Cast<DataGridViewRow>().Single(z => Equals(z.Cells["Id"].Value, kunde)).Index;
-                typeof(Liste).GetMethod("gridDaten_CellMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(liste,
-                    new object[] { mitglieder, new DataGridViewCellMouseEventArgs(0, zeile, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
+                Aufruf(liste, "gridDaten_CellMouseDoubleClick", new object[] { mitglieder, new DataGridViewCellMouseEventArgs(0, zeile, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
             }
             eingabe.Stop();
             Assert.Equal(150f, Convert.ToSingle(Database.Db.Scalar("SELECT endemw FROM Zahler WHERE Zahlernummer = '" + zaehler + "' AND Anfangmw = 100")));

@@ -21,7 +21,7 @@ namespace TeldaTec.Tests.Win
 
         T Feld<T>(string name)
         {
-            return (T)typeof(Kassa_system).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(kassa);
+            return Formular.Feld<T>(kassa, typeof(Kassa_system), name);
         }
 
         void Klick(Button knopf)
@@ -296,7 +296,7 @@ namespace TeldaTec.Tests.Win
                     {
                         foreach (Artikelliste liste in Application.OpenForms.OfType<Artikelliste>().Where(f => f.Modal).ToList())
                         {
-                            DataGridView zeilen = (DataGridView)typeof(Liste).GetField("gridDaten", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(liste);
+                            DataGridView zeilen = Formular.Feld<DataGridView>(liste, typeof(Liste), "gridDaten");
                             DataGridViewRow zeile = zeilen.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells["colText"].Value) == artikel);
                             typeof(Auswahlliste).GetMethod("Auswahl", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(liste, new object[] { zeile });
                         }
@@ -418,7 +418,7 @@ namespace TeldaTec.Tests.Win
                     abschluss.Tick += (s, e) =>
                     {
                         foreach (Abschlus2 seite in Application.OpenForms.OfType<Abschlus2>().ToList())
-                            ((Button)typeof(Abschlus2).GetField("button30", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(seite)).PerformClick();
+                            Formular.Feld<Button>(seite, typeof(Abschlus2), "button30").PerformClick();
                     };
                     abschluss.Start();
                     Klick(Feld<TableLayoutPanel>("tableLayoutPanel4").Controls.OfType<Button>().Single(b => b.Text == "Abschluss"));
@@ -451,7 +451,7 @@ namespace TeldaTec.Tests.Win
                     re.Show(main.dockPanel);
                     Application.DoEvents();
                     DateTime gedruckt = DateTime.Now;
-                    ToolStripButton kassadrucker = (ToolStripButton)typeof(Rechnungen).GetField("toolStripButton24", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(re);
+                    ToolStripButton kassadrucker = Formular.Feld<ToolStripButton>(re, typeof(Rechnungen), "toolStripButton24");
                     Assert.True(kassadrucker.Visible);
                     kassadrucker.PerformClick();
                     Application.DoEvents();

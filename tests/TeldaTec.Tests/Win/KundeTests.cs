@@ -1,12 +1,12 @@
 using System;
 using System.Data;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Exchange.WebServices.Data;
 using TeldaTec.Logik;
 using TeldaTec.Win;
 using Xunit;
+using static TeldaTec.Tests.Win.Formular;
 
 namespace TeldaTec.Tests.Win
 {
@@ -14,11 +14,6 @@ namespace TeldaTec.Tests.Win
     [Collection("Database")]
     public class KundeTests
     {
-        static T Feld<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
         [Fact]
         public void A_new_customer_is_saved_by_the_window_and_opens_again()
         {
@@ -201,7 +196,7 @@ namespace TeldaTec.Tests.Win
                 Kunde kunde = new Kunde(id, 0);
                 kunde.Show(main.dockPanel);
                 Application.DoEvents();
-                typeof(Kunde).GetMethod("cboLb_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(kunde, new object[] { null, new KeyEventArgs(Keys.F11) });
+                Aufruf(kunde, "cboLb_KeyDown", new object[] { null, new KeyEventArgs(Keys.F11) });
                 Assert.Equal("TESTATWW", Database.Db.Scalar("SELECT Swift FROM Kunden WHERE Id = " + id));
                 Assert.Equal("AT", Convert.ToString(Database.Db.Scalar("SELECT IBAN FROM Kunden WHERE Id = " + id)).Substring(0, 2));
             }

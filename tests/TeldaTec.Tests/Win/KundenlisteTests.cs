@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using TeldaTec.Logik;
 using TeldaTec.Win;
 using Xunit;
+using static TeldaTec.Tests.Win.Formular;
 
 namespace TeldaTec.Tests.Win
 {
@@ -13,16 +14,6 @@ namespace TeldaTec.Tests.Win
     [Collection("Database")]
     public class KundenlisteTests
     {
-        static T Feld<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
-        static void Aufruf(object form, string name, params object[] args)
-        {
-            form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
-        }
-
         /// <summary>Types the text into the list's search box and presses Enter.</summary>
         static void Suchen(Kundenliste liste, string text)
         {

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using TeldaTec.Logik;
 using TeldaTec.Win;
 using Xunit;
+using static TeldaTec.Tests.Win.Formular;
 
 namespace TeldaTec.Tests.Win
 {
@@ -17,16 +18,6 @@ namespace TeldaTec.Tests.Win
     [Collection("Database")]
     public class MitarbeiterZeitTests
     {
-        static object Feld(object form, string name)
-        {
-            for (Type t = form.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
-                if (f != null) return f.GetValue(form);
-            }
-            return null;
-        }
-
         static void Tippe(DataGridView grid, string spalte, string text)
         {
             grid.CurrentCell = grid.Rows[0].Cells[spalte];
@@ -39,7 +30,7 @@ namespace TeldaTec.Tests.Win
 
         static DataRow[] Zeilen(Mitarbeiterliste liste)
         {
-            return ((DataGridView)Feld(liste, "gridDaten")).Rows.Cast<DataGridViewRow>().Select(z => ((DataRowView)z.DataBoundItem).Row).ToArray();
+            return Feld<DataGridView>(liste, "gridDaten").Rows.Cast<DataGridViewRow>().Select(z => ((DataRowView)z.DataBoundItem).Row).ToArray();
         }
 
         [Fact]
@@ -52,22 +43,22 @@ namespace TeldaTec.Tests.Win
                 liste.Show(main.dockPanel);
                 Application.DoEvents();
                 long nr = DBAccess.MitarbeiterSelectMaxNr() + 1;
-                ((ToolStripButton)Feld(liste, "tMenueNeu")).PerformClick();
+                Feld<ToolStripButton>(liste, "tMenueNeu").PerformClick();
                 Mitarbeiter neu = main.dockPanel.Contents.OfType<Mitarbeiter>().Single();
                 Application.DoEvents();
-                Assert.Equal(nr.ToString(), ((TextBox)Feld(neu, "txtKNr")).Text);
+                Assert.Equal(nr.ToString(), Feld<TextBox>(neu, "txtKNr").Text);
                 string name = Database.Db.Unique("Huber");
-                TextBox txtName = (TextBox)Feld(neu, "txtName");
+                TextBox txtName = Feld<TextBox>(neu, "txtName");
                 txtName.Focus();
                 txtName.Text = name;
-                string kennung = ((TextBox)Feld(neu, "txtKundennummer")).Text;
-                ((ToolStripButton)Feld(neu, "tKundeSave")).PerformClick();
+                string kennung = Feld<TextBox>(neu, "txtKundennummer").Text;
+                Feld<ToolStripButton>(neu, "tKundeSave").PerformClick();
                 // Saved, the window closes without asking, and the list shows the employee.
-                ((ToolStripButton)Feld(neu, "tKundeClose")).PerformClick();
+                Feld<ToolStripButton>(neu, "tKundeClose").PerformClick();
                 Application.DoEvents();
                 Assert.True(neu.IsDisposed);
                 // Typed into the search box and Enter, it is found again.
-                ((ToolStripTextBox)Feld(liste, "tMenueSucheText")).Text = name;
+                Feld<ToolStripTextBox>(liste, "tMenueSucheText").Text = name;
                 typeof(Suchliste).GetMethod("tMenueSucheText_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(liste, new object[] { null, new KeyPressEventArgs('\r') });
                 DataRow zeile = Assert.Single(Zeilen(liste));
@@ -75,11 +66,11 @@ namespace TeldaTec.Tests.Win
                 // Its personnel number is the code the window gave it.
                 Assert.Equal(kennung, zeile["personalnr"]);
 
-                DataGridView grid = (DataGridView)Feld(liste, "gridDaten");
+                DataGridView grid = Feld<DataGridView>(liste, "gridDaten");
                 grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(z => ((DataRowView)z.DataBoundItem).Row == zeile).Cells[0];
                 using (Frage.Jedesmal("MessageBoxForm", f => f.DialogResult = DialogResult.Yes))
                 {
-                    ((ToolStripButton)Feld(liste, "tMenueLoeschen")).PerformClick();
+                    Feld<ToolStripButton>(liste, "tMenueLoeschen").PerformClick();
                     Application.DoEvents();
                 }
                 Assert.DoesNotContain(Zeilen(liste), r => r["Name1"] as string == name);
@@ -95,7 +86,7 @@ namespace TeldaTec.Tests.Win
             zeit.Show(main.dockPanel);
             Application.DoEvents();
             typeof(Timeliste_2).GetField("erste", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(zeit, true);
-            ((ComboBox)Feld(zeit, "comboBox1")).SelectedIndex = ((BindingSource)Feld(zeit, "bsmit")).Find("Id", id);
+            Feld<ComboBox>(zeit, "comboBox1").SelectedIndex = Feld<BindingSource>(zeit, "bsmit").Find("Id", id);
             return zeit;
         }
 
@@ -106,14 +97,14 @@ namespace TeldaTec.Tests.Win
             {
                 main.Show();
                 Timeliste zeit = Zeitliste(main);
-                DataGridView tag = (DataGridView)Feld(zeit, "dataGridViewtag");
+                DataGridView tag = Feld<DataGridView>(zeit, "dataGridViewtag");
                 int[] anzahl = new int[1];
                 using (Frage.Jedesmal("MessageBoxForm", f => { anzahl[0]++; f.DialogResult = DialogResult.OK; }))
                 {
                     // The month has no day yet: the first key makes today's day, which is shown, and the time is booked.
                     Tippe(tag, "Von", "08:00");
                     Assert.Equal(0, anzahl[0]);
-                    DataRow tage = Assert.Single(((DataTable)((DataGridView)Feld(zeit, "gridDaten")).DataSource).Select());
+                    DataRow tage = Assert.Single(((DataTable)Feld<DataGridView>(zeit, "gridDaten").DataSource).Select());
                     Assert.Equal(DateTime.Today, tage["datum"]);
                     Assert.Equal("08:00", Assert.Single(DBAccess.Selecttag((long)tage["Id"]).Select())["Zeitvon"]);
                     // A time that can't be read is reported once per check, not after every OK.
@@ -130,7 +121,7 @@ namespace TeldaTec.Tests.Win
             {
                 main.Show();
                 Timeliste zeit = Zeitliste(main);
-                DataGridView tag = (DataGridView)Feld(zeit, "dataGridViewtag");
+                DataGridView tag = Feld<DataGridView>(zeit, "dataGridViewtag");
 
                 // "Buchungstage einfügen" asks for the day: today.
                 Timer ok = new Timer { Interval = 100 };
@@ -140,9 +131,9 @@ namespace TeldaTec.Tests.Win
                         f.GetType().GetMethod("cmdOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
                 };
                 ok.Start();
-                ((Button)Feld(zeit, "button3")).PerformClick();
+                Feld<Button>(zeit, "button3").PerformClick();
                 ok.Stop();
-                DataGridView tage = (DataGridView)Feld(zeit, "gridDaten");
+                DataGridView tage = Feld<DataGridView>(zeit, "gridDaten");
                 tage.CurrentCell = tage.Rows[0].Cells[2];
                 tage.Rows[0].Selected = true;
                 Application.DoEvents();
@@ -151,7 +142,7 @@ namespace TeldaTec.Tests.Win
                 Tippe(tag, "bis", "12:35");
                 Assert.Equal("4:35", tage.Rows[0].Cells["Column1Std"].Value);
                 Assert.Equal("Arbeitszeit", tag.Rows[0].Cells["colBezeichnung"].FormattedValue);
-                DataRow buchung = Assert.Single(DBAccess.Selecttag((long)Feld(zeit, "tagid")).Select());
+                DataRow buchung = Assert.Single(DBAccess.Selecttag(Feld<long>(zeit, "tagid")).Select());
                 Assert.Equal("08:00", buchung["Zeitvon"]);
                 Assert.Equal("12:35", buchung["Zeitbis"]);
             }
@@ -173,7 +164,7 @@ namespace TeldaTec.Tests.Win
 
         static void Reiter(Mitarbeiter fenster, string text)
         {
-            TabControl reiter = (TabControl)Feld(fenster, "tabControl1");
+            TabControl reiter = Feld<TabControl>(fenster, "tabControl1");
             reiter.SelectedTab = reiter.TabPages.Cast<TabPage>().Single(p => p.Text == text);
             Application.DoEvents();
         }
@@ -199,15 +190,15 @@ namespace TeldaTec.Tests.Win
                 einstellung.Show(main.dockPanel);
                 Application.DoEvents();
                 string name = Database.Db.Unique("Vollzeit");
-                DataTable modelle = (DataTable)Feld(einstellung, "modelle");
+                DataTable modelle = Feld<DataTable>(einstellung, "modelle");
                 DataRow neuesModell = modelle.NewRow();
                 neuesModell["Bezeichnung"] = name;
                 modelle.Rows.Add(neuesModell);
                 Aufruf(einstellung, "tMainSave_Click");
-                DataGridView gridModelle = (DataGridView)Feld(einstellung, "gridModelle");
+                DataGridView gridModelle = Feld<DataGridView>(einstellung, "gridModelle");
                 gridModelle.CurrentCell = gridModelle.Rows.Cast<DataGridViewRow>().Single(z => (string)z.Cells["Bezeichnung"].Value == name).Cells["Bezeichnung"];
                 Application.DoEvents();
-                DataTable tage = (DataTable)Feld(einstellung, "tage");
+                DataTable tage = Feld<DataTable>(einstellung, "tage");
                 foreach (int tag in new[] { 1, 3 })
                 {
                     DataRow row = tage.NewRow();
@@ -216,7 +207,7 @@ namespace TeldaTec.Tests.Win
                     row["arbeitsbeginn"] = "07:30";
                     row["arbeitsende"] = "12:00";
                 }
-                DataTable feiertage = (DataTable)Feld(einstellung, "feiertage");
+                DataTable feiertage = Feld<DataTable>(einstellung, "feiertage");
                 DataRow feiertag = feiertage.NewRow();
                 feiertag["datum"] = new DateTime(2031, 1, 15);
                 feiertage.Rows.Add(feiertag);
@@ -247,17 +238,17 @@ namespace TeldaTec.Tests.Win
                 fenster.Show(main.dockPanel);
                 Application.DoEvents();
                 Reiter(fenster, "Zeiterfassung");
-                DataGridView alle = (DataGridView)Feld(fenster, "dataGridViewper");
+                DataGridView alle = Feld<DataGridView>(fenster, "dataGridViewper");
                 alle.CurrentCell = alle.Rows.Cast<DataGridViewRow>().Single(z => (long)z.Cells["Idd"].Value == id).Cells[0];
-                ((Button)Feld(fenster, "button8")).PerformClick();
-                DataGridView seine = (DataGridView)Feld(fenster, "dataGridViewzeiter");
+                Feld<Button>(fenster, "button8").PerformClick();
+                DataGridView seine = Feld<DataGridView>(fenster, "dataGridViewzeiter");
                 Assert.Equal(id, Convert.ToInt64(Assert.Single(seine.Rows.Cast<DataGridViewRow>()).Cells["colIdd"].Value));
                 Assert.Equal("Huber", ((string)DBAccess.Selectdevice(0).Select("Idd = " + id)[0]["UserName"]).Substring(0, 5).Trim());
 
                 seine.CurrentCell = seine.Rows[0].Cells[0];
                 seine.Rows[0].Selected = true;
                 using (Frage.Jedesmal("MessageBoxForm", f => f.DialogResult = DialogResult.Yes))
-                    ((Button)Feld(fenster, "button9")).PerformClick();
+                    Feld<Button>(fenster, "button9").PerformClick();
                 Assert.Equal(0, DBAccess.MitarbeiterdetailszeitSelectById(person).Rows.Count);
             }
         }
@@ -273,9 +264,9 @@ namespace TeldaTec.Tests.Win
                 zeit.Show(main.dockPanel);
                 Application.DoEvents();
                 typeof(Timeliste_2).GetField("erste", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(zeit, true);
-                ((ComboBox)Feld(zeit, "comboBox1")).SelectedIndex = ((BindingSource)Feld(zeit, "bsmit")).Find("Id", person);
+                Feld<ComboBox>(zeit, "comboBox1").SelectedIndex = Feld<BindingSource>(zeit, "bsmit").Find("Id", person);
                 Application.DoEvents();
-                DataGridView tage = (DataGridView)Feld(zeit, "gridDaten");
+                DataGridView tage = Feld<DataGridView>(zeit, "gridDaten");
                 // The month holds the model's working days, each with its target time.
                 Assert.All(tage.Rows.Cast<DataGridViewRow>(), z => Assert.NotEqual(DayOfWeek.Sunday, Convert.ToDateTime(z.Cells["Column1da"].Value).DayOfWeek));
                 foreach (var buchung in new[] { new { Zeile = 0, Menue = "urlaubToolStripMenuItem_Click" }, new { Zeile = 1, Menue = "krankToolStripMenuItem_Click" } })
@@ -286,7 +277,7 @@ namespace TeldaTec.Tests.Win
                     Application.DoEvents();
                     Aufruf(zeit, buchung.Menue);
                 }
-                long tag = (long)Feld(zeit, "tagid");
+                long tag = Feld<long>(zeit, "tagid");
                 DataRow krank = Assert.Single(DBAccess.Selecttag(tag).Select());
                 Assert.Equal("08:00", krank["Zeitvon"]);
                 Assert.Equal("16:30", krank["Zeitbis"]);
@@ -305,9 +296,9 @@ namespace TeldaTec.Tests.Win
                 // "Kor. Urlaub": the leave left (25 days of 8 hours less the day taken) corrected by two hours.
                 DataRow mitarbeiter = DBAccess.Mitarbeiter(0, 0, 0, 0, new DateTime(DateTime.Now.Year, 1, 1), DateTime.Now, person).Rows[0];
                 Assert.Equal("192:00", mitarbeiter["neuerurlaub"]);
-                string[] stand = ((string)((DataRow)Feld(zeit, "Rowmit"))["neuerurlaub"]).Split(':');
+                string[] stand = ((string)Feld<DataRow>(zeit, "Rowmit")["neuerurlaub"]).Split(':');
                 string wert = (Convert.ToInt32(stand[0]) * 60 + Convert.ToInt32(stand[1]) - 120).ToString();
-                using (Frage.Jedesmal("AZ_Auszahlung", f => { ((TextBox)Feld(f, "txtWert")).Text = wert; Aufruf(f, "cmdOK_Click"); }))
+                using (Frage.Jedesmal("AZ_Auszahlung", f => { Feld<TextBox>(f, "txtWert").Text = wert; Aufruf(f, "cmdOK_Click"); }))
                     Aufruf(zeit, "korUrlaubToolStripMenuItem_Click");
                 mitarbeiter = DBAccess.Mitarbeiter(0, 0, 0, 0, new DateTime(DateTime.Now.Year, 1, 1), DateTime.Now, person).Rows[0];
                 Assert.Equal("190:00", mitarbeiter["neuerurlaub"]);
@@ -324,7 +315,7 @@ namespace TeldaTec.Tests.Win
                 Mitarbeiter fenster = new Mitarbeiter(person, 0);
                 fenster.Show(main.dockPanel);
                 Reiter(fenster, "ZA-Verwaltung");
-                Assert.Equal(Convert.ToString(konto["ZA"]), ((TextBox)Feld(fenster, "txtzam")).Text);
+                Assert.Equal(Convert.ToString(konto["ZA"]), Feld<TextBox>(fenster, "txtzam").Text);
             }
         }
 
@@ -342,7 +333,7 @@ namespace TeldaTec.Tests.Win
                 Urlaubsplan plan = new Urlaubsplan();
                 plan.Show(main.dockPanel);
                 Application.DoEvents();
-                DataTable zeilen = (DataTable)((DataGridView)Feld(plan, "gridDaten")).DataSource;
+                DataTable zeilen = (DataTable)Feld<DataGridView>(plan, "gridDaten").DataSource;
                 DataRow zeile = zeilen.Select().Single(r => ((string)r["Mitarbeiter"]).Contains(DBAccess.MitarbeiterSelectById(person).Rows[0]["Name1"].ToString()));
                 Assert.Equal("U", zeile[tag.Day.ToString()]);
 
@@ -350,9 +341,9 @@ namespace TeldaTec.Tests.Win
                 fenster.Show(main.dockPanel);
                 Application.DoEvents();
                 Reiter(fenster, "Urlaubsverwaltung");
-                Assert.Equal((24f).ToString("N"), ((TextBox)Feld(fenster, "txtrest")).Text);
+                Assert.Equal((24f).ToString("N"), Feld<TextBox>(fenster, "txtrest").Text);
                 Reiter(fenster, "Urlaubsgrafik");
-                DataTable grafik = (DataTable)((DataGridView)Feld(fenster, "dataGridViewurlaub")).DataSource;
+                DataTable grafik = (DataTable)Feld<DataGridView>(fenster, "dataGridViewurlaub").DataSource;
                 Assert.Equal("U", grafik.Rows[1][tag.ToString("dd.MM.yyyy")]);
             }
         }
@@ -370,15 +361,15 @@ namespace TeldaTec.Tests.Win
                 UmfrageListe liste = new UmfrageListe();
                 liste.Show(main.dockPanel);
                 Application.DoEvents();
-                DataTable zeilen = (DataTable)((DataGridView)Feld(liste, "gridDaten")).DataSource;
+                DataTable zeilen = (DataTable)Feld<DataGridView>(liste, "gridDaten").DataSource;
                 Assert.Equal(1, Convert.ToInt32(Assert.Single(zeilen.Select("KName1 = '" + name + "'"))["StatusId"]));
 
                 // Searched by the customer's name the survey is found, among the current ones it is not.
-                ((ToolStripTextBox)Feld(liste, "tMenueSucheText")).Text = name;
+                Feld<ToolStripTextBox>(liste, "tMenueSucheText").Text = name;
                 Aufruf(liste, "AktualSuche");
-                Assert.Equal(name, Assert.Single(((DataTable)((DataGridView)Feld(liste, "gridDaten")).DataSource).Select())["KName1"]);
-                ((ToolStripComboBox)Feld(liste, "tMenueStatus")).SelectedIndex = 2;
-                Assert.Empty(((DataTable)((DataGridView)Feld(liste, "gridDaten")).DataSource).Select());
+                Assert.Equal(name, Assert.Single(((DataTable)Feld<DataGridView>(liste, "gridDaten").DataSource).Select())["KName1"]);
+                Feld<ToolStripComboBox>(liste, "tMenueStatus").SelectedIndex = 2;
+                Assert.Empty(((DataTable)Feld<DataGridView>(liste, "gridDaten").DataSource).Select());
             }
         }
     }

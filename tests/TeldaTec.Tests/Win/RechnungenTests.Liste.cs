@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using TeldaTec.Logik;
 using TeldaTec.Win;
 using Xunit;
+using static TeldaTec.Tests.Win.Formular;
 
 namespace TeldaTec.Tests.Win
 {

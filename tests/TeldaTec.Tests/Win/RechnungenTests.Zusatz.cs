@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using TeldaTec.Win;
 using Xunit;
+using static TeldaTec.Tests.Win.Formular;
 
 namespace TeldaTec.Tests.Win
 {

@@ -2,11 +2,11 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using TeldaTec.Logik;
 using TeldaTec.Win;
 using Xunit;
+using static TeldaTec.Tests.Win.Formular;
 
 namespace TeldaTec.Tests.Win
 {
@@ -14,16 +14,6 @@ namespace TeldaTec.Tests.Win
     [Collection("Database")]
     public partial class RechnungenTests
     {
-        static T Feld<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
-        static void Aufruf(object form, string name, params object[] args)
-        {
-            form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
-        }
-
         static void Doppelklick(object form, DataGridView grid, int zeile)
         {
             grid.Rows[zeile].Selected = true;
@@ -163,8 +153,7 @@ namespace TeldaTec.Tests.Win
             waehlen.Tick += (s, e) =>
             {
                 foreach (Artikelliste picker in Application.OpenForms.OfType<Artikelliste>().Where(f => f.Modal).ToList())
-                    typeof(Liste).GetMethod("gridDaten_CellMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(picker,
-                        new object[] { null, new DataGridViewCellMouseEventArgs(0, 0, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
+                    Aufruf(picker, "gridDaten_CellMouseDoubleClick", new object[] { null, new DataGridViewCellMouseEventArgs(0, 0, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
             };
             waehlen.Start();
             // The save question is answered Cancel the first time, No the second.

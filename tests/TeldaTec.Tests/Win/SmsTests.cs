@@ -1,10 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using TeldaTec.Win;
 using Xunit;
+using static TeldaTec.Tests.Win.Formular;
 
 namespace TeldaTec.Tests.Win
 {
@@ -12,11 +12,6 @@ namespace TeldaTec.Tests.Win
     [Collection("Database")]
     public class SmsTests
     {
-        static T Feld<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
         [Fact]
         public void A_text_sent_to_a_customer_with_a_mobile_number_reaches_the_gateway()
         {

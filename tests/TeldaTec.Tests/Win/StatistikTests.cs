@@ -1,10 +1,10 @@
 using System;
 using System.Data;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using TeldaTec.Win;
 using Xunit;
+using static TeldaTec.Tests.Win.Formular;
 using ZedGraph;
 
 namespace TeldaTec.Tests.Win
@@ -13,11 +13,6 @@ namespace TeldaTec.Tests.Win
     [Collection("Database")]
     public class StatistikTests
     {
-        static T Feld<T>(object form, Type typ, string name)
-        {
-            return (T)typ.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
         static long Rechnung(long kunde, long sachbearbeiter, float summe)
         {
             long rechnung = Database.Db.Insert("INSERT INTO Rechnungen (KundenId, SachbearbeiterId, Datum, Name1, Provision) VALUES (" + kunde + ", " + sachbearbeiter + ", GETDATE(), 'x', 0)");
@@ -63,8 +58,7 @@ namespace TeldaTec.Tests.Win
                 Application.DoEvents();
                 DataGridView grid = Feld<DataGridView>(liste, typeof(Liste), "gridDaten");
                 int zeile = grid.Rows.Cast<DataGridViewRow>().Single(z => Equals(z.Cells["Id"].Value, sachbearbeiter)).Index;
-                typeof(Liste).GetMethod("gridDaten_CellMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(liste,
-                    new object[] { grid, new DataGridViewCellMouseEventArgs(0, zeile, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
+                Aufruf(liste, "gridDaten_CellMouseDoubleClick", new object[] { grid, new DataGridViewCellMouseEventArgs(0, zeile, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
                 Assert.Equal(10f, (float)grid.Rows.Cast<DataGridViewRow>().Single(z => Equals(z.Cells["Id"].Value, sachbearbeiter)).Cells["Provision"].Value);
             }
             Assert.Equal(5f, Convert.ToSingle(Database.Db.Scalar("SELECT Provision FROM Rechnungen WHERE Id = " + rechnung)));
@@ -82,7 +76,7 @@ namespace TeldaTec.Tests.Win
                 DataGridView grid = Feld<DataGridView>(vpi, typeof(Liste), "gridDaten");
                 DataGridViewRow zeile = grid.Rows.Cast<DataGridViewRow>().Single(z => Equals(z.Cells["Id"].Value, angebot));
                 grid.CurrentCell = zeile.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
-                typeof(Liste).GetMethod("gridDaten_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(vpi, new object[] { grid, new KeyEventArgs(Keys.Return) });
+                Aufruf(vpi, "gridDaten_KeyDown", new object[] { grid, new KeyEventArgs(Keys.Return) });
                 DataTable gezeigt = (DataTable)Feld<DataGridView>(vpi, typeof(VPI), "gridAngebot").DataSource;
                 Assert.Equal(name, gezeigt.Rows.Cast<DataRow>().Single()["Name1"]);
             }

@@ -1,11 +1,11 @@
 using System;
 using System.Data;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using TeldaTec.Win;
 using Properties = TeldaTec.Win.Properties;
 using Xunit;
+using static TeldaTec.Tests.Win.Formular;
 
 namespace TeldaTec.Tests.Win
 {
@@ -13,11 +13,6 @@ namespace TeldaTec.Tests.Win
     [Collection("Database")]
     public class TierKundeTests
     {
-        static T Feld<T>(object form, Type typ, string name)
-        {
-            return (T)typ.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
         [Fact]
         public void The_history_lists_the_invoices_or_orders_and_the_patients_the_animals_of_the_customer()
         {

@@ -1,11 +1,11 @@
 using System;
 using System.Data;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using FirebirdSql.Data.FirebirdClient;
 using TeldaTec.Win.Tierarzt;
 using Xunit;
+using static TeldaTec.Tests.Win.Formular;
 
 namespace TeldaTec.Tests.Win
 {
@@ -25,7 +25,7 @@ namespace TeldaTec.Tests.Win
 
         static void Klick(Weldator_Abgleich fenster, string knopf)
         {
-            typeof(Weldator_Abgleich).GetMethod(knopf, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(fenster, new object[] { null, EventArgs.Empty });
+            Aufruf(fenster, knopf, null, EventArgs.Empty);
         }
 
         [Fact]
@@ -49,7 +49,7 @@ namespace TeldaTec.Tests.Win
                 Klick(fenster, "toolStripButton7_Click");
                 Klick(fenster, "toolStripButton4_Click");
                 Assert.Equal("Weldator_Abgleich", fenster.Text);
-                DataGridView offen = (DataGridView)typeof(Weldator_Abgleich).GetField("dataGridView2", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fenster);
+                DataGridView offen = Feld<DataGridView>(fenster, typeof(Weldator_Abgleich), "dataGridView2");
                 Assert.Contains(((DataTable)offen.DataSource).Rows.Cast<DataRow>(), z => Convert.ToInt64(z["NR"]) == nr + 1 && (string)z["name1"] == hof);
             }
             long kunde = Convert.ToInt64(Database.Db.Scalar("SELECT Id FROM Kunden WHERE Kundennummer = '" + nr + "' AND Name1 = '" + hof + "' AND ZahlungsbedingungId = 68 AND ama = 1"));
@@ -71,7 +71,7 @@ namespace TeldaTec.Tests.Win
             using (Weldator_Abgleich fenster = new Weldator_Abgleich())
             {
                 Klick(fenster, "toolStripButton5_Click");
-                DataGridView bar = (DataGridView)typeof(Weldator_Abgleich).GetField("dataGridView1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fenster);
+                DataGridView bar = Feld<DataGridView>(fenster, typeof(Weldator_Abgleich), "dataGridView1");
                 Assert.Contains(((DataTable)bar.DataSource).Rows.Cast<DataRow>(), z => Convert.ToInt64(z["b"]) == nr && Convert.ToDouble(z["mwst20"]) == 24);
                 Klick(fenster, "toolStripButton6_Click");
             }
