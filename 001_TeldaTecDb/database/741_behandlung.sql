@@ -181,8 +181,9 @@ AS
 BEGIN
     DECLARE @kunde BIGINT, @auftrag BIGINT, @neu BIGINT, @erster BIGINT, @datum DATETIME
     SET @datum = DATEADD(DAY, -1, DATEADD(MONTH, 1, CAST(CAST(@Jahr * 10000 + @Monat * 100 + 1 AS NVARCHAR(8)) AS DATETIME)))
-    SET @kunde = (SELECT MIN(KundenId) FROM Auftraege WHERE YEAR(Datum) = @Jahr AND MONTH(Datum) = @Monat AND LieferscheinWId IS NULL
-        AND RechnungWId IS NULL AND EXISTS (SELECT Id FROM AuftraegeDetails WHERE AuftragId = Auftraege.Id AND Ohr IS NOT NULL))
+    SELECT Id, KundenId INTO #offen FROM Auftraege WHERE YEAR(Datum) = @Jahr AND MONTH(Datum) = @Monat AND LieferscheinWId IS NULL
+        AND RechnungWId IS NULL AND EXISTS (SELECT Id FROM AuftraegeDetails WHERE AuftragId = Auftraege.Id AND Ohr IS NOT NULL)
+    SET @kunde = (SELECT MIN(KundenId) FROM #offen)
     WHILE @kunde IS NOT NULL
     BEGIN
         INSERT INTO Lieferscheine (LastUpdate, Nummer, LNummer, Datum, StatusId, KundenId, SachbearbeiterId, ZahlungsbedingungId,
@@ -193,8 +194,7 @@ BEGIN
         FROM Kunden WHERE Id = @kunde
         SET @neu = CAST(SCOPE_IDENTITY() AS BIGINT)
         IF @erster IS NULL SET @erster = @neu
-        SET @auftrag = (SELECT MIN(Id) FROM Auftraege WHERE KundenId = @kunde AND YEAR(Datum) = @Jahr AND MONTH(Datum) = @Monat
-            AND LieferscheinWId IS NULL AND RechnungWId IS NULL AND EXISTS (SELECT Id FROM AuftraegeDetails WHERE AuftragId = Auftraege.Id AND Ohr IS NOT NULL))
+        SET @auftrag = (SELECT MIN(Id) FROM #offen WHERE KundenId = @kunde)
         WHILE @auftrag IS NOT NULL
         BEGIN
             INSERT INTO LieferscheineDetails (LastUpdate, LieferscheinId, Position, ArtikelId, Text, Menge, Einkaufspreis, Preis, Rabatt,
@@ -204,12 +204,11 @@ BEGIN
                 Listenpreis, Einheit, @auftrag
             FROM AuftraegeDetails WHERE AuftragId = @auftrag
             UPDATE Auftraege SET LieferscheinWId = @neu, StatusId = 2 WHERE Id = @auftrag
-            SET @auftrag = (SELECT MIN(Id) FROM Auftraege WHERE KundenId = @kunde AND YEAR(Datum) = @Jahr AND MONTH(Datum) = @Monat
-                AND LieferscheinWId IS NULL AND RechnungWId IS NULL AND EXISTS (SELECT Id FROM AuftraegeDetails WHERE AuftragId = Auftraege.Id AND Ohr IS NOT NULL))
+            SET @auftrag = (SELECT MIN(Id) FROM #offen WHERE KundenId = @kunde AND Id > @auftrag)
         END
-        SET @kunde = (SELECT MIN(KundenId) FROM Auftraege WHERE KundenId > @kunde AND YEAR(Datum) = @Jahr AND MONTH(Datum) = @Monat
-            AND LieferscheinWId IS NULL AND RechnungWId IS NULL AND EXISTS (SELECT Id FROM AuftraegeDetails WHERE AuftragId = Auftraege.Id AND Ohr IS NOT NULL))
+        SET @kunde = (SELECT MIN(KundenId) FROM #offen WHERE KundenId > @kunde)
     END
+    DROP TABLE #offen
     SELECT Id, KundenId, LNummer, Datum FROM Lieferscheine WHERE Id >= @erster ORDER BY Id
 END
 GO
