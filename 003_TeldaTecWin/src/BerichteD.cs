@@ -5,6 +5,8 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Text;
 using System.Windows.Forms;
+using System.Data.SqlClient;
+using TeldaTec.Db;
 using TeldaTec.Logik;
 
 namespace TeldaTec.Win
@@ -53,7 +55,9 @@ namespace TeldaTec.Win
             double summe = 0;
             zeilen = Kopf(kassanr, kid);
             int status = Convert.ToInt32(r["StatusId"] == DBNull.Value ? 0 : r["StatusId"]);
-            DataTable deb = DBAccess.Abfragetable("[dbo].[kassa_AuswertungDEB] " + id);
+            SqlCommand auswertung = new SqlCommand("EXEC [dbo].[kassa_AuswertungDEB] @id");
+            auswertung.Parameters.AddWithValue("@id", id);
+            DataTable deb = DatabaseManager.Instance.Angebote.SelectToDatabasetext(auswertung);
             string zahlungsart = deb.Rows.Count > 0 ? Convert.ToString(deb.Rows[0]["Zahlungsart"]) : "";
             string aufbereitet = deb.Rows.Count > 0 ? Convert.ToString(deb.Rows[0]["Aufbereitet"]) : "";
             // Der Stornobeleg hat negative Beträge; der stornierte Bon selbst behält beim Nachdruck seinen Titel.
@@ -104,7 +108,7 @@ namespace TeldaTec.Win
                 if (beleg != null)
                 {
                     qr = beleg.Signieren();
-                    code = DBAccess.SQLExstring(" Select Aufbereitet from Bezahlt where RechnungId = " + id);
+                    code = Convert.ToString(DatabaseManager.Instance.Angebote.SelectToDatabasetext(auswertung).Rows[0]["Aufbereitet"]);
                 }
             }
             else if (aufbereitet != "")

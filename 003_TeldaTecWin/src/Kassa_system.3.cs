@@ -4,6 +4,8 @@ using System.Data;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
+using System.Data.SqlClient;
+using TeldaTec.Db;
 using TeldaTec.Logik;
 using WeifenLuo.WinFormsUI.Docking;
 
@@ -361,7 +363,10 @@ namespace TeldaTec.Win
 
             this.dataGridView5.DataSource = Kass;
             // The day's cash bookings of the till, which "Speichern" (tMainSave_Click_1) writes back.
-            baraus = DBAccess.Abfragetable("[dbo].[KassaBuchungen] " + kassanr + ",'" + dateTimetages.Text + "'");
+            SqlCommand buchungen = new SqlCommand("EXEC [dbo].[KassaBuchungen] @kassa, @datum");
+            buchungen.Parameters.AddWithValue("@kassa", kassanr);
+            buchungen.Parameters.AddWithValue("@datum", dateTimetages.Text);
+            baraus = DatabaseManager.Instance.Angebote.SelectToDatabasetext(buchungen);
             gridDatenn.DataSource = baraus;
             button15.Text = "Kassieren";
             button15.BackColor = System.Drawing.Color.LightGreen;

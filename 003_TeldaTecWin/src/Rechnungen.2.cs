@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Data;
+using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -280,8 +281,19 @@ namespace TeldaTec.Win
                     return;
                 }
             }
-            DBAccess.StatusSp(" update Rechnungen set statusid = " + status + " where id =" + id);
-            DBAccess.StatusSp(" Insert into EmailSp (Datum,Export,ArtId,Login,Pc,Druckart,art) values ('" + DateTime.Now + "',' '," + id + ",'" + SqlText(Properties.Settings.Default.admin) + "','" + SqlText(SystemInformation.ComputerName) + "','" + druckart + "',4) ");
+            using (SqlConnection con = new SqlConnection(Properties.Settings.Default.con))
+            using (SqlCommand cmd = new SqlCommand("update Rechnungen set statusid = @status where id = @id;"
+                + " Insert into EmailSp (Datum,Export,ArtId,Login,Pc,Druckart,art) values (@datum,' ',@id,@login,@pc,@druckart,4)", con))
+            {
+                cmd.Parameters.AddWithValue("@status", status);
+                cmd.Parameters.AddWithValue("@id", id);
+                cmd.Parameters.AddWithValue("@datum", DateTime.Now);
+                cmd.Parameters.AddWithValue("@login", Convert.ToString(Properties.Settings.Default.admin));
+                cmd.Parameters.AddWithValue("@pc", SystemInformation.ComputerName);
+                cmd.Parameters.AddWithValue("@druckart", druckart);
+                con.Open();
+                cmd.ExecuteNonQuery();
+            }
             cboStatus.SelectedValue = status;
             SetDirty(false);
         }

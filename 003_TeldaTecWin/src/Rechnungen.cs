@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Data;
+using System.Data.SqlClient;
 using WeifenLuo.WinFormsUI.Docking;
 using TeldaTec.Logik;
 
@@ -645,7 +646,11 @@ namespace TeldaTec.Win
         private void toolStripButton24_Click(object sender, EventArgs e)
         {
             Monatsbeleg();
-            int kassa = Convert.ToInt32(DBAccess.Abfragezahl("Select isnull(kassanr,1) from sachbearbeiter where id =" + Properties.Settings.Default.Sa));
+            SqlCommand abfrage = new SqlCommand("Select isnull(s.kassanr,1) as kassa, b.text from sachbearbeiter s"
+                + " left outer join bezeichnungen b on b.id = isnull(s.kassanr,1) where s.id = @sa");
+            abfrage.Parameters.AddWithValue("@sa", Properties.Settings.Default.Sa);
+            DataTable kasse = TeldaTec.Db.DatabaseManager.Instance.Angebote.SelectToDatabasetext(abfrage);
+            int kassa = kasse.Rows.Count > 0 ? Convert.ToInt32(kasse.Rows[0]["kassa"]) : 0;
             float kassiert = 0, heraus = 0, gutschein = 0, betrag = 0;
             foreach (DataRow row in DBAccess.Bezahl(id).Rows)
             {
@@ -656,7 +661,7 @@ namespace TeldaTec.Win
             }
             BerichteD bericht = new BerichteD();
             bericht.printRechnung(id, kassiert.ToString(), heraus.ToString(), gutschein.ToString(), betrag.ToString(), false, kassa, "Beleg",
-                DBAccess.SQLExstring(" Select text from bezeichnungen where id = " + kassa));
+                kasse.Rows.Count > 0 ? Convert.ToString(kasse.Rows[0]["text"]) : "");
             bericht.Close();
         }
 

@@ -1,6 +1,8 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
+using System.Data.SqlClient;
+using TeldaTec.Db;
 using TeldaTec.Logik;
 
 namespace TeldaTec.Win.Tierarzt
@@ -65,7 +67,9 @@ namespace TeldaTec.Win.Tierarzt
 
         private void Laden()
         {
-            geraete = DBAccess.Abfragetable("[dbo].[GeraeteserviceSelectById] " + kundenId);
+            SqlCommand abfrage = new SqlCommand("EXEC [dbo].[GeraeteserviceSelectById] @kundenId");
+            abfrage.Parameters.AddWithValue("@kundenId", kundenId);
+            geraete = DatabaseManager.Instance.Angebote.SelectToDatabasetext(abfrage);
             geraete.Columns["KundenId"].DefaultValue = kundenId;
             geraete.Columns["LastUpdate"].DefaultValue = 0L;
             // The next service is worked out from the others and not stored.
