@@ -13,10 +13,7 @@ namespace TeldaTec.Win
         public ChefRechnungenListe(bool chef)
             : base("Chefübersicht")
         {
-            ToolStripButton export = new ToolStripButton("Export");
-            export.Click += new System.EventHandler(export_Click);
-            tMenue.Items.Add(export);
-            tMenue.Visible = true;
+            Befehl("tMenueExport", "Export", export_Click);
         }
 
         /// <summary>

@@ -19,14 +19,8 @@ namespace TeldaTec.Win
             : base("Gutschriftliste")
         {
             Befehle(true, false, true);
-            ToolStripButton freischalten = new ToolStripButton("Freischalten");
-            freischalten.Name = "tMenueFreischalten";
-            freischalten.Click += new EventHandler(tMenueFreischalten_Click);
-            tMenue.Items.Add(freischalten);
-            ToolStripButton export = new ToolStripButton("Export");
-            export.Name = "tMenueExport";
-            export.Click += new EventHandler(tMenueExport_Click);
-            tMenue.Items.Add(export);
+            Befehl("tMenueFreischalten", "Freischalten", tMenueFreischalten_Click);
+            Befehl("tMenueExport", "Export", tMenueExport_Click);
             VisibleChanged += delegate { if (Visible) AktualSuche(); };
             Properties.Settings.Default.PropertyChanged += Einstellung_PropertyChanged;
             FormClosed += delegate { Properties.Settings.Default.PropertyChanged -= Einstellung_PropertyChanged; };

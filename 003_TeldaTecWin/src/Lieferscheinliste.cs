@@ -22,10 +22,7 @@ namespace TeldaTec.Win
         {
             this.filter = filter;
             Befehle(true, true, true);
-            ToolStripButton monat = new ToolStripButton("Monatsrechnungen");
-            monat.Name = "tMenueMonat";
-            monat.Click += new EventHandler(tMenueMonat_Click);
-            tMenue.Items.Add(monat);
+            Befehl("tMenueMonat", "Monatsrechnungen", tMenueMonat_Click);
         }
 
         /// <summary>

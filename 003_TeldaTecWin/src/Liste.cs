@@ -102,6 +102,16 @@ namespace TeldaTec.Win
             tMenue.Visible = true;
         }
 
+        /// <summary>A further command of the list, after those on the toolbar.</summary>
+        protected void Befehl(string name, string text, EventHandler klick)
+        {
+            ToolStripButton knopf = new ToolStripButton(text);
+            knopf.Name = name;
+            knopf.Click += klick;
+            tMenue.Items.Add(knopf);
+            tMenue.Visible = true;
+        }
+
         /// <summary>"Neu": opens the editor for a new record.</summary>
         protected virtual void Neu()
         {

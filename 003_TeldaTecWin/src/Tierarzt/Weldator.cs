@@ -36,19 +36,11 @@ namespace TeldaTec.Win.Tierarzt
             tMenueDiagnose.Size = new System.Drawing.Size(200, 25);
             tMenueDiagnose.TextBox.MinimumSize = new System.Drawing.Size(200, 0);
             tMenue.Items.Insert(0, tMenueSucheText);
-            tMenue.Items.Add(Knopf("tMenueBehandeln", "Behandeln", tMenueBehandeln_Click));
+            Befehl("tMenueBehandeln", "Behandeln", tMenueBehandeln_Click);
             tMenue.Items.Add(new ToolStripLabel("Diagnose"));
             tMenue.Items.Add(tMenueDiagnose);
-            tMenue.Items.Add(Knopf("tMenueMonat", "Monatslieferscheine", tMenueMonat_Click));
-            tMenue.Items.Add(Knopf("tMenueVerrechnen", "Verrechnen", tMenueVerrechnen_Click));
-        }
-
-        private static ToolStripButton Knopf(string name, string text, EventHandler klick)
-        {
-            ToolStripButton knopf = new ToolStripButton(text);
-            knopf.Name = name;
-            knopf.Click += klick;
-            return knopf;
+            Befehl("tMenueMonat", "Monatslieferscheine", tMenueMonat_Click);
+            Befehl("tMenueVerrechnen", "Verrechnen", tMenueVerrechnen_Click);
         }
 
         protected override DataTable Lesen()
