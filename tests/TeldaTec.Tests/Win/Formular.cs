@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using System.Windows.Forms;
 
 namespace TeldaTec.Tests.Win
 {
@@ -33,6 +34,13 @@ namespace TeldaTec.Tests.Win
                 return;
             }
             throw new MissingMethodException(name);
+        }
+
+        /// <summary>Shows the window's tab seite (a page of its tabControl1) and lets it load.</summary>
+        public static void Seite(object form, string seite)
+        {
+            Feld<TabControl>(form, "tabControl1").SelectedTab = Feld<TabPage>(form, seite);
+            Application.DoEvents();
         }
     }
 }

@@ -179,8 +179,7 @@ namespace TeldaTec.Tests.Win
             {
                 main.Show();
                 Gutschrift gutschrift = AusListe(main, id);
-                Feld<TabControl>(gutschrift, "tabControl1").SelectedTab = Feld<TabPage>(gutschrift, "tabPage3");
-                Application.DoEvents();
+                Seite(gutschrift, "tabPage3");
                 Feld<RadioButton>(gutschrift, "optBank").Checked = true;
                 Feld<Button>(gutschrift, "btnErzeugen").PerformClick();
                 Application.DoEvents();
@@ -205,8 +204,7 @@ namespace TeldaTec.Tests.Win
             {
                 main.Show();
                 Gutschrift gutschrift = AusListe(main, id);
-                Feld<TabControl>(gutschrift, "tabControl1").SelectedTab = Feld<TabPage>(gutschrift, "tabPage2");
-                Application.DoEvents();
+                Seite(gutschrift, "tabPage2");
                 TextBox vorwort = Feld<TextBox>(gutschrift, "txtVorwort");
                 ToolStripComboBox bausteine = Feld<ToolStripComboBox>(gutschrift, "toolStripgut");
                 foreach (string baustein in new[] { name, name + " Kulanz" })
@@ -260,8 +258,7 @@ namespace TeldaTec.Tests.Win
             {
                 main.Show();
                 Gutschrift gutschrift = AusListe(main, id);
-                Feld<TabControl>(gutschrift, "tabControl1").SelectedTab = Feld<TabPage>(gutschrift, "tabPage8");
-                Application.DoEvents();
+                Seite(gutschrift, "tabPage8");
                 DataGridView dokumente = Feld<DataGridView>(gutschrift, "datadocument");
                 using (RechnungenTests.DateiWaehlen(datei))
                     Klick(gutschrift, "toolStripButton5");
@@ -325,8 +322,7 @@ namespace TeldaTec.Tests.Win
             {
                 main.Show();
                 Gutschrift gutschrift = AusListe(main, id);
-                Feld<TabControl>(gutschrift, "tabControl1").SelectedTab = Feld<TabPage>(gutschrift, "tabPage4");
-                Application.DoEvents();
+                Seite(gutschrift, "tabPage4");
                 Feld<TextBox>(gutschrift, "txtUId").Text = "ATU12345678";
                 Feld<CheckBox>(gutschrift, "chkNettorechnung").Checked = true;
                 using (Frage.Jedesmal("MessageBoxForm", f => f.DialogResult = DialogResult.OK))
@@ -353,8 +349,7 @@ namespace TeldaTec.Tests.Win
             {
                 main.Show();
                 Gutschrift gutschrift = AusListe(main, id);
-                Feld<TabControl>(gutschrift, "tabControl1").SelectedTab = Feld<TabPage>(gutschrift, "tabPage7");
-                Application.DoEvents();
+                Seite(gutschrift, "tabPage7");
                 DataTable auswahl = (DataTable)Feld<DataGridView>(gutschrift, "gridDaten").DataSource;
                 auswahl.Rows.Cast<DataRow>().Single(r => (string)r["Text"] == "Porto")["Auswahl"] = false;
                 Feld<ToolStripButton>(gutschrift, "toolStripButton9").PerformClick();

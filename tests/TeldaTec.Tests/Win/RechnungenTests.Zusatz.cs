@@ -38,7 +38,7 @@ namespace TeldaTec.Tests.Win
                 Feld<ToolStripButton>(re, "toolStripButton15").PerformClick();
                 Assert.Equal(-1, bausteine.ComboBox.FindStringExact(zweiter));
 
-                Feld<TabControl>(re, "tabControl1").SelectedTab = Feld<TabPage>(re, "tabPage1");
+                Seite(re, "tabPage1");
                 Feld<ToolStripButton>(re, "tMainClose").PerformClick();
                 Application.DoEvents();
                 Assert.True(re.IsDisposed);
@@ -79,7 +79,7 @@ namespace TeldaTec.Tests.Win
                 spalte.Width = breite;
                 Feld<ToolStripMenuItem>(re, "toolStripMenuItem3").PerformClick();
                 fenster.Start();
-                Feld<TabControl>(re, "tabControl1").SelectedTab = Feld<TabPage>(re, "tabPage2");
+                Seite(re, "tabPage2");
                 Feld<Button>(re, "button13").PerformClick();
                 Assert.True(serie);
                 Feld<ToolStripButton>(re, "tMainClose").PerformClick();

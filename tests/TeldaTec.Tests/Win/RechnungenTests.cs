@@ -236,8 +236,7 @@ namespace TeldaTec.Tests.Win
             Rechnungen re = new Rechnungen(rechnung, 0);
             re.Show(main.dockPanel);
             Application.DoEvents();
-            Feld<TabControl>(re, "tabControl1").SelectedTab = Feld<TabPage>(re, seite);
-            Application.DoEvents();
+            Seite(re, seite);
             return re;
         }
 
@@ -331,8 +330,7 @@ namespace TeldaTec.Tests.Win
                 Rechnungen kopie = main.dockPanel.Documents.OfType<Rechnungen>().Single();
                 Assert.Equal("Beratung", Feld<DataGridView>(Feld<GridArtikel>(kopie, "gridDetails"), "gridDaten")["colText", 0].Value);
 
-                Feld<TabControl>(kopie, "tabControl1").SelectedTab = Feld<TabPage>(kopie, "tabPage7");
-                Application.DoEvents();
+                Seite(kopie, "tabPage7");
                 Feld<ToolStripButton>(kopie, "toolStripButton7").PerformClick();
                 Application.DoEvents();
                 Assert.Single(main.dockPanel.Documents.OfType<Auftrag>());
