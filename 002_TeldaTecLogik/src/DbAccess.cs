@@ -951,6 +951,11 @@ namespace TeldaTec.Logik
 
             return daten;
         }
+        /// <summary>As Abfragetable, the query's values given as its parameters.</summary>
+        public static DataTable Abfragetable(SqlCommand abfrage)
+        {
+            return dbm.Angebote.SelectToDatabasetext(abfrage);
+        }
         public static long BestellungUmwandlungByIdPR(long id, long e, int art, int artneu)
         {
             long z = dbm.Lieferungen.BEUmwandlungByIdPR(id, e, art, artneu);

@@ -6,7 +6,6 @@ using System.Drawing.Printing;
 using System.Text;
 using System.Windows.Forms;
 using System.Data.SqlClient;
-using TeldaTec.Db;
 using TeldaTec.Logik;
 
 namespace TeldaTec.Win
@@ -57,7 +56,7 @@ namespace TeldaTec.Win
             int status = Convert.ToInt32(r["StatusId"] == DBNull.Value ? 0 : r["StatusId"]);
             SqlCommand auswertung = new SqlCommand("EXEC [dbo].[kassa_AuswertungDEB] @id");
             auswertung.Parameters.AddWithValue("@id", id);
-            DataTable deb = DatabaseManager.Instance.Angebote.SelectToDatabasetext(auswertung);
+            DataTable deb = DBAccess.Abfragetable(auswertung);
             string zahlungsart = deb.Rows.Count > 0 ? Convert.ToString(deb.Rows[0]["Zahlungsart"]) : "";
             string aufbereitet = deb.Rows.Count > 0 ? Convert.ToString(deb.Rows[0]["Aufbereitet"]) : "";
             // Der Stornobeleg hat negative Beträge; der stornierte Bon selbst behält beim Nachdruck seinen Titel.
@@ -108,7 +107,7 @@ namespace TeldaTec.Win
                 if (beleg != null)
                 {
                     qr = beleg.Signieren();
-                    code = Convert.ToString(DatabaseManager.Instance.Angebote.SelectToDatabasetext(auswertung).Rows[0]["Aufbereitet"]);
+                    code = Convert.ToString(DBAccess.Abfragetable(auswertung).Rows[0]["Aufbereitet"]);
                 }
             }
             else if (aufbereitet != "")

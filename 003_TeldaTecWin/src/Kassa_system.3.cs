@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using System.Data.SqlClient;
-using TeldaTec.Db;
 using TeldaTec.Logik;
 using WeifenLuo.WinFormsUI.Docking;
 
@@ -366,7 +365,7 @@ namespace TeldaTec.Win
             SqlCommand buchungen = new SqlCommand("EXEC [dbo].[KassaBuchungen] @kassa, @datum");
             buchungen.Parameters.AddWithValue("@kassa", kassanr);
             buchungen.Parameters.AddWithValue("@datum", dateTimetages.Text);
-            baraus = DatabaseManager.Instance.Angebote.SelectToDatabasetext(buchungen);
+            baraus = DBAccess.Abfragetable(buchungen);
             gridDatenn.DataSource = baraus;
             button15.Text = "Kassieren";
             button15.BackColor = System.Drawing.Color.LightGreen;

@@ -649,7 +649,7 @@ namespace TeldaTec.Win
             SqlCommand abfrage = new SqlCommand("Select isnull(s.kassanr,1) as kassa, b.text from sachbearbeiter s"
                 + " left outer join bezeichnungen b on b.id = isnull(s.kassanr,1) where s.id = @sa");
             abfrage.Parameters.AddWithValue("@sa", Properties.Settings.Default.Sa);
-            DataTable kasse = TeldaTec.Db.DatabaseManager.Instance.Angebote.SelectToDatabasetext(abfrage);
+            DataTable kasse = DBAccess.Abfragetable(abfrage);
             int kassa = kasse.Rows.Count > 0 ? Convert.ToInt32(kasse.Rows[0]["kassa"]) : 0;
             float kassiert = 0, heraus = 0, gutschein = 0, betrag = 0;
             foreach (DataRow row in DBAccess.Bezahl(id).Rows)

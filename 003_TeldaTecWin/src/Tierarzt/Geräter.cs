@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using System.Data.SqlClient;
-using TeldaTec.Db;
 using TeldaTec.Logik;
 
 namespace TeldaTec.Win.Tierarzt
@@ -69,7 +68,7 @@ namespace TeldaTec.Win.Tierarzt
         {
             SqlCommand abfrage = new SqlCommand("EXEC [dbo].[GeraeteserviceSelectById] @kundenId");
             abfrage.Parameters.AddWithValue("@kundenId", kundenId);
-            geraete = DatabaseManager.Instance.Angebote.SelectToDatabasetext(abfrage);
+            geraete = DBAccess.Abfragetable(abfrage);
             geraete.Columns["KundenId"].DefaultValue = kundenId;
             geraete.Columns["LastUpdate"].DefaultValue = 0L;
             // The next service is worked out from the others and not stored.
