@@ -9,14 +9,13 @@ CREATE PROCEDURE Gutscheinwert
     @Gutscheinnr NVARCHAR(20)
 AS
 BEGIN
-    IF EXISTS (SELECT d.Id FROM RechnungenDetails d JOIN Rechnungen r ON r.Id = d.RechnungId JOIN Artikel a ON a.Id = d.ArtikelId
-        WHERE d.Kontierung = @Gutscheinnr AND a.ArtikelArt = 8 AND r.StatusId = 5)
-        SELECT CAST(SUM(d.Summe * (1 + ISNULL(d.MwStSatz, 0) / 100))
-                - ISNULL((SELECT SUM(b.geschenkt) FROM Bezahlt b WHERE b.Gutscheinnr = @Gutscheinnr), 0) AS REAL) AS summe,
-            MIN(r.Name1) AS name, MIN(r.Datum) AS datum
-        FROM RechnungenDetails d
-            JOIN Rechnungen r ON r.Id = d.RechnungId
-            JOIN Artikel a ON a.Id = d.ArtikelId
-        WHERE d.Kontierung = @Gutscheinnr AND a.ArtikelArt = 8 AND r.StatusId = 5
+    SELECT CAST(SUM(d.Summe * (1 + ISNULL(d.MwStSatz, 0) / 100))
+            - ISNULL((SELECT SUM(b.geschenkt) FROM Bezahlt b WHERE b.Gutscheinnr = @Gutscheinnr), 0) AS REAL) AS summe,
+        MIN(r.Name1) AS name, MIN(r.Datum) AS datum
+    FROM RechnungenDetails d
+        JOIN Rechnungen r ON r.Id = d.RechnungId
+        JOIN Artikel a ON a.Id = d.ArtikelId
+    WHERE d.Kontierung = @Gutscheinnr AND a.ArtikelArt = 8 AND r.StatusId = 5
+    HAVING COUNT(d.Id) > 0
 END
 GO

@@ -59,10 +59,12 @@ CREATE PROCEDURE kassa_AuswertungDEB1
     @sa BIGINT
 AS
 BEGIN
-    DECLARE @datum DATETIME, @betrag REAL
+    DECLARE @datum DATETIME, @betrag REAL, @b20 REAL, @b10 REAL, @b13 REAL, @b0 REAL
     SELECT @datum = MIN(Cast(CONVERT(CHAR(10), DATUM, 104) + ' ' + CAST(TIM AS NVARCHAR(8)) AS DATETIME)),
-        @betrag = SUM(ISNULL(M1, 0) + ISNULL(M2, 0) + ISNULL(M3, 0) + ISNULL(M4, 0) + ISNULL(M6, 0) + ISNULL(M7, 0) + ISNULL(BETRAG, 0))
+        @b20 = SUM(ISNULL(M2, 0) + ISNULL(M4, 0)), @b10 = SUM(ISNULL(M1, 0) + ISNULL(M3, 0)),
+        @b13 = SUM(ISNULL(M6, 0) + ISNULL(M7, 0)), @b0 = SUM(ISNULL(BETRAG, 0))
     FROM KASSIER WHERE B = @Id
+    SET @betrag = @b20 + @b10 + @b13 + @b0
     IF NOT EXISTS (SELECT Id FROM Rechnungen WHERE Id = @Id)
     BEGIN
         SET IDENTITY_INSERT Rechnungen ON
@@ -74,10 +76,10 @@ BEGIN
         SET IDENTITY_INSERT Rechnungen OFF
         INSERT INTO RechnungenDetails (LastUpdate, RechnungId, Position, Text, Menge, Einkaufspreis, Preis, Rabatt, MwStSatz, Summe, Einheit)
         SELECT 0, @Id, Position, 'Behandlung', 1, 0, Brutto / (1 + Satz / 100), 0, Satz, Brutto / (1 + Satz / 100), 'Stk'
-        FROM (SELECT 1 AS Position, CAST(20 AS REAL) AS Satz, SUM(ISNULL(M2, 0) + ISNULL(M4, 0)) AS Brutto FROM KASSIER WHERE B = @Id
-            UNION ALL SELECT 2, CAST(10 AS REAL), SUM(ISNULL(M1, 0) + ISNULL(M3, 0)) FROM KASSIER WHERE B = @Id
-            UNION ALL SELECT 3, CAST(13 AS REAL), SUM(ISNULL(M6, 0) + ISNULL(M7, 0)) FROM KASSIER WHERE B = @Id
-            UNION ALL SELECT 4, CAST(0 AS REAL), SUM(ISNULL(BETRAG, 0)) FROM KASSIER WHERE B = @Id) AS Saetze
+        FROM (SELECT 1 AS Position, CAST(20 AS REAL) AS Satz, @b20 AS Brutto
+            UNION ALL SELECT 2, CAST(10 AS REAL), @b10
+            UNION ALL SELECT 3, CAST(13 AS REAL), @b13
+            UNION ALL SELECT 4, CAST(0 AS REAL), @b0) AS Saetze
         WHERE Brutto <> 0
     END
     IF NOT EXISTS (SELECT Id FROM Bezahlt WHERE RechnungId = @Id)
