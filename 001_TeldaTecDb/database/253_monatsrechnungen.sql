@@ -42,25 +42,27 @@ END
 GO
 
 -- Gives the new invoice @Id the next invoice number of its date, in the number range of the setting
--- SwRechnungenKreis (all invoices, those of its year or of its month).
+-- SwRechnungenKreis (all invoices, those of its year or of its month), and that number as its RNummer, as the
+-- conversions to an invoice do.
 CREATE PROCEDURE RechnungNummerMonat
     @Id BIGINT
 AS
 BEGIN
     DECLARE @kreis NVARCHAR(50)
     DECLARE @Datum DATETIME
+    DECLARE @nr BIGINT
     SELECT @kreis = ValueString FROM Einstellungen WHERE Schluessel = 'SwRechnungenKreis'
     SELECT @Datum = Datum FROM Rechnungen WHERE Id = @Id
-    UPDATE Rechnungen SET Nummer = (SELECT ISNULL(MAX(Nummer), 0) + 1 FROM Rechnungen
+    SELECT @nr = ISNULL(MAX(Nummer), 0) + 1 FROM Rechnungen
         WHERE ISNULL(@kreis, '') NOT IN ('Jahr', 'Monat')
             OR (@kreis = 'Jahr' AND YEAR(Datum) = YEAR(@Datum))
-            OR (@kreis = 'Monat' AND YEAR(Datum) * 100 + MONTH(Datum) = YEAR(@Datum) * 100 + MONTH(@Datum)))
-    WHERE Id = @Id
+            OR (@kreis = 'Monat' AND YEAR(Datum) * 100 + MONTH(Datum) = YEAR(@Datum) * 100 + MONTH(@Datum))
+    UPDATE Rechnungen SET Nummer = @nr, RNummer = CAST(@nr AS NVARCHAR(50)) WHERE Id = @Id
 END
 GO
 
 -- The invoice of the serial invoice @Id for the month of @datumalt, dated @Datum, with its positions; returns
--- its Id (the invoice number is given, its printed number RNummer when it is listed to be printed).
+-- its Id (with its invoice number, RechnungNummerMonat).
 CREATE PROCEDURE RechnungKopieM
     @Id BIGINT,
     @Datum DATETIME,
