@@ -124,6 +124,7 @@ namespace TeldaTec.Win
             // 
             this.gridDetails.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gridDetails.Name = "gridDetails";
+            this.gridDetails.ReadOnly = true;
             // 
             // Kundenliste
             // 

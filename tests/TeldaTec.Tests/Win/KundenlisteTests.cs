@@ -151,7 +151,8 @@ namespace TeldaTec.Tests.Win
                 foreach (object[] erwartet in new[] { new object[] { RvsTyp.Angebot, "A-1", angebot }, new object[] { RvsTyp.Auftrag, "AU-1", auftrag }, new object[] { RvsTyp.Lieferschein, "L-1", lieferschein } })
                 {
                     typ.SelectedItem = erwartet[0];
-                    DataRowView zeile = (DataRowView)Assert.Single(belege.Rows.Cast<DataGridViewRow>().Where(z => !z.IsNewRow)).DataBoundItem;
+                    // Only the documents: no new row that an arrow key would step into.
+                    DataRowView zeile = (DataRowView)Assert.Single(belege.Rows.Cast<DataGridViewRow>()).DataBoundItem;
                     Assert.Equal(erwartet[1], zeile["Rnummer"]);
                     Assert.Equal(erwartet[2], zeile["Idr"]);
                 }
