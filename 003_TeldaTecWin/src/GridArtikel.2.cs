@@ -67,12 +67,20 @@ namespace TeldaTec.Win
             this.masterId = masterId;
             details = daten;
             Leerzeile();
+            gridDaten.AutoGenerateColumns = false;
+            gridDaten.DataSource = details;
+            // Die Einkaufspositionen kommen ohne Spannen und Bruttowerte (die der Lieferung aus dem Einkaufspreis):
+            // sie folgen den Nettowerten, wie in einer getippten Zeile.
+            if (typ == RvsTyp.Preisanfrage || typ == RvsTyp.Bestellung || typ == RvsTyp.Lieferung)
+                foreach (DataGridViewRow zeile in gridDaten.Rows)
+                    if (Convert.ToString(zeile.Cells["colMenge"].Value) != "")
+                    {
+                        calcField("colEK", zeile.Index);
+                        calcField("colMwSt", zeile.Index);
+                    }
             details.ColumnChanged += new DataColumnChangeEventHandler(details_ColumnChanged);
             details.RowChanged += new DataRowChangeEventHandler(details_RowChanged);
             details.RowDeleted += new DataRowChangeEventHandler(details_RowDeleted);
-
-            gridDaten.AutoGenerateColumns = false;
-            gridDaten.DataSource = details;
             gridDaten.SelectionChanged -= Positionsauswahl;
             gridDaten.SelectionChanged += Positionsauswahl;
 
@@ -160,6 +168,7 @@ namespace TeldaTec.Win
             if (!leerzeile || (letzte != null && Convert.ToString(letzte["Menge"]) == "")) return;
             DataRow row = details.NewRow();
             row["Preis"] = 0; // the totals read every line's price
+            row["Menge"] = DBNull.Value; // leer wie die neue Zeile des Grids, auch wo Menge vorbelegt ist (Wareneingang)
             details.Rows.Add(row);
         }
 

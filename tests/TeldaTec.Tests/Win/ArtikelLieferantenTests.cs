@@ -413,6 +413,9 @@ namespace TeldaTec.Tests.Win
                     position["Text"] = text;
                     position["Menge"] = menge;
                     position["Preis"] = 2f;
+                    position["Summe"] = 2f * menge;
+                    position["Einkaufspreis"] = 1f;
+                    position["MwStSatz"] = 20f;
                     positionen.Rows.Add(position);
                 }
                 Feld<ToolStripButton>(anfrage, typeof(Belegeditor), "tMainSave").PerformClick();
@@ -426,10 +429,21 @@ namespace TeldaTec.Tests.Win
                 Feld<ToolStrip>(anfrage, typeof(Belegeditor), "toolStrip2").Items["tZielBestellung"].PerformClick();
                 Application.DoEvents();
                 Bestellung bestellung = main.dockPanel.Contents.OfType<Bestellung>().Single(b => b.TabText.StartsWith("Bestellung"));
+                // The loaded order and its goods receipt reckon gross from the positions' net sums (16,00).
+                Assert.Equal("Netto 16,00   Brutto 19,20", Feld<Label>(bestellung, typeof(Belegeditor), "lblSumme").Text);
                 Feld<TabControl>(bestellung, typeof(Belegeditor), "tabControl1").SelectedIndex = 1;
                 Application.DoEvents();
-                using (Frage.Einmal("Lieferung", f => Feld<ToolStripButton>(f, typeof(Lieferung), "tMainSave").PerformClick()))
+                string summen = null, leer = null;
+                using (Frage.Einmal("Lieferung", f =>
+                {
+                    summen = Feld<TextBox>(f, typeof(Lieferung), "txtSummeNetto").Text + " " + Feld<TextBox>(f, typeof(Lieferung), "txtSummeBrutto").Text;
+                    DataGridView waren = Feld<DataGridView>(Feld<GridWaren>(f, typeof(Lieferung), "gridWaren1"), typeof(GridArtikel), "gridDaten");
+                    leer = Convert.ToString(waren.Rows[waren.Rows.Count - 1].Cells["colMenge"].Value);
+                    Feld<ToolStripButton>(f, typeof(Lieferung), "tMainSave").PerformClick();
+                }))
                     Feld<ToolStrip>(bestellung, typeof(Belegeditor), "toolStrip2").Items["tZielLieferung"].PerformClick();
+                Assert.Equal("16 19,2", summen);
+                Assert.Equal("", leer);
                 Assert.Equal(8f, Convert.ToSingle(Assert.Single(TeldaTec.Logik.DBAccess.ArtikelInventureSuche(text, 0, 0, -1).Select())["Lager"]));
             }
         }
