@@ -87,6 +87,7 @@ namespace TeldaTec.Win
             if (gridDaten.CurrentRow == null) return;
             if (MessageBox.Show("Wollen Sie den Termin löschen?", "Löschen?", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
             {
+                gridDaten.EndEdit();
                 ((DataRowView)gridDaten.CurrentRow.DataBoundItem).Row.Delete();
                 tMainSave_Click(sender, e);
             }

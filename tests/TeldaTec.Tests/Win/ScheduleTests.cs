@@ -53,5 +53,32 @@ namespace TeldaTec.Tests.Win
                 Positionsdaten.Instance.SaRowId = sachbearbeiter;
             }
         }
+
+        [Fact]
+        public void Deleting_an_appointment_in_edit_leaves_the_next_one_as_it_was()
+        {
+            string erster = Database.Db.Unique("Termin A"), zweiter = Database.Db.Unique("Termin C");
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                Schedule kalender = new Schedule();
+                kalender.Show(main.dockPanel);
+                Application.DoEvents();
+                DataGridView grid = Feld<DataGridView>(kalender, "gridDaten");
+                foreach (string betreff in new[] { erster, zweiter })
+                {
+                    Feld<ToolStripButton>(kalender, "tMainNew").PerformClick();
+                    grid.EditingControl.Text = betreff;
+                    Feld<ToolStripButton>(kalender, "tMainSave").PerformClick();
+                }
+                grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(z => Equals(z.Cells["subject"].Value, erster)).Cells["subject"];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "verschoben";
+                Frage.Beantworten(DialogResult.Yes);
+                Feld<ToolStripButton>(kalender, "tMainDelete").PerformClick();
+                Assert.Equal(0L, Convert.ToInt64(Database.Db.Scalar("SELECT COUNT(*) FROM Schedule WHERE subject IN ('" + erster + "', 'verschoben')")));
+                Assert.Equal(1L, Convert.ToInt64(Database.Db.Scalar("SELECT COUNT(*) FROM Schedule WHERE subject = '" + zweiter + "'")));
+            }
+        }
     }
 }
