@@ -24,6 +24,7 @@ namespace TeldaTec.Win
         private DataTable firmen;
         private DataTable benutzer;
         private DataTable rechte;
+        private DataRow rechteBenutzer;
 
         public AdminTool()
         {
@@ -111,7 +112,8 @@ namespace TeldaTec.Win
         private void gridBenutzer_SelectionChanged(object sender, EventArgs e)
         {
             if (gridBenutzer.CurrentRow == null || gridBenutzer.CurrentRow.IsNewRow) return;
-            rechte = DBAccess.BenutzerrechteSelectbyid((long)((DataRowView)gridBenutzer.CurrentRow.DataBoundItem).Row["Id"]);
+            rechteBenutzer = ((DataRowView)gridBenutzer.CurrentRow.DataBoundItem).Row;
+            rechte = DBAccess.BenutzerrechteSelectbyid((long)rechteBenutzer["Id"]);
             gridRechte.DataSource = rechte;
         }
 
@@ -124,10 +126,21 @@ namespace TeldaTec.Win
                     grid.EndEdit();
                     BindingContext[grid.DataSource].EndCurrentEdit();
                 }
+            // Under Mono a grid's new line is a row as soon as it is entered; a company left empty is not stored (the
+            // grid, left on it, would add it again).
+            foreach (DataRow row in firmen.Select("", "", DataViewRowState.Added))
+                if (firmen.Columns.Cast<DataColumn>().All(c => c.ColumnName == "Id" || c.ColumnName == "LastUpdate" || Convert.ToString(row[c]) == ""))
+                {
+                    gridFirma.CurrentCell = null;
+                    row.Delete();
+                }
             DBAccess.FirmaUpdateTable(firmen);
             if (benutzer != null) DBAccess.BenutzerUpdateTable(benutzer);
             if (rechte != null)
             {
+                // A user saved just now has his Id from the database only now.
+                if (rechteBenutzer.RowState != DataRowState.Detached)
+                    foreach (DataRow row in rechte.Select("BenutzerId < 0")) row["BenutzerId"] = rechteBenutzer["Id"];
                 DBAccess.FirmaDetailsUpdateTable(rechte);
                 string userid = Convert.ToString(rechte.Rows[0]["BenutzerId"]);
                 if (userid == Properties.Settings.Default.userid)

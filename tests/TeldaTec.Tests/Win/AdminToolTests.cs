@@ -78,5 +78,35 @@ namespace TeldaTec.Tests.Win
                 Settings.Default.Save();
             }
         }
+
+        [Fact]
+        public void A_new_user_keeps_the_rights_ticked_before_he_was_saved_and_no_empty_company_is_stored()
+        {
+            string firma = Database.Db.Unique("Firma"), name = Database.Db.Unique("maria");
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                AdminTool admin = new AdminTool();
+                admin.Show(main.dockPanel);
+                Application.DoEvents();
+                Zeilen(admin, "gridFirma").Rows.Add(null, 0L, firma, "rvs_" + firma);
+                Feld<ToolStripButton>(admin, "tMainSave").PerformClick();
+                Waehle(admin, "gridFirma", firma);
+                DataGridView benutzer = Feld<DataGridView>(admin, "gridBenutzer");
+                benutzer.CurrentCell = benutzer["Name", benutzer.NewRowIndex];
+                benutzer.BeginEdit(true);
+                benutzer.EditingControl.Text = name;
+                benutzer.EndEdit();
+                Application.DoEvents();
+                Zeilen(admin, "gridRechte").Select("Recht = 1").Single()["erlaubt"] = true;
+                Feld<ToolStripButton>(admin, "tMainSave").PerformClick();
+                Assert.Equal(1L, Convert.ToInt64(Database.Db.Scalar("SELECT COUNT(*) FROM Benutzerrecht r JOIN Benutzer b ON b.Id = r.BenutzerId WHERE r.Recht = 1 AND r.erlaubt = 1 AND b.Name = '" + name + "'", Database.Db.Catalog("rvs_user"))));
+
+                DataGridView firmen = Feld<DataGridView>(admin, "gridFirma");
+                firmen.CurrentCell = firmen["Name", firmen.NewRowIndex];
+                Feld<ToolStripButton>(admin, "tMainSave").PerformClick();
+                Assert.Equal(0L, Convert.ToInt64(Database.Db.Scalar("SELECT COUNT(*) FROM Firma WHERE ISNULL(Name, '') = ''", Database.Db.Catalog("rvs_user"))));
+            }
+        }
     }
 }
