@@ -16,6 +16,8 @@ GO
 
 -- The chart of accounts of each year. Klasse is the account class (first digit); guvpos and bwapos name
 -- the position (Fibu_ausdef.Varbez) of the profit and loss account and of the BWA the account adds to.
+-- The evaluations of Fibu_Report join the chart by Ktonr alone, filtering by Ktrnr or bwapos: an account
+-- has these on one row only (of the year it entered the chart), its rows of other years leave them empty.
 CREATE TABLE Fibu_RAHMEN (
     Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
     LastUpdate BIGINT NOT NULL DEFAULT 0,

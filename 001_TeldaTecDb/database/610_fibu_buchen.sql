@@ -11,7 +11,8 @@ END
 GO
 
 -- Business year @Jahr, entered from 1 January to 31 December the first time it is chosen; a year without a
--- chart of accounts gets the chart of the nearest year before it (or else after it).
+-- chart of accounts gets the chart of the nearest year before it (or else after it), without the evaluation
+-- keys Ktrnr and bwapos, which an account has once (see Fibu_RAHMEN).
 CREATE PROCEDURE FibuJahrselect
     @Jahr INT
 AS
@@ -24,8 +25,8 @@ BEGIN
         DECLARE @von INT
         SELECT @von = MAX(Jahr) FROM Fibu_RAHMEN WHERE Jahr < @Jahr
         IF @von IS NULL SELECT @von = MIN(Jahr) FROM Fibu_RAHMEN
-        INSERT INTO Fibu_RAHMEN (Jahr, Ktonr, Ktrnr, Konto, Klasse, guvpos, bwapos)
-        SELECT @Jahr, Ktonr, Ktrnr, Konto, Klasse, guvpos, bwapos FROM Fibu_RAHMEN WHERE Jahr = @von
+        INSERT INTO Fibu_RAHMEN (Jahr, Ktonr, Konto, Klasse, guvpos)
+        SELECT @Jahr, Ktonr, Konto, Klasse, guvpos FROM Fibu_RAHMEN WHERE Jahr = @von
     END
     SELECT Id, Jahr, Beginn, Ende FROM fibu_Jahr WHERE Jahr = @Jahr
 END
@@ -83,7 +84,7 @@ GO
 -- personal, receivable or payable account (200000 and up, classes 2 and 3), else with the debit account
 -- (input tax). Bnr 1 is the other account's line, 2 the net line, 3 the tax line. A supplier's invoice
 -- enters the goods received book. A personal account not yet in the year's chart is added with the name
--- of its customer (200000 + number) or supplier (300000 + Id).
+-- of its customer (200000 + number) or supplier (300000 + Id), with its Ktrnr only if no year has it.
 CREATE PROCEDURE Fibu_Buchungszeilen
     @BuchungId BIGINT,
     @Kontonr BIGINT,
@@ -129,10 +130,10 @@ BEGIN
             SELECT @Gegenkonto, Bdat, Text, Id FROM fibu_BUCH WHERE Id = @BuchungId
     END
     INSERT INTO Fibu_RAHMEN (Jahr, Ktonr, Ktrnr, Konto, Klasse)
-    SELECT @Jahr, 200000 + KNr, 200000 + KNr, ISNULL(Name1, '') + ' ' + ISNULL(Vorname, ''), 2 FROM Kunden
+    SELECT @Jahr, 200000 + KNr, CASE WHEN NOT EXISTS (SELECT 1 FROM Fibu_RAHMEN WHERE Ktonr = 200000 + Kunden.KNr) THEN 200000 + KNr END, ISNULL(Name1, '') + ' ' + ISNULL(Vorname, ''), 2 FROM Kunden
     WHERE 200000 + KNr IN (@Kontonr, @Gegenkonto) AND NOT EXISTS (SELECT 1 FROM Fibu_RAHMEN WHERE Jahr = @Jahr AND Ktonr = 200000 + Kunden.KNr)
     INSERT INTO Fibu_RAHMEN (Jahr, Ktonr, Ktrnr, Konto, Klasse)
-    SELECT @Jahr, 300000 + Id, 300000 + Id, Name1, 3 FROM Lieferanten
+    SELECT @Jahr, 300000 + Id, CASE WHEN NOT EXISTS (SELECT 1 FROM Fibu_RAHMEN WHERE Ktonr = 300000 + Lieferanten.Id) THEN 300000 + Id END, Name1, 3 FROM Lieferanten
     WHERE 300000 + Id IN (@Kontonr, @Gegenkonto) AND NOT EXISTS (SELECT 1 FROM Fibu_RAHMEN WHERE Jahr = @Jahr AND Ktonr = 300000 + Lieferanten.Id)
 END
 GO
@@ -311,22 +312,23 @@ BEGIN
 END
 GO
 
--- Account @Id of the chart copied to year @j (unless the year has it); returns the Id of the year's account.
+-- Account @Id of the chart copied to year @j (unless the year has it), without its Ktrnr and bwapos; returns
+-- the Id of the year's account.
 CREATE PROCEDURE fibukontokopieren
     @Id BIGINT,
     @j INT
 AS
 BEGIN
-    INSERT INTO Fibu_RAHMEN (Jahr, Ktonr, Ktrnr, Konto, Klasse, guvpos, bwapos)
-    SELECT @j, Ktonr, Ktrnr, Konto, Klasse, guvpos, bwapos FROM Fibu_RAHMEN r
+    INSERT INTO Fibu_RAHMEN (Jahr, Ktonr, Konto, Klasse, guvpos)
+    SELECT @j, Ktonr, Konto, Klasse, guvpos FROM Fibu_RAHMEN r
     WHERE Id = @Id AND NOT EXISTS (SELECT 1 FROM Fibu_RAHMEN WHERE Jahr = @j AND Ktonr = r.Ktonr)
     SELECT CAST(MAX(n.Id) AS BIGINT) FROM Fibu_RAHMEN n JOIN Fibu_RAHMEN r ON r.Ktonr = n.Ktonr
     WHERE r.Id = @Id AND n.Jahr = @j
 END
 GO
 
--- Account @ktonr deleted from the chart of year @j unless it has bookings in that year; returns 1 when it
--- was deleted, else 0.
+-- Account @ktonr deleted from the chart of year @j unless it has bookings in that year (its Ktrnr and bwapos
+-- go to its row of another year); returns 1 when it was deleted, else 0.
 CREATE PROCEDURE fibukontoloschen
     @ktonr NVARCHAR(20),
     @j INT
@@ -338,6 +340,9 @@ BEGIN
         SELECT CAST(0 AS BIGINT)
         RETURN
     END
+    UPDATE Fibu_RAHMEN SET Ktrnr = (SELECT MAX(r.Ktrnr) FROM Fibu_RAHMEN r WHERE r.Jahr = @j AND r.Ktonr = CAST(@ktonr AS BIGINT)),
+        bwapos = (SELECT MAX(r.bwapos) FROM Fibu_RAHMEN r WHERE r.Jahr = @j AND r.Ktonr = CAST(@ktonr AS BIGINT))
+    WHERE Id = (SELECT MIN(n.Id) FROM Fibu_RAHMEN n WHERE n.Ktonr = CAST(@ktonr AS BIGINT) AND n.Jahr <> @j) AND Ktrnr IS NULL
     DELETE FROM Fibu_RAHMEN WHERE Jahr = @j AND Ktonr = CAST(@ktonr AS BIGINT)
     SELECT CAST(1 AS BIGINT)
 END

@@ -228,6 +228,37 @@ namespace TeldaTec.Tests.Win
                 Assert.Equal(100m, Convert.ToDecimal(zeilen.Rows.Cast<DataRow>().Single(z => Convert.ToInt64(z["Ktonr"]) == 4010)["haben"]));
             }
         }
+        [Fact]
+        public void The_trial_balance_and_the_BWA_count_an_account_once_when_the_chart_is_copied_to_the_next_year()
+        {
+            DBAccess.FibuJahr(Jahr + 1);
+            DateTime tag = new DateTime(Jahr, 3, 17);
+            using (var buchen = new Fibu_Buchen(Jahr.ToString(), Beginn, Ende, 0))
+            {
+                buchen.Show();
+                Feld<TextBox>(buchen, "txtDatum").Text = tag.ToShortDateString();
+                Buchen(buchen, Database.Db.Unique("B"), 7600, 2800, "35,50", "00");
+            }
+            decimal gebucht = Summe("SELECT SUM(d.soll - d.haben) FROM Fibu_Buchungsdetails d JOIN fibu_BUCH b ON b.Id = d.BuchungId WHERE d.Kontonr = 7600 AND b.Bdat BETWEEN CONVERT(DATETIME, '" + tag.ToString("dd.MM.yyyy") + "', 104) AND CONVERT(DATETIME, '" + tag.ToString("dd.MM.yyyy") + " 23:59', 104)");
+            using (Main main = new Main(0))
+            using (var auswertung = new Fibu_Auswertung(Jahr.ToString(), Beginn, Ende, 0))
+            {
+                main.Show();
+                auswertung.Show(main.dockPanel);
+                Feld<TextBox>(auswertung, "txtVon").Text = tag.ToShortDateString();
+                Feld<TextBox>(auswertung, "txtBis").Text = tag.ToShortDateString();
+                ListBox liste = Feld<ListBox>(auswertung, "lstAuswertung");
+                foreach (string art in new[] { "Summen- u. Saldenliste", "Betriebswirtschaftliche Auswertung" })
+                {
+                    liste.SelectedItem = art;
+                    Aufruf(auswertung, "tMenueAnzeigen_Click", auswertung, EventArgs.Empty);
+                    var zeilen = (DataTable)Feld<C1.C1Report.C1Report>(main.dockPanel.Documents.OfType<Fibu_Report>().Last(), "c1Report1").DataSource.Recordset;
+                    DataRow zeile = zeilen.Rows.Cast<DataRow>().Single(z => zeilen.Columns.Contains("Ktonr") ? Convert.ToInt64(z["Ktonr"]) == 7600 : z["Varbez"].ToString() == "S");
+                    Assert.Equal(gebucht, Convert.ToDecimal(zeile[zeilen.Columns.Contains("Ktonr") ? "soll" : "ss"]));
+                }
+            }
+        }
+
             [Fact]
         public void A_fixed_asset_is_entered_and_shows_its_depreciation_up_to_the_year()
         {
