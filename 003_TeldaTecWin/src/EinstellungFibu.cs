@@ -65,9 +65,15 @@ namespace TeldaTec.Win
             DataTable daten = DBAccess.FibuJahr(jahr);
             if (txtBeginn.Text == "" && daten.Rows.Count > 0) txtBeginn.Text = Convert.ToDateTime(daten.Rows[0]["Beginn"]).ToShortDateString();
             if (txtEnde.Text == "" && daten.Rows.Count > 0) txtEnde.Text = Convert.ToDateTime(daten.Rows[0]["Ende"]).ToShortDateString();
+            DateTime beginn, ende;
+            if (!DateTime.TryParse(txtBeginn.Text, out beginn) || !DateTime.TryParse(txtEnde.Text, out ende))
+            {
+                MessageBox.Show("Bitte Beginn und Ende als Datum eingeben.", "Fibu");
+                return;
+            }
             Einstellungen.Instance.Speichern("Jahr", jahr.ToString());
-            Einstellungen.Instance.Speichern("Beginn", Convert.ToDateTime(txtBeginn.Text).ToShortDateString());
-            Einstellungen.Instance.Speichern("Ende", Convert.ToDateTime(txtEnde.Text).ToShortDateString());
+            Einstellungen.Instance.Speichern("Beginn", beginn.ToShortDateString());
+            Einstellungen.Instance.Speichern("Ende", ende.ToShortDateString());
             Einstellungen.Instance.Speichern("SollIst", cboSollIst.SelectedIndex.ToString());
             // A field left empty is stored only once it has a setting: Fibu_Report reads a stored tax
             // number by position.

@@ -91,6 +91,21 @@ namespace TeldaTec.Tests.Win
         }
 
         [Fact]
+        public void A_mistyped_first_day_of_the_business_year_is_not_stored()
+        {
+            string beginn, wert;
+            Einstellungen.Instance.Laden("Beginn", out beginn);
+            using (Antworten())
+            using (var fenster = new EinstellungFibu())
+            {
+                Feld<TextBox>(fenster, "txtBeginn").Text = "1.13." + Jahr;
+                Aufruf(fenster, "tMenueSave_Click", fenster, EventArgs.Empty);
+            }
+            Einstellungen.Instance.Laden("Beginn", out wert);
+            Assert.Equal(beginn, wert);
+        }
+
+        [Fact]
         public void A_sale_with_tax_opens_an_item_that_its_payment_clears()
         {
             long kunde = Kunde();
