@@ -37,7 +37,8 @@ END
 GO
 
 -- The suppliers' items (accounts 300000 and up) open on @stichtag (dd.MM.yyyy) in the form of the OP list:
--- the invoice's amount in haben, what was paid in soll; @von is passed by the caller.
+-- the invoice's amount in haben, what was paid in soll; @von is passed by the caller. The supplier's name is
+-- that of his account's row with Ktrnr, which the chart has once (see Fibu_RAHMEN).
 CREATE PROCEDURE Fibu_LieferantenOP
     @stichtag NVARCHAR(30),
     @von NVARCHAR(30) = NULL
@@ -45,7 +46,7 @@ AS
 BEGIN
     SELECT op.Kontonr, MAX(r.Konto) AS name, SUM(op.Betrags) AS soll, SUM(op.Betragh) AS haben, op.Rechnungid,
         op.Opnr AS rnummer, op.Datum AS datum, op.Datum
-    FROM Fibu_Op op LEFT OUTER JOIN Fibu_RAHMEN r ON r.Ktonr = op.Kontonr
+    FROM Fibu_Op op LEFT OUTER JOIN Fibu_RAHMEN r ON r.Ktonr = op.Kontonr AND r.Ktrnr IS NOT NULL
     WHERE op.Betragh <> op.Betrags AND op.B_art = 0 AND op.Kontonr >= 300000 AND op.Datum <= CONVERT(DATETIME, @stichtag, 104)
     GROUP BY op.Kontonr, op.Rechnungid, op.Opnr, op.Datum
     ORDER BY op.Kontonr, op.Datum

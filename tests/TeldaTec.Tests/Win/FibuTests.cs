@@ -244,6 +244,25 @@ namespace TeldaTec.Tests.Win
             }
         }
         [Fact]
+        public void The_suppliers_open_items_show_an_item_once_when_the_chart_has_its_account_in_two_years()
+        {
+            long konto = 300000 + Database.Db.Insert("INSERT INTO Lieferanten (Name1) VALUES ('" + Database.Db.Unique("Holz") + "')");
+            Database.Db.Insert("INSERT INTO Fibu_RAHMEN (Jahr, Ktonr, Ktrnr, Konto, Klasse) VALUES (" + Jahr + ", " + konto + ", " + konto + ", 'Holz', 3)");
+            Database.Db.Insert("INSERT INTO Fibu_RAHMEN (Jahr, Ktonr, Konto, Klasse) VALUES (" + (Jahr + 1) + ", " + konto + ", 'Holz', 3)");
+            Database.Db.Insert("INSERT INTO Fibu_Op (Kontonr, Opnr, Datum, Betrags, Betragh, B_art) VALUES (" + konto + ", 'E-1', '" + Jahr + "0317', 0, 120, 0)");
+            using (Main main = new Main(0))
+            using (var auswertung = new Fibu_Auswertung(Jahr.ToString(), Beginn, Ende, 0))
+            {
+                main.Show();
+                auswertung.Show(main.dockPanel);
+                Feld<ListBox>(auswertung, "lstAuswertung").SelectedItem = "OP-Liste Lieferanten";
+                Aufruf(auswertung, "tMenueAnzeigen_Click", auswertung, EventArgs.Empty);
+                var zeilen = (DataTable)Feld<C1.C1Report.C1Report>(main.dockPanel.Documents.OfType<Fibu_Report>().Last(), "c1Report1").DataSource.Recordset;
+                Assert.Equal(120m, Convert.ToDecimal(zeilen.Select("Kontonr = " + konto).Single()["haben"]));
+            }
+        }
+
+        [Fact]
         public void The_trial_balance_and_the_BWA_count_an_account_once_when_the_chart_is_copied_to_the_next_year()
         {
             DBAccess.FibuJahr(Jahr + 1);
