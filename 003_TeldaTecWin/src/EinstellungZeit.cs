@@ -78,7 +78,8 @@ namespace TeldaTec.Win
         private void tMainNeu_Click(object sender, EventArgs e)
         {
             DataGridView grid = (DataGridView)tabControl1.SelectedTab.Tag;
-            if (grid == gridModelle && gridTage.ContainsFocus) grid = gridTage;
+            // Under Mono a click on the days grid while a model's name is still edited leaves no control focused; the days grid is then the window's ActiveControl.
+            if (grid == gridModelle && (gridTage.ContainsFocus || ActiveControl == gridTage)) grid = gridTage;
             DataTable daten = (DataTable)grid.DataSource;
             daten.Rows.Add(daten.NewRow());
         }

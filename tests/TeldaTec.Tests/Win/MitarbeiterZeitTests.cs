@@ -226,6 +226,35 @@ namespace TeldaTec.Tests.Win
         }
 
         [Fact]
+        public void A_new_models_day_is_added_to_the_days_grid_clicked_while_the_models_name_was_still_typed()
+        {
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                EinstellungZeit einstellung = new EinstellungZeit();
+                einstellung.Show(main.dockPanel);
+                Application.DoEvents();
+                string name = Database.Db.Unique("Vollzeit");
+                Aufruf(einstellung, "tMainNeu_Click");
+                DataGridView gridModelle = Feld<DataGridView>(einstellung, "gridModelle");
+                gridModelle.CurrentCell = gridModelle.Rows[gridModelle.Rows.Count - 1].Cells["Bezeichnung"];
+                gridModelle.BeginEdit(true);
+                gridModelle.EditingControl.Text = name;
+                gridModelle.NotifyCurrentCellDirty(true);
+                // A click on the days grid selects it; Mono's models grid ends its edit and no control keeps the focus.
+                Feld<DataGridView>(einstellung, "gridTage").Select();
+                Aufruf(einstellung, "tMainNeu_Click");
+                DataRow tag = Assert.Single(Feld<DataTable>(einstellung, "tage").Select());
+                tag["Tag"] = 1;
+                tag["arbeitsbeginn"] = "08:00";
+                tag["arbeitsende"] = "16:00";
+                Aufruf(einstellung, "tMainSave_Click");
+                DataRow modell = Assert.Single(DBAccess.ZeitSelect(0).Select("Bezeichnung = '" + name + "'"));
+                Assert.Equal("08:00", Convert.ToString(Assert.Single(DBAccess.ZeitSelectdetails((long)modell["Id"]).Select())["arbeitsbeginn"]));
+            }
+        }
+
+        [Fact]
         public void An_employee_is_linked_to_a_time_clock_and_unlinked_again()
         {
             using (Main main = new Main(0))
