@@ -611,7 +611,7 @@ namespace TeldaTec.Win
 
         private void dataGridViewtag_UserDeletingRow(object sender, DataGridViewRowCancelEventArgs e)
         {
-            long zee = DBAccess.timeprüf(tagi, colli, 4);
+            long zee = DBAccess.timeprüf((e.Row.Cells[0].Value as long?) ?? 0, colli, 4);
         }
 
         private void dataGridViewtag_UserDeletedRow(object sender, DataGridViewRowEventArgs e)

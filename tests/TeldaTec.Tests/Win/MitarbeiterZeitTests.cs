@@ -312,15 +312,16 @@ namespace TeldaTec.Tests.Win
                 Assert.Equal("16:30", krank["Zeitbis"]);
                 Assert.Equal("8:00", DBAccess.Selecttagpruf(tag).Rows[0]["ist"]);
 
-                // "Zeile einfügen" on the booking adds a line from its end; deleting that line leaves the one booking.
+                // "Zeile einfügen" on the booking adds a line from its end; that line marked (as by its row header) and Del leave the one booking.
                 typeof(Timeliste_2).GetField("tagi", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(zeit, (long)krank["Id"]);
                 Aufruf(zeit, "zeileEinfügenToolStripMenuItem_Click");
                 DataRow neu = DBAccess.Selecttag(tag).Select().Single(r => (long)r["Id"] != (long)krank["Id"]);
                 Assert.Equal("16:30", neu["Zeitvon"]);
-                typeof(Timeliste_2).GetField("tagi", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(zeit, (long)neu["Id"]);
-                typeof(Timeliste_2).GetMethod("dataGridViewtag_UserDeletingRow", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(zeit, new object[] { null, null });
-                Assert.Single(DBAccess.Selecttag(tag).Select());
+                DataGridView zeilen = Feld<DataGridView>(zeit, "dataGridViewtag");
+                zeilen.ClearSelection();
+                zeilen.Rows.Cast<DataGridViewRow>().Single(z => Equals(z.Cells[0].Value, neu["Id"])).Selected = true;
+                typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(zeilen, new object[] { new KeyEventArgs(Keys.Delete) });
+                Assert.Equal(krank["Id"], Assert.Single(DBAccess.Selecttag(tag).Select())["Id"]);
 
                 // "Kor. Urlaub": the leave left (25 days of 8 hours less the day taken) corrected by two hours.
                 DataRow mitarbeiter = DBAccess.Mitarbeiter(0, 0, 0, 0, new DateTime(DateTime.Now.Year, 1, 1), DateTime.Now, person).Rows[0];
