@@ -243,8 +243,8 @@ namespace TeldaTec.Win
                     dataGridViewtag.CellValueChanged += dataGridViewtag_CellValueChanged;
 
                     zeit = 0;
-                    // This assumes the reloaded table still has at least zeile + 1 rows.
-                    dataGridViewtag.CurrentCell = dataGridViewtag.Rows[zeile].Cells[spalte];
+                    // Lines Mono's grid made of its new line (Enter in bis moves there) are not in the reloaded day; then the new line is current.
+                    dataGridViewtag.CurrentCell = dataGridViewtag.Rows[Math.Min(zeile, dataGridViewtag.Rows.Count - 1)].Cells[spalte];
                     });
 
 

@@ -148,6 +148,31 @@ namespace TeldaTec.Tests.Win
             }
         }
 
+        [Fact]
+        public void After_Enter_in_bis_the_next_time_typed_goes_into_a_new_line()
+        {
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                Timeliste zeit = Zeitliste(main);
+                DataGridView tag = Feld<DataGridView>(zeit, "dataGridViewtag");
+                Tippe(tag, "Von", "08:00");
+                tag.CurrentCell = tag.Rows[0].Cells["bis"];
+                tag.BeginEdit(true);
+                tag.EditingControl.Text = "12:00";
+                tag.NotifyCurrentCellDirty(true);
+                typeof(Control).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tag, new object[] { new Message(), Keys.Return });
+                Application.DoEvents();
+                // Typed as is, without a click: it lands in a line of its own.
+                tag.BeginEdit(true);
+                tag.EditingControl.Text = "13:00";
+                tag.NotifyCurrentCellDirty(true);
+                tag.EndEdit();
+                Application.DoEvents();
+                Assert.Equal(new[] { "08:00", "13:00" }, DBAccess.Selecttag(Feld<long>(zeit, "tagid")).Select().Select(r => (string)r["Zeitvon"]).OrderBy(v => v));
+            }
+        }
+
         static void Aufruf(object form, string methode)
         {
             for (Type t = form.GetType(); t != null; t = t.BaseType)
