@@ -306,19 +306,21 @@ public class Rechnungseingang : System.Windows.Forms.Form
         Save();
 
         // Datensatz anlegen
-        bsrcAngebot.AddNew();
-        DataRow newRow = (((DataRowView)bsrcAngebot.Current).Row);
+        DataRow newRow = (((DataRowView)bsrcAngebot.AddNew()).Row);
         newRow["Skontodatum"] = DateTime.Now;
         newRow["Rechnungsdatum"] = DateTime.Now;
+        newRow["Zahldatum"] = DateTime.Now;
         newRow["Skonto"] = 0;
         newRow["Skontobetrag"] = 0;
         newRow["Betrag"] = 0;
         newRow["Zahlungsziel"] = 0;
-
+        // Mono's AddNew leaves the position, and so the boxes, on the saved record.
+        bsrcAngebot.Position = bsrcAngebot.Count - 1;
 
         // temporäre Id vergeben
         id = -1;
-
+        // As for a new record from the list: the supplier is asked for.
+        Rechnungseingang_Shown(sender, e);
     }
 
     /// <summary>

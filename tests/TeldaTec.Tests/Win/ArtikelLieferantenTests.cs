@@ -447,5 +447,29 @@ namespace TeldaTec.Tests.Win
                 Assert.Equal(8f, Convert.ToSingle(Assert.Single(TeldaTec.Logik.DBAccess.ArtikelInventureSuche(text, 0, 0, -1).Select())["Lager"]));
             }
         }
+
+        [Fact]
+        public void New_in_an_incoming_invoice_saves_it_and_starts_an_empty_one()
+        {
+            string name = Database.Db.Unique("Eisen");
+            long lieferant = Database.Db.Insert("INSERT INTO Lieferanten (Name1) VALUES ('" + name + "')");
+            long id = Database.Db.Insert("INSERT INTO Rechnungseingang (LieferantId, Nummer, Betrag, Name1, Rechnungsdatum, Zahldatum, Skontodatum, Zahlungsziel, Skonto, Skontobetrag, Skontotage, LastUpdate) VALUES (" + lieferant + ", 'R-1', 99.5, '" + name + "', GETDATE(), GETDATE(), GETDATE(), 0, 0, 0, 0, 0)");
+            using (Rechnungseingang f = new Rechnungseingang(id))
+            {
+                f.Show();
+                Application.DoEvents();
+                Feld<TextBox>(f, "txtrechnr").Text = "R-2";
+                TeldaTec.Win.Properties.Settings.Default.kundenid = lieferant.ToString();
+                Feld<ToolStripButton>(f, "tMenueNew").PerformClick();
+                Application.DoEvents();
+                // The record typed in is saved, and the window shows the new one for the supplier chosen.
+                Assert.Equal("R-2", Database.Db.Scalar("SELECT Nummer FROM Rechnungseingang WHERE Id = " + id));
+                Assert.Equal("", Feld<TextBox>(f, "txtrechnr").Text);
+                Feld<TextBox>(f, "txtrechnr").Text = "R-3";
+                using (Frage.Einmal("MessageBoxForm", m => m.DialogResult = DialogResult.Yes))
+                    f.Close();
+                Assert.Equal(lieferant, Database.Db.Scalar("SELECT LieferantId FROM Rechnungseingang WHERE Nummer = 'R-3' AND Name1 = '" + name + "'"));
+            }
+        }
     }
 }
