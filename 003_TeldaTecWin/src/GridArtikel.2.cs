@@ -203,7 +203,9 @@ namespace TeldaTec.Win
         public void gros()
         {
             gridDaten.DefaultCellStyle.Font = new Font(gridDaten.Font.FontFamily, 14F);
-            gridDaten.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells;
+            // Mono's rows don't grow with the font (AutoSizeRowsMode), and a text cell lower than its font shows nothing.
+            gridDaten.RowTemplate.Height = gridDaten.DefaultCellStyle.Font.Height + 8;
+            foreach (DataGridViewRow zeile in gridDaten.Rows) zeile.Height = gridDaten.RowTemplate.Height;
         }
 
         // Position, auf die Menge, Preis, Text, Kontierung und Löschen wirken: die gewählte Zeile,

@@ -112,7 +112,8 @@ namespace TeldaTec.Win
                 txtrNummer.DataBindings.Add("Text", bsrcrechnung, "RNummer", true, DataSourceUpdateMode.OnPropertyChanged);
                 txtNummer.DataBindings.Add("Text", bsrcrechnung, "Nummer");
                 pickerDatum.DataBindings.Add("Text", bsrcrechnung, "Datum");
-                pickerddatum.DataBindings.Add("Text", bsrcrechnung, "DDatum");
+                // DDatum's default 02.01.1900 (no print date, as the invoice window takes it) shows as an empty field.
+                pickerddatum.DataBindings.Add("Text", bsrcrechnung, "DDatum").Format += (s, e) => { if (Equals(e.Value, new DateTime(1900, 1, 2))) e.Value = ""; };
                 txtName.DataBindings.Add("Text", bsrcrechnung, "Name1");
                 txtStrasse.DataBindings.Add("Text", bsrcrechnung, "Strasse");
                 cboStatus.DataBindings.Add("SelectedValue", bsrcrechnung, "StatusId");

@@ -210,6 +210,12 @@ namespace TeldaTec.Tests.Win
                 Application.DoEvents();
                 Assert.Equal(1, anfang);
                 Assert.Equal("2,40 €", Feld<TextBox>("txtbrutt").Text);
+                // Its positions, now in the till's large font, have room for their text (Mono draws none that doesn't fit);
+                // the print date it hasn't got is empty.
+                DataGridView positionen = Formular.Feld<DataGridView>(Feld<GridArtikel>("gridDetails"), typeof(GridArtikel), "gridDaten");
+                System.Drawing.Rectangle text = positionen.Rows[0].Cells["colMenge"].ContentBounds;
+                Assert.True(text.Top >= 0 && text.Bottom <= positionen.Rows[0].Height);
+                Assert.Equal("", Feld<TextBox>("pickerddatum").Text);
                 // The menu offers to delete the parked receipts.
                 using (Antworten())
                     Klick(Feld<Button>("button12"));
