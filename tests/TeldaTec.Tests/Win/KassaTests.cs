@@ -71,9 +71,9 @@ namespace TeldaTec.Tests.Win
 
         /// <summary>
         /// A till with a cashier, a group and an article (2,00 net, 20 % VAT), opened from the navigation; the cashier is
-        /// logged in (the day's first login confirms the change money) and job runs on it.
+        /// logged in (the day's first login confirms the change money, wechselgeld if given) and job runs on it.
         /// </summary>
-        void MitKassa(Action job)
+        void MitKassa(Action job, string wechselgeld = null)
         {
             string name = Database.Db.Unique("Berger");
             gruppe = Database.Db.Unique("Getränke");
@@ -91,7 +91,12 @@ namespace TeldaTec.Tests.Win
             var bestaetigen = new Timer { Interval = 200 };
             bestaetigen.Tick += (s, e) =>
             {
-                foreach (Kassa_Anfang f in Application.OpenForms.OfType<Kassa_Anfang>().ToList()) { anfang++; ((Button)f.AcceptButton).PerformClick(); }
+                foreach (Kassa_Anfang f in Application.OpenForms.OfType<Kassa_Anfang>().ToList())
+                {
+                    anfang++;
+                    if (wechselgeld != null) Formular.Feld<TextBox>(f, "txtBetrag").Text = wechselgeld;
+                    ((Button)f.AcceptButton).PerformClick();
+                }
                 // A message the till shows (e.g. a refused entry) is confirmed, so the test goes on to its checks.
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Text == "").ToList())
                     foreach (Button ok in f.Controls.OfType<Button>().Where(b => b.Text == "OK").ToList()) ok.PerformClick();
@@ -432,6 +437,19 @@ namespace TeldaTec.Tests.Win
                 Assert.Equal(100, Feld<DataGridView>("dataGridView3").Rows.Cast<DataGridViewRow>()
                     .Where(r => Convert.ToString(r.Cells[0].Value) == "Kassastand").Select(r => Convert.ToDouble(r.Cells[1].Value)).Single(), 2);
             });
+        }
+
+        [Fact]
+        public void The_change_money_confirmed_at_the_day_s_first_login_is_counted_in_the_day_overview()
+        {
+            MitKassa(() =>
+            {
+                Klick(Feld<Button>("button12"));
+                var tag = Feld<DataGridView>("dataGridView3").Rows.Cast<DataGridViewRow>()
+                    .ToDictionary(r => Convert.ToString(r.Cells[0].Value), r => Convert.ToDouble(r.Cells[1].Value));
+                Assert.Equal(100, tag["Wechselgeld"], 2);
+                Assert.Equal(100, tag["Kassastand"], 2);
+            }, "100");
         }
 
         [Fact]
