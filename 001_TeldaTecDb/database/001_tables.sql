@@ -582,7 +582,8 @@ CREATE TABLE Sachbearbeiter (
 GO
 
 -- Payments of an invoice; a till payment also carries its till (Kassenidentifikationsnummer), the change money
--- left in it (tageslos) and the receipt signature with its machine-readable code.
+-- left in it (tageslos), the receipt signature with its machine-readable code and what the customer gave and got
+-- back (kassiert, heraus).
 CREATE TABLE Bezahlt (
     Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
     RechnungId BIGINT NULL,
@@ -596,7 +597,9 @@ CREATE TABLE Bezahlt (
     Signatur NVARCHAR(MAX) NULL,
     Aufbereitet NVARCHAR(MAX) NULL,
     Belegnr BIGINT NULL,
-    Gutscheinnr NVARCHAR(20) NULL
+    Gutscheinnr NVARCHAR(20) NULL,
+    kassiert REAL NULL,
+    heraus REAL NULL
 )
 GO
 

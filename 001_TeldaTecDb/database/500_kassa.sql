@@ -80,7 +80,8 @@ GO
 
 -- Cash payment of invoice @RechnungId (RechnungenListe, the till): its one payment row is written anew with the
 -- amount and kind, the till of the invoice is kept with it, and the invoice is paid (StatusId 5) on @Datum. The till
--- passes the part paid with the voucher @Gutscheinnr as @geschenkt (Gutscheinwert subtracts it from the voucher).
+-- passes the part paid with the voucher @Gutscheinnr as @geschenkt (Gutscheinwert subtracts it from the voucher)
+-- and what the customer gave and got back (@kassiert, @heraus), which a reprint shows again.
 CREATE PROCEDURE updateBezahlt
     @Id BIGINT,
     @RechnungId BIGINT,
@@ -89,7 +90,9 @@ CREATE PROCEDURE updateBezahlt
     @Zahlungsbetrag REAL,
     @Rechnungsbetrag REAL,
     @geschenkt REAL = 0,
-    @Gutscheinnr NVARCHAR(20) = NULL
+    @Gutscheinnr NVARCHAR(20) = NULL,
+    @kassiert REAL = NULL,
+    @heraus REAL = NULL
 AS
 BEGIN
     DECLARE @kassa NVARCHAR(50)
@@ -97,12 +100,13 @@ BEGIN
     IF EXISTS (SELECT Id FROM Bezahlt WHERE RechnungId = @RechnungId)
         UPDATE Bezahlt SET Datum = @Datum, Zahlungsart = @Zahlungsart, Zahlungsbetrag = @Zahlungsbetrag,
             Rechnungsbetrag = @Rechnungsbetrag, Kassenidentifikationsnummer = @kassa, geschenkt = @geschenkt,
-            Gutscheinnr = @Gutscheinnr
+            Gutscheinnr = @Gutscheinnr, kassiert = @kassiert, heraus = @heraus
         WHERE RechnungId = @RechnungId
     ELSE
         INSERT INTO Bezahlt (RechnungId, Datum, Zahlungsart, Zahlungsbetrag, Rechnungsbetrag, geschenkt, Kassenidentifikationsnummer,
-            Gutscheinnr)
-        VALUES (@RechnungId, @Datum, @Zahlungsart, @Zahlungsbetrag, @Rechnungsbetrag, @geschenkt, @kassa, @Gutscheinnr)
+            Gutscheinnr, kassiert, heraus)
+        VALUES (@RechnungId, @Datum, @Zahlungsart, @Zahlungsbetrag, @Rechnungsbetrag, @geschenkt, @kassa, @Gutscheinnr, @kassiert,
+            @heraus)
     UPDATE Rechnungen SET StatusId = 5, ZDatum = @Datum, Rechnungsbetrag = @Rechnungsbetrag WHERE Id = @RechnungId
 END
 GO

@@ -25,14 +25,14 @@ END
 GO
 
 -- The payments of invoice @Id: as the invoice's payment tab lists them (the Bezahlt columns) and as the till's
--- prints sum them: amount taken (kassiert), change (heraus, not kept), voucher (gutschein), invoice amount and the
--- till that took it.
+-- prints sum them: amount given (kassiert, the amount paid where the till kept none), change (heraus), voucher
+-- (gutschein), invoice amount and the till that took it.
 CREATE PROCEDURE Bezahl
     @Id BIGINT
 AS
 BEGIN
-    SELECT Id, Datum, Zahlungsart, Zahlungsbetrag, geschenkt, ISNULL(Zahlungsbetrag, 0) AS kassiert,
-        CAST(0 AS REAL) AS heraus, ISNULL(geschenkt, 0) AS gutschein, ISNULL(Rechnungsbetrag, 0) AS Rechnungsbetrag,
+    SELECT Id, Datum, Zahlungsart, Zahlungsbetrag, geschenkt, ISNULL(kassiert, ISNULL(Zahlungsbetrag, 0)) AS kassiert,
+        ISNULL(heraus, 0) AS heraus, ISNULL(geschenkt, 0) AS gutschein, ISNULL(Rechnungsbetrag, 0) AS Rechnungsbetrag,
         Kassenidentifikationsnummer
     FROM Bezahlt WHERE RechnungId = @Id ORDER BY Id
 END

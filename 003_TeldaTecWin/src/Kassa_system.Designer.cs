@@ -172,13 +172,16 @@ namespace TeldaTec.Win
         /// <summary>
         /// Books the payment of the receipt with its kind (Bar, Eigenverbrauch, Verderb) through updateBezahlt,
         /// the procedure RechnungenListe books a cash payment with; the part paid with a voucher is kept with the
-        /// voucher's code (GutscheinNr, which txtgutschein_KeyPress found) instead.
+        /// voucher's code (GutscheinNr, which txtgutschein_KeyPress found) instead. What the customer gave and got back
+        /// is kept for a reprint (txtretour shows "-" where the voucher leaves nothing to give back).
         /// </summary>
         private void bezahlung(string art)
         {
             float betrag = Convert.ToSingle(txtbrutt.Text.Replace("€", ""));
             float gutschein = Convert.ToSingle(txtgutschein.Text.Replace("€", ""));
-            SqlCommand cmd = new SqlCommand("EXEC updateBezahlt 0, @id, @datum, @art, @zahlung, @betrag, @gutschein, @gutscheinnr");
+            float heraus;
+            float.TryParse(txtretour.Text.Replace("€", ""), out heraus);
+            SqlCommand cmd = new SqlCommand("EXEC updateBezahlt 0, @id, @datum, @art, @zahlung, @betrag, @gutschein, @gutscheinnr, @kassiert, @heraus");
             cmd.Parameters.AddWithValue("@id", id);
             cmd.Parameters.AddWithValue("@datum", DateTime.Now);
             // A card payment (tbezahlab sets Bankomat) is booked as such, as its receipt is signed.
@@ -187,6 +190,8 @@ namespace TeldaTec.Win
             cmd.Parameters.AddWithValue("@betrag", betrag);
             cmd.Parameters.AddWithValue("@gutschein", gutschein);
             cmd.Parameters.AddWithValue("@gutscheinnr", gutschein != 0 && GutscheinNr != null ? (object)GutscheinNr : DBNull.Value);
+            cmd.Parameters.AddWithValue("@kassiert", Convert.ToSingle(txtgegeben.Text.Replace("€", "")));
+            cmd.Parameters.AddWithValue("@heraus", heraus);
             DatabaseManager.Instance.Rechnungen.SelectToDatabaseSQL(cmd);
             GutscheinNr = null;
         }

@@ -373,6 +373,7 @@ namespace TeldaTec.Tests.Win
             {
                 Verkaufen(1);
                 Klick(Feld<Button>("button15"));
+                Feld<TextBox>("txtgegeben").Text = "10";
                 Klick(Feld<Button>("button30"));
                 DataRow beleg = Assert.Single(Belege());
 
@@ -389,8 +390,12 @@ namespace TeldaTec.Tests.Win
                 Assert.Contains("Beleg-Nr: " + storno["Nummer"], Gedruckt(storniert, "Storno", artikel));
                 Assert.Equal(3, Convert.ToInt32(Database.Db.Scalar("SELECT StatusId FROM Rechnungen WHERE Id = " + beleg["Id"])));
 
+                // The reprint shows what the customer gave and got back, as the receipt did.
                 Klick(Feld<Button>("button42"));
-                Assert.Contains("Beleg-Nr: " + beleg["Nummer"], Gedruckt(storniert, "(Nachdruck)", artikel));
+                string nachdruck = Gedruckt(storniert, "(Nachdruck)", artikel);
+                Assert.Contains("Beleg-Nr: " + beleg["Nummer"], nachdruck);
+                Assert.Contains("Gegeben 10,00", nachdruck);
+                Assert.Contains("Retour 7,60", nachdruck);
             });
         }
 
