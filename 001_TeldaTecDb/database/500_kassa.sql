@@ -64,14 +64,16 @@ BEGIN
 END
 GO
 
--- Number of payments taken at till @Kassa from day @Von to day @Bis (dd.MM.yyyy); 0 makes the till open its day.
+-- Number of payments taken at till @Kassa from day @Von to day @Bis (dd.MM.yyyy) and of its change money bookings
+-- (112, Kassa_Anfang or Menü ▸ Wechselgeld) in that time; 0 makes the till open its day.
 CREATE PROCEDURE Kassatagesbeginn
     @Kassa INT,
     @Von NVARCHAR(30),
     @Bis NVARCHAR(30)
 AS
 BEGIN
-    SELECT CAST(COUNT(*) AS REAL)
+    SELECT CAST(COUNT(*) AS REAL) + (SELECT COUNT(*) FROM fibu_BUCH WHERE Kassa = @Kassa AND Buchungsart = 112
+        AND Bdat >= CONVERT(DATETIME, @Von, 104) AND Bdat < DATEADD(day, 1, CONVERT(DATETIME, @Bis, 104)))
     FROM Bezahlt
     WHERE Kassenidentifikationsnummer = CAST(@Kassa AS NVARCHAR(50))
         AND Datum >= CONVERT(DATETIME, @Von, 104) AND Datum < DATEADD(day, 1, CONVERT(DATETIME, @Bis, 104))

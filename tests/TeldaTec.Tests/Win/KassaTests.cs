@@ -454,6 +454,11 @@ namespace TeldaTec.Tests.Win
                     .ToDictionary(r => Convert.ToString(r.Cells[0].Value), r => Convert.ToDouble(r.Cells[1].Value));
                 Assert.Equal(100, tag["Wechselgeld"], 2);
                 Assert.Equal(100, tag["Kassastand"], 2);
+                // The day has begun: the next login, before any sale, asks no more for it.
+                Klick(Feld<Button>("button52"));
+                Feld<TextBox>("textBox25").Text = "4711";
+                Application.DoEvents();
+                Assert.Equal(1, anfang);
             }, "100");
         }
 
