@@ -165,6 +165,8 @@ namespace TeldaTec.Win
             this.gridModelle.Dock = System.Windows.Forms.DockStyle.Left;
             this.gridModelle.Width = 260;
             this.gridModelle.SelectionChanged += new System.EventHandler(this.gridModelle_SelectionChanged);
+            // Mono ends the models' edit after the click into the days and leaves no control focused; the days take it then.
+            this.gridTage.MouseDown += (s, e) => BeginInvoke((System.Action)(() => gridTage.Focus()));
             this.numJahr.Dock = System.Windows.Forms.DockStyle.Top;
             this.numJahr.Maximum = 2100;
             this.numJahr.Minimum = 2000;
