@@ -60,6 +60,28 @@ namespace TeldaTec.Tests.Win
             Aufruf(buchen, "cmdBuchen_Click", buchen, EventArgs.Empty);
         }
 
+        /// <summary>The evaluations window as the Fibu band opens it, for the bookings of the day tag (all the year without one).</summary>
+        static Fibu_Auswertung Auswertung(Main main, DateTime? tag = null)
+        {
+            main.Show();
+            var auswertung = new Fibu_Auswertung(Jahr.ToString(), Beginn, Ende, 0);
+            auswertung.Show(main.dockPanel);
+            if (tag != null)
+            {
+                Feld<TextBox>(auswertung, "txtVon").Text = tag.Value.ToShortDateString();
+                Feld<TextBox>(auswertung, "txtBis").Text = tag.Value.ToShortDateString();
+            }
+            return auswertung;
+        }
+
+        /// <summary>Shows the evaluation art and gives the rows of its report.</summary>
+        static DataTable Auswerten(Main main, Fibu_Auswertung auswertung, string art)
+        {
+            Feld<ListBox>(auswertung, "lstAuswertung").SelectedItem = art;
+            Aufruf(auswertung, "tMenueAnzeigen_Click", auswertung, EventArgs.Empty);
+            return (DataTable)Feld<C1.C1Report.C1Report>(main.dockPanel.Documents.OfType<Fibu_Report>().Last(), "c1Report1").DataSource.Recordset;
+        }
+
         static decimal Summe(string sql)
         {
             return Convert.ToDecimal(Database.Db.Scalar(sql));
@@ -223,23 +245,16 @@ namespace TeldaTec.Tests.Win
                 Buchen(buchen, beleg + "E", 5000, 3300, "24,00", "02");
             }
             using (Main main = new Main(0))
-            using (var auswertung = new Fibu_Auswertung(Jahr.ToString(), Beginn, Ende, 0))
+            using (var auswertung = Auswertung(main, tag))
             {
-                main.Show();
-                auswertung.Show(main.dockPanel);
-                Feld<TextBox>(auswertung, "txtVon").Text = tag.ToShortDateString();
-                Feld<TextBox>(auswertung, "txtBis").Text = tag.ToShortDateString();
                 ListBox liste = Feld<ListBox>(auswertung, "lstAuswertung");
                 liste.SelectedItem = "U30";
                 Aufruf(auswertung, "tMenueAnzeigen_Click", auswertung, EventArgs.Empty);
                 Assert.Equal(100m, Summe("SELECT [029] FROM Fibu_U30"));
                 Assert.Equal(6m, Summe("SELECT [095] FROM Fibu_U30"));
 
-                liste.SelectedItem = "Summen- u. Saldenliste";
-                Aufruf(auswertung, "tMenueAnzeigen_Click", auswertung, EventArgs.Empty);
-                Fibu_Report report = main.dockPanel.Documents.OfType<Fibu_Report>().Last();
-                Assert.NotNull(Feld<C1.Win.C1Preview.C1PrintPreviewControl>(report, "c1PrintPreview1").Document);
-                var zeilen = (DataTable)Feld<C1.C1Report.C1Report>(report, "c1Report1").DataSource.Recordset;
+                var zeilen = Auswerten(main, auswertung, "Summen- u. Saldenliste");
+                Assert.NotNull(Feld<C1.Win.C1Preview.C1PrintPreviewControl>(main.dockPanel.Documents.OfType<Fibu_Report>().Last(), "c1PrintPreview1").Document);
                 Assert.Equal(100m, Convert.ToDecimal(zeilen.Rows.Cast<DataRow>().Single(z => Convert.ToInt64(z["Ktonr"]) == 4010)["haben"]));
             }
         }
@@ -251,13 +266,9 @@ namespace TeldaTec.Tests.Win
             Database.Db.Insert("INSERT INTO Fibu_RAHMEN (Jahr, Ktonr, Konto, Klasse) VALUES (" + (Jahr + 1) + ", " + konto + ", 'Holz', 3)");
             Database.Db.Insert("INSERT INTO Fibu_Op (Kontonr, Opnr, Datum, Betrags, Betragh, B_art) VALUES (" + konto + ", 'E-1', '" + Jahr + "0317', 0, 120, 0)");
             using (Main main = new Main(0))
-            using (var auswertung = new Fibu_Auswertung(Jahr.ToString(), Beginn, Ende, 0))
+            using (var auswertung = Auswertung(main))
             {
-                main.Show();
-                auswertung.Show(main.dockPanel);
-                Feld<ListBox>(auswertung, "lstAuswertung").SelectedItem = "OP-Liste Lieferanten";
-                Aufruf(auswertung, "tMenueAnzeigen_Click", auswertung, EventArgs.Empty);
-                var zeilen = (DataTable)Feld<C1.C1Report.C1Report>(main.dockPanel.Documents.OfType<Fibu_Report>().Last(), "c1Report1").DataSource.Recordset;
+                var zeilen = Auswerten(main, auswertung, "OP-Liste Lieferanten");
                 Assert.Equal(120m, Convert.ToDecimal(zeilen.Select("Kontonr = " + konto).Single()["haben"]));
             }
         }
@@ -275,18 +286,11 @@ namespace TeldaTec.Tests.Win
             }
             decimal gebucht = Summe("SELECT SUM(d.soll - d.haben) FROM Fibu_Buchungsdetails d JOIN fibu_BUCH b ON b.Id = d.BuchungId WHERE d.Kontonr = 7600 AND b.Bdat BETWEEN CONVERT(DATETIME, '" + tag.ToString("dd.MM.yyyy") + "', 104) AND CONVERT(DATETIME, '" + tag.ToString("dd.MM.yyyy") + " 23:59', 104)");
             using (Main main = new Main(0))
-            using (var auswertung = new Fibu_Auswertung(Jahr.ToString(), Beginn, Ende, 0))
+            using (var auswertung = Auswertung(main, tag))
             {
-                main.Show();
-                auswertung.Show(main.dockPanel);
-                Feld<TextBox>(auswertung, "txtVon").Text = tag.ToShortDateString();
-                Feld<TextBox>(auswertung, "txtBis").Text = tag.ToShortDateString();
-                ListBox liste = Feld<ListBox>(auswertung, "lstAuswertung");
                 foreach (string art in new[] { "Summen- u. Saldenliste", "Betriebswirtschaftliche Auswertung" })
                 {
-                    liste.SelectedItem = art;
-                    Aufruf(auswertung, "tMenueAnzeigen_Click", auswertung, EventArgs.Empty);
-                    var zeilen = (DataTable)Feld<C1.C1Report.C1Report>(main.dockPanel.Documents.OfType<Fibu_Report>().Last(), "c1Report1").DataSource.Recordset;
+                    var zeilen = Auswerten(main, auswertung, art);
                     DataRow zeile = zeilen.Rows.Cast<DataRow>().Single(z => zeilen.Columns.Contains("Ktonr") ? Convert.ToInt64(z["Ktonr"]) == 7600 : z["Varbez"].ToString() == "S");
                     Assert.Equal(gebucht, Convert.ToDecimal(zeile[zeilen.Columns.Contains("Ktonr") ? "soll" : "ss"]));
                 }
