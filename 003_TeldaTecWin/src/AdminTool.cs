@@ -129,7 +129,7 @@ namespace TeldaTec.Win
             // Under Mono a grid's new line is a row as soon as it is entered; a company left empty is not stored (the
             // grid, left on it, would add it again).
             foreach (DataRow row in firmen.Select("", "", DataViewRowState.Added))
-                if (firmen.Columns.Cast<DataColumn>().All(c => c.ColumnName == "Id" || c.ColumnName == "LastUpdate" || Convert.ToString(row[c]) == ""))
+                if (EnterDataGridView.Leer(row))
                 {
                     gridFirma.CurrentCell = null;
                     row.Delete();

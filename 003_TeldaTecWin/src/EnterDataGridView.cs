@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using System.Security.Permissions;
 
@@ -30,6 +31,16 @@ namespace TeldaTec.Win
                 tabelle.Rows.Add(tabelle.NewRow());
                 CurrentCell = this[spalte, NewRowIndex - 1];
             }
+        }
+
+        /// <summary>
+        /// true for a row added to its table that holds nothing but its Id and LastUpdate: under Mono a line entered
+        /// and left empty, which is not stored.
+        /// </summary>
+        public static bool Leer(DataRow row)
+        {
+            return row.RowState == DataRowState.Added && row.Table.Columns.Cast<DataColumn>()
+                .All(c => c.ColumnName == "Id" || c.ColumnName == "LastUpdate" || Convert.ToString(row[c]) == "");
         }
 
         public EnterDataGridView() : base()

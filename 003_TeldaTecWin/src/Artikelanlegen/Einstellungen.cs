@@ -167,7 +167,7 @@ namespace TeldaTec.Win.Artikelanlegen
                 // The line still being edited is a row of its table only once its edit is ended.
                 this.BindingContext[liste].EndCurrentEdit();
                 foreach (DataRow row in liste.Select("", "", DataViewRowState.Added))
-                    if (liste.Columns.Cast<DataColumn>().All(c => c.ColumnName == "Id" || c.ColumnName == "LastUpdate" || Convert.ToString(row[c]) == "")) row.Delete();
+                    if (EnterDataGridView.Leer(row)) row.Delete();
             }
             DBAccess.ZahlungsbedingungenUpdateTable(zahlungsbedingungen);
             DBAccess.LieferbedingungenUpdateTable(lieferbedingungen);
