@@ -25,6 +25,19 @@ namespace TeldaTec.Tests.Win
             Application.DoEvents();
         }
 
+        /// <summary>The administration opened in main, with the company firma entered, saved and chosen.</summary>
+        static AdminTool MitFirma(Main main, string firma)
+        {
+            main.Show();
+            AdminTool admin = new AdminTool();
+            admin.Show(main.dockPanel);
+            Application.DoEvents();
+            Zeilen(admin, "gridFirma").Rows.Add(null, 0L, firma, "rvs_" + firma);
+            Feld<ToolStripButton>(admin, "tMainSave").PerformClick();
+            Waehle(admin, "gridFirma", firma);
+            return admin;
+        }
+
         [Fact]
         public void A_user_made_here_with_his_rights_is_what_the_navigation_of_his_installation_shows()
         {
@@ -34,13 +47,7 @@ namespace TeldaTec.Tests.Win
             {
                 using (Main main = new Main(0))
                 {
-                    main.Show();
-                    AdminTool admin = new AdminTool();
-                    admin.Show(main.dockPanel);
-                    Application.DoEvents();
-                    Zeilen(admin, "gridFirma").Rows.Add(null, 0L, firma, "rvs_" + firma);
-                    Feld<ToolStripButton>(admin, "tMainSave").PerformClick();
-                    Waehle(admin, "gridFirma", firma);
+                    AdminTool admin = MitFirma(main, firma);
                     DataTable benutzer = Zeilen(admin, "gridBenutzer");
                     DataRow neu = benutzer.NewRow();
                     neu["Name"] = name;
@@ -85,13 +92,7 @@ namespace TeldaTec.Tests.Win
             string firma = Database.Db.Unique("Firma"), name = Database.Db.Unique("maria");
             using (Main main = new Main(0))
             {
-                main.Show();
-                AdminTool admin = new AdminTool();
-                admin.Show(main.dockPanel);
-                Application.DoEvents();
-                Zeilen(admin, "gridFirma").Rows.Add(null, 0L, firma, "rvs_" + firma);
-                Feld<ToolStripButton>(admin, "tMainSave").PerformClick();
-                Waehle(admin, "gridFirma", firma);
+                AdminTool admin = MitFirma(main, firma);
                 DataGridView benutzer = Feld<DataGridView>(admin, "gridBenutzer");
                 benutzer.CurrentCell = benutzer["Name", benutzer.NewRowIndex];
                 benutzer.BeginEdit(true);

@@ -205,15 +205,22 @@ namespace TeldaTec.Tests.Win
                 + Database.Db.Unique("Huber") + "', 1, " + modell + ", 25)");
         }
 
+        /// <summary>The time settings (Zeiterfassung ▸ EinstellungenZeit) opened in main.</summary>
+        static EinstellungZeit Einstellung(Main main)
+        {
+            main.Show();
+            EinstellungZeit einstellung = new EinstellungZeit();
+            einstellung.Show(main.dockPanel);
+            Application.DoEvents();
+            return einstellung;
+        }
+
         [Fact]
         public void The_time_settings_store_a_model_and_a_holiday_which_make_the_days_of_the_time_sheet()
         {
             using (Main main = new Main(0))
             {
-                main.Show();
-                EinstellungZeit einstellung = new EinstellungZeit();
-                einstellung.Show(main.dockPanel);
-                Application.DoEvents();
+                EinstellungZeit einstellung = Einstellung(main);
                 string name = Database.Db.Unique("Vollzeit");
                 DataTable modelle = Feld<DataTable>(einstellung, "modelle");
                 DataRow neuesModell = modelle.NewRow();
@@ -255,10 +262,7 @@ namespace TeldaTec.Tests.Win
         {
             using (Main main = new Main(0))
             {
-                main.Show();
-                EinstellungZeit einstellung = new EinstellungZeit();
-                einstellung.Show(main.dockPanel);
-                Application.DoEvents();
+                EinstellungZeit einstellung = Einstellung(main);
                 string name = Database.Db.Unique("Vollzeit");
                 Aufruf(einstellung, "tMainNeu_Click");
                 DataGridView gridModelle = Feld<DataGridView>(einstellung, "gridModelle");
