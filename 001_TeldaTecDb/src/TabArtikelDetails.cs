@@ -23,7 +23,7 @@ namespace TeldaTec.Db
         {
             SqlCommand command = new SqlCommand();
 
-            command.CommandText = "ArtikelDelete";
+            command.CommandText = "ArtikelDetailsDelete";
             command.Connection = this.Connection;
             command.CommandType = System.Data.CommandType.StoredProcedure;
 
