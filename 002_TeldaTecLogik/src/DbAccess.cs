@@ -780,6 +780,11 @@ namespace TeldaTec.Logik
 
         private static void AddMWSTR(DataTable daten, long id)
         {
+            AddMWSTR(daten, id, true);
+        }
+
+        private static void AddMWSTR(DataTable daten, long id, bool rechnung)
+        {
 
            
             
@@ -875,7 +880,8 @@ namespace TeldaTec.Logik
 
               
             }
-            StatusSp(" update rechnungen set Rechnungsbetrag = " + System.Math.Round( echnung, 2).ToString().Replace(",",".")+",rechnungsbetragsk = " + System.Math.Round(zahlung, 2).ToString().Replace(",", ".") + " where id = " + id.ToString());
+            if (rechnung)
+                StatusSp(" update rechnungen set Rechnungsbetrag = " + System.Math.Round( echnung, 2).ToString().Replace(",",".")+",rechnungsbetragsk = " + System.Math.Round(zahlung, 2).ToString().Replace(",", ".") + " where id = " + id.ToString());
         }
 
         public static DataTable PatientSelectById(long id)
@@ -1338,7 +1344,7 @@ namespace TeldaTec.Logik
         {
             DataTable daten = dbm.Rechnungen.FertigungSelectPrintById(id);
             AddLipNummer(daten,id);
-            AddMWSTR(daten,id);
+            AddMWSTR(daten,id, false);
             return daten;
         }
 
@@ -1686,11 +1692,11 @@ namespace TeldaTec.Logik
                     dr["DB"] = sume - (menge * ek);
                     dr["DBBrutto"] = (sume - (menge * ek)) * ((mwst / 100) + 1);
                     dr["DBProz"] = ((sume / (menge * ek)) - 1) * 100;
-                    if (table.Columns.Contains("SetId") && dr["SetId"] != DBNull.Value && dr["SetId"] == dr["Id"])
+                    if (table.Columns.Contains("SetId") && dr["SetId"] != DBNull.Value && dr["Id"] != DBNull.Value && System.Convert.ToInt64(dr["SetId"]) == System.Convert.ToInt64(dr["Id"]))
                     {
                         dr["Set"] = true;
                     }
-                    if (table.Columns.Contains("SetIdd") && dr["SetIdd"] != DBNull.Value && dr["SetIdd"] == dr["Id"])
+                    if (table.Columns.Contains("SetIdd") && dr["SetIdd"] != DBNull.Value && dr["Id"] != DBNull.Value && System.Convert.ToInt64(dr["SetIdd"]) == System.Convert.ToInt64(dr["Id"]))
                     {
                         dr["Set"] = true;
                     }
@@ -2927,7 +2933,7 @@ namespace TeldaTec.Logik
         {
             DataTable daten = dbm.Gutschrift.SelectPrintById(id);
             AddLipNummer(daten, id);
-            AddMWSTR(daten, id);
+            AddMWSTR(daten, id, false);
             return daten;
         }
         public static bool Rechnungensperren(long id)

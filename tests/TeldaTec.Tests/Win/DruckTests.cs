@@ -191,8 +191,10 @@ namespace TeldaTec.Tests.Win
         {
             string name = Database.Db.Unique("Huber");
             long kunde = Database.Db.Insert("INSERT INTO Kunden (Name1, Ort, Firmenkunde, Nettorechnung) VALUES ('" + name + "', 'Wels', 0, 0)");
-            long gutschrift = Database.Db.Insert("INSERT INTO Gutschrift (KundenId, Name1, Ort, Nummer, GNummer, Datum, StatusId, Firmenkunde, LastUpdate) VALUES ("
-                + kunde + ", '" + name + "', 'Wels', 4, 'G-4', GETDATE(), 1, 0, 1)");
+            // An invoice of the same id keeps its amounts when the credit note is printed.
+            long rechnung = Database.Db.Insert("INSERT INTO Rechnungen (KundenId, Rechnungsbetrag, Rechnungsbetragsk, LastUpdate) VALUES (" + kunde + ", 7, 7, 1)");
+            long gutschrift = Database.Db.Insert("SET IDENTITY_INSERT Gutschrift ON; INSERT INTO Gutschrift (Id, KundenId, Name1, Ort, Nummer, GNummer, Datum, StatusId, Firmenkunde, LastUpdate) VALUES ("
+                + rechnung + ", " + kunde + ", '" + name + "', 'Wels', 4, 'G-4', GETDATE(), 1, 0, 1)");
             Database.Db.Insert("INSERT INTO GutschriftDetails (GutschriftId, Position, Text, Menge, Preis, MwStSatz, Summe, LastUpdate) VALUES (" + gutschrift + ", 1, 'Storno Fenster', 1, 100, 20, 100, 1)");
             string datei = Path.Combine(Path.GetTempPath(), Database.Db.Unique("Gutschrift") + ".pdf");
             using (Main main = new Main(0))
@@ -223,6 +225,7 @@ namespace TeldaTec.Tests.Win
             File.Delete(datei);
             Assert.Equal(2, Convert.ToInt32(Database.Db.Scalar("SELECT StatusId FROM Gutschrift WHERE Id = " + gutschrift)));
             Assert.Equal(datei, Database.Db.Scalar("SELECT Export FROM EmailSp WHERE Druckart = 'Speichern' AND art = 5 AND ArtId = " + gutschrift));
+            Assert.Equal(7.0, Convert.ToDouble(Database.Db.Scalar("SELECT Rechnungsbetrag FROM Rechnungen WHERE Id = " + rechnung)));
         }
 
         /// <summary>The text of the C1 report (c1Report1) a window shows, rendered as PDF.</summary>
