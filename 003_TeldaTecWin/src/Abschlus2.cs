@@ -121,7 +121,9 @@ namespace TeldaTec.Win
 
         private void button30_Click(object sender, EventArgs e)
         {
-            double num = Convert.ToDouble(this.txtgegeben.Text);
+            double num;
+            if (!double.TryParse(this.txtgegeben.Text, out num))
+                return;
             string datum = this.Datum.Replace("'", "''");
             // Any earlier 117 booking for this date and register is removed first, so confirming
             // again does not book twice.
