@@ -150,6 +150,9 @@ namespace TeldaTec.Win
 
                 {
 
+                    try
+                    {
+                    lieferdatum = "";
                     doc.Load(fit+"\\" + one.ToString());
 
 
@@ -190,6 +193,11 @@ namespace TeldaTec.Win
                     }
 
                 ftp client = new ftp("files.lieferserver.example", user, pas);
+                    }
+                    catch (Exception expp1)
+                    {
+                        MessageBox.Show(fit + "\\" + one.ToString() + ": " + expp1.Message);
+                    }
             }
             
             
@@ -198,6 +206,7 @@ namespace TeldaTec.Win
             {
 
                 Text= expp.Message;
+                MessageBox.Show(expp.Message);
             }
             Close();
         }
