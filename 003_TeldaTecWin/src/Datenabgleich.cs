@@ -327,7 +327,7 @@ namespace TeldaTec.Win
                         t = "IF not EXISTS(SELECT 1 FROM [dbo].[Einstellungen]  WHERE Schluessel=  " + schluessel + ") ";
                     }
                     
-                        q = t + " Insert into " + name + " (" + a + ") values ( " + d + "); select Max(Id) from " + name;
+                        q = t + " Insert into " + name + " (" + a + ") values ( " + d + "); select SCOPE_IDENTITY()";
 
                         SqlCommand command2 = new SqlCommand(q, conn3);
                         k = command2.ExecuteScalar().ToString();
@@ -448,8 +448,8 @@ namespace TeldaTec.Win
                     {
                         Fehler = true;
                         conn2.Close();
-                        dReader.Close();
-                        conn.Close();
+                        dReader1.Close();
+                        conn1.Close();
                         conn1.Close();
                     }
                     conn1.Close();
@@ -491,6 +491,7 @@ namespace TeldaTec.Win
             {
                 SqlConnection conn1 = new SqlConnection(connStr);
                 SqlConnection conn = new SqlConnection(connStr);
+                Fehler = false;
                 backup("backup_" + DateTime.Now.ToString().Replace(":","_"));
                
                 string selecte;
@@ -552,6 +553,7 @@ namespace TeldaTec.Win
 
               
 
+                   if (Fehler) throw new Exception("Abgleich unvollständig");
                    MessageBox.Show("Abgleich erfolgreich");
                    Close();
                 
@@ -800,7 +802,7 @@ namespace TeldaTec.Win
                 {
                     Fehler = true;
                     conn.Close();
-                    dReader.Close();
+                    dReader1.Close();
                     conn.Close();
                     conn3.Close();
                 }
@@ -810,6 +812,7 @@ namespace TeldaTec.Win
             Application.DoEvents();
             dReader.Close();
             conn.Close();
+            conn2.Close();
         }
         public static byte[] ReadFile(string filePath)
         {
@@ -905,6 +908,7 @@ namespace TeldaTec.Win
                     MessageBox.Show("Fehler " + e.Message);
                     string sql2 = "ALTER DATABASE " + Dantenbankname + " SET MULTI_USER ";
                     SqlCommand myCommand2 = new SqlCommand(sql2, conn);
+                    conn.Close();
                     conn.Open();
                     myCommand2.CommandTimeout = 100000;
                     myCommand2.ExecuteNonQuery();
@@ -914,6 +918,7 @@ namespace TeldaTec.Win
                 {
                     string sql2 = "ALTER DATABASE " + Dantenbankname + " SET MULTI_USER ";
                     SqlCommand myCommand2 = new SqlCommand(sql2, conn);
+                    conn.Close();
                     conn.Open();
                     myCommand2.CommandTimeout = 100000;
                     myCommand2.ExecuteNonQuery();
