@@ -137,9 +137,10 @@ namespace TeldaTec.Win
                     continue;
                 else
                     summe += (double)row.Cells[columnIndex].Value;
-            // Footer cells are matched to head columns by index, not by name, and footer row 0
-            // must already exist. Only dgvHead_DataBindingComplete adds that row.
-            dgvFoot[columnIndex, firstRow].Value = summe;
+            // Footer cells are matched to head columns by index, not by name. Footer row 0 is
+            // added only by dgvHead_DataBindingComplete; before that there is nowhere to write.
+            if (dgvFoot.Rows.Count > firstRow)
+                dgvFoot[columnIndex, firstRow].Value = summe;
         }
 
         private void dgvHead_ColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
@@ -164,13 +165,13 @@ namespace TeldaTec.Win
                     col.Name = dgc.Name;
                     col.DataPropertyName = dgc.DataPropertyName;
                     col.ValueType = dgc.ValueType;
-                    dgvFoot.Columns.Add(col);
+                    dgvFoot.Columns.Insert(Math.Min(dgc.Index, dgvFoot.Columns.Count), col);
                     break;
                 case CollectionChangeAction.Remove:
                     dgc = e.Element as DataGridViewColumn;
                     // The lookup by name depends on the name copied when the column was added.
                     col = dgvFoot.Columns[dgc.Name];
-                    dgvFoot.Columns.Remove(col);
+                    if (col != null) dgvFoot.Columns.Remove(col);
                     break;
                 default:
                     // Invalidate footer to refresh formatting
