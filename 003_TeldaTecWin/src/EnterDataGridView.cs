@@ -11,7 +11,7 @@ namespace TeldaTec.Win
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
             // Enter acts as Tab, so it moves to the next cell instead of the row below.
-            if (keyData == Keys.Return) keyData = Keys.Tab;
+            if (keyData == Keys.Return) return ProcessTabKey(Keys.Tab);
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
