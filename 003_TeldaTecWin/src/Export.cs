@@ -149,7 +149,17 @@ namespace TeldaTec.Win
 			// OpenOrCreate does not truncate, so without this delete a shorter export would keep
 			// trailing bytes of the old file.
 			if (current.Exists)
-				current.Delete();
+			{
+				try
+				{
+					current.Delete();
+				}
+				catch (IOException)
+				{
+					GetTemp = GetUniqueTempFileName(".csv");
+					tempFiles[".csv"] = GetTemp;
+				}
+			}
 			Wr = new FileStream(GetTemp, FileMode.OpenOrCreate, FileAccess.Write);
 
 			// In .NET Framework Encoding.Default is the system ANSI code page.
@@ -168,10 +178,10 @@ namespace TeldaTec.Win
 						// not valid RTF makes the Rtf setter throw.
 						rtb.Rtf = Convert.ToString(gridExport.Rows[rowIndex].Cells[i].Value);
 						string RTFtext = rtb.Text;
-						Dumm = Dumm + RTFtext + ";";
+						Dumm = Dumm + CsvValue(RTFtext) + ";";
 					}
 					else
-						Dumm = Dumm + gridExport.Rows[rowIndex].Cells[i].Value + ";";
+						Dumm = Dumm + CsvValue(Convert.ToString(gridExport.Rows[rowIndex].Cells[i].Value)) + ";";
 				}
 				SWrQu.WriteLine(Dumm);
 			}
@@ -181,6 +191,13 @@ namespace TeldaTec.Win
 			SWrQu.Close();
 			this.LoadFile(GetTemp);
 		}
+
+        private static string CsvValue(string v)
+        {
+            if (v.IndexOfAny(new char[] { ';', '\r', '\n' }) < 0)
+                return v;
+            return "\"" + v.Replace("\"", "\"\"") + "\"";
+        }
 
         private void toolStripButton6_Click(object sender, EventArgs e)
         {
