@@ -154,13 +154,14 @@ namespace TeldaTec.Win.Fibu
 
         private void cListeBearbeiten_Click(object sender, EventArgs e)
         {
-            if (gridDaten.SelectedRows.Count > 0)
+            DataGridView grid = tabControl1.SelectedTab.Text == "Einnahmen" ? gridDatene : gridDaten;
+            if (grid.SelectedRows.Count > 0)
             {
-                Bankbeleg_Regel dlg = new Bankbeleg_Regel(((DataRowView)gridDaten.SelectedRows[0].DataBoundItem).Row);
+                Bankbeleg_Regel dlg = new Bankbeleg_Regel(((DataRowView)grid.SelectedRows[0].DataBoundItem).Row);
 
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
-                    Open(((DataRowView)gridDaten.SelectedRows[0].DataBoundItem).Row);
+                    Open(((DataRowView)grid.SelectedRows[0].DataBoundItem).Row);
                 }
             }
         }
@@ -249,7 +250,7 @@ namespace TeldaTec.Win.Fibu
                         kopfzeile = false;
                         line = reader.ReadLine();
                         split = line.Split(seperator);
-                        importieren = false;
+                        importieren = true;
                     }
 
                     if (importieren)
@@ -305,11 +306,11 @@ namespace TeldaTec.Win.Fibu
                         gridDatene.ClearSelection();
                         gridDatene.Rows[hitTestInfo.RowIndex].Selected = true;
                     }
-                DataGridView.HitTestInfo gridViewHit = gridDaten.HitTest(e.X, e.Y);
+                DataGridView.HitTestInfo gridViewHit = gridDatene.HitTest(e.X, e.Y);
                 if (gridViewHit.Type == DataGridViewHitTestType.Cell)
                 {
-                    gridDaten.Rows[gridViewHit.RowIndex].Selected = true;
-                    cListe.Show(gridDaten, e.Location);
+                    gridDatene.Rows[gridViewHit.RowIndex].Selected = true;
+                    cListe.Show(gridDatene, e.Location);
                 }
             }
         }
@@ -340,9 +341,10 @@ namespace TeldaTec.Win.Fibu
 
         private void verbuchenEinzelnToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (gridDaten.SelectedRows.Count > 0)
+            DataGridView grid = tabControl1.SelectedTab.Text == "Einnahmen" ? gridDatene : gridDaten;
+            if (grid.SelectedRows.Count > 0)
             {
-                kunde = ((DataRowView)gridDaten.SelectedRows[0].DataBoundItem).Row;
+                kunde = ((DataRowView)grid.SelectedRows[0].DataBoundItem).Row;
                 DialogResult = DialogResult.OK;
                 this.Close();
             }

@@ -156,7 +156,8 @@ namespace TeldaTec.Tests.Win
         {
             string regel = Database.Db.Unique("Papier"), anderer = Database.Db.Unique("Strom");
             string datei = Path.GetTempFileName();
-            File.WriteAllText(datei,
+            // The bank's export begins with its header line.
+            File.WriteAllText(datei, "Buchungsdatum;;;;;;;;;;;;;;;;;;;;;\n" +
                 "AT;;;;;15.12." + Jahr + ";-60,00;-60,00;;;" + regel + ";Rechnung;;;;" + regel + ";;AT61;RZ;;;940,00\n" +
                 "AT;;;;;16.12." + Jahr + ";-30,00;-30,00;;;" + anderer + ";Strom;;;;" + anderer + ";;AT62;RZ;;;910,00\n");
             // The rule made from the line: its name goes to account 7600.
