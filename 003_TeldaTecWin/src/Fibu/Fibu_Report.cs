@@ -172,7 +172,7 @@ namespace TeldaTec.Win.Fibu
         public void Openauftragannehmen(string id)
         {
             string str2 = "c://Alrevan//Temp" + Properties.Settings.Default.rvs + "//Fibu_Report.xml";
-            string path = Application.ExecutablePath;
+            string path = Application.StartupPath;
             // Every line of the file overwrites connString, so only the last line counts. The
             // value stays in effect for later reports in this window.
             if (File.Exists(path + "//KAuftrag.txt"))
@@ -698,7 +698,7 @@ namespace TeldaTec.Win.Fibu
                     "(ehaben) as ahaben,(esoll)+(soll) as soll,(ehaben)+(haben) as haben,(esoll)+(soll) as sasoll,   (ehaben)+(haben) as sahaben,"+
                     "( select max(Kontonr)  from fibu_Buchungsdetails  where BuchungId = bu.id) gkonto    ,b.Stproz,case when Steuerkonto ='M' then 'Mwst' end as st   " +
                     "FROM fibu_Buch  bu    left outer join [Fibu_Buchungsdetails] b on b.BuchungId = bu.id   left outer join [fibu_Rahmen] r on b.Kontonr = r.Ktonr   "   +
-                    "   where  bdat between '" + d1 + "' and '" + d2.ToString().Substring(0, 10) + " 23:59'  and b.Kanummer =" + SqlNumber(ko1) + "  and b.Kbnummer = " + SqlNumber(ko1) + "and   ktrnr between " + SqlNumber(k1) + " and " + SqlNumber(k2) + " order by bdat";
+                    "   where  bdat between '" + d1 + "' and '" + d2.ToString().Substring(0, 10) + " 23:59'  and b.Kanummer =" + SqlNumber(ko1) + "  and b.Kbnummer = " + SqlNumber(ko2) + "and   ktrnr between " + SqlNumber(k1) + " and " + SqlNumber(k2) + " order by bdat";
                 this.c1Report1.DataSource.ConnectionString = this.connString;
                 this.Stamm();
                 this.c1Report1.Fields["Fieldb2"].Text = "Konten " + k1 + " - " + k2;
@@ -748,7 +748,7 @@ namespace TeldaTec.Win.Fibu
 "from  (SELECT   [Ktonr] ,r.[Konto] ,Klasse,isnull(Saldovortrag,0) as Saldovortrag,SUM(soll) as soll,SUM(haben) as haben,SUM(esoll)+SUM(soll) as sasoll,     " +
 "SUM(ehaben)+SUM(haben) as sahaben   "+
 "FROM  [Fibu_Buchungsdetails] b     left outer join Fibu_Buch bu on bu.id = b.buchungid   left outer join [fibu_Rahmen] r on b.Kontonr = r.Ktonr     " +
-"where  bu.bdat between '" + d1.ToString().Substring(0, 10) + "' and '" + d2.ToString().Substring(0, 10) + " 23:59' and   ktrnr between " + SqlNumber(k1) + " and " + SqlNumber(k2) + " and b.Kanummer =" + SqlNumber(ko1) + "  and b.Kbnummer = " + SqlNumber(ko1) + "  group by r.[Ktonr] ,r.[Konto] ,Klasse ,Saldovortrag  ) as b )" +
+"where  bu.bdat between '" + d1.ToString().Substring(0, 10) + "' and '" + d2.ToString().Substring(0, 10) + " 23:59' and   ktrnr between " + SqlNumber(k1) + " and " + SqlNumber(k2) + " and b.Kanummer =" + SqlNumber(ko1) + "  and b.Kbnummer = " + SqlNumber(ko2) + "  group by r.[Ktonr] ,r.[Konto] ,Klasse ,Saldovortrag  ) as b )" +
 "as bh  group by bh.[Ktonr] ,bh.[Konto] ,Klasse  order by bh.Ktonr   ";
                 }
                 this.c1Report1.DataSource.ConnectionString = this.connString;
@@ -1699,6 +1699,8 @@ namespace TeldaTec.Win.Fibu
                 begi = ab.begi.ToString();
                 anz = (ab.begi + ab.anz).ToString();
             }
+            else
+                return;
             System.Windows.Forms.Application.DoEvents();
 
             string ee1 = "";
