@@ -55,7 +55,7 @@ namespace TeldaTec.Win
             if (e.RowIndex >= 0 && gridDaten.Rows[e.RowIndex].DataBoundItem != null)
             {
                 // The bound table must have a column "Varbez".
-                DataRow row = ((DataRowView)gridDaten.SelectedRows[0].DataBoundItem).Row;
+                DataRow row = ((DataRowView)gridDaten.Rows[e.RowIndex].DataBoundItem).Row;
                 def = row["Varbez"].ToString();
                 // On a modal dialog this already closes it, and Close also ends a form shown
                 // without ShowDialog.
