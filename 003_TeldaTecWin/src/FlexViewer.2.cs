@@ -173,6 +173,7 @@ namespace TeldaTec.Win
 					System.IO.BinaryReader br = new System.IO.BinaryReader(stream);
 					// The cast to int limits the read to files below 2 GB.
 					byte[] dataasbyte = br.ReadBytes((int)numBytes);
+					br.Close();
 					DBAccess.auftragimagea(id, dataasbyte, 2);
 				}
 
@@ -205,6 +206,7 @@ namespace TeldaTec.Win
 						System.IO.FileStream stream = new System.IO.FileStream(@pa, System.IO.FileMode.Open, System.IO.FileAccess.Read);
 						System.IO.BinaryReader br = new System.IO.BinaryReader(stream);
 						byte[] dataasbyte = br.ReadBytes((int)numBytes);
+						br.Close();
 						DBAccess.auftragimagea(id, dataasbyte, 1);
                     }
 				}
@@ -489,6 +491,7 @@ namespace TeldaTec.Win
 					System.IO.FileStream stream = new System.IO.FileStream(@pio, System.IO.FileMode.Open, System.IO.FileAccess.Read);
 					System.IO.BinaryReader br = new System.IO.BinaryReader(stream);
 					byte[] dataasbyte = br.ReadBytes((int)numBytes);
+					br.Close();
 					DBAccess.auftragimagea(id, dataasbyte, 2);
 				}
 
@@ -517,6 +520,7 @@ namespace TeldaTec.Win
 						System.IO.FileStream stream = new System.IO.FileStream(@pa, System.IO.FileMode.Open, System.IO.FileAccess.Read);
 						System.IO.BinaryReader br = new System.IO.BinaryReader(stream);
 						byte[] dataasbyte = br.ReadBytes((int)numBytes);
+						br.Close();
 						DBAccess.auftragimagea(id, dataasbyte, 1);
 						}
 				}

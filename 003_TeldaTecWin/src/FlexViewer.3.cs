@@ -535,6 +535,7 @@ namespace TeldaTec.Win
                         // The whole file is read in one call; the cast limits the size to
                         // Int32.MaxValue bytes.
                         Byte[] buffer = br.ReadBytes((Int32)numBytes);
+                        br.Close();
                         DBAccess.auftragimagea(id, buffer, 2);
                     }
                     catch (Exception)

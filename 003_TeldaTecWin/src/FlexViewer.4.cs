@@ -288,6 +288,7 @@ c1r.DataSource.ConnectionString = connString;
                     FileStream stream = new FileStream(nameA, FileMode.Open, FileAccess.Read);
                     BinaryReader reader = new BinaryReader(stream);
                     byte[] photo = reader.ReadBytes((int)filesize);
+                    reader.Close();
                     Logik.DBAccess.auftragimagea(idd, photo, 2);
                 }
 
@@ -364,6 +365,7 @@ c1r.DataSource.ConnectionString = connString;
                         FileStream stream = new FileStream(name, FileMode.Open, FileAccess.Read);
                         BinaryReader reader = new BinaryReader(stream);
                         byte[] photo = reader.ReadBytes((int)filesize);
+                        reader.Close();
                         Logik.DBAccess.auftragimagea(Id, photo, 2);
                     }
                     catch (Exception)
