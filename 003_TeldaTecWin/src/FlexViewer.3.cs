@@ -315,16 +315,16 @@ namespace TeldaTec.Win
                         String filepath1 = Path.Combine("c://Alrevan//Temp" + Properties.Settings.Default.rvs, filenameIm);
                         FileInfo file1 = new FileInfo(filepath1);
                         Image im1 = System.Drawing.Image.FromFile(filepath1);
-                        int immax1 = im1.Width;
-                        int immay1 = im1.Height;
+                        int immax1 = im1.Height;
+                        int immay1 = im1.Width;
                         // Large logos are shrunk by the divisor (Length / 12900) / 3, using
                         // integer division. For example, 116100 bytes gives 9 / 3 = 3, so both
-                        // sides are divided by 3. A divisor of zero throws DivideByZeroException;
-                        // this happens for sizes from 12001 to 38699 bytes.
+                        // sides are divided by 3. The divisor is at least 1, so sizes from 12001
+                        // to 38699 bytes keep their size.
                         if (file1.Length > 12000)
                         {
-                            immay1 = im1.Width / Convert.ToInt32((file1.Length / 12900) / 3);
-                            immax1 = im1.Height / Convert.ToInt32((file1.Length / 12900) / 3);
+                            immay1 = im1.Width / Convert.ToInt32(Math.Max(1, (file1.Length / 12900) / 3));
+                            immax1 = im1.Height / Convert.ToInt32(Math.Max(1, (file1.Length / 12900) / 3));
                         }
                         // With Absolut set and no maximum factors, the logo is fitted into exactly
                         // this box on a transparent background.
@@ -346,12 +346,12 @@ namespace TeldaTec.Win
                         FileInfo file1 = new FileInfo(filepath1);
                         ImageField Image;
                         Image im1 = System.Drawing.Image.FromFile(filepath1);
-                        int immax1 = im1.Width;
-                        int immay1 = im1.Height;
+                        int immax1 = im1.Height;
+                        int immay1 = im1.Width;
                         if (file1.Length > 12000)
                         {
-                            immay1 = im1.Width / Convert.ToInt32((file1.Length / 12900) / 3);
-                            immax1 = im1.Height / Convert.ToInt32((file1.Length / 12900) / 3);
+                            immay1 = im1.Width / Convert.ToInt32(Math.Max(1, (file1.Length / 12900) / 3));
+                            immax1 = im1.Height / Convert.ToInt32(Math.Max(1, (file1.Length / 12900) / 3));
                         }
                         Image imx1 = ResizePic(im1, immay1, immax1, true, Color.Transparent, -1, -1);
                         String filepat1 = Path.Combine("c://Alrevan//Temp" + Properties.Settings.Default.rvs, "f.png");
