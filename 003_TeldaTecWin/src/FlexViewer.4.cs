@@ -229,12 +229,14 @@ c1r.DataSource.ConnectionString = connString;
             if (printer == "1")
             {
                 byte[] tt = Logik.DBAccess.auftragimagesave((idd), 1);
-                SaveData("c://Alrevan//Temp" + Properties.Settings.Default.rvs + "//Unterschrift1.png", tt);
+                if (!SaveData("c://Alrevan//Temp" + Properties.Settings.Default.rvs + "//Unterschrift1.png", tt))
+                    File.Delete("c://Alrevan//Temp" + Properties.Settings.Default.rvs + "//Unterschrift1.png");
                 ImageField FieldSignatur = (ImageField)c1Report1.Fields["Fieldunter1"];
                 FieldSignatur.Picture = Path.Combine("c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschrift1.png"); ;
 
                 byte[] tt1 = Logik.DBAccess.auftragimagesave((idd), 2);
-                SaveData("c://Alrevan//Temp" + Properties.Settings.Default.rvs + "//UnterschriftLW1.png", tt1);
+                if (!SaveData("c://Alrevan//Temp" + Properties.Settings.Default.rvs + "//UnterschriftLW1.png", tt1))
+                    File.Delete("c://Alrevan//Temp" + Properties.Settings.Default.rvs + "//UnterschriftLW1.png");
                 ImageField Fieldunter2 = (ImageField)c1Report1.Fields["Fieldunter2"];
                 Fieldunter2.Picture = Path.Combine("c://Alrevan//Temp" + Properties.Settings.Default.rvs, "UnterschriftLW1.png");
 
@@ -268,6 +270,7 @@ c1r.DataSource.ConnectionString = connString;
                         FileStream stream = new FileStream(name, FileMode.Open, FileAccess.Read);
                         BinaryReader reader = new BinaryReader(stream);
                         byte[] photo = reader.ReadBytes((int)filesize);
+                        reader.Close();
                         Logik.DBAccess.auftragimagea(idd, photo, 1);
 
                     }
@@ -453,8 +456,9 @@ c1r.DataSource.ConnectionString = connString;
                 if (printer == "1")
                 {
                     byte[] tt = Logik.DBAccess.auftragimagesave((Id), 1);
-
-                    c1r.Fields["Fieldunter1"].Picture = System.IO.Path.Combine("c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschrift.png");
+                    if (!SaveData("c://Alrevan//Temp" + Properties.Settings.Default.rvs + "//Unterschrift1.png", tt))
+                        File.Delete("c://Alrevan//Temp" + Properties.Settings.Default.rvs + "//Unterschrift1.png");
+                    c1r.Fields["Fieldunter1"].Picture = System.IO.Path.Combine("c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschrift1.png");
                 }
                 else
                 {

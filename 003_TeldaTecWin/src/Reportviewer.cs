@@ -932,7 +932,8 @@ namespace TeldaTec.Win
             if (printer == "1")
             {
                 Data = DBAccess.auftragimagesave(idd, 1);
-                SaveData(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschrift1.png"), Data);
+                if (!SaveData(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschrift1.png"), Data))
+                    File.Delete(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschrift1.png"));
 
 
                 c1Report1.Fields["Fieldunter1"].Picture = Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschrift1.png");
@@ -940,7 +941,8 @@ namespace TeldaTec.Win
 
 
                 Data = DBAccess.auftragimagesave(idd, 2);
-                SaveData(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "UnterschriftLW1.png"), Data);
+                if (!SaveData(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "UnterschriftLW1.png"), Data))
+                    File.Delete(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "UnterschriftLW1.png"));
                 c1Report1.Fields["Fieldunter2"].Picture = Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "UnterschriftLW1.png");
             }
             else
