@@ -504,6 +504,7 @@ namespace TeldaTec.Win
 
                 case RvsTyp.Angebot:
                     sql2 = " update Angebote set  DDatum = '" + DateTime.Now + "' where id = " + this.Id;
+                    art = 1;
                     Einstellungen.Instance.Laden("emailAngebot", out emailb);
                     if (emailb) emdruck(this.dlgSave.FileName);
 
@@ -625,6 +626,7 @@ namespace TeldaTec.Win
                     // Proforma writes its log row here, while q is still empty.
                     sql2 = " Insert into EmailSp (Datum,Export,ArtId,Login,Pc,Druckart,art) values ('" + DateTime.Now + "','" + exportname.Replace("'", "''") + "'," + Id + ",'" + Convert.ToString(Win.Properties.Settings.Default.admin).Replace("'", "''") + "','" + System.Windows.Forms.SystemInformation.ComputerName.ToString() + "','Drucken " + q + "'," + art + ")";
                     Logik.DBAccess.StatusSp(sql2);
+                    sql2 = "";
                     Einstellungen.Instance.Laden("emailRechnung", out emailb);
                     break;
             }
@@ -636,7 +638,8 @@ namespace TeldaTec.Win
             // Export holds the printer name, not a file. Druckart is "Drucken " plus q, e.g.
             // "Drucken Mahnung 1" for level 2.
             sql2 = " Insert into EmailSp (Datum,Export,ArtId,Login,Pc,Druckart,art) values ('" + DateTime.Now + "','" + exportname.Replace("'", "''") + "'," + Id + ",'" + Convert.ToString(Win.Properties.Settings.Default.admin).Replace("'", "''") + "','" + System.Windows.Forms.SystemInformation.ComputerName.ToString() + "','Drucken " + q + "'," + art + ")";
-            Logik.DBAccess.StatusSp(sql2);
+            if (this.reporttyp != RvsTyp.Proforma)
+                Logik.DBAccess.StatusSp(sql2);
            
             this.Close();
             DialogResult ss;
