@@ -297,15 +297,16 @@ namespace TeldaTec.Win
                 }
             }
 
-            // Requires dt2 to hold at least one row; an empty table throws here.
-            a = Convert.ToString(dt2.Rows[0]["Vorname"]) + " "
-                + Convert.ToString(dt2.Rows[0]["Name1"]) + " "
-                + Convert.ToString(dt2.Rows[0]["Strasse"]) + " "
-                + Convert.ToString(dt2.Rows[0]["Plz"]) + " "
-                + Convert.ToString(dt2.Rows[0]["Ort"]) + " "
-                + Convert.ToString(dt2.Rows[0]["Telefon1"]) + " "
-                + Convert.ToString(dt2.Rows[0]["Telefon2"]) + " "
-                + Convert.ToString(dt2.Rows[0]["Telefon3"]);
+            // With no row for the customer the line stays empty.
+            if (dt2 != null && dt2.Rows.Count > 0)
+                a = Convert.ToString(dt2.Rows[0]["Vorname"]) + " "
+                    + Convert.ToString(dt2.Rows[0]["Name1"]) + " "
+                    + Convert.ToString(dt2.Rows[0]["Strasse"]) + " "
+                    + Convert.ToString(dt2.Rows[0]["Plz"]) + " "
+                    + Convert.ToString(dt2.Rows[0]["Ort"]) + " "
+                    + Convert.ToString(dt2.Rows[0]["Telefon1"]) + " "
+                    + Convert.ToString(dt2.Rows[0]["Telefon2"]) + " "
+                    + Convert.ToString(dt2.Rows[0]["Telefon3"]);
             anummer = Convert.ToString(dt.Rows[0]["rNummer"]);
             datum = Convert.ToDateTime(dt.Rows[0]["Datum"]);
             ansprechpartner = Convert.ToString(dt.Rows[0]["ansprechpartner"]);
@@ -366,14 +367,15 @@ namespace TeldaTec.Win
                 mail1An = dt2.Rows[0]["Email1"].ToString();
             }
 
-            a = Convert.ToString(dt2.Rows[0]["Vorname"]) + " "
-               + Convert.ToString(dt2.Rows[0]["Name1"]) + " "
-               + Convert.ToString(dt2.Rows[0]["Strasse"]) + " "
-               + Convert.ToString(dt2.Rows[0]["Plz"]) + " "
-               + Convert.ToString(dt2.Rows[0]["Ort"]) + " "
-               + Convert.ToString(dt2.Rows[0]["Telefon1"]) + " "
-               + Convert.ToString(dt2.Rows[0]["Telefon2"]) + " "
-               + Convert.ToString(dt2.Rows[0]["Telefon3"]);
+            if (dt2 != null && dt2.Rows.Count > 0)
+                a = Convert.ToString(dt2.Rows[0]["Vorname"]) + " "
+                   + Convert.ToString(dt2.Rows[0]["Name1"]) + " "
+                   + Convert.ToString(dt2.Rows[0]["Strasse"]) + " "
+                   + Convert.ToString(dt2.Rows[0]["Plz"]) + " "
+                   + Convert.ToString(dt2.Rows[0]["Ort"]) + " "
+                   + Convert.ToString(dt2.Rows[0]["Telefon1"]) + " "
+                   + Convert.ToString(dt2.Rows[0]["Telefon2"]) + " "
+                   + Convert.ToString(dt2.Rows[0]["Telefon3"]);
             anummer = Convert.ToString(daten.Rows[0]["lNummer1"]);
             datum = Convert.ToDateTime(daten.Rows[0]["Datum"]);
             mail1Betreff = "Lieferschein " + anummer;
@@ -443,14 +445,15 @@ namespace TeldaTec.Win
                 mail1An = dt2.Rows[0]["Email1"].ToString();
             }
 
-            a = Convert.ToString(dt2.Rows[0]["Vorname"]) + " "
-               + Convert.ToString(dt2.Rows[0]["Name1"]) + " "
-               + Convert.ToString(dt2.Rows[0]["Strasse"]) + " "
-               + Convert.ToString(dt2.Rows[0]["Plz"]) + " "
-               + Convert.ToString(dt2.Rows[0]["Ort"]) + " "
-               + Convert.ToString(dt2.Rows[0]["Telefon1"]) + " "
-               + Convert.ToString(dt2.Rows[0]["Telefon2"]) + " "
-               + Convert.ToString(dt2.Rows[0]["Telefon3"]);
+            if (dt2 != null && dt2.Rows.Count > 0)
+                a = Convert.ToString(dt2.Rows[0]["Vorname"]) + " "
+                   + Convert.ToString(dt2.Rows[0]["Name1"]) + " "
+                   + Convert.ToString(dt2.Rows[0]["Strasse"]) + " "
+                   + Convert.ToString(dt2.Rows[0]["Plz"]) + " "
+                   + Convert.ToString(dt2.Rows[0]["Ort"]) + " "
+                   + Convert.ToString(dt2.Rows[0]["Telefon1"]) + " "
+                   + Convert.ToString(dt2.Rows[0]["Telefon2"]) + " "
+                   + Convert.ToString(dt2.Rows[0]["Telefon3"]);
             anummer = Convert.ToString(dt1.Rows[0]["anummer"]);
             datum = Convert.ToDateTime(dt1.Rows[0]["Datum"]);
             mail1Betreff = "Preisanfrage " + anummer;

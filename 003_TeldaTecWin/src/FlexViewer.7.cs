@@ -79,7 +79,8 @@ namespace TeldaTec.Win
             // Joins first name, name, street, postcode, city and three phone numbers with single
             // spaces. "Anna Muster Weg 1 12345 Ort 0123  " is an example with two empty phone
             // numbers.
-            a = Convert.ToString(tbK.Rows[0]["Vorname"]) + " " + Convert.ToString(tbK.Rows[0]["Name1"]) + " " + Convert.ToString(tbK.Rows[0]["Strasse"]) + " " + Convert.ToString(tbK.Rows[0]["Plz"]) + " " + Convert.ToString(tbK.Rows[0]["Ort"]) + " " + Convert.ToString(tbK.Rows[0]["Telefon1"]) + " " + Convert.ToString(tbK.Rows[0]["Telefon2"]) + " " + Convert.ToString(tbK.Rows[0]["Telefon3"]);
+            if (tbK != null && tbK.Rows.Count > 0)
+                a = Convert.ToString(tbK.Rows[0]["Vorname"]) + " " + Convert.ToString(tbK.Rows[0]["Name1"]) + " " + Convert.ToString(tbK.Rows[0]["Strasse"]) + " " + Convert.ToString(tbK.Rows[0]["Plz"]) + " " + Convert.ToString(tbK.Rows[0]["Ort"]) + " " + Convert.ToString(tbK.Rows[0]["Telefon1"]) + " " + Convert.ToString(tbK.Rows[0]["Telefon2"]) + " " + Convert.ToString(tbK.Rows[0]["Telefon3"]);
             anummer = Convert.ToString(tb.Rows[0]["AnNummer1"]);
             datum = Convert.ToDateTime(tb.Rows[0]["Datum"]);
             // Subject is the type name plus the document number, for example "Angebot 1001".
@@ -174,7 +175,8 @@ namespace TeldaTec.Win
                 {
                     mail1An = tbK.Rows[0]["Email1"].ToString();
                 }
-            a = Convert.ToString(tbK.Rows[0]["Vorname"]) + " " + Convert.ToString(tbK.Rows[0]["Name1"]) + " " + Convert.ToString(tbK.Rows[0]["Strasse"]) + " " + Convert.ToString(tbK.Rows[0]["Plz"]) + " " + Convert.ToString(tbK.Rows[0]["Ort"]) + " " + Convert.ToString(tbK.Rows[0]["Telefon1"]) + " " + Convert.ToString(tbK.Rows[0]["Telefon2"]) + " " + Convert.ToString(tbK.Rows[0]["Telefon3"]);
+            if (tbK != null && tbK.Rows.Count > 0)
+                a = Convert.ToString(tbK.Rows[0]["Vorname"]) + " " + Convert.ToString(tbK.Rows[0]["Name1"]) + " " + Convert.ToString(tbK.Rows[0]["Strasse"]) + " " + Convert.ToString(tbK.Rows[0]["Plz"]) + " " + Convert.ToString(tbK.Rows[0]["Ort"]) + " " + Convert.ToString(tbK.Rows[0]["Telefon1"]) + " " + Convert.ToString(tbK.Rows[0]["Telefon2"]) + " " + Convert.ToString(tbK.Rows[0]["Telefon3"]);
 
 
 
@@ -242,7 +244,8 @@ namespace TeldaTec.Win
                 {
                     mail1An = tbK.Rows[0]["Email1"].ToString();
                 }
-            a = Convert.ToString(tbK.Rows[0]["Vorname"]) + " " + Convert.ToString(tbK.Rows[0]["Name1"]) + " " + Convert.ToString(tbK.Rows[0]["Strasse"]) + " " + Convert.ToString(tbK.Rows[0]["Plz"]) + " " + Convert.ToString(tbK.Rows[0]["Ort"]) + " " + Convert.ToString(tbK.Rows[0]["Telefon1"]) + " " + Convert.ToString(tbK.Rows[0]["Telefon2"]) + " " + Convert.ToString(tbK.Rows[0]["Telefon3"]);
+            if (tbK != null && tbK.Rows.Count > 0)
+                a = Convert.ToString(tbK.Rows[0]["Vorname"]) + " " + Convert.ToString(tbK.Rows[0]["Name1"]) + " " + Convert.ToString(tbK.Rows[0]["Strasse"]) + " " + Convert.ToString(tbK.Rows[0]["Plz"]) + " " + Convert.ToString(tbK.Rows[0]["Ort"]) + " " + Convert.ToString(tbK.Rows[0]["Telefon1"]) + " " + Convert.ToString(tbK.Rows[0]["Telefon2"]) + " " + Convert.ToString(tbK.Rows[0]["Telefon3"]);
 
 
             anummer = Convert.ToString(tb.Rows[0]["rNummer"]);

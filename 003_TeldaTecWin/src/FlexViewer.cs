@@ -396,10 +396,10 @@ namespace TeldaTec.Win
                 mail1An = t1.Rows[0]["Email1"].ToString();
             }
 
-            // Reads t1 from the second lookup without checking the row count, so a null table or
-            // one with no rows throws here.
-            a = Convert.ToString(t1.Rows[0]["Vorname"]) + " " + Convert.ToString(t1.Rows[0]["Name1"]) + " " + Convert.ToString(t1.Rows[0]["Strasse"]) + " " +
-                Convert.ToString(t1.Rows[0]["Plz"]) + " " + Convert.ToString(t1.Rows[0]["Ort"]) + " " + Convert.ToString(t1.Rows[0]["Telefon1"]) + " " + Convert.ToString(t1.Rows[0]["Telefon2"]) + " " + Convert.ToString(t1.Rows[0]["Telefon3"]);
+            // With no row from the second lookup the line stays empty.
+            if (t1 != null && t1.Rows.Count > 0)
+                a = Convert.ToString(t1.Rows[0]["Vorname"]) + " " + Convert.ToString(t1.Rows[0]["Name1"]) + " " + Convert.ToString(t1.Rows[0]["Strasse"]) + " " +
+                    Convert.ToString(t1.Rows[0]["Plz"]) + " " + Convert.ToString(t1.Rows[0]["Ort"]) + " " + Convert.ToString(t1.Rows[0]["Telefon1"]) + " " + Convert.ToString(t1.Rows[0]["Telefon2"]) + " " + Convert.ToString(t1.Rows[0]["Telefon3"]);
 
 
             anummer = Convert.ToString(t.Rows[0]["rNummer"]);

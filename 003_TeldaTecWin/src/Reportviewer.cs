@@ -207,7 +207,8 @@ namespace TeldaTec.Win
                 }
             }
 
-            kundenDaten = Convert.ToString(kunde.Rows[0]["Vorname"]) + " " + Convert.ToString(kunde.Rows[0]["Name1"]) + " " + Convert.ToString(kunde.Rows[0]["Strasse"]) + " " + Convert.ToString(kunde.Rows[0]["Plz"]) + " " + Convert.ToString(kunde.Rows[0]["Ort"]) + " " + Convert.ToString(kunde.Rows[0]["Telefon1"]) + " " + Convert.ToString(kunde.Rows[0]["Telefon2"]) + " " + Convert.ToString(kunde.Rows[0]["Telefon3"]);
+            if (kunde != null && kunde.Rows.Count > 0)
+                kundenDaten = Convert.ToString(kunde.Rows[0]["Vorname"]) + " " + Convert.ToString(kunde.Rows[0]["Name1"]) + " " + Convert.ToString(kunde.Rows[0]["Strasse"]) + " " + Convert.ToString(kunde.Rows[0]["Plz"]) + " " + Convert.ToString(kunde.Rows[0]["Ort"]) + " " + Convert.ToString(kunde.Rows[0]["Telefon1"]) + " " + Convert.ToString(kunde.Rows[0]["Telefon2"]) + " " + Convert.ToString(kunde.Rows[0]["Telefon3"]);
             anummer = Convert.ToString(daten.Rows[0]["lNummer1"]);
             datum = Convert.ToDateTime(daten.Rows[0]["Datum"]);
             mail1Betreff = "Lieferschein " + anummer;
