@@ -197,7 +197,7 @@ namespace TeldaTec.Win
                         " ,[Land]" +
                         ",[IBAN]  " +
                         ",[Swift]" +
-                        ",[Nettorechnung]  FROM [rvs_Master].[dbo].[Lieferanten] ; select max(id) from Lieferanten";
+                        ",[Nettorechnung]  FROM [rvs_Master].[dbo].[Lieferanten] ; select CAST(SCOPE_IDENTITY() AS BIGINT)";
             long id = 0;
             id = DBAccess.SQLEx(sql);
             form.lieferantid = id;

@@ -122,7 +122,7 @@ namespace TeldaTec.Win
                 + "  ,[BLZ],[Konto],[Land],[IBAN]"
                 + "  ,[Swift],[Nettorechnung] "
                 + " FROM [rvs_Master].[dbo].[Lieferanten] "
-                + " ; select max(id) from Lieferanten"
+                + " ; select CAST(SCOPE_IDENTITY() AS BIGINT)"
                 ;
             long autoid = DBAccess.SQLEx(sql);
 
