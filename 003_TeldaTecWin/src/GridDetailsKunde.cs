@@ -96,12 +96,8 @@ namespace TeldaTec.Win {
 					break;	
 			}
 
-			// Handlers are attached before the Auswahl column is added and filled. The Auswahl
-			// assignments below therefore already raise ColumnChanged and RowChanged, which sets
-			// dirty during Open.
-			details.ColumnChanged += new System.Data.DataColumnChangeEventHandler(this.details_ColumnChanged);
-			details.RowChanged    += new System.Data.DataRowChangeEventHandler(this.details_RowChanged);
-			details.RowDeleted    += new System.Data.DataRowChangeEventHandler(this.details_RowDeleted);
+			// Handlers are attached after the Auswahl column is added and filled, so filling it
+			// does not set dirty during Open.
 
 			gridDaten.AutoGenerateColumns = false;
 			gridDaten.DataSource          = details;
@@ -121,6 +117,11 @@ namespace TeldaTec.Win {
 			foreach(DataRow row in details.Rows) {
 				row["Auswahl"] = true;
 			}
+			details.AcceptChanges();
+
+			details.ColumnChanged += new System.Data.DataColumnChangeEventHandler(this.details_ColumnChanged);
+			details.RowChanged    += new System.Data.DataRowChangeEventHandler(this.details_RowChanged);
+			details.RowDeleted    += new System.Data.DataRowChangeEventHandler(this.details_RowDeleted);
 
 			
 			calcSummen();
@@ -617,7 +618,7 @@ namespace TeldaTec.Win {
 			foreach (DataGridViewColumn row in this.gridDaten.Columns) {
 				// Width is restored only for columns whose stored visibility exists and is true;
 				// others keep their designer width.
-				if (Einstellungen.Instance.Laden("KundeGrid" + row.Name + "Visible", out colvisible)) {
+				if (Einstellungen.Instance.Laden(typ.ToString() + row.Name + "Visible", out colvisible)) {
 					row.Visible = colvisible;
 					if (colvisible) {
                         if (Einstellungen.Instance.Laden(typ.ToString() + row.Name + "Width", ref colwidth))
