@@ -114,6 +114,8 @@ namespace TeldaTec.Win
 
             tMainSave.Enabled = true;
             gridDetails.Enabled = true;
+            gridDetails.ReadOnly = false;
+            panel1.Enabled = true;
             txtVorwort.Enabled = true;
             txtNachwort.Enabled = true;
             grpAnschrift.Enabled = true;
