@@ -535,7 +535,7 @@ namespace TeldaTec.Win
                     float Sonderrabatt = Convert.ToSingle(txtsonder.Text
                                     .Replace("€", ""));
 
-                    if ((Kundengab + Gutschein + Sonderrabatt) >= offen)
+                    if (Kundengab >= offen)
                     {
                         if (Sonderrabatt != 0)
                             gridDetails.SonderrabattCreate(id, Sonderrabatt);
