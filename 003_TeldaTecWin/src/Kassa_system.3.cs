@@ -773,13 +773,16 @@ namespace TeldaTec.Win
                     {
                         case DataRowState.Added:
                             ok = Insert(row);
+                            if (ok) row.AcceptChanges();
                             i += 1;
                             break;
                         case DataRowState.Deleted:
                             ok = Delete(row);
+                            i += 1;
                             break;
                         case DataRowState.Modified:
                             ok = Update(row);
+                            if (ok) row.AcceptChanges();
                             i += 1;
                             break;
                         default:
@@ -788,8 +791,9 @@ namespace TeldaTec.Win
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 
