@@ -472,10 +472,8 @@ namespace TeldaTec.Win
                               "  where id = " + SortWert(aktbutton.Tag.ToString()));
             DBAccess.StatusSp(" update Bezeichnungen set sort =" + SortWert(zs[1].Replace("b", "")) + "  where id = " +
                               SortWert(btButton.Tag.ToString()));
-            // Names are swapped last because both sort updates above still need the old slot
-            // names.
-            btButton.Name = aktbutton.Name;
-            aktbutton.Name = zs[1];
+            // The names stay with their buttons, because each name is the fixed slot index of its
+            // button's position.
         }
 
         private void dff(object sender, MouseEventArgs e)
@@ -497,7 +495,9 @@ namespace TeldaTec.Win
             if (codee == 3)
             {
                 var aktbutton = sender as Button;
-                aktbutton.DoDragDrop(aktbutton, DragDropEffects.Move);
+                btButton = aktbutton;
+                aktbutton.DoDragDrop(aktbutton.Text + ";" + aktbutton.Name + ";" + aktbutton.Tag,
+                    DragDropEffects.Copy | DragDropEffects.Move);
             }
         }
 
@@ -510,7 +510,7 @@ namespace TeldaTec.Win
             aktbutton.Text = zs[0];
             aktbutton.Tag = zs[2];
             DBAccess.StatusSp(" update Artikel set sort =" + SortWert(zs[1].Replace("b", "")) + "  where id = " +
-                              SortWert(aktbutton.Tag.ToString()));
+                              SortWert(btButton.Tag.ToString()));
             DBAccess.StatusSp(" update Artikel set sort =" + SortWert(aktbutton.Name.ToString().Replace("b", "")) +
                               "  where id = " + SortWert(zs[2]));
         }
