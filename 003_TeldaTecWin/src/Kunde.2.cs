@@ -44,8 +44,13 @@ namespace TeldaTec.Win
 
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                if (!(ex is FileNotFoundException || (ex is Win32Exception && ((Win32Exception)ex).NativeErrorCode == 2)))
+                {
+                    MessageBox.Show(ex.Message);
+                    return;
+                }
                 DialogResult result = MessageBox.Show("Das System kann die angegebene Datei nicht finden. \r\n Soll der Eintrag gelöscht werden.?", "Löschen", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
 
                 if (result == DialogResult.Yes)
@@ -383,9 +388,9 @@ namespace TeldaTec.Win
                 if (aa != "")
                 {
                     anrufenToolStripMenuItem.Visible = true;
-                    if (Convert.ToString(Ansprechkunde.Rows[0]["Telefon1"]) == "") keineNummerToolStripMenuItem.Text = "Keine Nummer Hinterlegt";
-                    else keineNummerToolStripMenuItem.Text = Convert.ToString(Ansprechkunde.Rows[0]["Telefon1"]);
-                    keineNummerToolStripMenuItem1.Text = Convert.ToString(Ansprechkunde.Rows[0]["Telefon2"]);
+                    if (Convert.ToString(row["Telefon1"]) == "") keineNummerToolStripMenuItem.Text = "Keine Nummer Hinterlegt";
+                    else keineNummerToolStripMenuItem.Text = Convert.ToString(row["Telefon1"]);
+                    keineNummerToolStripMenuItem1.Text = Convert.ToString(row["Telefon2"]);
                     if (keineNummerToolStripMenuItem1.Text == "")
                         keineNummerToolStripMenuItem1.Visible = false;
                     else
@@ -707,6 +712,8 @@ namespace TeldaTec.Win
             string lenghAT = txtiban.Text.Replace(" ", "");
 
 
+            if (lenghAT.Length < 9)
+                return;
             lenghAT = lenghAT.Substring(4, 5);
             txtswift.Text = DBAccess.SQLExstringf("BenutzerSelectByBic '" + lenghAT.Replace("'", "''") + "'");
 
@@ -776,7 +783,7 @@ namespace TeldaTec.Win
             }
             toolStripButton6.Text = sols.ToString("N2");
             toolStripButton8.Text = habens.ToString("N2");
-            toolStripButton9.Text = (habens - sols).ToString("N2");
+            toolStripButton9.Text = (sols - habens).ToString("N2");
         }
 
         private void dataGridView4_SelectionChanged(object sender, EventArgs e)
