@@ -450,6 +450,11 @@ namespace TeldaTec.Win
                 if (result == DialogResult.Yes)
                 {
                     Save();
+                    if (dirty)
+                    {
+                        e.Cancel = true;
+                        return;
+                    }
                     Savean();
                 }
                 else if (result == DialogResult.No && newKunde)
