@@ -113,8 +113,8 @@ namespace TeldaTec.Win
             Int32 zaehler = 0;
             try
             {
-                // A non-numeric year throws here and is handled by the catch below, which leaves a
-                // file with no entries.
+                // A non-numeric year throws here and is handled by the catch below, which removes
+                // the file.
                 string sQuery = "[dbo].[Mengenstroem] " + Convert.ToInt32(txtjahr.Text);
                 Int32 ivalue = 0;
 
@@ -161,12 +161,16 @@ namespace TeldaTec.Win
             }
             catch (Exception ex)
             {
-                // The error goes to the window title. The root is still closed below, so the file
-                // stays well-formed but holds only what was written before the failure.
+                // The error goes to the window title and a message box, and the incomplete file is
+                // removed.
                 Text = ex.Message;
                 // The year box now holds text that fails conversion, so the next export fails
                 // until a year is entered again.
                 txtjahr.Text = "Fehler";
+                xmlWriter.Close();
+                File.Delete(Filename);
+                MessageBox.Show(ex.Message);
+                return new XmlDocument();
             }
             // Counts rows started, including one that failed midway.
             toolStripLabel2.Text = "Anzahl " + zaehler.ToString();
