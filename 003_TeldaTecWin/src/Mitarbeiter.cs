@@ -764,7 +764,8 @@ namespace TeldaTec.Win
 
         private void button8_Click(object sender, EventArgs e)
         {
-            inse(((DataRowView)dataGridViewper.SelectedRows[0].DataBoundItem).Row);
+            if (dataGridViewper.SelectedRows.Count > 0)
+                inse(((DataRowView)dataGridViewper.SelectedRows[0].DataBoundItem).Row);
         }
 
         /// <summary>
