@@ -17,6 +17,7 @@ namespace TeldaTec.Win
         {
             if (keyData == Keys.Return)
             {
+                if (this.CurrentCell == null) return true;
                 if (this.CurrentCell.ColumnIndex == 6)
                 {
                     // r records edit mode before the move, since changing CurrentCell ends the
