@@ -217,8 +217,8 @@ namespace TeldaTec.Win
 
                 if (rb == 1)
                 {
-                    txtIstSumBrutto.Text = (rb * ((100 - skonto) / 100)).ToString("C");
-                    betragskonto = rb * ((100 - skonto) / 100) - bezahltb - geschenkt;
+                    txtIstSumBrutto.Text = (summeb * ((100 - skonto) / 100)).ToString("C");
+                    betragskonto = summeb * ((100 - skonto) / 100) - bezahltb - geschenkt;
 
                     betragskonto = Convert.ToInt32(Math.Ceiling(betragskonto * 100));
                     betragskonto = betragskonto / 100;
@@ -625,7 +625,7 @@ namespace TeldaTec.Win
 						if (row["SetId"] != System.DBNull.Value && Convert.ToInt64(row["SetId"]) == setid)
 						{
 
-							if (Convert.ToBoolean(row["Auswahl"]) == true)
+							if (row["Auswahl"] != System.DBNull.Value && Convert.ToBoolean(row["Auswahl"]) == true)
 							{
 								row["Auswahl"] = false;
 							}
