@@ -818,14 +818,12 @@ namespace TeldaTec.Win
 
                     bool def = false;
                     string xml32 = "";
-                    if (Einstellungen.Instance.Laden("xml32",out xml32))
-                        if (xml32=="1")
+                    if (Einstellungen.Instance.Laden("xml32",out xml32) && xml32=="1")
                         GetBaseDocumenteinzug32(DlgSave.FileName, "urn:iso:std:iso:20022:tech:xsd:pain.008.001.02", "", "Document", TrxSum, dueamount, "Rechnung", def);
                     else
                     {
-                        // This else pairs with the inner xml32 == "1" test, not the outer Laden
-                        // call. The Austrian pain.008 variant is written only when xml32 is stored
-                        // with another value, and no file is written when the setting is absent.
+                        // The Austrian pain.008 variant is written whenever xml32 is absent or
+                        // stored with a value other than "1".
                         GetBaseDocumenteinzug8(DlgSave.FileName, "APC:STUZZA:payments:ISO:pain:008:001:01:austrian:002", "", "Document", TrxSum, dueamount, "Rechnung", def);
                     }
 
@@ -926,11 +924,10 @@ namespace TeldaTec.Win
                 dueamount = Convert.ToDecimal(row["SummeBrutto"]);
                 bool def = false;
                 string xml32 = "";
-                // As above, the else belongs to the inner test, so no file is written unless xml32
-                // is stored. The same namespace string is passed on both branches.
-                if (Einstellungen.Instance.Laden("xml32", out xml32))
-                    if (xml32 == "1")
-                        GetBaseDocumenteinzug32(DlgSave.FileName, "APC:STUZZA:payments:ISO:pain:008:001:01:austrian:002", "", "Document", TrxSum, dueamount, "Monatsrechnung", def);
+                // The newer format uses the ISO namespace; the older one, the Austrian one, is
+                // written whenever xml32 is absent or stored with a value other than "1".
+                if (Einstellungen.Instance.Laden("xml32", out xml32) && xml32 == "1")
+                    GetBaseDocumenteinzug32(DlgSave.FileName, "urn:iso:std:iso:20022:tech:xsd:pain.008.001.02", "", "Document", TrxSum, dueamount, "Monatsrechnung", def);
                 else
                     GetBaseDocumenteinzug8(DlgSave.FileName, "APC:STUZZA:payments:ISO:pain:008:001:01:austrian:002", "", "Document", TrxSum, dueamount, "Monatsrechnung", def);
 
