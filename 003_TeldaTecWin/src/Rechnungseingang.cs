@@ -314,6 +314,7 @@ public class Rechnungseingang : System.Windows.Forms.Form
         newRow["Skontobetrag"] = 0;
         newRow["Betrag"] = 0;
         newRow["Zahlungsziel"] = 0;
+        newRow["Skontotage"] = 0;
         // Mono's AddNew leaves the position, and so the boxes, on the saved record.
         bsrcAngebot.Position = bsrcAngebot.Count - 1;
 
@@ -514,6 +515,7 @@ public class Rechnungseingang : System.Windows.Forms.Form
             else if (result == DialogResult.Cancel)
             {
                 e.Cancel = true;
+                return;
             }
         }
         dirty = false;
