@@ -180,8 +180,8 @@ namespace TeldaTec.Win
             // Signature type 2 of this delivery note is written to a file because the report field
             // is given a path.
             byte[] Data = DBAccess.lieferimagesave(id, 2);
-            SaveData(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "UnterschriftLW1.png"), Data);
-            c1Report1.Fields["Fieldunter1"].Picture = Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "UnterschriftLW1.png");
+            if (SaveData(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "UnterschriftLW1.png"), Data))
+                c1Report1.Fields["Fieldunter1"].Picture = Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "UnterschriftLW1.png");
             c1PrintPreviewControl1.Document = this.c1Report1.Document;
 
             c1PrintPreviewControl1.Enabled = true;
@@ -593,12 +593,13 @@ namespace TeldaTec.Win
             writer.WriteStartDocument();
             writer.WriteStartElement("Reports");
 
-            // With printer "1", Fieldunter1 of besamung2 points at Unterschrift.png before the
-            // definition is saved into the file.
+            // With printer "1", the stored signature is written to Unterschrift1.png, and
+            // Fieldunter1 of besamung2 points at it before the definition is saved into the file.
             if (printer == "1")
             {
-                DBAccess.auftragimagesave(Id, 1);
-                c1Report2.Fields["Fieldunter1"].Picture = Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschrift.png");
+                byte[] Data = DBAccess.auftragimagesave(Id, 1);
+                if (SaveData(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschrift1.png"), Data))
+                    c1Report2.Fields["Fieldunter1"].Picture = Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschrift1.png");
             }
 
             c1Report2.Save(writer);
@@ -1312,7 +1313,7 @@ namespace TeldaTec.Win
         {
             string path = @"c://Alrevan//Temp" + Properties.Settings.Default.rvs + @"//Heiz.xml";
             if (r == 2)
-                table.Select(" bb =0 ");
+                table = new DataView(table, " bb =0 ", "", DataViewRowState.CurrentRows).ToTable();
             // path is rooted, so Path.Combine returns it unchanged.
             c1Report1.Load(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, path), report);
 
@@ -1820,10 +1821,24 @@ namespace TeldaTec.Win
         /// </summary>
         private void FinalFrame_NewFrame(object sender, AForge.Video.NewFrameEventArgs eventArgs)
         {
-            pictureBox1.Image = (Bitmap)eventArgs.Frame.Clone();
-
-            pictureBox1.Image = resizeImage(pictureBox1.Image, new Size(200, 150));
-            timer1.Start();
+            Bitmap frame = (Bitmap)eventArgs.Frame.Clone();
+            Image bild = resizeImage(frame, new Size(200, 150));
+            frame.Dispose();
+            try
+            {
+                BeginInvoke(new Action(() =>
+                {
+                    Image alt = pictureBox1.Image;
+                    pictureBox1.Image = bild;
+                    if (alt != null && alt != imgCapture.Image)
+                        alt.Dispose();
+                    timer1.Start();
+                }));
+            }
+            catch (InvalidOperationException)
+            {
+                bild.Dispose();
+            }
         }
 
         /// <summary>
@@ -1855,8 +1870,7 @@ namespace TeldaTec.Win
 
         /// <summary>
         /// Confirms the delivery. It stores the current preview frame as image type 3 of Id,
-        /// reloads the delivery note with its signature and stops the camera. FinalFrame must be
-        /// set, so the camera has to have been started.
+        /// reloads the delivery note with its signature and stops the camera if it was started.
         /// </summary>
         private void checkBox1_Click(object sender, EventArgs e)
         {
@@ -1894,7 +1908,7 @@ namespace TeldaTec.Win
             timer1.Stop();
             c1PrintPreviewControl1.Refresh();
 
-            if (FinalFrame.IsRunning)
+            if (FinalFrame != null && FinalFrame.IsRunning)
                 FinalFrame.Stop();
             timer.Stop();
             alarmTimer.Stop();
@@ -2065,7 +2079,7 @@ namespace TeldaTec.Win
                 {
 
                     timer1.Stop();
-                    if (FinalFrame.IsRunning)
+                    if (FinalFrame != null && FinalFrame.IsRunning)
                         FinalFrame.Stop();
                     timer.Stop();
                     alarmTimer.Stop();
