@@ -67,7 +67,7 @@ namespace TeldaTec.Win
             System.Globalization.CultureInfo culture = new System.Globalization.CultureInfo("de-DE");
             // 19 characters with no time zone part.
             string fmt = "yyyy-MM-ddTHH:mm:ss";
-            DateTime tmp1 = DateTime.Now.AddHours(-1);
+            DateTime tmp1 = DateTime.Now;
             Datum = tmp1.ToString(fmt, culture);
 
             // _R1-AT1_refmatrikelnummer_belegdokumentennummer_stichtag (== belegerstellungszeitpunkt)
