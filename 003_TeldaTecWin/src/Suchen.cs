@@ -120,7 +120,7 @@ namespace TeldaTec.Win
         {
             // Binding selects a row before the form is shown. Without this flag the dialog would
             // close at once with that row.
-            if (this.erste)
+            if (this.erste && this.dataGridView1.SelectedRows.Count > 0)
             {
                 this.kunde = ((DataRowView)this.dataGridView1.SelectedRows[0].DataBoundItem).Row;
                 this.uber = Convert.ToString(this.kunde["Text"]);
