@@ -68,6 +68,8 @@ namespace TeldaTec.Win.Tierarzt
                 if (e.KeyCode == Keys.Return)
                 {
                     // Relies on AktualSuche having selected the first row.
+                    if (gridArtikelSuchen.SelectedRows.Count == 0)
+                        return;
                     artikeln = ((DataRowView)gridArtikelSuchen.SelectedRows[0].DataBoundItem).Row;
                     float m = Convert.ToSingle(artikeln["menge"]);
                     bool w = Convert.ToBoolean(artikeln["waage"]);
@@ -75,7 +77,8 @@ namespace TeldaTec.Win.Tierarzt
                     // For weighed items the typed quantity replaces the stored one.
                     if (w)
                     {
-                        m = Convert.ToSingle(Microsoft.VisualBasic.Interaction.InputBox("Menge", "Menge", "1"));
+                        if (!float.TryParse(Microsoft.VisualBasic.Interaction.InputBox("Menge", "Menge", "1"), out m))
+                            return;
                     }
                     // Treatments go through the stored procedure, which receives no quantity.
                     // Other articles pass the quantity with a dot as decimal separator, e.g. 2,5
@@ -129,7 +132,8 @@ namespace TeldaTec.Win.Tierarzt
                     string art = Convert.ToString(artikeln["artikelart"]);
                     if (w)
                     {
-                        m = Convert.ToSingle(Microsoft.VisualBasic.Interaction.InputBox("Menge", "Menge", "1"));
+                        if (!float.TryParse(Microsoft.VisualBasic.Interaction.InputBox("Menge", "Menge", "1"), out m))
+                            return;
                     }
                     if (art == "Behandlung")
                         DBAccess.StatusSp("[dbo].[SerieUmwandelnDetailsAu] " + Convert.ToString(artikeln["Id"]) + "," + Id + "," + "0" + ",'" + SqlText(TeldaTec.Win.Properties.Settings.Default.Art) + "','"
