@@ -126,7 +126,7 @@ namespace TeldaTec.Win.Tierarzt
                 }
 
 
-                    DataRow[] res = rinder.Select(filter, filterSort);
+                    DataRow[] res = rinder == null ? new DataRow[0] : rinder.Select(filter, filterSort);
                 if (res.Length != 0)
                 {
                     // With several matches the first after the descending sort wins. Columns 6 and
@@ -147,7 +147,7 @@ namespace TeldaTec.Win.Tierarzt
                 string filter = "Name = '" + textbox2.Text.Replace("'", "''") + "'";
                 string filterSort = "Name DESC";
 
-                DataRow[] res = rinder.Select(filter, filterSort);
+                DataRow[] res = rinder == null ? new DataRow[0] : rinder.Select(filter, filterSort);
                 if (res.Length != 0)
                 {
                     textbox2.Text = (res[0][6]).ToString();
