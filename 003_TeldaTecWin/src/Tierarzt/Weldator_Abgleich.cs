@@ -48,9 +48,9 @@ namespace TeldaTec.Win.Tierarzt
                     for (int i = 0; i <= anzahl - 1; i++)
                     {
                         if (ss == "")
-                            ss = "'" + dr.GetString(i).Replace(",", ".").Replace("'", "´");
+                            ss = "'" + Convert.ToString(dr[i]).Replace(",", ".").Replace("'", "´");
                         else
-                            ss = ss + "','" + dr.GetString(i).Replace(",", ".").Replace("'", "´");
+                            ss = ss + "','" + Convert.ToString(dr[i]).Replace(",", ".").Replace("'", "´");
                     }
                     StreamWriter w = new StreamWriter(@"c:\\Alrevan\\ti.txt", true);
                     w.WriteLine(s + " " + ss + "'");
@@ -223,6 +223,7 @@ namespace TeldaTec.Win.Tierarzt
 
     private void beh(string sqll,bool art,bool eins) {
         string sqlx = "";
+        nnrrid = "";
         try
         {
             FbConnection gh = new FbConnection("Server=127.0.0.1;User=SYSDBA;Password=masterkey;Database=" + pfad);
