@@ -55,7 +55,7 @@ namespace TeldaTec.Win
                 }
                 if (a == 21) dataGridViewtag.CellValueChanged += dataGridViewtag_CellValueChanged;
 
-                calcField(gridDaten.Columns[e.ColumnIndex].Name, e.RowIndex);
+                calcField(dataGridViewtag.Columns[e.ColumnIndex].Name, e.RowIndex);
             }
 
             if (a != 21)
@@ -88,6 +88,7 @@ namespace TeldaTec.Win
                     // reflects the last check made.
                     foreach (DataRow row1 in tag.Rows)
                     {
+                        if (row1.RowState == DataRowState.Deleted) continue;
                         o = Convert.ToString(row1["Zeitvon"]);
                         p = Convert.ToString(row1["Zeitbis"]);
                         Zeitvon = Convert.ToDateTime(label16.Text + " " + row1["Zeitvon"]);
