@@ -479,7 +479,7 @@ namespace TeldaTec.Win
                     {
                         voh = true;
                     }
-                    String tt = DockPanel.ActiveDocument.DockHandler.ToolTipText;
+                    String tt = DockPanel.ActiveDocument != null ? DockPanel.ActiveDocument.DockHandler.ToolTipText : null;
                     i++;
                 }
             }
