@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.IO.Compression;
 using System.Security;
 using System.Windows.Forms;
@@ -209,7 +210,7 @@ namespace TeldaTec.Win
             }
 
             if (Settings.Default.rvs1 == "rvs_selneren")
-                ergebnis = ergebnis + " and Tierstamm.Tiername  like '%" + suche + "%'";
+                ergebnis = ergebnis + " or Tierstamm.Tiername  like '%" + suche + "%'";
 
 
 
@@ -631,9 +632,10 @@ namespace TeldaTec.Win
             else
             {
                 ergebnis = "Convert(" + wo + ", System.String) like '%" + suche + "%'";
+                double zahl;
                 foreach (DataColumn spalte in table.Columns)
                 {
-                    if (spalte.ColumnName == wo && Convert.ToString(spalte.DataType) == "System.Double")
+                    if (spalte.ColumnName == wo && Convert.ToString(spalte.DataType) == "System.Double" && double.TryParse(suche, NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out zahl))
                     {
                         ergebnis = "Convert(" + spalte.ColumnName + ", System.Double ) <=" + suche ?? "";
                     }
