@@ -71,15 +71,15 @@ namespace TeldaTec.Win
             Einstellungen.Instance.Laden("Druckervorschau", out druckanz);            
             String druckanzahl = "1";
             if (druckanz) druckanzahl = dlgPrint.PrinterSettings.Copies.ToString();   else druckanzahl = druckanzahlf();
-            // Any count other than "" or "1" replaces the PrinterSettings set above with a new
-            // one, so only Copies carries over and the default printer is used.
+            // Any count other than "" or "1" overrides only the Copies of the PrinterSettings set
+            // above; the chosen printer and orientation are kept.
             if (druckanzahl!=""&druckanzahl!="1")
             {
                 // Preview mode and mail mode always force a single copy, whatever the setting
                 // says.
                 if (Settings.Default.Druckvorschau) druckanzahl = "1";
                 if (Settings.Default.druckmail) druckanzahl = "1";
-                PrinterSettings ps = new PrinterSettings();
+                PrinterSettings ps = printDoc.PrinterSettings;
                 // Convert.ToInt16 throws on a non-numeric setting or on a value above 32767.
                 ps.Copies = Convert.ToInt16(druckanzahl);
                 printDoc.PrinterSettings = ps;
@@ -128,7 +128,7 @@ namespace TeldaTec.Win
                 this.Export(report, 8.27f, 11.69f, 0.39f, 1.02f, 0.39f, 0.29f);
               
                 m_currentPageIndex = 0;               
-                Print(false, false);
+                Print(false, true);
                 // PrintDocument.Print runs every page before it returns, so the streams can only
                 // be closed after it.
                 foreach (Stream stream in m_streams)
