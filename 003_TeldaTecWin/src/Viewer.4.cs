@@ -73,10 +73,9 @@ namespace TeldaTec.Win
                 for (int i = 0; i < dt.Columns.Count; i++)
                     {
                     // Values are copied by position, so dt's column order must match
-                    // RepMahnung.Mahnung's. Here all but the last three columns are copied. The
-                    // third-to-last gets the header logo path, the second-to-last the footer logo,
-                    // and the last stays unset.
-                    if (i < dt.Columns.Count - 3)
+                    // RepMahnung.Mahnung's. Here all but the last two columns are copied. The
+                    // second-to-last gets the header logo path and the last the footer logo.
+                    if (i < dt.Columns.Count - 2)
                         newrow[i] = dr[i];
                     else
                         {
@@ -84,7 +83,7 @@ namespace TeldaTec.Win
                         // at their defaults. A failed setting lookup also leaves the column unset.
                         if (this.RepMahnung.Mahnung.Rows.Count == 0)
                             {
-                            if (i == dt.Columns.Count - 3)
+                            if (i == dt.Columns.Count - 2)
                                 {
                                 string s;
                                 if (Logik.Einstellungen.Instance.Laden("StReportImagename", out s))
@@ -94,7 +93,7 @@ namespace TeldaTec.Win
                                     }
                                 }
 
-                            if (i == dt.Columns.Count - 2)
+                            if (i == dt.Columns.Count - 1)
                                 {
                                 string s;
                                 if (Logik.Einstellungen.Instance.Laden("StReportFImagename", out s))
