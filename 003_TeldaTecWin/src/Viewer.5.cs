@@ -353,18 +353,18 @@ namespace TeldaTec.Win
 
 			{
 				// These values replace the Kopf and Fus parameters set above. Kopf is "True" only
-				// when k is false, and Fus is "True" only when f is false. The kopie parameter is
+				// when k is true, and Fus is "True" only when f is true. The kopie parameter is
 				// not passed here.
-				string GKopf = "True";
+				string GKopf = "False";
 				if (k)
-					GKopf = "False";
+					GKopf = "True";
 
 				ReportParameter[] parameters = new ReportParameter[2];
 				parameters[0] = new ReportParameter("Kopf", GKopf, false);
 
-				string GFus = "True";
+				string GFus = "False";
 				if (f)
-					GFus = "False";
+					GFus = "True";
 				parameters[1] = new ReportParameter("Fus", GFus, false);
 
 				this.reportViewer.LocalReport.SetParameters(parameters);
