@@ -308,6 +308,7 @@ namespace TeldaTec.Win
 				}
 				catch (Exception ex)
 				{
+					MessageBox.Show("Das Zertifikat konnte nicht geladen werden, die Rechnung wurde nicht versendet: " + ex.Message, "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return;
 				}
 
@@ -560,13 +561,14 @@ namespace TeldaTec.Win
 			}
 
 
+			mail1An = null;
 			if (_dt != null)
 			{
 				if (_dt.Rows.Count == 1)
 				{
 
 					// The recipient is taken only when exactly one row is returned. Otherwise
-					// mail1An keeps its previous value.
+					// mail1An stays empty and nothing is sent.
 					mail1An = _dt.Rows[0]["Email"].ToString();
 
 					a = Convert.ToString(_dt.Rows[0]["Vorname"]) + " " +
@@ -578,6 +580,12 @@ namespace TeldaTec.Win
 						Convert.ToString(_dt.Rows[0]["Telefon2"]) + " " +
 						Convert.ToString(_dt.Rows[0]["Telefon3"]);
 				}
+			}
+
+			if (String.IsNullOrEmpty(mail1An))
+			{
+				MessageBox.Show("Für die Rechnung " + id + " wurde keine eindeutige E-Mail-Adresse gefunden, sie wurde nicht versendet.", "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
 			}
 
 			anummer = Convert.ToString(t.Rows[0]["rNummer"]);
@@ -621,8 +629,9 @@ namespace TeldaTec.Win
 					}
 					c = new Cert(@"c://Alrevan//Temp" + Settings.Default.rvs + "\\" + path2, DeCode(psw));
 				}
-				catch (Exception )
+				catch (Exception ex)
 				{
+					MessageBox.Show("Das Zertifikat konnte nicht geladen werden, die Rechnung wurde nicht versendet: " + ex.Message, "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return;
 				}
 
