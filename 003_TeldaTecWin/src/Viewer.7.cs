@@ -198,6 +198,8 @@ namespace TeldaTec.Win
             LocalReport report = this.reportViewer.LocalReport;
 
             var mdt = DBAccess.rechmailSelectById(id);
+            mail1An = "";
+            a = "";
             bool ausfuellen = true;
             // A mail window that is still open is reused. Declining the question keeps its
             // existing fields, but the mail is still sent below with them.
@@ -216,7 +218,7 @@ namespace TeldaTec.Win
             if (mdt != null)
             {
                 // The recipient and the summary string a are set only when exactly one mail row
-                // exists. Otherwise the values from before stay.
+                // exists. Otherwise both stay empty.
                 if (mdt.Rows.Count == 1)
                 {
                     mail1An = mdt.Rows[0]["Email"].ToString();
@@ -291,9 +293,10 @@ namespace TeldaTec.Win
                     // and the stored password passes through DeCode first.
                     cert = new Cert("c://Alrevan//Temp" + Properties.Settings.Default.rvs + "\\" + cert1, DeCode(certpas));
                 }
-                catch (Exception) //no cert available
+                catch (Exception ex) //no cert available
                 {
-
+                    MessageBox.Show("Das Zertifikat konnte nicht geladen werden. Die Mail wurde nicht gesendet.\r\n" + ex.Message,
+                        "Zertifikat", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
 
@@ -446,7 +449,7 @@ namespace TeldaTec.Win
                     {
                         r[i] = dr[i];
                         if (i == 61) rechnungsbetrag = Convert.ToDouble(dr[i]);
-                        if (i == 40) umwandelntext(Convert.ToString(dr[i]));
+                        if (i == 40) r[i] = umwandelntext(Convert.ToString(dr[i]));
                         if (i == 56)
                         {
                             if (dr[i] != DBNull.Value)
@@ -535,6 +538,8 @@ namespace TeldaTec.Win
             //mail
 
             var mdt = DBAccess.gutmailSelectById(id);
+            mail1An = "";
+            a = "";
             bool ausfuellen = true;
             if (mail1 == null || mail1.IsDisposed)
             {
@@ -609,8 +614,10 @@ namespace TeldaTec.Win
                     cert = new Cert("c://Alrevan//Temp" + Properties.Settings.Default.rvs + "\\" + cert1,
                         DeCode(certpas));
                 }
-                catch (Exception) //no cert available
+                catch (Exception ex) //no cert available
                 {
+                    MessageBox.Show("Das Zertifikat konnte nicht geladen werden. Die Mail wurde nicht gesendet.\r\n" + ex.Message,
+                        "Zertifikat", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
 
