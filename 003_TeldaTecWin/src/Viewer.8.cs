@@ -667,6 +667,7 @@ namespace TeldaTec.Win
 
             }
 
+            if (kunde != null && kunde.Rows.Count > 0)
             a = Convert.ToString(kunde.Rows[0]["Vorname"]) + " " + Convert.ToString(kunde.Rows[0]["Name1"]) + " " +
             Convert.ToString(kunde.Rows[0]["Strasse"]) + " " + Convert.ToString(kunde.Rows[0]["Plz"]) + " " + Convert.ToString(kunde.Rows[0]["Ort"]) + " " +
             Convert.ToString(kunde.Rows[0]["Telefon1"]) + " " + Convert.ToString(kunde.Rows[0]["Telefon2"]) + " " +
