@@ -350,8 +350,10 @@ namespace TeldaTec.Win
 
                     cert = new Cert("c://Alrevan//Temp" + TeldaTec.Win.Properties.Settings.Default.rvs + "" + "\\" + zert, DeCode(passwd));
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show("Die Rechnung konnte nicht signiert werden: " + ex.Message, "Signatur",
+                        MessageBoxButtons.OK, MessageBoxIcon.Error);
                     // Any failure reading the settings or opening the certificate ends the whole
                     // method. The unsigned PDF under out_id has already been written, but no
                     // signed file is made, no mail is sent and no print date or log entry is
