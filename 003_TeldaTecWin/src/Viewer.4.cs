@@ -160,6 +160,7 @@ namespace TeldaTec.Win
             this.b = Convert.ToString(row["Liefer"]);
             reportViewer.SetDisplayMode(Microsoft.Reporting.WinForms.DisplayMode.PrintLayout);
             Seitenansicht(Convert.ToInt16(h));
+            reportViewer.ResumeLayout(false);
             reportViewer.ResumeLayout();
 
 

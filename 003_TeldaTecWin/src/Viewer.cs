@@ -314,6 +314,8 @@ namespace TeldaTec.Win
 
                 reportViewer.LocalReport.SetParameters(param1);
                 reportViewer.RefreshReport();
+                reportViewer.ResumeLayout(false);
+                reportViewer.ResumeLayout();
 
                 // Data must hold at least one row with LieferantId, beNummer and Datum, otherwise
                 // Rows[0] throws.
