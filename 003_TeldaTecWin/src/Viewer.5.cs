@@ -516,7 +516,7 @@ namespace TeldaTec.Win
 							rechnungsbetrag = System.Convert.ToDouble(dr[j]);
 
 						if (j == 40)
-							umwandelntext(System.Convert.ToString(dr[j]));
+							rr[j] = umwandelntext(System.Convert.ToString(dr[j]));
 
 						//Duedate**
 						if (j == 56)

@@ -288,7 +288,7 @@ namespace TeldaTec.Win
                                 rechnungsbetrag = Convert.ToDouble(dr[z]);
                         if (z == 40)
                         {
-                            umwandelntext(Convert.ToString(dr[z]));
+                            row[z] = umwandelntext(Convert.ToString(dr[z]));
                         }
                         if (z == 56)
                         {
@@ -584,8 +584,9 @@ namespace TeldaTec.Win
                         Einstellungen.Instance.Laden("cert", out mynote);
                         cert = new Cert(@"c://Alrevan//Temp" + TeldaTec.Win.Properties.Settings.Default.rvs + "\\" + mynote, DeCode(passwort));
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        MessageBox.Show(this, ex.Message);
                         return;
                     }
 
