@@ -522,7 +522,7 @@ namespace TeldaTec.Win
             if (result == DialogResult.Yes)
             {
 
-                IniFile ii = new IniFile(@"c:\gswin\00001\datei.ini");
+                IniFile ii = new IniFile(@"c:\gswin\00004\datei.ini");
                 ii.IniWriteValue("F"+a, "ERNUMMER", er.ToString());
                 ii.IniWriteValue("F" + a, "BENUMMER", be.ToString());
                 ii.IniWriteValue("F" + a, "BANUMMER", be.ToString());
