@@ -101,9 +101,9 @@ namespace MapsJavascript.GoogleMaps
 
             //set the options of the map
             if(map.getMapTypes().Count > 0) {
-                // The list is joined with commas and wrapped in quotes, so with two or more types
-                // the quotes appear only around the whole list, not around each entry.
-                javascript(", mapTypes: new Array('" + Util.implode(map.getMapTypes()) + "')");
+                // The list is joined with commas and inserted without quotes, so each entry is
+                // emitted as a map type object reference.
+                javascript(", mapTypes: new Array(" + Util.implode(map.getMapTypes()) + ")");
             } else {
                 javascript(", mapTypes: G_DEFAULT_MAP_TYPES");
             }
