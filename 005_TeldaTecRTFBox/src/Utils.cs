@@ -39,11 +39,11 @@ namespace TeldaTec.Logik
         {
             Image ret;
 
-            using (var stream = new MemoryStream(image, 0, image.Length)) {
-                stream.Write(image, 0, image.Length);
-                // The second argument makes GDI+ validate the image data while loading.
-                ret = Image.FromStream(stream, true);
-            }
+            // The stream must stay open for the lifetime of the returned image.
+            var stream = new MemoryStream(image, 0, image.Length);
+            stream.Write(image, 0, image.Length);
+            // The second argument makes GDI+ validate the image data while loading.
+            ret = Image.FromStream(stream, true);
 
             return ret;
         }
