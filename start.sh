@@ -5,7 +5,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build TeldaTec.sln -nologo -v q
 mkdir -p data
-dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServerStub.dll --port 1433 --schema 001_TeldaTecDb/database --data data &
+dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServerStub.dll --port 1433 --schema TeldaTec.Db/database --data data &
 pid=$!
 # The mail server of the program's configuration: each mail it is sent is kept in data/mail.
 dotnet stubs/Smtp/bin/Debug/net10.0/SmtpStub.dll --port 2525 --mail data/mail &
@@ -30,5 +30,5 @@ for _ in $(seq 300); do (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null && break; 
 export MONO_IOMAP=all LANG=de_AT.UTF-8 CUPS_SERVER=127.0.0.1:631
 # The user's temporary folder, which Windows gives the program as %tmp% (Export writes its CSV there).
 export tmp=${TMPDIR:-/tmp}
-program=003_TeldaTecWin/bin/Debug/net48/TeldaTec.Win.exe
+program=TeldaTec.Win/bin/Debug/net48/TeldaTec.Win.exe
 if [ -n "${DISPLAY:-}" ]; then mono "$program"; else xvfb-run -a mono "$program"; fi

@@ -10,7 +10,7 @@ data=$(mktemp -d)
 # Mono keeps the settings that the program saves (user.config) and its registry in the user's data folder; a run
 # starts from the defaults that the tests expect, not from what an earlier run saved there.
 export XDG_DATA_HOME="$data/share" XDG_CONFIG_HOME="$data/config" MONO_REGISTRY_PATH="$data/registry"
-dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServerStub.dll --port "$port" --schema 001_TeldaTecDb/database --data "$data" &
+dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServerStub.dll --port "$port" --schema TeldaTec.Db/database --data "$data" &
 pid=$!
 # The SMTP stand-in of the tests' configuration keeps each mail in $TELDATEC_MAIL.
 export TELDATEC_MAIL="$data/mail"

@@ -1,6 +1,6 @@
 -- The report definitions the viewers load from the report folder, one setting for each document
 -- kind (Einstellungen.Laden("ReportRechnung", ...) and so on); the files ship in
--- 003_TeldaTecWin/Reports and reach the folder through the Report table at the program's start.
+-- TeldaTec.Win/Reports and reach the folder through the Report table at the program's start.
 INSERT INTO Einstellungen (Schluessel, ValueString) VALUES ('ReportRechnung', 'Rechnung.rdlc')
 INSERT INTO Einstellungen (Schluessel, ValueString) VALUES ('ReportGutschrift', 'Gutschrift.rdlc')
 INSERT INTO Einstellungen (Schluessel, ValueString) VALUES ('ReportAngebot', 'Angebot.rdlc')
