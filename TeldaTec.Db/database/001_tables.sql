@@ -1,4 +1,4 @@
--- Tables of the settings store and the customer record (issue 3), with the few tables
+-- Tables of the settings store and the customer record, with the few tables
 -- the customer window and the tested text commands read. Every row-editable table has
 -- Id BIGINT IDENTITY (BaseDataTable keys only an Int64 "Id") and LastUpdate BIGINT (DateTime ticks,
 -- checked by the Update and Delete procedures). Run in name order with the other scripts here.
@@ -618,7 +618,7 @@ CREATE TABLE Bezeichnungen (
 )
 GO
 
--- Columns of other jobs' tables that the tested text commands read and write; their issues complete them.
+-- Columns of other jobs' tables that the tested text commands read and write; their own scripts complete them.
 -- Lieferanten: the columns FormLieferant copies from [rvs_Master].[dbo].[Lieferanten].
 CREATE TABLE Lieferungen (
     Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
