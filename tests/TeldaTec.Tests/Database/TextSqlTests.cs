@@ -25,7 +25,7 @@ namespace TeldaTec.Tests.Database
             long serieRechnung = Db.Insert("INSERT INTO SerieRechnungen (KundenId) VALUES (" + id + ")");
             long serie = Db.Insert("INSERT INTO Serie (SerieId, Email) VALUES (" + serieRechnung + ", 'alt@example.org')");
 
-            // Kunde.2.cs, txtEmail1_Validating
+            // Kunde.Kontaktdaten.cs, txtEmail1_Validating
             long me1 = DBAccess.SQLEx("SELECT s.id FROM [dbo].[SerieRechnungen] ss  left outer join [dbo].[Serie] s on s.SerieId = ss.id where kundenid = " + id);
             Assert.Equal(serie, me1);
             Assert.True(DBAccess.StatusSp("update [dbo].[Serie] set email ='" + "o'neil@example.org".Replace("'", "''") + "' where id = " + me1));
@@ -68,7 +68,7 @@ namespace TeldaTec.Tests.Database
         public void Getdate_stamps_the_order_as_printed()
         {
             long id = Db.Insert("INSERT INTO Lieferungen (StatusId) VALUES (1)");
-            // FlexViewer.5.cs, Bestellung
+            // FlexViewer.Ausgabe.cs, Bestellung
             Assert.True(DBAccess.Mahnungser(" update Lieferungen set StatusId = 2,ddatum = GETDATE () where Id =  " + id));
             Assert.Equal(2, Db.Scalar("SELECT StatusId FROM Lieferungen WHERE Id = " + id));
             var gedruckt = (DateTime)Db.Scalar("SELECT DDatum FROM Lieferungen WHERE Id = " + id);
@@ -96,7 +96,7 @@ namespace TeldaTec.Tests.Database
             long karte = Db.Insert("INSERT INTO Zahlungsbedingungen (Name, artid) VALUES ('Karte', 5)");
             long id = Db.Insert("INSERT INTO Rechnungen (StatusId) VALUES (1)");
 
-            // Kassa_system.2.cs, tbezahlab
+            // Kassa_system.Bezahlung.cs, tbezahlab
             Assert.True(DBAccess.RechnungenBezahlung(" update Rechnungen set ZahlungsbedingungId = Zahlungsbedingungen.Id from Zahlungsbedingungen  where  Zahlungsbedingungen.artid = 5  and Rechnungen.id = " + id));
             Assert.Equal(karte, Db.Scalar("SELECT ZahlungsbedingungId FROM Rechnungen WHERE Id = " + id));
         }
