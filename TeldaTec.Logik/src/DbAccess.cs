@@ -790,7 +790,7 @@ namespace TeldaTec.Logik
             
             double n = 0;
             double mw = 0;
-            double echnung = 0;
+            double rechnungsbetrag = 0;
             double zahlung = 0;
             double Soll=0;
             double Haben= 0;
@@ -858,18 +858,18 @@ namespace TeldaTec.Logik
                 
                 if (System.Convert.ToInt16(dr["Skonto"]) > 0)
                 {
-                    echnung = echnung + (r * pro);
+                    rechnungsbetrag = rechnungsbetrag + (r * pro);
                     zahlung = zahlung + (sn * pro);
 
-                    dr["ZB"] = dr["ZB"] + " = " + (echnung-zahlung).ToString("C") + " Zahlungsbetrag mit Skonto = " + zahlung.ToString("C") + dr["Text1"];
+                    dr["ZB"] = dr["ZB"] + " = " + (rechnungsbetrag-zahlung).ToString("C") + " Zahlungsbetrag mit Skonto = " + zahlung.ToString("C") + dr["Text1"];
                 }
                 else
                 {
-                    echnung = echnung + (r * pro);
+                    rechnungsbetrag = rechnungsbetrag + (r * pro);
                     zahlung = zahlung + (sn * pro);
                     dr["ZB"] = dr["ZB"];
                 }
-                dr["Rechnungsbetrag"] = System.Math.Round(echnung,2);
+                dr["Rechnungsbetrag"] = System.Math.Round(rechnungsbetrag,2);
                 string name2 = System.Convert.ToString(dr["name2"]);
                 string ap = System.Convert.ToString(dr["ansprechpartner"]);
             
@@ -881,7 +881,7 @@ namespace TeldaTec.Logik
               
             }
             if (rechnung)
-                StatusSp(" update rechnungen set Rechnungsbetrag = " + System.Math.Round( echnung, 2).ToString().Replace(",",".")+",rechnungsbetragsk = " + System.Math.Round(zahlung, 2).ToString().Replace(",", ".") + " where id = " + id.ToString());
+                StatusSp(" update rechnungen set Rechnungsbetrag = " + System.Math.Round( rechnungsbetrag, 2).ToString().Replace(",",".")+",rechnungsbetragsk = " + System.Math.Round(zahlung, 2).ToString().Replace(",", ".") + " where id = " + id.ToString());
         }
 
         public static DataTable PatientSelectById(long id)
