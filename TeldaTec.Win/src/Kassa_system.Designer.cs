@@ -1178,10 +1178,13 @@ namespace TeldaTec.Win
             this.txtoffen.ReadOnly = true;
             this.txtoffen.Size = new System.Drawing.Size(150, 20);
             this.txtoffen.Text = "0,00";
+            this.txtgegeben.Name = "txtgegeben";
             this.txtgegeben.Location = new System.Drawing.Point(6, 123);
             this.txtgegeben.Size = new System.Drawing.Size(150, 20);
             this.txtgegeben.Enter += new System.EventHandler(this.txtgegeben_Enter);
             this.txtgegeben.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtgegeben_KeyDown);
+            // Enter in the given amount pays: Kassa_system_KeyPress tells this box by its name.
+            this.txtgegeben.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.Kassa_system_KeyPress);
             this.txtgegeben.MouseDown += new System.Windows.Forms.MouseEventHandler(this.txtgegeben_MouseDown);
             this.txtgegeben.TextChanged += new System.EventHandler(this.txtgegeben_TextChanged);
             this.txtretour.Location = new System.Drawing.Point(6, 149);
