@@ -546,6 +546,24 @@ namespace TeldaTec.Tests.Win
                 verkaufen();
                 Assert.True(Feld<Panel>("panel8").Visible);
                 Assert.Equal(code, Feld<Label>("label67").Text);
+
+                // Less given than the voucher leaves open is refused, and the voucher keeps its value.
+                Verkaufen(10);
+                Klick(Feld<Button>("button15"));
+                bezahlt.Focus();
+                Application.DoEvents();
+                bezahlt.Text = code;
+                Aufruf("txtgutschein_KeyPress", bezahlt, new KeyPressEventArgs('\r'));
+                TextBox gegeben = Feld<TextBox>("txtgegeben");
+                gegeben.Focus();
+                Application.DoEvents();
+                gegeben.Text = "0";
+                using (Frage.Einmal("MessageBoxForm", box => box.DialogResult = DialogResult.OK))
+                    Aufruf("Kassa_system_KeyPress", gegeben, new KeyPressEventArgs('\r'));
+                Assert.Equal(17.6, Convert.ToDouble(DBAccess.Gutscheinabfrage(code).Rows[0]["summe"]), 2);
+                gegeben.Text = "10";
+                Aufruf("Kassa_system_KeyPress", gegeben, new KeyPressEventArgs('\r'));
+                Assert.Equal(0.0, Convert.ToDouble(DBAccess.Gutscheinabfrage(code).Rows[0]["summe"]), 2);
             });
         }
 
