@@ -339,7 +339,8 @@ c1r.DataSource.ConnectionString = connString;
             if (nach)
             {
                 byte[] tt = Logik.DBAccess.auftragimagesave((Id), 3);
-                SaveData("c://Alrevan//Temp" + Properties.Settings.Default.rvs + "//Unterschrift1.png", tt);
+                if (!SaveData("c://Alrevan//Temp" + Properties.Settings.Default.rvs + "//Unterschrift1.png", tt))
+                    File.Delete("c://Alrevan//Temp" + Properties.Settings.Default.rvs + "//Unterschrift1.png");
                 string name = Path.Combine("c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschrift1.png");
 
                 ImageField imgBackground = (ImageField)c1Report1.Fields["Fieldunter1"];

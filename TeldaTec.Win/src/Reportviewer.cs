@@ -429,7 +429,8 @@ namespace TeldaTec.Win
             if (nach)
             {
                 byte[] Data = DBAccess.auftragimagesave(Id, 3);
-                SaveData(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschrift1.png"), Data);
+                if (!SaveData(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschrift1.png"), Data))
+                    File.Delete(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschrift1.png"));
 
                 string file3 = Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschrift1.png");
 
@@ -1900,7 +1901,8 @@ namespace TeldaTec.Win
             }
 
             byte[] Data = DBAccess.lieferimagesave(Id, 2);
-            SaveData(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "UnterschriftLW1.png"), Data);
+            if (!SaveData(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "UnterschriftLW1.png"), Data))
+                File.Delete(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "UnterschriftLW1.png"));
             c1Report1.Fields["Fieldunter1"].Picture = Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "UnterschriftLW1.png");
             c1PrintPreviewControl1.Document = this.c1Report1.Document;
 
