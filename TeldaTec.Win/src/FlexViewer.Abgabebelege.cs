@@ -150,8 +150,7 @@ namespace TeldaTec.Win
 
 				pic4.Picture = pi;
 				var Img1 = DBAccess.auftragimagesave(id, 4);
-				if (!SaveData(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschriftl1.png"), Img1))
-					File.Delete(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschriftl1.png"));
+				SaveData(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschriftl1.png"), Img1);
 				string py;
 				py = Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschriftl1.png");
 				ImageField pic5 = (ImageField)this.c1Report1.Fields["lwunter"];
@@ -472,8 +471,7 @@ namespace TeldaTec.Win
 
 				pic4.Picture = pil;
 				var Img1 = DBAccess.auftragimagesave(id, 4);
-				if (!SaveData(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschriftl1.png"), Img1))
-					File.Delete(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschriftl1.png"));
+				SaveData(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschriftl1.png"), Img1);
 				string pyl;
 				pyl = Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschriftl1.png");
 				ImageField pic5 = (ImageField)this.c1Report1.Fields["lwunter"];

@@ -229,14 +229,12 @@ c1r.DataSource.ConnectionString = connString;
             if (printer == "1")
             {
                 byte[] tt = Logik.DBAccess.auftragimagesave((idd), 1);
-                if (!SaveData("c://Alrevan//Temp" + Properties.Settings.Default.rvs + "//Unterschrift1.png", tt))
-                    File.Delete("c://Alrevan//Temp" + Properties.Settings.Default.rvs + "//Unterschrift1.png");
+                SaveData("c://Alrevan//Temp" + Properties.Settings.Default.rvs + "//Unterschrift1.png", tt);
                 ImageField FieldSignatur = (ImageField)c1Report1.Fields["Fieldunter1"];
                 FieldSignatur.Picture = Path.Combine("c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschrift1.png"); ;
 
                 byte[] tt1 = Logik.DBAccess.auftragimagesave((idd), 2);
-                if (!SaveData("c://Alrevan//Temp" + Properties.Settings.Default.rvs + "//UnterschriftLW1.png", tt1))
-                    File.Delete("c://Alrevan//Temp" + Properties.Settings.Default.rvs + "//UnterschriftLW1.png");
+                SaveData("c://Alrevan//Temp" + Properties.Settings.Default.rvs + "//UnterschriftLW1.png", tt1);
                 ImageField Fieldunter2 = (ImageField)c1Report1.Fields["Fieldunter2"];
                 Fieldunter2.Picture = Path.Combine("c://Alrevan//Temp" + Properties.Settings.Default.rvs, "UnterschriftLW1.png");
 
@@ -339,8 +337,7 @@ c1r.DataSource.ConnectionString = connString;
             if (nach)
             {
                 byte[] tt = Logik.DBAccess.auftragimagesave((Id), 3);
-                if (!SaveData("c://Alrevan//Temp" + Properties.Settings.Default.rvs + "//Unterschrift1.png", tt))
-                    File.Delete("c://Alrevan//Temp" + Properties.Settings.Default.rvs + "//Unterschrift1.png");
+                SaveData("c://Alrevan//Temp" + Properties.Settings.Default.rvs + "//Unterschrift1.png", tt);
                 string name = Path.Combine("c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschrift1.png");
 
                 ImageField imgBackground = (ImageField)c1Report1.Fields["Fieldunter1"];
@@ -457,8 +454,7 @@ c1r.DataSource.ConnectionString = connString;
                 if (printer == "1")
                 {
                     byte[] tt = Logik.DBAccess.auftragimagesave((Id), 1);
-                    if (!SaveData("c://Alrevan//Temp" + Properties.Settings.Default.rvs + "//Unterschrift1.png", tt))
-                        File.Delete("c://Alrevan//Temp" + Properties.Settings.Default.rvs + "//Unterschrift1.png");
+                    SaveData("c://Alrevan//Temp" + Properties.Settings.Default.rvs + "//Unterschrift1.png", tt);
                     c1r.Fields["Fieldunter1"].Picture = System.IO.Path.Combine("c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschrift1.png");
                 }
                 else
@@ -520,19 +516,23 @@ c1r.DataSource.ConnectionString = connString;
             }
         }
         /// <summary>
-        /// Returns false instead of throwing on a null array or any I/O error.
+        /// Returns false instead of throwing on a null array (no signature stored) or any I/O error,
+        /// and then removes the file, so a report does not show one written earlier.
         /// </summary>
         protected bool SaveData(string FileName, byte[] Data)
         {
+            BinaryWriter Writer = null;
             try
             {
-                BinaryWriter Writer = new BinaryWriter(File.OpenWrite(FileName));
+                Writer = new BinaryWriter(File.OpenWrite(FileName));
                 Writer.Write(Data);
                 Writer.Flush();
                 Writer.Close();
             }
             catch (Exception)
             {
+                if (Writer != null) Writer.Close();
+                if (File.Exists(FileName)) File.Delete(FileName);
                 return false;
             }
             return true;

@@ -429,8 +429,7 @@ namespace TeldaTec.Win
             if (nach)
             {
                 byte[] Data = DBAccess.auftragimagesave(Id, 3);
-                if (!SaveData(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschrift1.png"), Data))
-                    File.Delete(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschrift1.png"));
+                SaveData(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschrift1.png"), Data);
 
                 string file3 = Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschrift1.png");
 
@@ -663,15 +662,15 @@ namespace TeldaTec.Win
 
         /// <summary>
         /// Writes Data to FileName and reports success. Any exception, including one from a null
-        /// Data, yields false instead of propagating.
+        /// Data (no signature stored), yields false instead of propagating, and the file is removed,
+        /// so a report does not show one written earlier.
         /// </summary>
         protected bool SaveData(string FileName, byte[] Data)
         {
+            BinaryWriter Writer = null;
 
             try
             {
-                BinaryWriter Writer = null;
-
                 Writer = new BinaryWriter(System.IO.File.OpenWrite(FileName));
 
                 Writer.Write(Data);
@@ -682,6 +681,8 @@ namespace TeldaTec.Win
             }
             catch (Exception)
             {
+                if (Writer != null) Writer.Close();
+                if (File.Exists(FileName)) File.Delete(FileName);
                 return false;
             }
             return (true);
@@ -935,8 +936,7 @@ namespace TeldaTec.Win
             if (printer == "1")
             {
                 Data = DBAccess.auftragimagesave(idd, 1);
-                if (!SaveData(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschrift1.png"), Data))
-                    File.Delete(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschrift1.png"));
+                SaveData(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschrift1.png"), Data);
 
 
                 c1Report1.Fields["Fieldunter1"].Picture = Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "Unterschrift1.png");
@@ -944,8 +944,7 @@ namespace TeldaTec.Win
 
 
                 Data = DBAccess.auftragimagesave(idd, 2);
-                if (!SaveData(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "UnterschriftLW1.png"), Data))
-                    File.Delete(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "UnterschriftLW1.png"));
+                SaveData(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "UnterschriftLW1.png"), Data);
                 c1Report1.Fields["Fieldunter2"].Picture = Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "UnterschriftLW1.png");
             }
             else
@@ -1901,8 +1900,7 @@ namespace TeldaTec.Win
             }
 
             byte[] Data = DBAccess.lieferimagesave(Id, 2);
-            if (!SaveData(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "UnterschriftLW1.png"), Data))
-                File.Delete(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "UnterschriftLW1.png"));
+            SaveData(Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "UnterschriftLW1.png"), Data);
             c1Report1.Fields["Fieldunter1"].Picture = Path.Combine(@"c://Alrevan//Temp" + Properties.Settings.Default.rvs, "UnterschriftLW1.png");
             c1PrintPreviewControl1.Document = this.c1Report1.Document;
 
