@@ -623,10 +623,6 @@ namespace TeldaTec.Win
                     break;
                 case RvsTyp.Proforma:
                     art = 22;
-                    // Proforma writes its log row here, while q is still empty.
-                    sql2 = " Insert into EmailSp (Datum,Export,ArtId,Login,Pc,Druckart,art) values ('" + DateTime.Now + "','" + exportname.Replace("'", "''") + "'," + Id + ",'" + Convert.ToString(Win.Properties.Settings.Default.admin).Replace("'", "''") + "','" + System.Windows.Forms.SystemInformation.ComputerName.ToString() + "','Drucken " + q + "'," + art + ")";
-                    Logik.DBAccess.StatusSp(sql2);
-                    sql2 = "";
                     Einstellungen.Instance.Laden("emailRechnung", out emailb);
                     break;
             }
@@ -638,8 +634,7 @@ namespace TeldaTec.Win
             // Export holds the printer name, not a file. Druckart is "Drucken " plus q, e.g.
             // "Drucken Mahnung 1" for level 2.
             sql2 = " Insert into EmailSp (Datum,Export,ArtId,Login,Pc,Druckart,art) values ('" + DateTime.Now + "','" + exportname.Replace("'", "''") + "'," + Id + ",'" + Convert.ToString(Win.Properties.Settings.Default.admin).Replace("'", "''") + "','" + System.Windows.Forms.SystemInformation.ComputerName.ToString() + "','Drucken " + q + "'," + art + ")";
-            if (this.reporttyp != RvsTyp.Proforma)
-                Logik.DBAccess.StatusSp(sql2);
+            Logik.DBAccess.StatusSp(sql2);
            
             this.Close();
             DialogResult ss;
