@@ -778,11 +778,6 @@ namespace TeldaTec.Logik
             }
         }
 
-        private static void AddMWSTR(DataTable daten, long id)
-        {
-            AddMWSTR(daten, id, true);
-        }
-
         private static void AddMWSTR(DataTable daten, long id, bool rechnung)
         {
 
@@ -2926,7 +2921,7 @@ namespace TeldaTec.Logik
         {
             DataTable daten = dbm.Rechnungen.SelectPrintById(id);
             AddLipNummer(daten,id);
-            AddMWSTR(daten,id);
+            AddMWSTR(daten,id, true);
             return daten;
         }
         public static DataTable GutschriftSelectPrintById(long id)

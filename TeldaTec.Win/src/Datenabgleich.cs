@@ -450,7 +450,6 @@ namespace TeldaTec.Win
                         conn2.Close();
                         dReader1.Close();
                         conn1.Close();
-                        conn1.Close();
                     }
                     conn1.Close();
                 }

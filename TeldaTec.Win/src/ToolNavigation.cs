@@ -479,7 +479,6 @@ namespace TeldaTec.Win
                     {
                         voh = true;
                     }
-                    String tt = DockPanel.ActiveDocument != null ? DockPanel.ActiveDocument.DockHandler.ToolTipText : null;
                     i++;
                 }
             }
