@@ -429,7 +429,7 @@ namespace TeldaTec.Win
                                         if (tel1 == "" && tel33 != "")
                                         {
                                             tel1 = tel33;
-                                            businessfax = "";
+                                            tel33 = "";
                                         }
 
                                         if (tel1 == "" && businessfax != "")
@@ -454,7 +454,7 @@ namespace TeldaTec.Win
                                         if (tel11 == "" && tel33 != "")
                                         {
                                             tel11 = tel33;
-                                            businessfax = "";
+                                            tel33 = "";
                                         }
 
                                         if (tel11 == "" && businessfax != "")
@@ -479,7 +479,7 @@ namespace TeldaTec.Win
                                         if (tel22 == "" && tel33 != "")
                                         {
                                             tel22 = tel33;
-                                            businessfax = "";
+                                            tel33 = "";
                                         }
 
                                         if (tel22 == "" && businessfax != "")
@@ -504,7 +504,7 @@ namespace TeldaTec.Win
                                         if (fax == "" && tel33 != "")
                                         {
                                             fax = tel33;
-                                            businessfax = "";
+                                            tel33 = "";
                                         }
 
                                         if (fax == "" && businessfax != "")
@@ -529,7 +529,7 @@ namespace TeldaTec.Win
                                         if (homefax == "" && tel33 != "")
                                         {
                                             homefax = tel33;
-                                            businessfax = "";
+                                            tel33 = "";
                                         }
 
                                         if (homefax == "" && businessfax != "")
@@ -829,7 +829,7 @@ namespace TeldaTec.Win
                         if (tel1 == "" && tel33 != "")
                         {
                             tel1 = tel33;
-                            businessfax = "";
+                            tel33 = "";
                         }
 
                         if (tel1 == "" && businessfax != "")
@@ -854,7 +854,7 @@ namespace TeldaTec.Win
                         if (tel11 == "" && tel33 != "")
                         {
                             tel11 = tel33;
-                            businessfax = "";
+                            tel33 = "";
                         }
 
                         if (tel11 == "" && businessfax != "")
@@ -879,7 +879,7 @@ namespace TeldaTec.Win
                         if (tel22 == "" && tel33 != "")
                         {
                             tel22 = tel33;
-                            businessfax = "";
+                            tel33 = "";
                         }
 
                         if (tel22 == "" && businessfax != "")
@@ -904,7 +904,7 @@ namespace TeldaTec.Win
                         if (fax == "" && tel33 != "")
                         {
                             fax = tel33;
-                            businessfax = "";
+                            tel33 = "";
                         }
 
                         if (fax == "" && businessfax != "")
@@ -929,7 +929,7 @@ namespace TeldaTec.Win
                         if (homefax == "" && tel33 != "")
                         {
                             homefax = tel33;
-                            businessfax = "";
+                            tel33 = "";
                         }
 
                         if (homefax == "" && businessfax != "")

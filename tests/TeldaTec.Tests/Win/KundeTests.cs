@@ -108,6 +108,16 @@ namespace TeldaTec.Tests.Win
                     Application.DoEvents();
                     Assert.Equal("Stall 2", Feld<TextBox>(neu, "txtAnmerkung").Text);
                     Assert.Equal("Stall 2", Database.Db.Scalar("SELECT Anmerkung FROM Kunden WHERE Id = " + id));
+
+                    // A contact with only an other and a primary phone: the other one becomes Telefon1, the primary one Telefon2.
+                    contact.PhoneNumbers[PhoneNumberKey.OtherTelephone] = "0664 111";
+                    contact.PhoneNumbers[PhoneNumberKey.PrimaryPhone] = "0732 222";
+                    contact.Update(ConflictResolutionMode.AlwaysOverwrite);
+                    register.SelectedTab = Feld<TabPage>(neu, "tabPage1");
+                    register.SelectedTab = Feld<TabPage>(neu, "tabPage7");
+                    Application.DoEvents();
+                    Assert.Equal("0664 111", Database.Db.Scalar("SELECT Telefon1 FROM Kunden WHERE Id = " + id));
+                    Assert.Equal("0732 222", Database.Db.Scalar("SELECT Telefon2 FROM Kunden WHERE Id = " + id));
                 }
             }
             finally
