@@ -449,6 +449,8 @@ namespace TeldaTec.Win
 
         private void AnsprechpartnerGrid_CellLeave(object sender, DataGridViewCellEventArgs e)
         {
+            // Under Mono the grid leaves its cell when the tab first shows it, before its contacts are loaded.
+            if (Ansprechkunde == null) return;
             Savean();
             cboAn.ValueMember = "Id";
             cboAn.DisplayMember = "Name";
@@ -805,10 +807,10 @@ namespace TeldaTec.Win
             {
 
                 // Decimal commas become dots for the SQL literal, for example "12,50" becomes
-                // "12.50".
+                // "12.50". The amount is the one in the box, shown as "€ 132,00" or typed as "100".
                 string betrag = textBox7.Text.Replace(',', '.');
 
-                betrag = summen.ToString().Replace(',', '.');
+                betrag = float.Parse(textBox7.Text, System.Globalization.NumberStyles.Currency).ToString().Replace(',', '.');
 
                 string somme = betrag;
                 string txtsql = "";

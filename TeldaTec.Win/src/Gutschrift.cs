@@ -251,6 +251,7 @@ namespace TeldaTec.Win
                         this.tMainCol.DropDownItems.Add(item);
                     }
                 }
+                AnsprechpartnerGrid.CellClick -= new DataGridViewCellEventHandler(AnsprechpartnerGrid_CellClick);
                 AnsprechpartnerGrid.CellClick += new DataGridViewCellEventHandler(AnsprechpartnerGrid_CellClick);
             }
 

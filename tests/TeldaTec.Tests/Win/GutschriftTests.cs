@@ -181,17 +181,40 @@ namespace TeldaTec.Tests.Win
                 Gutschrift gutschrift = AusListe(main, id);
                 Seite(gutschrift, "tabPage3");
                 Feld<RadioButton>(gutschrift, "optBank").Checked = true;
+                // A part typed into the amount box, then the rest that the box shows ("€ 32,00").
+                Feld<TextBox>(gutschrift, "textBox7").Text = "100";
                 Feld<Button>(gutschrift, "btnErzeugen").PerformClick();
                 Application.DoEvents();
-                DataRow auszahlung = DBAccess.Auszahl(id).Rows.Cast<DataRow>().Single();
-                Assert.Equal("Bank", auszahlung["Zahlungsart"]);
-                Assert.Equal(132.0, Convert.ToDouble(auszahlung["Zahlungsbetrag"]), 3);
+                Assert.Equal(32.0.ToString("c"), Feld<TextBox>(gutschrift, "textBox7").Text);
+                Feld<Button>(gutschrift, "btnErzeugen").PerformClick();
+                Application.DoEvents();
+                DataRow[] auszahlungen = DBAccess.Auszahl(id).Rows.Cast<DataRow>().ToArray();
+                Assert.Equal("Bank", auszahlungen[0]["Zahlungsart"]);
+                Assert.Equal(new[] { 100.0, 32.0 }, auszahlungen.Select(a => Math.Round(Convert.ToDouble(a["Zahlungsbetrag"]), 3)));
                 Assert.Equal(0.0, Convert.ToDouble(DBAccess.AuszahlungZa(id).Rows[0]["s"]), 3);
                 Assert.Equal(5, DBAccess.GutschriftSelectById(id).Rows[0]["StatusId"]);
 
                 Aufruf(gutschrift, "txtrNummer_MouseDoubleClick", null, null);
                 Application.DoEvents();
                 Assert.Single(main.dockPanel.Documents.OfType<Rechnungen>());
+            }
+        }
+
+        [Fact]
+        public void A_contact_s_phone_clicked_after_the_contacts_tab_was_opened_twice_is_dialled_once()
+        {
+            long id = Gutschrift(Database.Db.Unique("Pichler"));
+            object kunde = DBAccess.GutschriftSelectById(id).Rows[0]["KundenId"];
+            Database.Db.Insert("INSERT INTO Ansprechpartner (KundenId, Art, Name, Telefon1) VALUES (" + kunde + ", 1, 'Pichler', '0732 / 55-66')");
+            string anrufe = Path.Combine(Environment.GetEnvironmentVariable("TELDATEC_ANRUFE"), "anrufe.txt");
+            using (Main main = new Main(0))
+            {
+                main.Show();
+                Gutschrift gutschrift = AusListe(main, id);
+                foreach (string seite in new[] { "tabPage5", "tabPage2", "tabPage5" }) Seite(gutschrift, seite);
+                int vorher = File.Exists(anrufe) ? File.ReadAllLines(anrufe).Length : 0;
+                Aufruf(Feld<DataGridView>(gutschrift, "AnsprechpartnerGrid"), "OnCellClick", new object[] { new DataGridViewCellEventArgs(8, 0) });
+                Assert.Equal(new[] { "07325566" }, File.ReadAllLines(anrufe).Skip(vorher));
             }
         }
 
