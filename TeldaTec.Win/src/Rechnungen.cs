@@ -366,9 +366,12 @@ namespace TeldaTec.Win
                         {
                             // The print check applies only to invoices whose date lies 20 or more
                             // days back. An invoice dated the 1st gets the message until the 21st,
-                            // and only after that are users asked to confirm.
+                            // and is not saved; only after that are users asked to confirm.
                             if (Convert.ToDateTime(pickerDatum.Text).AddDays(20) > DateTime.Now)
+                            {
                                 MessageBox.Show("Änderung nicht möglich!");
+                                doit = false;
+                            }
                             else
                             {
                                 DialogResult respone2 = MessageBox.Show("Dieses Dokument wurde bereits gedruckt! Soll diese Änderung trotzdem übernommen werden?", "Änderung?",

@@ -316,6 +316,23 @@ namespace TeldaTec.Tests.Win
         }
 
         [Fact]
+        public void A_printed_invoice_of_the_last_20_days_keeps_its_positions_when_a_change_is_refused()
+        {
+            long rechnung = Rechnung(Database.Db.Unique("Wagner"));
+            Database.Db.Scalar("UPDATE Rechnungen SET DDatum = GETDATE() WHERE Id = " + rechnung);
+            using (Antwort("", "OK"))
+            using (Antwort("Speichern?", "No", "Nein"))
+            using (Main main = new Main(0))
+            {
+                Rechnungen re = Oeffnen(main, rechnung, "tabPage1");
+                Tippen(Feld<GridArtikel>(re, "gridDetails"), 0, "colPreis", "70");
+                Feld<ToolStripButton>(re, "tMainSave").PerformClick();
+                Application.DoEvents();
+                Assert.Equal(50, Convert.ToDouble(Database.Db.Scalar("SELECT Preis FROM RechnungenDetails WHERE RechnungId = " + rechnung)), 3);
+            }
+        }
+
+        [Fact]
         public void An_invoice_is_copied_and_the_copy_turned_into_an_order()
         {
             long rechnung = Rechnung(Database.Db.Unique("Berger"));
