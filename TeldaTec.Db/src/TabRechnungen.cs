@@ -237,7 +237,7 @@ namespace TeldaTec.Db
             try
             {
                 cmd.Connection.Open();
-                name = cmd.ExecuteScalar().ToString();
+                name = Convert.ToString(cmd.ExecuteScalar());
                 return Convert.ToString(name);
             }
             catch (SqlException)
