@@ -134,13 +134,15 @@ namespace TeldaTec.Win
             {
                 // Decimal commas become dots so the values are valid JavaScript numbers, e.g.
                 // "8,6821" turns into "8.6821". y is passed as latitude and x as longitude.
-                x = Convert.ToString(r["x"]).Replace(",", ".");
-                y = Convert.ToString(r["y"]).Replace(",", ".");
+                string rx = Convert.ToString(r["x"]).Replace(",", ".");
+                string ry = Convert.ToString(r["y"]).Replace(",", ".");
 
-                // Rows missing either coordinate get no marker. x and y keep the last row's
-                // values, and BuildScript centres the map on them.
-                if (x != "" && y != "")
+                // Rows missing either coordinate get no marker. x and y keep the values of the
+                // last row that has both, and BuildScript centres the map on them.
+                if (rx != "" && ry != "")
                 {
+                    x = rx;
+                    y = ry;
                     // Each marker reuses the same var names. JavaScript allows the redeclaration,
                     // so every row still adds its own marker, titled with its Zeitpunkt.
                     sql = sql + "" + Environment.NewLine + "var myGeographicCoordinates = new google.maps.LatLng( " + y + "," + x + ");var marker = new google.maps.Marker({ map:        map,position:   myGeographicCoordinates,title:      '" + Convert.ToString(r["Zeitpunkt"]) + "', visible:    true   });";
