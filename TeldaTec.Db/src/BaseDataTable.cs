@@ -529,7 +529,9 @@ namespace TeldaTec.Db
                     result = true;
                     switch (row.RowState)
                     {
+                        // A deleted row is not written here; the next row is taken.
                         case DataRowState.Deleted:
+                            i++;
                             break;
 
                         case DataRowState.Added:
