@@ -194,7 +194,6 @@ namespace TeldaTec.Win
                     gridDaten.DataSource = details;
 
                     calcSummen();
-                    dirty = false;
 
                     break;
             }
