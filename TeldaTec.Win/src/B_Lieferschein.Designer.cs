@@ -47,10 +47,6 @@ namespace TeldaTec.Win
             // listBox1
             // 
             this.listBox1.FormattingEnabled = true;
-            this.listBox1.Items.AddRange(new object[] {
-            "LSData_2020_12_22_17_25_24.xml",
-            "LSData_2020_12_22_17_25_35.xml",
-            "LSData_2020_12_22_17_25_47.xml"});
             this.listBox1.Location = new System.Drawing.Point(12, 53);
             this.listBox1.Name = "listBox1";
             this.listBox1.Size = new System.Drawing.Size(334, 394);
