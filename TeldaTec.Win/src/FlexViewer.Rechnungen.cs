@@ -539,10 +539,10 @@ namespace TeldaTec.Win
             string pfadzudatei = "c://Alrevan//Temp" + Properties.Settings.Default.rvs + "//Verkauf_Report.flxr";
 
             c1Report1.Load(pfadzudatei, "Elba_sepa_lastschrift");
-            // Here id is a customer id, since the query reads Kunden directly.
+            // Here id is a customer id, since the query reads Kunden directly; it is not kept as the
+            // document's Id, which printing, saving and mailing take for a delivery note's.
             c1Report1.DataSource.RecordSource = "SELECT id, isnull([Titel],'') +[Name1]+ isnull(' '+vorname,'') as name  ,[Strasse] +' '+ [Plz] +' '+ [Ort] as ort,  [IBAN],kundennummer   FROM   [rvs_Tormetra].[dbo].[Kunden]  where id = " + id;
             c1Report1.DataSource.ConnectionString = connString;
-            Id = id;
             farbe();
             _ppv.DocumentSource = c1Report1;
         }

@@ -125,8 +125,9 @@ namespace TeldaTec.Win
         public void OpenSepa(long id, Boolean t)
         {
 
-            // reporttyp is set to Lieferschein, so highlighting, copy count, print status updates
-            // and file names follow the delivery-note paths. Id here holds the customer id.
+            // reporttyp is set to Lieferschein, so highlighting, copy count and file names follow
+            // the delivery-note paths. id is a customer's, so it is not kept as the document's Id,
+            // which printing marks as a printed delivery note.
             reporttyp = RvsTyp.Lieferschein;
             Application.DoEvents();
             this.conn.ConnectionString = Properties.Settings.Default.con;
@@ -140,7 +141,6 @@ namespace TeldaTec.Win
 
             c1Report1.DataSource.RecordSource = ss1;
             c1Report1.DataSource.ConnectionString = connString;
-            Id = id;
             farbe();
             c1PrintPreviewControl1.Document = this.c1Report1.Document;
             c1PrintPreviewControl1.Enabled = true;
