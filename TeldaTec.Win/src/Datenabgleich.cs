@@ -45,15 +45,17 @@ namespace TeldaTec.Win
                 string instanz = System.Convert.ToString(f.IniReadValue("RVS", "instanz"));
                  string serverserver = System.Convert.ToString(f.IniReadValue("RVS", "serverserver"));
                 string serverinstanz = System.Convert.ToString(f.IniReadValue("RVS", "serverinstanz"));
+                // The sync server's password is the installation's, kept beside its name; none ships with the program.
+                string serverpasswort = System.Convert.ToString(f.IniReadValue("RVS", "serverpasswort"));
 
                 connStr = "Integrated Security=SSPI;Persist Security Info=False;User ID=rvs;Initial Catalog=" + Dantenbankname + ";Data Source=" + server + "\\" + instanz;
                 connuserStr = "Integrated Security=SSPI;Persist Security Info=False;User ID=rvs;Initial Catalog=rvs_user;Data Source=" + server + "\\" + instanz;
                 
                 if(serverserver != "")
                 {
-                    connStringserver = "Data Source=" + serverserver + "\\" + serverinstanz + ";Initial Catalog=" + datenbank + ";Persist Security Info=True;User ID=vet;Password=<password>";
+                    connStringserver = "Data Source=" + serverserver + "\\" + serverinstanz + ";Initial Catalog=" + datenbank + ";Persist Security Info=True;User ID=vet;Password=" + serverpasswort;
                 }
-                else connStringserver = "Data Source=rvs-sync.example,2667;Initial Catalog=" + datenbank + ";Persist Security Info=True;User ID=rvs;Password=<password>";
+                else connStringserver = "Data Source=rvs-sync.example,2667;Initial Catalog=" + datenbank + ";Persist Security Info=True;User ID=rvs;Password=" + serverpasswort;
                
 
                

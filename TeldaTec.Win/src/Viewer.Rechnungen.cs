@@ -322,7 +322,7 @@ namespace TeldaTec.Win
         public void OpenRechnungenneu(long id, bool m)
         {
             reportViewer.SuspendLayout();
-            this.reportViewer.ServerReport.ReportServerCredentials.NetworkCredentials = new System.Net.NetworkCredential("administrator", "<password>", "");
+            this.reportViewer.ServerReport.ReportServerCredentials.NetworkCredentials = new System.Net.NetworkCredential(Properties.Settings.Default.ReportServerBenutzer, Properties.Settings.Default.ReportServerPasswort, "");
             this.reportViewer.ServerReport.ReportPath = "/Report Parts/RepRechnungen";
             List<ReportParameter> parameter = new List<ReportParameter>();
             parameter.Add(new ReportParameter("conn", "Data Source=RVS;Initial Catalog=rvs_Test"));

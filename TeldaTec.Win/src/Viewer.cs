@@ -264,7 +264,7 @@ namespace TeldaTec.Win
             #region ReportViewer
 
             reportViewer.SuspendLayout();
-                reportViewer.ServerReport.ReportServerCredentials.NetworkCredentials = new System.Net.NetworkCredential("administrator", "<password>", "");
+                reportViewer.ServerReport.ReportServerCredentials.NetworkCredentials = new System.Net.NetworkCredential(TeldaTec.Win.Properties.Settings.Default.ReportServerBenutzer, TeldaTec.Win.Properties.Settings.Default.ReportServerPasswort, "");
                 reportViewer.ProcessingMode = Microsoft.Reporting.WinForms.ProcessingMode.Remote;
                 reportViewer.ServerReport.ReportPath = "/RVS/RepPreisanfrage";
                 reportViewer.ServerReport.ReportServerUrl = new System.Uri("http://report.example/reportserver");

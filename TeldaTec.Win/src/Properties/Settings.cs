@@ -99,5 +99,10 @@ namespace TeldaTec.Win.Properties
         public bool Druckvorschau { get { return (bool)this["Druckvorschau"]; } set { this["Druckvorschau"] = value; } }
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool timesp { get { return (bool)this["timesp"]; } set { this["timesp"] = value; } }
+        /// <summary>The report server's account, which the installation sets; no password ships with the program.</summary>
+        [UserScopedSetting, DefaultSettingValue("administrator")]
+        public string ReportServerBenutzer { get { return (string)this["ReportServerBenutzer"]; } set { this["ReportServerBenutzer"] = value; } }
+        [UserScopedSetting, DefaultSettingValue("")]
+        public string ReportServerPasswort { get { return (string)this["ReportServerPasswort"]; } set { this["ReportServerPasswort"] = value; } }
     }
 }
