@@ -150,11 +150,11 @@ namespace TeldaTec.Win
 
             // Runs backwards because deleting a row added since the last load removes it from the
             // collection at once, which would shift the later indices. A line is dropped when
-            // Preis is 0 and Menge is empty; a DBNull Menge converts to an empty string.
+            // Preis is 0 or empty and Menge is empty; a DBNull Menge converts to an empty string.
             for (int i = details.Rows.Count - 1; i >= 0; i--)
             {
                 DataRow row = details.Rows[i];
-                if (row.RowState != DataRowState.Deleted && Convert.ToSingle(row["Preis"]) == 0 && Convert.ToString(row["Menge"])=="")
+                if (row.RowState != DataRowState.Deleted && Convert.ToSingle(row["Preis"] == DBNull.Value ? 0 : row["Preis"]) == 0 && Convert.ToString(row["Menge"])=="")
                     row.Delete();
             }
 
