@@ -194,6 +194,7 @@ namespace TeldaTec.Win
                     gridDaten.DataSource = details;
 
                     calcSummen();
+                    SetDirty(false);
 
                     break;
             }
