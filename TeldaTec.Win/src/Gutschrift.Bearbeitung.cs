@@ -449,7 +449,8 @@ namespace TeldaTec.Win
 
         private void AnsprechpartnerGrid_CellLeave(object sender, DataGridViewCellEventArgs e)
         {
-            // Under Mono the grid leaves its cell when the tab first shows it, before its contacts are loaded.
+            // Under Mono the grid leaves its cell before its contacts are loaded: when the lists are bound
+            // and when the tab first shows it.
             if (Ansprechkunde == null) return;
             Savean();
             cboAn.ValueMember = "Id";
@@ -808,9 +809,7 @@ namespace TeldaTec.Win
 
                 // Decimal commas become dots for the SQL literal, for example "12,50" becomes
                 // "12.50". The amount is the one in the box, shown as "€ 132,00" or typed as "100".
-                string betrag = textBox7.Text.Replace(',', '.');
-
-                betrag = float.Parse(textBox7.Text, System.Globalization.NumberStyles.Currency).ToString().Replace(',', '.');
+                string betrag = float.Parse(textBox7.Text, System.Globalization.NumberStyles.Currency).ToString().Replace(',', '.');
 
                 string somme = betrag;
                 string txtsql = "";

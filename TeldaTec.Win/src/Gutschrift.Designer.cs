@@ -57,9 +57,6 @@ namespace TeldaTec.Win
             Beleghilfe.Auswahl(cboStatusLi, "Text", DBAccess.LieferscheinStatusSelect());
 
             gridDetails.Open(RvsTyp.Gutschrift, id, 1, 0, "0");
-            // Wired after the lists are bound: under Mono binding them makes the empty contact grid
-            // leave its cell before the contacts are loaded.
-            this.AnsprechpartnerGrid.CellLeave += new System.Windows.Forms.DataGridViewCellEventHandler(this.AnsprechpartnerGrid_CellLeave);
             Formatiert(this);
         }
 
@@ -1443,6 +1440,7 @@ namespace TeldaTec.Win
             this.AnsprechpartnerGrid.Name = "AnsprechpartnerGrid";
             this.AnsprechpartnerGrid.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.AnsprechpartnerGrid_CellFormatting);
             this.AnsprechpartnerGrid.CellEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.AnsprechpartnerGrid_CellEnter);
+            this.AnsprechpartnerGrid.CellLeave += new System.Windows.Forms.DataGridViewCellEventHandler(this.AnsprechpartnerGrid_CellLeave);
             this.AnsprechpartnerGrid.Leave += new System.EventHandler(this.AnsprechpartnerGrid_Leave);
             // 
             // splitContainer4
