@@ -194,7 +194,6 @@ namespace TeldaTec.Win
                     gridDaten.DataSource = details;
 
                     calcSummen();
-                    SetDirty(false);
 
                     break;
             }
