@@ -1282,7 +1282,7 @@ namespace TeldaTec.Db
             catch (Exception ex)
             {
                 Console.WriteLine("Delete: " + TableName +
-                    row["Id"].ToString() + ", " +
+                    row["Id", DataRowVersion.Original].ToString() + ", " +
                      ex.Message);
                 row.RejectChanges();
                 throw ex;
@@ -1328,7 +1328,7 @@ namespace TeldaTec.Db
             catch (Exception ex)
             {
                 Console.WriteLine("Delete: " + TableName +
-                    row["Id"].ToString() + ", " +
+                    row["Id", DataRowVersion.Original].ToString() + ", " +
                      ex.Message);
                 row.RejectChanges();
                 throw ex;

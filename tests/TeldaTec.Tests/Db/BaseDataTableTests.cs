@@ -1,15 +1,18 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using TeldaTec.Db;
 using Xunit;
 
 namespace TeldaTec.Tests.Db
 {
+    [Collection("Database")]
     public class BaseDataTableTests
     {
         class Keyed : BaseDataTable
         {
             public Keyed() : base("Kunden") { }
+            public Keyed(string tableName) : base(tableName) { }
             public static void Key(DataTable table) { SetPrimaryKey(table); }
         }
 
@@ -57,6 +60,22 @@ namespace TeldaTec.Tests.Db
             fehler.Rows.Add(copy);
             Assert.Equal("Huber", fehler.Rows[0]["Name"]);
             Assert.Equal(42L, fehler.Rows[0]["LastUpdate"]);
+        }
+
+        [Fact]
+        public void A_delete_the_database_fails_gives_its_error_and_restores_the_row()
+        {
+            var table = Table(typeof(long));
+            table.Rows.Add(5L, "Huber", 42L);
+            table.AcceptChanges();
+            DataRow row = table.Rows[0];
+            // The database has no delete procedure of that name.
+            row.Delete();
+            Assert.Throws<SqlException>(() => new Keyed("Gibtsnicht").Delete(row));
+            Assert.Equal(DataRowState.Unchanged, row.RowState);
+            row.Delete();
+            Assert.Throws<SqlException>(() => new Keyed().Deletevst(row, "Gibtsnicht"));
+            Assert.Equal(DataRowState.Unchanged, row.RowState);
         }
     }
 }
