@@ -650,6 +650,8 @@ namespace TeldaTec.Win
 
         private void AnsprechpartnerGrid_Leave(object sender, EventArgs e)
         {
+            // The contacts are saved under the invoice's customer, so without one they wait.
+            if (txtKundenId.Text == "") return;
             Savean();
 
             cboAn.ValueMember = "Id";

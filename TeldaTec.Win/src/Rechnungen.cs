@@ -489,7 +489,8 @@ namespace TeldaTec.Win
                         "Speichern?", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                 if (response == DialogResult.Yes)
                 {
-                    Save();
+                    // A save that fails keeps the form open with its changes.
+                    if (!Save()) e.Cancel = true;
                 }
                 else
                 {

@@ -216,6 +216,52 @@ namespace TeldaTec.Tests.Win
                 nein.Stop();
             }
         }
+
+
+        [Fact]
+        public void A_new_invoice_without_a_customer_leaves_its_contact_grid_and_stays_open_when_its_save_fails()
+        {
+            // The save question is answered Yes the first time, No the second.
+            int fragen = 0;
+            Timer antwort = new Timer { Interval = 200 };
+            antwort.Tick += (s, e) =>
+            {
+                foreach (Form frage in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Text == "Speichern?").ToList())
+                {
+                    string[] knopf = ++fragen == 1 ? new[] { "Yes", "Ja" } : new[] { "No", "Nein" };
+                    frage.Controls.OfType<Button>().First(b => knopf.Contains(b.Text)).PerformClick();
+                }
+            };
+            antwort.Start();
+            try
+            {
+                using (Main main = new Main(0))
+                {
+                    Rechnungen neu = NeueRechnung(main);
+                    Seite(neu, "tabPage5");
+                    Feld<DataGridView>(neu, "AnsprechpartnerGrid").Focus();
+                    Application.DoEvents();
+                    TextBox name = Feld<TextBox>(neu, "txtName");
+                    name.Focus();
+                    Application.DoEvents();
+                    name.Text = "Moser";
+
+                    // Without a customer nothing is saved: Yes keeps the window and its changes, No closes it.
+                    Feld<ToolStripButton>(neu, "tMainClose").PerformClick();
+                    Application.DoEvents();
+                    Assert.False(neu.IsDisposed);
+                    Assert.Equal("Moser", name.Text);
+                    Feld<ToolStripButton>(neu, "tMainClose").PerformClick();
+                    Application.DoEvents();
+                    Assert.True(neu.IsDisposed);
+                    Assert.Equal(2, fragen);
+                }
+            }
+            finally
+            {
+                antwort.Stop();
+            }
+        }
     
         /// <summary>A customer's invoice of 100 net at 20 % VAT, as the invoice window stores one.</summary>
         static long Rechnung(string name)
