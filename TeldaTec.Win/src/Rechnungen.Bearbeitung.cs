@@ -698,17 +698,17 @@ namespace TeldaTec.Win
             a = txttextbaustein.Text;
 
             String tb = "";
-            if (toolStripgut.Text != "Standardtext")
+            if (txttextbaustein.Text != "Standardtext")
                 tb = Convert.ToString(DBAccess.TextbausteinById(txttextbaustein.Text, 35));
             else
                 tb = "StRechnungenNachwort";
 
             long schl;
-            // The text block id returned for the selected name is the settings key the closing
-            // text is stored under.
+            // The closing text is stored under the text block's id, the standard text under
+            // StRechnungenNachwort (tb).
             schl = DBAccess.TextbausteinById(txttextbaustein.Text, 35);
 
-            Logik.Einstellungen.Instance.Speichern(schl.ToString(), txtNachwort.Text);
+            Logik.Einstellungen.Instance.Speichern(tb, txtNachwort.Text);
             txttextbaustein.ComboBox.ValueMember = "Id";
             txttextbaustein.ComboBox.DisplayMember = "Text";
             // Reassigning the data source resets the selection. The chosen name kept in a is

@@ -37,6 +37,13 @@ namespace TeldaTec.Tests.Win
                 }
                 Feld<ToolStripButton>(re, "toolStripButton15").PerformClick();
                 Assert.Equal(-1, bausteine.ComboBox.FindStringExact(zweiter));
+                // The standard text is kept under its own key, StRechnungenNachwort.
+                bausteine.Text = "Standardtext";
+                nachwort.Text = "Text von " + zweiter;
+                Feld<ToolStripButton>(re, "toolStripButton16").PerformClick();
+                string standard;
+                Assert.True(TeldaTec.Logik.Einstellungen.Instance.Laden("StRechnungenNachwort", out standard));
+                Assert.Equal("Text von " + zweiter, standard);
 
                 Seite(re, "tabPage1");
                 Feld<ToolStripButton>(re, "tMainClose").PerformClick();
