@@ -450,8 +450,8 @@ namespace TeldaTec.Win
         private void AnsprechpartnerGrid_CellLeave(object sender, DataGridViewCellEventArgs e)
         {
             // Under Mono the grid leaves its cell before its contacts are loaded: when the lists are bound
-            // and when the tab first shows it.
-            if (Ansprechkunde == null) return;
+            // and when the tab first shows it. Without a customer the contacts wait for one.
+            if (Ansprechkunde == null || txtKundenId.Text == "") return;
             Savean();
             cboAn.ValueMember = "Id";
             cboAn.DisplayMember = "Name";

@@ -233,7 +233,7 @@ namespace TeldaTec.Win
 
             if (tabControl1.SelectedTab.Text == "Ansprechpartner")
             {
-                Ansprechkunde = DBAccess.AnsprechpartnerSelectById(System.Convert.ToInt64(txtKundenId.Text), 1);
+                Ansprechkunde = DBAccess.AnsprechpartnerSelectById(txtKundenId.Text == "" ? 0 : System.Convert.ToInt64(txtKundenId.Text), 1);
                 AnsprechpartnerGrid.AutoGenerateColumns = false;
                 AnsprechpartnerGrid.DataSource = Ansprechkunde;
                 ColSettingsLoad();

@@ -124,6 +124,10 @@ namespace TeldaTec.Tests.Win
                     Feld<ToolStripButton>(liste, typeof(Liste), "tMenueNeu").PerformClick();
                     Application.DoEvents();
                     Gutschrift gutschrift = main.dockPanel.Documents.OfType<Gutschrift>().Single();
+                    // Its contacts tab opens, and is left, while it has no customer.
+                    Seite(gutschrift, "tabPage5");
+                    Aufruf(Feld<DataGridView>(gutschrift, "AnsprechpartnerGrid"), "OnCellLeave", new object[] { new DataGridViewCellEventArgs(0, 0) });
+                    Seite(gutschrift, "tabPage1");
                     // "Kunde wählen" opens the customer list at once while no name is filled in.
                     Feld<LinkLabel>(gutschrift, "cmdKundenAuswählen").GetType().GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
                         .Invoke(Feld<LinkLabel>(gutschrift, "cmdKundenAuswählen"), new object[] { new LinkLabelLinkClickedEventArgs(null) });
