@@ -776,6 +776,8 @@ namespace TeldaTec.Win
         {
 
 
+            if (e.RowIndex < 0)
+                return;
             OpenDucument(((DataRowView)datadocument.Rows[e.RowIndex].DataBoundItem).Row);
         }
 

@@ -598,6 +598,8 @@ namespace TeldaTec.Win
 
         private void datadocument_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
         {
+            if (e.RowIndex < 0)
+                return;
             OpenDucument(((DataRowView)datadocument.Rows[e.RowIndex].DataBoundItem).Row);
         }
 
