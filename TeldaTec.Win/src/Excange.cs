@@ -316,8 +316,8 @@ namespace TeldaTec.Win
                                 {
                                     exchangeID = item.Id.ToString();
                                     Contact contact = Contact.Bind(service, new ItemId(item.Id.ToString()));
-                                    string tel1 = " ", tel11 = " ", tel22 = " ", fax = " ", mail11 = " ", mail22 = " ", homefax = " ";
-                                    string strasse11 = " ", ort11 = " ", plz11 = " ";
+                                    string tel1 = "", tel11 = "", tel22 = "", fax = "", mail11 = "", mail22 = "", homefax = "";
+                                    string strasse11 = "", ort11 = "", plz11 = "";
                                     string tel = "", mobiltel = "", tel33 = "", businessfax = "";
                                     // HTML in Text umwandeln
                                     try
@@ -593,7 +593,8 @@ namespace TeldaTec.Win
             }
             catch (System.Exception xep)
             {
-
+                // The contacts not yet taken over are looked at again on the next run.
+                return false;
             }
             Einstellungen.Instance.Speichern("exchangedatum", Convert.ToString(DateTime.Now));
 
@@ -938,7 +939,7 @@ namespace TeldaTec.Win
                             businessfax = "";
                         }
                     }
-                    string sql = "UpdatekundenEXcange "
+                    string sql = "UpdatekundenEXcange ' ',"
                        + nullein(contact.JobTitle) + ","
                        + nullein(contact.GivenName) + ","
                         + nullein(contact.Surname) + ","
@@ -952,8 +953,8 @@ namespace TeldaTec.Win
                          + nullein(fax) + ","
                          + nullein(homefax) + ","
                         + nullein(mail11) + ","
-                         + nullein(mail22)
-                        + ", Null";
+                         + nullein(mail22) + ",'"
+                        + SqlText(h) + "'," + nullein(contact.Body.Text);
                     long erg = DBAccess.SQLEx(sql);
 
                 }
@@ -1176,7 +1177,7 @@ namespace TeldaTec.Win
                         EmailAddress email2 = new EmailAddress("Home", row["Email2"].ToString());
                         contact.EmailAddresses[EmailAddressKey.EmailAddress1] = email1;
                         contact.EmailAddresses[EmailAddressKey.EmailAddress2] = email2;
-                        contact.Save();
+                        contact.Update(ConflictResolutionMode.AlwaysOverwrite);
                     }
                     try
                     {

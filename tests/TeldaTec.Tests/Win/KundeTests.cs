@@ -118,6 +118,34 @@ namespace TeldaTec.Tests.Win
                     Application.DoEvents();
                     Assert.Equal("0664 111", Database.Db.Scalar("SELECT Telefon1 FROM Kunden WHERE Id = " + id));
                     Assert.Equal("0732 222", Database.Db.Scalar("SELECT Telefon2 FROM Kunden WHERE Id = " + id));
+
+                    // A contact made in Outlook with no mobile phone and no address is taken over as a customer whose
+                    // Telefon1 is its second business phone and whose address stays empty.
+                    string outlook = Database.Db.Unique("Outlook");
+                    Contact neuer = new Contact(service) { Surname = outlook };
+                    neuer.PhoneNumbers[PhoneNumberKey.BusinessPhone2] = "0316 123";
+                    neuer.Save();
+                    register.SelectedTab = Feld<TabPage>(neu, "tabPage1");
+                    register.SelectedTab = Feld<TabPage>(neu, "tabPage7");
+                    Application.DoEvents();
+                    Assert.Equal("0316 123", Database.Db.Scalar("SELECT Telefon1 FROM Kunden WHERE Name1 = '" + outlook + "'"));
+                    Assert.Equal(DBNull.Value, Database.Db.Scalar("SELECT Strasse FROM Kunden WHERE Name1 = '" + outlook + "'"));
+
+                    // A customer with a street, kept in that contact, which has no address: saved, he gives the contact
+                    // his name and street.
+                    long zweiter = Database.Db.Insert("INSERT INTO Kunden (Name1, Strasse, Ort, Firmenkunde, Nettorechnung, news, weihn, sms, Excange) VALUES ('"
+                        + outlook + "', 'Hauptplatz 1', 'Graz', 0, 0, 0, 0, 0, '" + neuer.Id + "')");
+                    Kunde alt = new Kunde(zweiter, 0);
+                    alt.Show(main.dockPanel);
+                    Application.DoEvents();
+                    TextBox name = Feld<TextBox>(alt, "txtName");
+                    name.Focus();
+                    name.Text = Database.Db.Unique("Kontakt");
+                    Feld<TextBox>(alt, "txtStrasse").Focus();
+                    Feld<ToolStripButton>(alt, "tKundeSave").PerformClick();
+                    Contact geaendert = Contact.Bind(service, neuer.Id);
+                    Assert.Equal(name.Text, geaendert.Surname);
+                    Assert.Equal("Hauptplatz 1", geaendert.PhysicalAddresses[PhysicalAddressKey.Home].Street);
                 }
             }
             finally
