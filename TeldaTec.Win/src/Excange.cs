@@ -226,17 +226,23 @@ namespace TeldaTec.Win
                     int year = begin.Day;
                     searchFilter.Add(new SearchFilter.IsGreaterThanOrEqualTo(AppointmentSchema.Start, new DateTime(month, day, year)));
                     ItemView iv1 = new ItemView(20);
-                    FindItemsResults<Item> findResults = service.FindItems(WellKnownFolderName.Calendar, searchFilter, iv1);
-                    foreach (Item items in findResults.Items)
+                    FindItemsResults<Item> findResults;
+                    do
                     {
-                        Appointment Items = items as Appointment;
-                        string sabject = items.Subject;
-                        DateTime start = Items.Start;
-                        string id = items.Id.ToString();
-                        Appointment appointment = Appointment.Bind(service, new ItemId(id));
-                        if (sabject == subject && start == begin)
-                            appointment.Delete(DeleteMode.MoveToDeletedItems);
-                    }
+                        findResults = service.FindItems(WellKnownFolderName.Calendar, searchFilter, iv1);
+                        foreach (Item items in findResults.Items)
+                        {
+                            Appointment Items = items as Appointment;
+                            string sabject = items.Subject;
+                            DateTime start = Items.Start;
+                            string id = items.Id.ToString();
+                            Appointment appointment = Appointment.Bind(service, new ItemId(id));
+                            if (sabject == subject && start == begin)
+                                appointment.Delete(DeleteMode.MoveToDeletedItems);
+                        }
+                        if (findResults.NextPageOffset.HasValue)
+                            iv1.Offset = findResults.NextPageOffset.Value;
+                    } while (findResults.MoreAvailable);
                 }
             }
             catch (System.Exception xep)

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
+using Microsoft.Exchange.WebServices.Data;
 using TeldaTec.Logik;
 using TeldaTec.Win;
 using Xunit;
@@ -26,7 +27,15 @@ namespace TeldaTec.Tests.Win
                 {
                     main.Show();
                     // The clerk's mail account, which the start loads from his row.
-                    Positionsdaten.Instance.SaRowId = konto.Rows.Add("firma", Database.Db.Unique("kalender"), "geheim");
+                    string benutzer = Database.Db.Unique("kalender");
+                    Positionsdaten.Instance.SaRowId = konto.Rows.Add("firma", benutzer, "geheim");
+                    // His calendar already holds twenty later appointments, ahead of the new one.
+                    ExchangeService service = new ExchangeService(ExchangeVersion.Exchange2010_SP2);
+                    service.Credentials = new WebCredentials(benutzer, "geheim", "firma");
+                    service.Url = new Uri("https://exchange.example/EWS/Exchange.asmx");
+                    for (int tag = 1; tag <= 20; tag++)
+                        new Appointment(service) { Subject = "Wartung", Start = DateTime.Today.AddDays(tag), End = DateTime.Today.AddDays(tag).AddHours(1) }
+                            .Save(SendInvitationsMode.SendToNone);
                     Schedule kalender = new Schedule();
                     kalender.Show(main.dockPanel);
                     Application.DoEvents();
