@@ -491,7 +491,7 @@ namespace TeldaTec.Win.Tierarzt
                     string belegnr = "229";
                     string aufbereitet = "";
                     string aufbstring = "0";
-                    DataTable aufber1 = DBAccess.Abfragetable(" [dbo].[kassa_AuswertungDEB1] 0," + Convert.ToInt64(dr["b"]) + "," + Convert.ToInt64(dr["TIERARZT"]));
+                    DataTable aufber1 = DBAccess.Abfragetable(" [dbo].[kassa_AuswertungDEB1] 0," + Convert.ToInt64(dr["b"]) + "," + (dr["TIERARZT"] == DBNull.Value ? 0 : Convert.ToInt64(dr["TIERARZT"])));
                     belegnr = aufber1.Rows[0]["belegnr"].ToString();
                     aufbereitet = aufber1.Rows[0]["Aufbereitet"].ToString();
                     aufbstring = aufber1.Rows[0]["DEPid"].ToString();

@@ -68,6 +68,8 @@ namespace TeldaTec.Tests.Win
             long sa = Database.Db.Insert("INSERT INTO Sachbearbeiter (Name, Emailbcc) VALUES ('" + tierarzt + "', '" + tierarzt + "')");
             Firebird("insert into KASSIER values (" + nr + ", " + nr + ", '2026-03-10', '10:30:00', 1, 0, 24, 0, 0, 0, 0, 0, '" + tierarzt + "', null, null)");
             Firebird("insert into KASSIER values (" + (nr + 1) + ", " + nr + ", '2026-03-10', '10:30:00', 1, 11, 0, 0, 0, 0, 0, 0, '" + tierarzt + "', null, null)");
+            // A receipt of a vet who is no clerk here.
+            Firebird("insert into KASSIER values (" + (nr + 2) + ", " + (nr + 2) + ", '2026-03-10', '10:40:00', 1, 0, 12, 0, 0, 0, 0, 0, '" + Database.Db.Unique("Dr. Gast") + "', null, null)");
             using (Weldator_Abgleich fenster = new Weldator_Abgleich())
             {
                 Klick(fenster, "toolStripButton5_Click");
@@ -76,6 +78,7 @@ namespace TeldaTec.Tests.Win
                 Klick(fenster, "toolStripButton6_Click");
             }
             Assert.Equal(sa, Convert.ToInt64(Database.Db.Scalar("SELECT SachbearbeiterId FROM Rechnungen WHERE Id = " + nr + " AND kassa = 229 AND StatusId = 5")));
+            Assert.Equal(0L, Convert.ToInt64(Database.Db.Scalar("SELECT SachbearbeiterId FROM Rechnungen WHERE Id = " + (nr + 2) + " AND kassa = 229 AND StatusId = 5")));
             Assert.Equal(2, Convert.ToInt32(Database.Db.Scalar("SELECT COUNT(*) FROM RechnungenDetails WHERE RechnungId = " + nr
                 + " AND ((MwStSatz = 20 AND ROUND(Summe, 2) = 20) OR (MwStSatz = 10 AND ROUND(Summe, 2) = 10))")));
             Assert.StartsWith("_R1-AT1_Auto1_" + nr + "/", (string)Database.Db.Scalar("SELECT Aufbereitet FROM Bezahlt WHERE RechnungId = " + nr + " AND Zahlungsbetrag = 35 AND Zahlungsart = 'Bar'"));
