@@ -951,7 +951,7 @@ namespace TeldaTec.Win
 
         private void gridDaten_SelectionChanged(object sender, EventArgs e)
         {
-            if (gridDaten.SelectedRows.Count == 1)
+            if (gridDaten.SelectedRows.Count == 1 && !gridDaten.SelectedRows[0].IsNewRow)
             {
                 DataRow selRow = ((DataRowView)gridDaten.SelectedRows[0].DataBoundItem).Row;
             }
