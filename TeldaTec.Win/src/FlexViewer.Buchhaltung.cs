@@ -196,7 +196,7 @@ namespace TeldaTec.Win
                     {
                         //Einnahme
                         Field Fieldall;
-                        Fieldall = (Field)c1Report1.Fields["rr11"];
+                        Fieldall = (Field)c1Report1.Fields["r11"];
                         Fieldall.Text = row["c"].ToString();
                         summera += Convert.ToInt32(row["c"]);
                         Fieldall = (Field)c1Report1.Fields["s2"];
