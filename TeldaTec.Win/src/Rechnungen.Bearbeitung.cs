@@ -697,16 +697,16 @@ namespace TeldaTec.Win
             string a;
             a = txttextbaustein.Text;
 
+            long schl;
+            // The name's text block id (a new name gets its entry in the list); the closing text is
+            // stored under it, the standard text under StRechnungenNachwort.
+            schl = DBAccess.TextbausteinById(txttextbaustein.Text, 35);
+
             String tb = "";
             if (txttextbaustein.Text != "Standardtext")
-                tb = Convert.ToString(DBAccess.TextbausteinById(txttextbaustein.Text, 35));
+                tb = Convert.ToString(schl);
             else
                 tb = "StRechnungenNachwort";
-
-            long schl;
-            // The closing text is stored under the text block's id, the standard text under
-            // StRechnungenNachwort (tb).
-            schl = DBAccess.TextbausteinById(txttextbaustein.Text, 35);
 
             Logik.Einstellungen.Instance.Speichern(tb, txtNachwort.Text);
             txttextbaustein.ComboBox.ValueMember = "Id";
