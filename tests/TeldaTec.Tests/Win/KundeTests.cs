@@ -83,14 +83,20 @@ namespace TeldaTec.Tests.Win
                     // customers in his Exchange contacts.
                     Positionsdaten.Instance.SaRowId = konto.Rows.Add("firma", benutzer, "geheim");
                     TeldaTec.Logik.Einstellungen.Instance.Speichern(schluessel, true);
-                    Kunde neu = new Kunde(0, 0);
-                    neu.Show(main.dockPanel);
-                    Application.DoEvents();
-                    TextBox feld = Feld<TextBox>(neu, "txtName");
-                    feld.Focus();
-                    feld.Text = Database.Db.Unique("Kontakt");
-                    Feld<TextBox>(neu, "txtStrasse").Focus();
-                    Feld<ToolStripButton>(neu, "tKundeSave").PerformClick();
+                    // The customer's window (0: a new one), in which he gets a new name and is saved.
+                    Kunde Umbenannt(long kunde)
+                    {
+                        Kunde fenster = new Kunde(kunde, 0);
+                        fenster.Show(main.dockPanel);
+                        Application.DoEvents();
+                        TextBox feld = Feld<TextBox>(fenster, "txtName");
+                        feld.Focus();
+                        feld.Text = Database.Db.Unique("Kontakt");
+                        Feld<TextBox>(fenster, "txtStrasse").Focus();
+                        Feld<ToolStripButton>(fenster, "tKundeSave").PerformClick();
+                        return fenster;
+                    }
+                    Kunde neu = Umbenannt(0);
                     long id = (long)Feld<DataTable>(neu, "kunden").Rows[0]["Id"];
                     string kontakt = Convert.ToString(Database.Db.Scalar("SELECT Excange FROM Kunden WHERE Id = " + id));
                     Assert.NotEqual("", kontakt);
@@ -135,16 +141,9 @@ namespace TeldaTec.Tests.Win
                     // his name and street.
                     long zweiter = Database.Db.Insert("INSERT INTO Kunden (Name1, Strasse, Ort, Firmenkunde, Nettorechnung, news, weihn, sms, Excange) VALUES ('"
                         + outlook + "', 'Hauptplatz 1', 'Graz', 0, 0, 0, 0, 0, '" + neuer.Id + "')");
-                    Kunde alt = new Kunde(zweiter, 0);
-                    alt.Show(main.dockPanel);
-                    Application.DoEvents();
-                    TextBox name = Feld<TextBox>(alt, "txtName");
-                    name.Focus();
-                    name.Text = Database.Db.Unique("Kontakt");
-                    Feld<TextBox>(alt, "txtStrasse").Focus();
-                    Feld<ToolStripButton>(alt, "tKundeSave").PerformClick();
+                    Kunde alt = Umbenannt(zweiter);
                     Contact geaendert = Contact.Bind(service, neuer.Id);
-                    Assert.Equal(name.Text, geaendert.Surname);
+                    Assert.Equal(Feld<TextBox>(alt, "txtName").Text, geaendert.Surname);
                     Assert.Equal("Hauptplatz 1", geaendert.PhysicalAddresses[PhysicalAddressKey.Home].Street);
                 }
             }
